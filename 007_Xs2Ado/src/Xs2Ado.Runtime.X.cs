@@ -1,0 +1,7 @@
+internal static class Module
+{
+	public static void RunInitProcs()
+	{
+		Xs2Ado_Runtime.Functions.c();
+	}
+}

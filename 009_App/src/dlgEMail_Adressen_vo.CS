@@ -1,0 +1,4 @@
+public class dlgEMail_Adressen_vo : dlgSizeableTab {
+	protected livStandard oDClivItems ;
+	protected chkStandard oDCchkBody ;
+}

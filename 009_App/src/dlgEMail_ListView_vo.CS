@@ -1,0 +1,3 @@
+public class dlgEMail_ListView_vo : dlgSizeableTab {
+	protected livStandard oDClivItems ;
+}

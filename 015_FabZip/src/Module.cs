@@ -1,0 +1,6 @@
+internal static class Module {
+	/// <summary>
+	/// Calls FabZipVo.Functions.RunInitProcs, whose body is empty.
+	/// </summary>
+	public static void RunInitProcs() => FabZipVo.Functions.RunInitProcs();
+}

@@ -1,0 +1,19 @@
+using XSharp;
+
+public class SEToolBarEvent : VO.Event
+{
+	// Fields Not Exported
+	protected __Symbol _symCommand;
+	// EndFields Not Exported
+
+	// Properties Not Exported
+	// NameSym
+	public virtual __Symbol NameSym
+	{
+		get
+		{
+			return _symCommand;
+		}
+	}
+	// EndProperties Not Exported
+}

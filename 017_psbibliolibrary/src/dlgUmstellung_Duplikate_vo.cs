@@ -1,0 +1,29 @@
+using XSharp;
+using VO;
+using static brirevex.Functions;
+using static XSharp.RT.Functions;
+using static XSharp.VO.Functions;
+using static XSharp.Core.Functions;
+using static ps_biblio.Functions;
+
+using static ps_biblio.MyGlobalConstants;
+
+#pragma warning disable 219
+
+public class dlgUmstellung_Duplikate_vo : dlgWindow
+{
+    public PushButton oCCpshOK;
+
+    public RichEdit oDCmleText;
+
+    [XSharp.Internal.ClipperCallingConvention(new string[] { })]
+    public virtual __Usual pshOK([System.Runtime.CompilerServices.CompilerGenerated] params __Usual[] args)
+
+    {
+
+        this.EndDialog();
+
+        return __Usual._NIL;
+
+    }
+}

@@ -1,0 +1,16 @@
+using System.Windows.Forms;
+using Xs2Ado.Runtime;
+using XSharp;
+using XSharp.Internal;
+using VO;
+using static ps_biblio_library.Functions;
+
+public class menLeihverkehr : VO.Menu
+{
+    [ClipperCallingConvention(new string[] { })]
+    public virtual __Usual RueckgabeAusListView(params __Usual[] args)
+    {
+        FehlerBox("HIER");
+        return __Usual._NIL;
+    }
+}

@@ -1,0 +1,17 @@
+using VO;
+using XSharp;
+
+public class menShell : menShell_vo
+{
+	protected object oOwner;
+	private __Array aRegItems;
+	protected SEToolBarConfig _oConfig;
+	protected menPopup_ToolbarConfig _oContext;
+
+	public override __Usual Items => aItem;
+
+	[Internal.ClipperCallingConvention( new string[]{"oOwner"} )]
+	public menShell(params __Usual[] a) : base(a)
+	{
+	}
+}

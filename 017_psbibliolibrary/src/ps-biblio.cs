@@ -1,0 +1,611 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Text;
+using XSharp;
+using XSharp.Internal;
+using VO;
+
+
+public partial class dlgFehlerAnBelbevelSenden : dlgWindow
+{
+    protected PushButton oCCpshSenden;
+
+    protected PushButton oCCpshAbbruch;
+
+    protected FixedText oDCfixWhiteSpace;
+
+    protected FixedText oDCfixBeschreibung;
+
+    protected FixedText oDCfixCaption;
+
+    protected FixedBitmap oDCFixedBitmap2;
+
+    protected MultiLineEdit oDCmleDetails;
+
+    protected SingleLineEdit oDCsleEmail;
+
+    protected FixedText oDCfixMail;
+
+    protected FixedText oDCFixMail2;
+
+    [ClipperCallingConvention(new string[] {
+        "oParent",
+        "uExtra" })]
+    public override __Usual PostInit(params __Usual[] a)
+    {
+        int num = ((a != null) ? a.Length : 0);
+        __Usual uExtra = ((num >= 2) ? a[1] : __Usual._NIL);
+        string text = "";
+        string text2 = "";
+        text = XSharp.RT.Functions.DToC(c.Functions.GetFileDate(XSharp.Core.Functions.WorkDir() + "\\ps-biblio.exe")).ToString();
+        text2 = (string)brirevex.Functions.GetGlobal(new __Symbol("VERSION"));
+        oDCfixBeschreibung.CurrentText = "Damit ps-biblio immer besser wird, sind wir auf Ihre Mithilfe angewiesen. Mit der 'Senden'-Funktion senden Sie uns nur die hier dargestellten Daten.\r\n\r\nSie würden uns sehr helfen, wenn Sie kurz eine Fehlerbeschreibung hinterlassen würden. Ihr Name und Ihre Kontaktemail-Adresse sind freiwillige Angaben.";
+        oDCmleDetails.CurrentText = "--------------------------------------------------------------\r\nVersion: " + text2 + " (" + XSharp.Core.Functions.AllTrim(text) + ")\r\n--------------------------------------------------------------\r\nIch habe folgendes gemacht, bevor der Fehler aufgetreten ist (freiwillig): \r\n\r\n\r\nName (freiwillig): \r\n--------------------------------------------------------------\r\n" + uExtra + "\r\n--------------------------------------------------------------";
+        oDCfixMail.CurrentText = "Wenn Sie hier Ihre E-Mail-Adresse angeben, können wir ggf. mit Ihnen in Kontakt treten. Sie erhalten dann auch eine Kopie der Fehler-E-Mail an Ihren Posteingang geschickt. Die Angabe Ihrer E-Mail-Adresse ist selbstverständlich freiwillig.";
+        oDCsleEmail.CurrentText = c.Functions.psQueryRTRegString("SCHUTZENGEL_MAIL", VOWin32APILibrary.Functions.HKEY_LOCAL_MACHINE);
+        return __Usual._NIL;
+    }
+
+    [ClipperCallingConvention(new string[] { })]
+    public virtual __Usual pshAbbruch(
+        params __Usual[] a)
+    {
+        EndDialog();
+        return default(__Usual);
+    }
+
+    [ClipperCallingConvention(new string[] { })]
+    public virtual __Usual pshSenden(
+        params __Usual[] a)
+    {
+        string text = "";
+        string text2 = "";
+        string cURL = "https://support.example/tools/sendErrorMail.php";
+        text2 = XSharp.Core.Functions.AllTrim((string)oDCsleEmail.CurrentText);
+        c.Functions.psSetRTRegString("SCHUTZENGEL_MAIL", text2, VOWin32APILibrary.Functions.HKEY_LOCAL_MACHINE);
+        text = (string)(oDCmleDetails.CurrentText + "\r\n" + "\r\n" + "Antwortmail: " + text2);
+        System.Net.WebClient webClient = new System.Net.WebClient();
+        System.Collections.Specialized.NameValueCollection nameValueCollection = new System.Collections.Specialized.NameValueCollection();
+        nameValueCollection[""] = text;
+        System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls | System.Net.SecurityProtocolType.Tls11 | System.Net.SecurityProtocolType.Tls12;
+        webClient.UploadValues(cURL, nameValueCollection);
+        EndDialog();
+        return default(__Usual);
+    }
+}
+
+
+public class dlgSchutzengel : dlgWindow
+{
+    protected PushButton oCCpshOK;
+
+    protected PushButton oCCpshExtend;
+
+    protected FixedText oDCfixWhiteSpace;
+
+    protected FixedText oDCfixBeschreibung;
+
+    protected FixedText oDCfixCaption;
+
+    protected FixedBitmap oDCFixedBitmap2;
+
+    protected MultiLineEdit oDCmleDetails;
+
+    protected PushButton oCCpshSendToBelbevel;
+
+    protected int defaultHeight;
+
+    protected bool lMin;
+
+    private void showDetails(__Usual cDetails)
+    {
+        oDCmleDetails.CurrentText = cDetails;
+        c.Functions.logWrite("Details:" + cDetails);
+    }
+
+    [ClipperCallingConvention(new string[] { })]
+    public virtual __Usual pshAbbrechen(
+        params __Usual[] a)
+    {
+        return default(__Usual);
+    }
+
+    [ClipperCallingConvention(new string[] { })]
+    public virtual __Usual pshBeenden(
+        params __Usual[] a)
+    {
+        EndDialog();
+        XSharp.Core.Functions._Quit();
+        return default(__Usual);
+    }
+
+    [ClipperCallingConvention(new string[] { })]
+    public virtual __Usual pshDebug(
+        params __Usual[] a)
+    {
+        if (System.Diagnostics.Debugger.IsAttached)
+        {
+            System.Diagnostics.Debugger.Break();
+        }
+        return default(__Usual);
+    }
+
+    [ClipperCallingConvention(new string[] { })]
+    public virtual __Usual pshExtend(
+        params __Usual[] a)
+    {
+        if (lMin)
+        {
+            base.Size = new Dimension(XSharp.RT.Functions.IVarGet(__Usual.ToObject(Size), "width"), 510);
+            RePaint();
+            lMin = false;
+            oDCmleDetails.Show();
+            oCCpshSendToBelbevel.Show();
+        }
+        else
+        {
+            lMin = true;
+            base.Size = new Dimension(XSharp.RT.Functions.IVarGet(__Usual.ToObject(Size), "width"), defaultHeight);
+            RePaint();
+            oDCmleDetails.Hide();
+            oCCpshSendToBelbevel.Hide();
+        }
+        return default(__Usual);
+    }
+
+    [ClipperCallingConvention(new string[] { })]
+    public virtual __Usual pshOK(
+        params __Usual[] a)
+    {
+        EndDialog();
+        return default(__Usual);
+    }
+
+    [ClipperCallingConvention(new string[] { })]
+    public virtual __Usual pshSendToBelbevel(
+        params __Usual[] a)
+    {
+        new dlgFehlerAnBelbevelSenden(this, oDCmleDetails.CurrentText).Show(3);
+        return default(__Usual);
+    }
+
+    [ClipperCallingConvention(new string[] { })]
+    public virtual __Usual pshSuppresS(
+        params __Usual[] a)
+    {
+        brirevex.Functions.AddGlobal(new __Symbol("ASKED_TO_SUPRESS_ERRORS"), (__Usual)XSharp.Core.Functions.Seconds());
+        c.Functions.FehlerBox("Fehlermeldungen werden für eine Minute unterdrückt. Achtung, dies kann die nächsten 60 Sekunden zu unerwünschten Abstürzen oder Verhalten in ps-biblio führen.");
+        EndDialog();
+        return default(__Usual);
+    }
+
+    public virtual __Usual setDetails
+    {
+		set
+		{
+		    showDetails(value);
+
+		}
+    }
+}
+
+
+public class FastSortListView : VO.ListView
+{
+    public ListViewColumn oSortColumn;
+
+    public bool lDescend;
+
+    internal static ListView_CompareColumnValues_delegate compareDelegate;
+
+    internal static bool compareDelegateInit = true;
+
+    internal static object compareDelegateLock = new object();
+
+    [ClipperCallingConvention(new string[] {
+        "xVal1",
+        "xVal2" })]
+    public virtual __Usual SortRule(
+        params __Usual[] a)
+    {
+        int num = ((a != null) ? a.Length : 0);
+        __Usual xVal1 = ((num >= 1) ? a[0] : __Usual._NIL);
+        __Usual xVal2 = ((num >= 2) ? a[1] : __Usual._NIL);
+        if (XSharp.RT.Functions.IsNil(xVal1) || XSharp.RT.Functions.IsNil(xVal2))
+        {
+            return 0;
+        }
+        if (lDescend)
+        {
+            if (xVal1 < xVal2)
+            {
+                return 1;
+            }
+            if (xVal1 > xVal2)
+            {
+                return -1;
+            }
+            return 0;
+        }
+        if (xVal1 > xVal2)
+        {
+            return 1;
+        }
+        if (xVal1 < xVal2)
+        {
+            return -1;
+        }
+        return 0;
+    }
+}
+
+
+public class _fthBrush : VO.Brush
+{
+    ~_fthBrush()
+    {
+        Destroy();
+    }
+}
+public class FixedTextHyperlink : VO.FixedText
+{
+    protected _fthBrush brush;
+
+    protected unsafe void* hOldCursor;
+
+    public string link;
+
+    [ClipperCallingConvention(new string[] { "oE" })]
+    public unsafe override __Usual Dispatch(
+        params __Usual[] a)
+    {
+        int num = ((a != null) ? a.Length : 0);
+        __Usual oE = ((num >= 1) ? a[0] : __Usual._NIL);
+        string text = "";
+        text = (string)(XSharp.RT.Functions.Empty(link) ? (__Usual)Caption : ((__Usual)link));
+        if (XSharp.RT.Functions.IVarGet(__Usual.ToObject(oE), "message") == (__Usual)513)
+        {
+            string path = (string)text;
+            VOWin32APILibrary.Functions.ShellExecute((void*)XSharp.RT.Functions.Send(Owner, "handle"), new __Psz("open"), new __Psz(path), IntPtr.Zero, IntPtr.Zero, 1);
+        }
+        return base.Dispatch(oE);
+    }
+
+    [ClipperCallingConvention(new string[] { })]
+    public unsafe virtual __Usual MouseEnter(
+        params __Usual[] a)
+    {
+        _ = VOWin32APILibrary.Functions.SetClassLong(Handle(), -12, 0u);
+        hOldCursor = VOWin32APILibrary.Functions.SetCursor(new CurHand().Handle());
+        return default(__Usual);
+    }
+
+    [ClipperCallingConvention(new string[] { })]
+    public unsafe virtual __Usual MouseExit(
+        params __Usual[] a)
+    {
+        _ = VOWin32APILibrary.Functions.SetClassLong(Handle(), -12, (uint)hOldCursor);
+        return default(__Usual);
+    }
+}
+
+
+public class dlgMedienDownload_vo : dlgWindow
+{
+    protected FixedText oDC_fixFeedback;
+
+    protected PushButton oCCpshAbbrechen;
+
+    protected FixedText oDCfixFeedback1;
+
+    protected FixedBitmap oDCFixedBitmap1;
+
+    public Pool oPool;
+
+    private __Usual getFeedbackControl()
+    {
+        return oDC_fixFeedback;
+    }
+
+    [ClipperCallingConvention(new string[] { "oParent" })]
+    public override __Usual PostInit(
+        params __Usual[] a)
+    {
+        SetStyle(128, true);
+        return default(__Usual);
+    }
+
+    [ClipperCallingConvention(new string[] { })]
+    public virtual __Usual pshAbbrechen(
+        params __Usual[] a)
+    {
+        oPool.abortThisQuery();
+        return default(__Usual);
+    }
+
+    public virtual __Usual oDCfixFeedback => getFeedbackControl();
+}
+
+
+public class InternetPool : Pool
+{
+    protected myCHttp2 oHTTP;
+
+    protected string cServerURL;
+
+    protected string cSelnovioServerURL;
+
+    protected string cLastError;
+
+    [ClipperCallingConvention(new string[] { })]
+    public override __Usual CloseConnection(
+        params __Usual[] a)
+    {
+        oHTTP.CloseRemote();
+        return default(__Usual);
+    }
+
+    public override bool getDataByIsbn(
+        string cISBN)
+    {
+        string text = "";
+        string text2 = "";
+        string text3 = "";
+        string text4 = "";
+        lError = false;
+        lAbortThisQuery = false;
+        cLastError = "";
+        text2 = cSelnovioServerURL + "yaz.php?v5&isbn=" + cISBN;
+        giveFeedback("Datenanbieter wird kontaktiert ...");
+        c.Functions.logWrite("Aufgerufene URL: " + text2);
+        text = (string)oHTTP.GetDocumentByURL(text2);
+        c.Functions.logWrite("\r\n______ Neuer Test ______\r\n");
+        c.Functions.logWrite("\r\n_Session_GetDoc:" + oHTTP.ErrorMsg);
+        c.Functions.logWrite("\r\n_Session_Result:\r\n\r\n" + text);
+        text3 = XSharp.Core.Functions.AllTrim(text);
+        bool flag = ((c.Functions.mabtyp_getFormat(text3) == (__Usual)3) ? true : false);
+        if (XSharp.RT.Functions.__StringEquals(XSharp.Core.Functions.Upper(XSharp.Core.Functions.AllTrim(text3)), "FALSE"))
+        {
+            brirevex.Functions.AddGlobal(new __Symbol("LASTERROR"), (__Usual)"Server der Deutschen Nationalbibliothek scheinbar überlastet. Bitte versuchen Sie es zu einem späteren Zeitpunkt.");
+            return false;
+        }
+        if (!XSharp.RT.Functions.Empty(text3))
+        {
+            text3 = (string)(flag ? ("### MARC-Datensatz\r\n" + text3) : ("### MAB-Datensatz h\r\n" + text3));
+            File.WriteAllText(_cTargetFile, text3 + "\r\n", System.Text.Encoding.UTF8);
+            int num = (int)XSharp.Core.Functions.At("\n100", text3);
+            if (num == 0)
+            {
+                num = (int)XSharp.Core.Functions.At("\n700", text3);
+            }
+            if (num != 0)
+            {
+                uint num2 = XSharp.Core.Functions.At3("\n", text3, (uint)(num + 1));
+                text4 = (string)XSharp.RT.Functions.SubStr(text3, num, checked((int)(num2 - 1u) - num));
+                cAutor = (__Usual)(flag ? c.Functions.getMarcToken("a", (__Usual)text4) : ((__Usual)text4));
+            }
+            else
+            {
+                cAutor = "";
+            }
+            int num3 = (int)XSharp.Core.Functions.At("\n" + (flag ? "245" : "331"), text3);
+            if (num3 != 0)
+            {
+                uint num4 = XSharp.Core.Functions.At3("\n", text3, (uint)(num3 + 1));
+                text4 = (string)XSharp.RT.Functions.SubStr(text3, num3, checked((int)(num4 - 1u) - num3));
+                cTitel = (__Usual)(flag ? c.Functions.getMarcToken("a", (__Usual)text4) : ((__Usual)text4));
+            }
+            else
+            {
+                cTitel = "";
+            }
+            brirevex.Functions.AddGlobal(new __Symbol("LASTERROR"), (__Usual)"");
+            return true;
+        }
+        cLastError = (string)oHTTP.getLastError();
+        _lError = true;
+        brirevex.Functions.AddGlobal(new __Symbol("LASTERROR"), (__Usual)cLastError);
+        return false;
+    }
+
+    [ClipperCallingConvention(new string[] { "cLine" })]
+    public virtual __Usual removeATags(
+        params __Usual[] a)
+    {
+        int num = ((a != null) ? a.Length : 0);
+        __Usual cLine = ((num >= 1) ? a[0] : __Usual._NIL);
+        checked
+        {
+            try
+            {
+                string text = "";
+                while (true)
+                {
+                    text = XSharp.Core.Functions.Upper((string)cLine);
+                    int num3 = (int)XSharp.Core.Functions.At("<A HREF", text);
+                    if (num3 == 0)
+                    {
+                        break;
+                    }
+                    int num2 = (int)XSharp.Core.Functions.At3(">", text, (uint)num3);
+                    cLine = XSharp.RT.Functions.SubStr(cLine, 1, num3 - 1) + XSharp.RT.Functions.SubStr(cLine, num2 + 1, XSharp.RT.Functions.Len(cLine));
+                    text = XSharp.Core.Functions.Upper((string)cLine);
+                    num3 = (int)XSharp.Core.Functions.At("</A>", text);
+                    if (num3 == 0)
+                    {
+                        break;
+                    }
+                    num2 = num3 + (int)XSharp.RT.Functions.Len((__Usual)"</A>");
+                    cLine = XSharp.RT.Functions.SubStr(cLine, 1, num3 - 1) + XSharp.RT.Functions.SubStr(cLine, num2, XSharp.RT.Functions.Len(cLine));
+                }
+                cLine = XSharp.RT.Functions.StrTran(cLine, "&lt;", "<");
+                cLine = XSharp.RT.Functions.StrTran(cLine, "&gt;", ">");
+                return cLine;
+            }
+            finally
+            {
+                if (num >= 1)
+                {
+                    a[0] = cLine;
+                }
+            }
+        }
+    }
+}
+
+
+public class Pool
+{
+    protected unsafe void* ptrMabFile;
+
+    protected string _cTitel = "";
+
+    protected string _cAutor = "";
+
+    protected string _cTargetFile = "";
+
+    protected string _cError = "";
+
+    protected bool _lError;
+
+    protected string cLastMABRecord = "";
+
+    protected object _oOwner;
+
+    protected bool lAbortThisQuery;
+
+    protected string cProxyUsername = "";
+
+    protected string cProxyPassword = "";
+
+    protected string cProxy = "";
+
+    protected int nPort;
+
+    public virtual __Usual cAutor
+    {
+        get
+        {
+            return _cAutor;
+        }
+        set
+        {
+            __Usual usual = value;
+            _cAutor = (string)usual;
+        }
+    }
+
+    public virtual __Usual cError => _cError;
+
+    public virtual __Usual cTargetFile => _cTargetFile;
+
+    public virtual __Usual cTitel
+    {
+        get
+        {
+            return _cTitel;
+        }
+        set
+        {
+            __Usual usual = value;
+            _cTitel = (string)usual;
+        }
+    }
+
+    public virtual __Usual lError
+    {
+        get
+        {
+            return _lError;
+        }
+        set
+        {
+            __Usual usual = value;
+            _lError = (bool)usual;
+        }
+    }
+
+    public virtual __Usual oOwner
+    {
+	set
+	{
+	    _oOwner = __Usual.ToObject(value);
+
+	}
+    }
+
+    [ClipperCallingConvention(new string[] { })]
+    public virtual __Usual abortThisQuery(
+        params __Usual[] a)
+    {
+        lAbortThisQuery = true;
+        return default(__Usual);
+    }
+
+    [ClipperCallingConvention(new string[] { })]
+    public virtual __Usual CloseConnection(
+        params __Usual[] a)
+    {
+        return default(__Usual);
+    }
+
+    [ClipperCallingConvention(new string[] { })]
+    public virtual __Usual closeTempFile(
+        params __Usual[] a)
+    {
+        return default(__Usual);
+    }
+
+    public virtual bool getDataByIsbn(string cString)
+    {
+        return true;
+    }
+
+    [ClipperCallingConvention(new string[] { "cText" })]
+    public virtual __Usual giveFeedback(
+        params __Usual[] a)
+    {
+        int num = ((a != null) ? a.Length : 0);
+        __Usual cText = ((num >= 1) ? a[0]: __Usual._NIL);
+        if (!XSharp.RT.Functions.IsNil(_oOwner) && XSharp.RT.Functions.IsAccess(_oOwner, "oDCfixFeedback"))
+        {
+            XSharp.RT.Functions.IVarPut(__Usual.ToObject(XSharp.RT.Functions.IVarGet(_oOwner, "oDCfixFeedback")), "CurrentText", cText);
+            VOGUIClasses.Functions.GetAppObject().Exec(1);
+        }
+        return default(__Usual);
+    }
+
+    [ClipperCallingConvention(new string[] { "cTargetFile" })]
+    public Pool(
+        params __Usual[] a)
+    {
+        __Usual uTargetFile = ((a != null) ? a.Length : 0) >= 1 ? a[0]: __Usual._NIL;
+        _cError = "";
+        cLastMABRecord = "";
+        string text = "";
+        if (uTargetFile != __Usual._NIL)
+        {
+            _cTargetFile = (string)uTargetFile;
+        }
+        else if (!FabTools.Functions.FabGetTempFile(ref text, "bib", ""))
+        {
+            _lError = true;
+            _cError = "Kann keine temporären Dateien erzeugen!";
+            _cTargetFile = "";
+        }
+        else
+        {
+            _cTargetFile = text;
+        }
+        nPort = (int)XSharp.RT.Functions.Val((string)c.Functions.psQueryRTRegString("ONLINE_KAT_PORT", VOWin32APILibrary.Functions.HKEY_LOCAL_MACHINE));
+        cProxyUsername = XSharp.Core.Functions.AllTrim((string)c.Functions.psQueryRTRegString("ONLINE_KAT_USERNAME", VOWin32APILibrary.Functions.HKEY_LOCAL_MACHINE));
+        cProxyPassword = c.Functions.PSDeCrypt(XSharp.Core.Functions.AllTrim((string)c.Functions.psQueryRTRegString("ONLINE_KAT_PASSWORT", VOWin32APILibrary.Functions.HKEY_LOCAL_MACHINE)));
+        cProxy = XSharp.Core.Functions.AllTrim((string)c.Functions.psQueryRTRegString("ONLINE_KAT_PROXY", VOWin32APILibrary.Functions.HKEY_LOCAL_MACHINE));
+        if (nPort <= 0 || nPort >= 9999)
+        {
+            nPort = 80;
+        }
+    }
+}
