@@ -86,6 +86,7 @@ namespace PS_BIBLIO_Library_C_Sharp
             {
                 using (StreamReader reader = new StreamReader(filePath, true))
                 {
+                    reader.Peek(); // the byte order mark is only read with the first character
                     return reader.CurrentEncoding.EncodingName;
                 }
             }
