@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using XSharp;
 using XSharp.Internal;
+using XMLParser2;
 using Core = XSharp.Core.Functions;
 using Rt = XSharp.RT.Functions;
 using Vo = XSharp.VO.Functions;

@@ -1,0 +1,75 @@
+// Stand-in for the VO Win32 API library: the Win32 constants the code uses, with their real Win32 values.
+namespace VOWin32APILibrary
+{
+	public static unsafe partial class Functions
+	{
+		// registry roots and special window handles (handles are pointers)
+		public static readonly void* HKEY_CURRENT_USER = (void*)unchecked((int)0x80000001);
+		public static readonly void* HKEY_LOCAL_MACHINE = (void*)unchecked((int)0x80000002);
+		public static readonly void* HWND_TOPMOST = (void*)(-1);
+		public static readonly void* HWND_NOTOPMOST = (void*)(-2);
+
+		// raster operations
+		public const int SRCCOPY = 0x00CC0020, SRCAND = 0x008800C6, SRCPAINT = 0x00EE0086, NOTSRCCOPY = 0x00330008;
+
+		// window messages
+		public const int WM_SETFOCUS = 0x0007, WM_KILLFOCUS = 0x0008, WM_SETTEXT = 0x000C, WM_ERASEBKGND = 0x0014,
+			WM_SETCURSOR = 0x0020, WM_NEXTDLGCTL = 0x0028, WM_SETFONT = 0x0030, WM_GETFONT = 0x0031, WM_GETDLGCODE = 0x0087,
+			WM_KEYDOWN = 0x0100, WM_SYSKEYDOWN = 0x0104, WM_COMMAND = 0x0111, WM_SYSCOMMAND = 0x0112, WM_VSCROLL = 0x0115,
+			WM_INITMENUPOPUP = 0x0117, WM_MENUSELECT = 0x011F, WM_LBUTTONDOWN = 0x0201, WM_LBUTTONUP = 0x0202,
+			WM_RBUTTONDOWN = 0x0204, WM_MOUSEWHEEL = 0x020A, WM_USER = 0x0400;
+		public const int WHEEL_DELTA = 120;
+
+		// rebar
+		public const int RB_DELETEBAND = WM_USER + 2, RB_SETBANDINFO = WM_USER + 6, RB_GETBANDCOUNT = WM_USER + 12,
+			RB_IDTOINDEX = WM_USER + 16, RB_GETBANDINFO = WM_USER + 29, RB_MINIMIZEBAND = WM_USER + 30, RB_MAXIMIZEBAND = WM_USER + 31,
+			RB_SHOWBAND = WM_USER + 35, RB_MOVEBAND = WM_USER + 39;
+		public const int RBBIM_STYLE = 0x1, RBBIM_COLORS = 0x2, RBBIM_TEXT = 0x4, RBBIM_IMAGE = 0x8, RBBIM_CHILD = 0x10,
+			RBBIM_CHILDSIZE = 0x20, RBBIM_SIZE = 0x40, RBBIM_ID = 0x100, RBBIM_IDEALSIZE = 0x200, RBBIM_HEADERSIZE = 0x800;
+		public const int RBBS_HIDDEN = 0x8, RBBS_USECHEVRON = 0x200, RBS_VARHEIGHT = 0x200;
+
+		// toolbar
+		public const int TB_SETSTATE = WM_USER + 17, TB_GETSTATE = WM_USER + 18, TB_GETBUTTON = WM_USER + 23,
+			TB_BUTTONCOUNT = WM_USER + 24, TB_COMMANDTOINDEX = WM_USER + 25, TB_CUSTOMIZE = WM_USER + 27,
+			TB_GETITEMRECT = WM_USER + 29, TB_GETBUTTONTEXT = WM_USER + 45, TB_GETRECT = WM_USER + 51, TB_SETSTYLE = WM_USER + 56,
+			TB_GETSTYLE = WM_USER + 57, TB_SETBUTTONWIDTH = WM_USER + 59, TB_SETMAXTEXTROWS = WM_USER + 60,
+			TB_HITTEST = WM_USER + 69, TB_SETHOTITEM = WM_USER + 72, TB_GETMAXSIZE = WM_USER + 83,
+			TB_SETEXTENDEDSTYLE = WM_USER + 84, TB_GETEXTENDEDSTYLE = WM_USER + 85, TB_GETPADDING = WM_USER + 86, TB_SETPADDING = WM_USER + 87;
+		public const int TBSTATE_PRESSED = 0x2, TBSTATE_ENABLED = 0x4, TBSTATE_HIDDEN = 0x8;
+		public const int TBSTYLE_DROPDOWN = 0x8, TBSTYLE_AUTOSIZE = 0x10, TBSTYLE_FLAT = 0x800, TBSTYLE_TRANSPARENT = 0x8000;
+		public const int TCIF_TEXT = 0x1;
+
+		// virtual keys
+		public const int VK_TAB = 0x09, VK_RETURN = 0x0D, VK_SHIFT = 0x10, VK_CONTROL = 0x11, VK_MENU = 0x12, VK_ESCAPE = 0x1B,
+			VK_SPACE = 0x20, VK_LEFT = 0x25, VK_UP = 0x26, VK_RIGHT = 0x27, VK_DOWN = 0x28, VK_INSERT = 0x2D, VK_DELETE = 0x2E,
+			VK_APPS = 0x5D, VK_F1 = 0x70, VK_F10 = 0x79;
+
+		// cursors (resource ids, used as MAKEINTRESOURCE)
+		public const int IDC_ARROW = 32512, IDC_IBEAM = 32513, IDC_WAIT = 32514, IDC_APPSTARTING = 32650;
+
+		// drawing
+		public const int BF_LEFT = 0x1, BF_TOP = 0x2, BF_RIGHT = 0x4, BF_BOTTOM = 0x8;
+		public const int BDR_RAISEDINNER = 0x4, BDR_SUNKENINNER = 0x8, EDGE_RAISED = 0x5, EDGE_ETCHED = 0x6, EDGE_SUNKEN = 0xA;
+		public const int COLOR_WINDOW = 5, COLOR_WINDOWTEXT = 8, COLOR_BTNFACE = 15, COLOR_3DSHADOW = 16, COLOR_GRAYTEXT = 17;
+		public const int NULL_BRUSH = 5, WHITE_PEN = 6, BLACK_PEN = 7, PS_SOLID = 0, OBJ_PEN = 1, BITSPIXEL = 12;
+
+		// menus
+		public const int MF_BYCOMMAND = 0x0, MF_UNCHECKED = 0x0, MF_CHECKED = 0x8, MF_BYPOSITION = 0x400, MF_SEPARATOR = 0x800;
+		public const int TPM_RIGHTBUTTON = 0x2;
+
+		// windows
+		public const int SWP_NOSIZE = 0x1, SWP_NOMOVE = 0x2, SWP_NOZORDER = 0x4;
+		public const int SW_SHOWNORMAL = 1, SW_SHOWMINIMIZED = 2, SW_SHOWMAXIMIZED = 3, SW_MAXIMIZE = 3, SW_SHOWNOACTIVATE = 4,
+			SW_MINIMIZE = 6, SW_SHOWMINNOACTIVE = 7;
+		public const int GW_HWNDNEXT = 2, GW_CHILD = 5, GCL_HCURSOR = -12, WH_MSGFILTER = -1;
+		public const int WS_CLIPCHILDREN = 0x02000000, WS_EX_TOOLWINDOW = 0x80, BS_LEFTTEXT = 0x20;
+		public const int SM_CXSCREEN = 0, SM_CYSCREEN = 1, PM_REMOVE = 0x1;
+
+		// message boxes
+		public const int MB_OKCANCEL = 0x1, MB_YESNO = 0x4, MB_ICONSTOP = 0x10, MB_ICONQUESTION = 0x20, IDYES = 6;
+
+		// shell, sound, code pages
+		public const int SE_ERR_FNF = 2, FO_COPY = 2, SND_ASYNC = 0x1, CP_ACP = 0;
+		public const int SHGFI_LARGEICON = 0x0, SHGFI_SMALLICON = 0x1, SHGFI_USEFILEATTRIBUTES = 0x10, SHGFI_ICON = 0x100;
+	}
+}
