@@ -6,6 +6,7 @@ cd "$root"
 bash tools/install.sh || exit 1
 dotnet build netOPAC.sln 2>&1 | tail -3
 [ "${PIPESTATUS[0]}" = 0 ] || { echo "build failed"; echo "0 passed, 1 failed"; exit 1; }
+bash stubs/mariadb/start.sh || { echo "0 passed, 1 failed"; exit 1; }
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 xvfb-run -a mono "$runner" tests/bin/Debug/net48/Tests.dll -noshadow -parallel none 2>&1 | tee /tmp/netopac-tests.log
 rc=$?

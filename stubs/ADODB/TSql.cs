@@ -1,0 +1,224 @@
+// Stand-in for SQL Server's dialect: rewrites the few T-SQL forms the project sends that MariaDB (sql_mode=MSSQL) lacks.
+using System;
+using System.Collections.Generic;
+using System.Text;
+using System.Text.RegularExpressions;
+
+namespace Xs2Ado.Ado
+{
+    /// <summary>
+    /// TOP (n) → LIMIT n; CONVERT(type, x [, style 104/108]) → CAST/STR_TO_DATE/DATE_FORMAT; DATEDIFF(unit, a, b) → TIMESTAMPDIFF;
+    /// GETDATE() → NOW(); NEWID() → UUID(); IIF → IF; CHARINDEX → LOCATE; FORMAT(d, 'dd.MM.yyyy') → DATE_FORMAT;
+    /// SERVERPROPERTY('ProductVersion') → VERSION(); SUBSTRING(x, 0, n) → LEFT(x, n-1). String literals are left untouched.
+    /// </summary>
+    internal static class TSql
+    {
+        private static readonly Regex Top = new Regex(@"^(\s*SELECT\s+(?:DISTINCT\s+)?)TOP\s*(?:\(\s*(\d+)\s*\)|(\d+))\s*", RegexOptions.IgnoreCase);
+
+        internal static string Translate(string sql)
+        {
+            if (string.IsNullOrEmpty(sql)) return sql;
+            return Seq(sql);
+        }
+
+        private static string Seq(string s)
+        {
+            var sb = new StringBuilder();
+            int i = 0;
+            while (i < s.Length)
+            {
+                char c = s[i];
+                if (c == '\'' || c == '"' || c == '[' || c == '`')
+                {
+                    int e = SkipQuoted(s, i);
+                    sb.Append(s, i, e - i); i = e; continue;
+                }
+                if (c == '-' && i + 1 < s.Length && s[i + 1] == '-')
+                {
+                    int e = s.IndexOf('\n', i); if (e < 0) e = s.Length;
+                    sb.Append(s, i, e - i); i = e; continue;
+                }
+                if (c == '(')
+                {
+                    int e = Close(s, i);
+                    sb.Append('(').Append(Seq(s.Substring(i + 1, e - i - 1))).Append(')');
+                    i = e + 1; continue;
+                }
+                if (char.IsLetter(c) || c == '_')
+                {
+                    int e = i; while (e < s.Length && (char.IsLetterOrDigit(s[e]) || s[e] == '_' || s[e] == '@' || s[e] == '#' || s[e] == '$')) e++;
+                    string word = s.Substring(i, e - i);
+                    bool qualified = i > 0 && s[i - 1] == '.';
+                    int p = e; while (p < s.Length && char.IsWhiteSpace(s[p])) p++;
+                    if (!qualified && p < s.Length && s[p] == '(')
+                    {
+                        int q = Close(s, p);
+                        var args = Split(s.Substring(p + 1, q - p - 1));
+                        string rep = Function(word, args);
+                        if (rep != null) { sb.Append(rep); i = q + 1; continue; }
+                    }
+                    sb.Append(word); i = e; continue;
+                }
+                sb.Append(c); i++;
+            }
+            return Tops(sb.ToString());
+        }
+
+        private static string Function(string name, List<string> a)
+        {
+            switch (name.ToUpperInvariant())
+            {
+                case "GETDATE": return a.Count == 0 ? "NOW()" : null;
+                case "NEWID": return a.Count == 0 ? "UUID()" : null;
+                case "IIF": return a.Count == 3 ? "IF(" + Seq(a[0]) + "," + Seq(a[1]) + "," + Seq(a[2]) + ")" : null;
+                case "CHARINDEX": return a.Count >= 2 ? "LOCATE(" + string.Join(",", a.ConvertAll(Seq)) + ")" : null;
+                case "SERVERPROPERTY": return "VERSION()";
+                case "SUBSTRING":
+                    // T-SQL counts a start below 1 into the length; MariaDB returns '' there.
+                    if (a.Count == 3 && int.TryParse(a[1].Trim(), out int st) && st < 1 && int.TryParse(a[2].Trim(), out int ln))
+                        return "LEFT(" + Seq(a[0]) + "," + Math.Max(0, st + ln - 1) + ")";
+                    return null;
+                case "DATEDIFF":
+                    if (a.Count != 3) return null;
+                    return "TIMESTAMPDIFF(" + Unit(a[0]) + "," + Seq(a[1]) + "," + Seq(a[2]) + ")";
+                case "FORMAT":
+                    if (a.Count != 2 || !a[1].Trim().StartsWith("'")) return null;
+                    return "DATE_FORMAT(" + Seq(a[0]) + ",'" + DateFormat(a[1].Trim().Trim('\'')) + "')";
+                case "CONVERT":
+                    if (a.Count < 2) return null;
+                    string type = a[0].Trim();
+                    var tm = Regex.Match(type, @"^\[?(\w+)\]?\s*(\(\s*(\d+|max)\s*(,\s*\d+\s*)?\))?$", RegexOptions.IgnoreCase);
+                    if (!tm.Success) return null;
+                    string bt = tm.Groups[1].Value.ToLowerInvariant();
+                    string len = tm.Groups[3].Value;
+                    string x = Seq(a[1]);
+                    string style = a.Count > 2 ? a[2].Trim() : "";
+                    bool isChar = bt.Contains("char") || bt == "text";
+                    if (style.Length > 0)
+                    {
+                        string fmt = style == "104" ? "%d.%m.%Y" : style == "108" ? "%H:%i:%s" : style == "112" ? "%Y%m%d"
+                                   : style == "120" ? "%Y-%m-%d %H:%i:%s" : style == "103" ? "%d/%m/%Y" : null;
+                        if (fmt != null)
+                        {
+                            if (isChar)
+                            {
+                                if (style == "104" && (len == "" || int.Parse(len) > 10)) fmt = "%d.%m.%Y %H:%i:%s";
+                                string r = "DATE_FORMAT(" + x + ",'" + fmt + "')";
+                                return len != "" && len != "max" ? "LEFT(" + r + "," + len + ")" : r;
+                            }
+                            if (bt == "date") return "STR_TO_DATE(" + x + ",'" + fmt + "')";
+                            if (bt.StartsWith("datetime") || bt == "smalldatetime") return "STR_TO_DATE(" + x + ",'" + fmt + "')";
+                        }
+                    }
+                    return "CAST(" + x + " AS " + CastType(bt, len, tm.Groups[4].Value) + ")";
+            }
+            return null;
+        }
+
+        private static string CastType(string bt, string len, string scale)
+        {
+            switch (bt)
+            {
+                case "date": return "DATE";
+                case "datetime": case "datetime2": case "smalldatetime": return "DATETIME";
+                case "time": return "TIME";
+                case "int": case "bigint": case "smallint": case "tinyint": case "bit": return "SIGNED";
+                case "float": case "real": return "DOUBLE";
+                case "decimal": case "numeric": case "money": return "DECIMAL" + (len != "" ? "(" + len + scale + ")" : "(19,4)");
+                default: return len != "" && len != "max" ? "CHAR(" + len + ")" : "CHAR";
+            }
+        }
+
+        private static string Unit(string u)
+        {
+            switch (u.Trim().ToLowerInvariant())
+            {
+                case "dd": case "d": case "day": return "DAY";
+                case "mm": case "m": case "month": return "MONTH";
+                case "yy": case "yyyy": case "year": return "YEAR";
+                case "hh": case "hour": return "HOUR";
+                case "mi": case "n": case "minute": return "MINUTE";
+                case "ss": case "s": case "second": return "SECOND";
+                case "wk": case "ww": case "week": return "WEEK";
+                default: return u.Trim().ToUpperInvariant();
+            }
+        }
+
+        private static string DateFormat(string f) =>
+            f.Replace("yyyy", "%Y").Replace("yy", "%y").Replace("MM", "%m").Replace("dd", "%d")
+             .Replace("HH", "%H").Replace("mm", "%i").Replace("ss", "%s");
+
+        /// <summary>SELECT [DISTINCT] TOP n … of each statement at this level → … LIMIT n.</summary>
+        private static string Tops(string s)
+        {
+            if (s.IndexOf("top", StringComparison.OrdinalIgnoreCase) < 0) return s;
+            var sb = new StringBuilder();
+            foreach (var stmt in SplitTop(s, ';'))
+            {
+                var m = Top.Match(stmt);
+                if (!m.Success) { sb.Append(stmt); continue; }
+                string n = m.Groups[2].Success && m.Groups[2].Value != "" ? m.Groups[2].Value : m.Groups[3].Value;
+                string rest = stmt.Substring(m.Length);
+                bool semi = rest.TrimEnd().EndsWith(";");
+                string body = rest.TrimEnd(); if (semi) body = body.Substring(0, body.Length - 1);
+                sb.Append(m.Groups[1].Value).Append(body).Append(" LIMIT ").Append(n).Append(semi ? ";" : "");
+            }
+            return sb.ToString();
+        }
+
+        private static int SkipQuoted(string s, int i)
+        {
+            char open = s[i], close = open == '[' ? ']' : open;
+            int j = i + 1;
+            while (j < s.Length)
+            {
+                if (s[j] == close)
+                {
+                    if (close != ']' && j + 1 < s.Length && s[j + 1] == close) { j += 2; continue; }
+                    return j + 1;
+                }
+                j++;
+            }
+            return s.Length;
+        }
+
+        private static int Close(string s, int open)
+        {
+            int depth = 0;
+            for (int j = open; j < s.Length; j++)
+            {
+                char c = s[j];
+                if (c == '\'' || c == '"' || c == '[' || c == '`') { j = SkipQuoted(s, j) - 1; continue; }
+                if (c == '(') depth++;
+                else if (c == ')' && --depth == 0) return j;
+            }
+            return s.Length - 1;
+        }
+
+        /// <summary>Splits at top-level commas (outside quotes and parentheses).</summary>
+        private static List<string> Split(string s)
+        {
+            var res = SplitTop(s, ',');
+            for (int i = 0; i < res.Count; i++) if (res[i].EndsWith(",")) res[i] = res[i].Substring(0, res[i].Length - 1);
+            if (res.Count == 1 && res[0].Trim() == "") res.Clear();
+            return res;
+        }
+
+        /// <summary>Splits after each top-level separator (kept at the end of its piece).</summary>
+        private static List<string> SplitTop(string s, char sep)
+        {
+            var res = new List<string>();
+            int depth = 0, start = 0;
+            for (int j = 0; j < s.Length; j++)
+            {
+                char c = s[j];
+                if (c == '\'' || c == '"' || c == '[' || c == '`') { j = SkipQuoted(s, j) - 1; continue; }
+                if (c == '(') depth++;
+                else if (c == ')') depth--;
+                else if (c == sep && depth == 0) { res.Add(s.Substring(start, j - start + 1)); start = j + 1; }
+            }
+            res.Add(s.Substring(start));
+            return res;
+        }
+    }
+}
