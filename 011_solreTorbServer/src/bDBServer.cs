@@ -18,6 +18,28 @@ namespace solreTor.bServer
 		private const int DBR_BUFFEREDDATA_OUTSTANDING = 7 + 6000;
 		private const int DBR_SUSPENDED_RECORDFILTER_UPDATE = 16008;
 
+		// {buffering on, {{recno, values}}, {{recno, saves}}, {suspended recnos}, modified, NIL}
+		protected __Array auRecord;
+
+		[ClipperCallingConvention(new string[] { "cFile", "lShareMode", "lReadOnlyMode", "xDriver" })]
+		public bDBServer(params __Usual[] o) : base(o)
+		{
+			this.RecordInfo(DBR_SUSPENDED_RECORDFILTER_UPDATE);
+		}
+
+		/// <summary>
+		/// After a flush the row may stand elsewhere in the order or outside the filter: the clients re-read it.
+		/// </summary>
+		[ClipperCallingConvention(new string[] { "lUpdate" })]
+		public virtual __Usual RecordFilterOrderUpdate(params __Usual[] o)
+		{
+			if (o != null && o.Length >= 1 && (bool)o[0])
+			{
+				this.Notify(NOTIFYRECORDCHANGE);
+			}
+			return true;
+		}
+
 		#region RecordFlush
 		/// <summary>
 		/// Save the buffered values of the row being edited.

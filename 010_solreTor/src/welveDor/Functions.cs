@@ -21,7 +21,7 @@ namespace welveDor
 	/// Shared constants, one native import and process-wide handler slots for the grid. Everything
 	/// here is static, so a value set by one grid is seen by every grid in the same AppDomain.
 	/// </summary>
-	public static class Functions
+	public static partial class Functions
 	{
 		#region constants
 		/// <summary>

@@ -1,0 +1,100 @@
+using VO;
+using XSharp;
+using XSharp.Internal;
+
+namespace solreTor.bBrowser
+{
+	/// <summary>How an area of the browser looks: colours, font, grid, alignment and option bits.</summary>
+	public class bViewStyle
+	{
+		public virtual Color Foreground { get; set; }
+		public virtual Brush Background { get; set; }
+		public virtual Font Font { get; set; }
+		public virtual bGrid Grid { get; set; }
+		public virtual uint Options { get; set; }
+		public virtual int Alignment { get; set; }
+		public virtual int AlphaBlendRatio { get; set; }
+
+		[ClipperCallingConvention(new string[] { "oForeground", "oBackground", "oFont", "iAlignment", "oGrid", "iOptions" })]
+		public bViewStyle(params __Usual[] args)
+		{
+			Foreground = __Usual.ToObject(Arg(args, 0)) as Color;
+			Background = __Usual.ToObject(Arg(args, 1)) as Brush;
+			Font = __Usual.ToObject(Arg(args, 2)) as Font;
+			Alignment = __Usual.ToObject(Arg(args, 3)) == null ? 0 : (int)Arg(args, 3);
+			Grid = __Usual.ToObject(Arg(args, 4)) as bGrid;
+			Options = __Usual.ToObject(Arg(args, 5)) == null ? 0u : (uint)Arg(args, 5);
+		}
+
+		internal static __Usual Arg(__Usual[] args, int i) => args != null && args.Length > i ? args[i] : __Usual._NIL;
+	}
+
+	/// <summary>Text alignment of an area.</summary>
+	public class bTextStyle : bViewStyle
+	{
+		public bTextStyle(params __Usual[] args) : base(args) { }
+	}
+
+	/// <summary>The lines between cells: style, colour, spacing and alternating row backgrounds.</summary>
+	public class bGrid
+	{
+		public virtual int Style { get; set; }
+		public virtual Color Foreground { get; set; }
+		public virtual int InnerSpace { get; set; }
+		public virtual int OuterSpace { get; set; }
+		public virtual bItemList BackgroundList { get; } = new bItemList();
+
+		[ClipperCallingConvention(new string[] { "iStyle", "oForeground" })]
+		public bGrid(params __Usual[] args)
+		{
+			Style = __Usual.ToObject(bViewStyle.Arg(args, 0)) == null ? 0 : (int)bViewStyle.Arg(args, 0);
+			Foreground = __Usual.ToObject(bViewStyle.Arg(args, 1)) as Color;
+		}
+
+		public virtual int Height => GetHeightOfStyle(Style);
+		public virtual int Width => GetWidthOfStyle(Style);
+
+		// Style 0 draws no line; every other style takes one pixel plus the spaces around it.
+		public virtual int GetHeightOfStyle(int iStyle) => iStyle == 0 ? 0 : 1 + InnerSpace + OuterSpace;
+		public virtual int GetWidthOfStyle(int iStyle) => iStyle == 0 ? 0 : 1 + InnerSpace + OuterSpace;
+	}
+
+	/// <summary>A frame around an area.</summary>
+	public class bBorderStyle
+	{
+		public virtual int Style { get; set; } = -1;
+		public virtual __Usual Thickness { get; set; }
+		public virtual Color Foreground { get; set; }
+	}
+
+	/// <summary>How the focused cell or row is marked.</summary>
+	public class bFocusStyle
+	{
+		public virtual Color Foreground { get; set; }
+		public virtual Brush Background { get; set; }
+	}
+
+	/// <summary>How highlighted data is shown.</summary>
+	public class bHighlightStyle : bViewStyle
+	{
+		public bHighlightStyle(params __Usual[] args) : base(args) { }
+	}
+
+	/// <summary>How a selected cell group is shown.</summary>
+	public class bCellGroupItemStyle : bViewStyle
+	{
+		public bCellGroupItemStyle(params __Usual[] args) : base(args) { }
+	}
+
+	/// <summary>How the info of a record group is shown.</summary>
+	public class bRecordGroupInfoStyle : bViewStyle
+	{
+		public bRecordGroupInfoStyle(params __Usual[] args) : base(args) { }
+	}
+
+	/// <summary>Images loaded for cells, by file name.</summary>
+	public class bImageCache
+	{
+		protected readonly bNameArray oImages = new bNameArray();
+	}
+}
