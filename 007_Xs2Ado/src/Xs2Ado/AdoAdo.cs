@@ -182,7 +182,7 @@ namespace Xs2Ado
 			if (!IsCodeBlock(uBlock) && !(IsObject(uBlock) && IsMethod(__Usual.ToObject(uBlock), "Eval")))
 			{
 				oError = AdoCreateError((uint)Gencode.EG_ARG, "uBlock should be of type CodeBlock or Object");
-				oError.Args = new object[0];
+				oError.Args = new __Array();
 				oError.FuncSym = "XS2ADO.ADOCOLLECTION.@@FOREACH";
 				oError.CanSubstitute = true;
 				oError.CanDefault = false;

@@ -5,7 +5,7 @@ using static Xs2Ado_Runtime.Functions;
 
 namespace Xs2Ado
 {
-    public class AdoObject
+    public class AdoObject : VObject
     {
         protected object oObject;
         protected XSharp.Error oError;
@@ -27,7 +27,7 @@ namespace Xs2Ado
                 else
                 {
                     oError = AdoCreateError((uint)Gencode.EG_ARG, "Attempt to create object with wrong interface ptr");
-                    oError.Args = new object[0];
+                    oError.Args = new __Array();
                     oError.FuncSym = "XS2ADO.ADOOBJECT.CTOR";
                     oError.CanSubstitute = true;
                     oError.CanDefault = false;
@@ -61,7 +61,7 @@ namespace Xs2Ado
 
         public virtual string AsString()
         {
-            return ClassName(this);
+            return (string)ClassName(this);
         }
 
         ~AdoObject()

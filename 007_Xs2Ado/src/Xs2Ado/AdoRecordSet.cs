@@ -1049,7 +1049,7 @@ namespace Xs2Ado
 
             set
             {
-                if (IsString(value))
+                if (value is string)
                 {
                     string cQuery = (string)value;
                     __SourceString = cQuery;

@@ -157,7 +157,7 @@ namespace Xs2Ado
             try
             {
                 Default(ref nNumBytes, -1);
-                vRet = oStream.Read((int)nNumBytes);
+                vRet = AdoObject2Usual(oStream.Read((int)nNumBytes));
             }
             catch (Exception e)
             {
