@@ -16,7 +16,7 @@ using System.Runtime.InteropServices;
 
 namespace FabPaintLib
 {
-	public class FabPaintLibBase
+	public class FabPaintLibBase : XSharp.VObject
 	{ 
 		protected internal FreeImageAPI.FIBITMAP  oDibObject;   // FreeImage DIB object
 
@@ -612,7 +612,7 @@ namespace FabPaintLib
 			FreeImageAPI.FIBITMAP oTMP = new FreeImageAPI.FIBITMAP() ;
 			if (IsValid)      // has to have valid image
 			{
-				oTMP = FreeImageAPI.FreeImage.Copy(oDibObject, XMin, XMax, YMin, YMax);		
+				oTMP = FreeImageAPI.FreeImage.Copy(oDibObject, XMin, YMin, XMax, YMax);		
 			
 				CreateFrom(oTMP) ;
 				__NotifyOwner("_CROP") ;
