@@ -6,6 +6,8 @@ using VO;
 using static brirevex.Functions;
 using RT = XSharp.RT.Functions;
 using Core = XSharp.Core.Functions;
+using Functions = c.Functions;
+using GlobalNames = m;
 
 public class Ado
 {

@@ -1,6 +1,7 @@
 using System;
 using XSharp;
 using VO;
+using Functions = c.Functions;
 
 #pragma warning disable 1591
 #pragma warning disable RS0016

@@ -3,6 +3,7 @@ using XSharp;
 using static XSharp.RT.Functions;
 using static XSharp.Core.Functions;
 using static brirevex.Functions;
+using static c.Functions;
 
 public class ISBN {
 	protected string _cLastError;

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Xs2Ado.Runtime;
 using XSharp;
 using XSharp.Internal;
 using static XSharp.RT.Functions;

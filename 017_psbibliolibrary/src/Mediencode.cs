@@ -3,6 +3,7 @@ using XSharp.Internal;
 using static XSharp.Core.Functions;
 using static XSharp.RT.Functions;
 using static brirevex.Functions;
+using Functions = c.Functions;
 
 public class Mediencode
 {
@@ -53,7 +54,7 @@ public class Mediencode
         }
         else
         {
-            this.cBildDatei = Functions.PathCorrect(GetGlobal(Globals._DIR_MCODEPICS)) + "\\unbekannt.jpg";
+            this.cBildDatei = Functions.PathCorrect(GetGlobal(m._dir_mcodepics)) + "\\unbekannt.jpg";
         }
         if (!IsNil(bildDateiGross) && File((string)bildDateiGross))
         {
@@ -61,7 +62,7 @@ public class Mediencode
         }
         else
         {
-            this.cBildDateiGross = Functions.PathCorrect(GetGlobal(Globals._DIR_MCODEPICS)) + "\\unbekannt_gross.jpg";
+            this.cBildDateiGross = Functions.PathCorrect(GetGlobal(m._dir_mcodepics)) + "\\unbekannt_gross.jpg";
         }
     }
 }

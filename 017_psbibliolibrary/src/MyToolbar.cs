@@ -129,7 +129,7 @@ public class MyToolbar : SEToolbarXP
 			// lParam is the 1-based position of oMenu in _aDropDownMenus, read after AAdd. For
 			// example, the third drop-down button gets lParam 3. Menus are added only when the
 			// toolbar handle is found, so the positions stay in step with the buttons.
-			lpTBButton.lParam = XSharp.RT.Functions.ALen(_aDropDownMenus);
+			lpTBButton.lParam = (int)XSharp.RT.Functions.ALen(_aDropDownMenus);
 			if (XSharp.RT.Functions.IsNumeric(nSize))
 			{
 				lpTBButton.cx = (ushort)nSize;

@@ -1,6 +1,7 @@
 using System;
 using XSharp;
 using static VOWin32APILibrary.Functions;
+using Functions = c.Functions;
 
 public class tabErweiterteAngaben_vo : tabWindow
 {

@@ -5,7 +5,7 @@ using System.Linq;
 using VO;
 using static XSharp.RT.Functions;
 using static XSharp.Core.Functions;
-using static ps_biblio.PSBiblioGlobalConstants;
+using static c.Functions;
 
 #pragma warning disable 219
 

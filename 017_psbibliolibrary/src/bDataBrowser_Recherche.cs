@@ -4,10 +4,8 @@ using System.Runtime.CompilerServices;
 using XSharp;
 using XSharp.Internal;
 using static VOWin32APILibrary.Functions;
-using static ps_biblio_library2.Functions;
+using static c.Functions;
 using solreTor.bServer;
-using FabMedien;
-using psBBrowserXS;
 using Usual = XSharp.__Usual;
 
 public class bDataBrowser_Recherche : psBBrowser

@@ -6,6 +6,7 @@ using VO;
 using static VOWin32APILibrary.Functions;
 using RT = XSharp.RT.Functions;
 using Core = XSharp.Core.Functions;
+using Functions = c.Functions;
 
 public class ccImage2 : CustomControl
 {

@@ -4,7 +4,7 @@ using XSharp.Internal;
 using Core = XSharp.Core.Functions;
 using RT = XSharp.RT.Functions;
 using Glob = brirevex.Functions;
-using Lib = BiblioLibrary.Functions;
+using Lib = c.Functions;
 
 public class dbBenutzer : psAdoServer
 {

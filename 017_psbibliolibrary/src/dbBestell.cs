@@ -1,7 +1,7 @@
 using XSharp;
 using XSharp.Internal;
 using RT = XSharp.RT.Functions;
-using Lib = BiblioLibrary.Functions;
+using Lib = c.Functions;
 
 public class dbBestell : psAdoServer
 {

@@ -3,7 +3,7 @@ using XSharp;
 using XSharp.Internal;
 using Core = XSharp.Core.Functions;
 using RT = XSharp.RT.Functions;
-using Lib = BiblioLibrary.Functions;
+using Lib = c.Functions;
 
 public class dbGebuehren : psAdoServer
 {

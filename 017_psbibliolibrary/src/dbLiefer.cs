@@ -4,6 +4,7 @@ using XSharp;
 using XSharp.Internal;
 using static XSharp.Core.Functions;
 using static XSharp.RT.Functions;
+using Functions = c.Functions;
 
 
 

@@ -2,10 +2,8 @@ using System;
 using System.Windows.Forms;
 using XSharp;
 using VO;
-using stdlanguage;
+using Functions = XSharp.Core.Functions;
 using XSharp.Internal;
-using WSpecVO;
-using ps_biblio_webcam;
 using ps_biblio_library;
 using brirevex;
 
@@ -25,7 +23,7 @@ public class dbSachGruppe : psAdoServer
         __Array aList = new __Array();
         XSharp.RT.Functions.AAdd(aList, new __Array { " - ", "" });
         GoTop();
-        Functions.ErrorBlock(brirevex.Functions.GetGlobal(new __Symbol("ERRORBLOCK")));
+        XSharp.RT.Functions.ErrorBlock(brirevex.Functions.GetGlobal(new __Symbol("ERRORBLOCK")));
         try
         {
             while (!EoF)
@@ -38,7 +36,7 @@ public class dbSachGruppe : psAdoServer
         catch (Exception e)
         {
             // On an error a message box is shown and the entries read so far are returned.
-            ps_biblio_library.Functions.FehlerBox("Fehler in getSachgruppenListe");
+            c.Functions.FehlerBox("Fehler in getSachgruppenListe");
         }
         return (__Usual)aList;
     }

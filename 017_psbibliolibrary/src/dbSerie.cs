@@ -2,9 +2,9 @@ using System;
 using XSharp;
 using Core = XSharp.Core.Functions;
 using RT = XSharp.RT.Functions;
-using psFunctions = ps_biblio_library2.Functions;
+using psFunctions = c.Functions;
 
-public class dbSerie : Xs2Ado.psAdoServer
+public class dbSerie : psAdoServer
 {
     private const int DBOI_NAME = 5;
 
@@ -48,7 +48,7 @@ public class dbSerie : Xs2Ado.psAdoServer
     }
 }
 
-public class dbStatistik : Xs2Ado.psAdoServer
+public class dbStatistik : psAdoServer
 {
     [XSharp.Internal.ClipperCallingConvention(new string[] { })]
     public virtual __Usual addNewDay(params __Usual[] args)
@@ -62,7 +62,7 @@ public class dbStatistik : Xs2Ado.psAdoServer
     }
 }
 
-public class dbSWort : Xs2Ado.psAdoServer
+public class dbSWort : psAdoServer
 {
     [XSharp.Internal.ClipperCallingConvention(new string[] { "cMNummer_source", "cMNummer_dest" })]
     public virtual __Usual copySWoerter(params __Usual[] args)
@@ -148,7 +148,7 @@ public class dbSWort : Xs2Ado.psAdoServer
     }
 }
 
-public class dbSynonyme : Xs2Ado.psAdoServer
+public class dbSynonyme : psAdoServer
 {
     protected __Array aSynTable;
 
@@ -220,7 +220,7 @@ public class dbSynonyme : Xs2Ado.psAdoServer
     }
 }
 
-public class dbSysdata : Xs2Ado.psAdoServer
+public class dbSysdata : psAdoServer
 {
     [XSharp.Internal.ClipperCallingConvention(new string[] { "cStufeHash", "cUser" })]
     public virtual __Usual GetStufe(params __Usual[] args)
@@ -274,7 +274,7 @@ public class dbSysdata : Xs2Ado.psAdoServer
     }
 }
 
-public class dbVerlag : Xs2Ado.psAdoServer
+public class dbVerlag : psAdoServer
 {
     [XSharp.Internal.ClipperCallingConvention(new string[] { "cISBN" })]
     public virtual __Usual getVerlagByISBN(params __Usual[] args)
@@ -314,7 +314,7 @@ public class dbVerlag : Xs2Ado.psAdoServer
     }
 }
 
-public class dbZ3950 : Xs2Ado.psAdoServer
+public class dbZ3950 : psAdoServer
 {
     [XSharp.Internal.ClipperCallingConvention(new string[] { })]
     public virtual __Usual getUsedServerArray(params __Usual[] args)
@@ -364,7 +364,7 @@ public class dbZ3950 : Xs2Ado.psAdoServer
     }
 }
 
-public class dbEmails : Xs2Ado.psAdoServer
+public class dbEmails : psAdoServer
 {
     [XSharp.Internal.ClipperCallingConvention(new string[] { "cEmpfaenger", "cBetreff", "cBody" })]
     public virtual __Usual CreateSimpleEMail(params __Usual[] args)

@@ -2,9 +2,8 @@ using System;
 using System.Windows.Forms;
 using XSharp;
 using VO;
-using stdlanguage;
+using Functions = XSharp.RT.Functions;
 using XSharp.Internal;
-using WSpecVO;
 using ps_biblio_library;
 using brirevex;
 

@@ -12,8 +12,8 @@ using static XSharp.Core.Functions;
 using static XSharp.RT.Functions;
 using static VOWin32APILibrary.Functions;
 using static brirevex.Functions;
-using static ps_biblio_library.Globals;
-using static ps_biblio_library.Functions;
+using static m;
+using static c.Functions;
 using ps_biblio_library;
 /// <summary>
 /// The dlgLeihliste_Benutzerdefiniert class.

@@ -1,6 +1,7 @@
 using XSharp;
 using XSharp.Internal;
 using VO;
+using Functions = c.Functions;
 
 public class dlgLizenzungueltig : dlgWindow
 {

@@ -4,10 +4,9 @@ using static brirevex.Functions;
 using static XSharp.RT.Functions;
 using static XSharp.VO.Functions;
 using static XSharp.Core.Functions;
-using static ps_biblio.Functions;
+using static c.Functions;
 
-using static ps_biblio.MyGlobalConstants;
-using static ps_biblio.PSBiblioGlobalConstants;
+using static m;
 
 #pragma warning disable 219
 

@@ -1,5 +1,5 @@
 using System;
-using AppFunctions = ps_biblio_library.Functions;
+using AppFunctions = c.Functions;
 
 public partial class dlgNLeihverkehr
 {

@@ -8,7 +8,7 @@ using VO;
 using System.Drawing.Imaging;
 using solreTor.bServer;
 using PrilaLix;
-using PSbiblio_Library;
+using Functions = c.Functions;
 
 
 public partial class dlgNLeihverkehr : SplitWindow

@@ -1,9 +1,8 @@
 using System.Windows.Forms;
-using Xs2Ado.Runtime;
 using XSharp;
 using XSharp.Internal;
 using static XSharp.RT.Functions;
-using static ps_biblio_library.Functions;
+using static c.Functions;
 
 public partial class dlgNLeihverkehr : VO.SplitWindow
 {

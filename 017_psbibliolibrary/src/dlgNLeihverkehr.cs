@@ -1,6 +1,7 @@
 #pragma warning disable 1591
 using System;
 using XSharp;
+using Functions = c.Functions;
 
 public partial class dlgNLeihverkehr : VO.SplitWindow
 {

@@ -2,7 +2,7 @@ using System;
 using XSharp;
 using VO;
 using static XSharp.RT.Functions;
-using static ps_biblio_library.Functions;
+using static c.Functions;
 
 public partial class dlgNLeihverkehr : VO.SplitWindow
 {

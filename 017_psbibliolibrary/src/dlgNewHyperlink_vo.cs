@@ -1,6 +1,7 @@
 using System;
 using XSharp;
 using static XSharp.RT.Functions;
+using Functions = c.Functions;
 
 public class dlgNewHyperlink_vo : dlgWindow
 {

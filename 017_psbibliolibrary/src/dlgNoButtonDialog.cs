@@ -1,7 +1,7 @@
 using XSharp;
 using VO;
-using static ps_biblio.MyGlobalConstants;
-using static ps_biblio.Functions;
+using static m;
+using static c.Functions;
 
 #pragma warning disable 219
 

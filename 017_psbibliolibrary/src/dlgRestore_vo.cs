@@ -43,7 +43,7 @@ public class dlgRestore_vo : DialogWindow
         // es gibt keine Sicherungsdaten, bereits fertig
         if (XSharp.RT.Functions.Empty(aFiles))
         {
-            ps_biblio_library.Functions.FehlerBox("Keine Sicherungsdaten auf dem Datenträger vorhanden.\r\nBitte wechseln.");
+            c.Functions.FehlerBox("Keine Sicherungsdaten auf dem Datenträger vorhanden.\r\nBitte wechseln.");
             lNeedCancel = true;
             EndDialog(0);
             return __Usual._NIL;
@@ -87,7 +87,7 @@ public class dlgRestore_vo : DialogWindow
         XSharp.Core.Functions.FSize();
         if (lConfirmation)
         {
-            if (!ps_biblio_library.Functions.FabMessageYesNo("Möchten Sie die Sicherung vom " + cZipFile + " wiederherstellen?\r\nGleichnamige Dateien im Zielverzeichnis werden überschrieben!",
+            if (!c.Functions.FabMessageYesNo("Möchten Sie die Sicherung vom " + cZipFile + " wiederherstellen?\r\nGleichnamige Dateien im Zielverzeichnis werden überschrieben!",
                                 "Wiederherstellung", 2))
             {
                 // hier soll nix eingespielt werden
@@ -101,7 +101,7 @@ public class dlgRestore_vo : DialogWindow
         cTarget = Drive + cSource + ".zip";
         if ((bFile = XSharp.Core.Functions.FOpen(cTarget)) == XSharp.Core.Functions.F_ERROR)
         {
-            ps_biblio_library.Functions.FabMessageStop("Fehler beim Öffnen der Datei.\r\nOperation abgebrochen.", "Fehler");
+            c.Functions.FabMessageStop("Fehler beim Öffnen der Datei.\r\nOperation abgebrochen.", "Fehler");
             nError = -2;
             EndDialog(nError);
             return __Usual._NIL;

@@ -1,6 +1,7 @@
 using System;
 using XSharp;
 using XSharp.Internal;
+using Functions = c.Functions;
 
 public partial class dlgNLeihverkehr : VO.SplitWindow
 {

@@ -2,6 +2,8 @@ using System;
 using XSharp;
 using RT = XSharp.RT.Functions;
 using Core = XSharp.Core.Functions;
+using BiblioFunctions = c.Functions;
+using BiblioDefines = m;
 
 partial class dlgNLeihverkehr
 {

@@ -1,7 +1,5 @@
-using Xs2Ado.Runtime;
 using XSharp.RT;
 using XSharp;
-using ps_biblio.library;
 
 using VO;
 

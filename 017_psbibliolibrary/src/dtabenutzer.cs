@@ -8,7 +8,7 @@ using RT = XSharp.RT.Functions;
 using Core = XSharp.Core.Functions;
 using Cavo = brirevex.Functions;
 using Gui = VOGUIClasses.Functions;
-using Biblio = ps_biblio_library.Functions;
+using Biblio = c.Functions;
 
 public partial class dtaBenutzer : dtaBenutzer_vo
 {

@@ -9,6 +9,7 @@ using XSharp.RDD.Enums;
 using static XSharp.Core.Functions;
 using static VOWin32APILibrary.Functions;
 using static VOGUIClasses.Functions;
+using Functions = c.Functions;
 
 
 public class livMedienHistory : livStandard

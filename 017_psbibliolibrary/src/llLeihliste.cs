@@ -6,8 +6,8 @@ using static XSharp.Core.Functions;
 using static XSharp.RT.Functions;
 using static brirevex.Functions;
 using static VOWin32APILibrary.Functions;
-using static ps_biblio_library.Functions;
-using static ps_biblio_library2.Functions;
+using static c.Functions;
+using static m;
 
 public class llLeihliste
 {

@@ -1,4 +1,5 @@
 using XSharp;
+using Functions = c.Functions;
 
 public class menBild : VO.Menu
 {

@@ -9,6 +9,7 @@ using System.Windows.Forms;
 
 using XSharp;
 using XSharp.Internal;
+using psFunctions = c.Functions;
 
 public class psAdoServer : Xs2Ado.AdoServer
 {

@@ -4,7 +4,7 @@ using XSharp;
 
 using xsx = XSharp.RT.Functions;
 using static XSharp.RT.Functions;
-using static ps_biblio_library.Functions;
+using static c.Functions;
 using static VOWin32APILibrary.Functions;
 
 public class psBBrowser : solreTor.bBrowser.bBrowser

@@ -9,7 +9,6 @@ using static XSharp.RT.Functions;
 using static c.Functions;
 using XSharp.RT;
 using Console = XSharp.RT.Functions;
-using stdlanguage;
 
 public class rfidReader
 {

@@ -1,5 +1,6 @@
 using XSharp;
 using XSharp.Internal;
+using Functions = c.Functions;
 
 public class tabRechnungen : tabWindow
 {

@@ -1,5 +1,6 @@
 using System;
 using XSharp;
+using Functions = brirevex.Functions;
 
 public partial class tabSelnovio : VO.TabControl
 {

@@ -1,4 +1,4 @@
-namespace BiblioDefines
+namespace BiblioDialogDefines
 {
     internal static class DlgKalenderDefines
     {

@@ -3,8 +3,7 @@ using System.Linq;
 using XSharp;
 using VO;
 
-namespace Biblio_Client_VO
-{
+using Functions = c.Functions;
 	partial  class dlgNLeihverkehr
     {
 
@@ -202,5 +201,4 @@ namespace Biblio_Client_VO
             return cText == null ? cText : cText.Replace("'", "''");
         }
 
-    }
     }

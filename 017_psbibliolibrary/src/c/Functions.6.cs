@@ -9,10 +9,8 @@ using static XSharp.RT.Functions;
 
 namespace c
 {
-public static class Functions
+public static partial class Functions
 {
-	public const int LL_OPTION_RESERVED187 = 187;
-	public const int LL_OPTION_RESETPROJECTSTATE_FORCES_NEW_DC = 191;
 
 	// Convert a two-dimensional array to a separated string
 	public static __Usual TwoDimensionalArray2TrennString(__Array aArray)

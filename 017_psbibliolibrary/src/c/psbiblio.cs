@@ -457,39 +457,10 @@ public unsafe struct _winITEMIDLIST
     public _winSHITEMID* mkid;
 }
 
-[XSharp.Internal.VoStruct(44, 4)]
-public struct _winNMTOOLBAR
-{
-    public VO._winNMHDR hdr;
-    public int iItem;
-    public VO._winTBBUTTON tbButton;
-    public int cchText;
-    public XSharp.__Psz pszText;
-}
-
 [XSharp.Internal.VoStruct(1, 1)]
 public struct _winSHITEMID
 {
     public byte mkid;
-}
-
-/// <summary>
-/// The declared 32 bytes are 4+4+4+4+1+1+2+4 for the fields up to lParam, plus 4 each for pszText
-/// and cchText. This holds only with 4-byte pointers.
-/// </summary>
-[XSharp.Internal.VoStruct(32, 4)]
-public struct _winTBBUTTONINFO
-{
-    public uint cbSize;
-    public uint dwMask;
-    public int idCommand;
-    public int iImage;
-    public byte fsState;
-    public byte fsStyle;
-    public ushort cx;
-    public uint lParam;
-    public XSharp.__Psz pszText;
-    public int cchText;
 }
 
 public class dlgBenutzerSuchen_vo : dlgStandard

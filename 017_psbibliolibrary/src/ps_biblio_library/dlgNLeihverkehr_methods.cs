@@ -4,9 +4,8 @@ using XSharp;
 using static XSharp.RT.Functions;
 using static XSharp.Core.Functions;
 using static brirevex.Functions;
-using static ps_biblio_library.Functions;
+using static c.Functions;
 
-namespace ps_biblio_library {
 public partial class dlgNLeihverkehr : VO.SplitWindow {
 	/// <summary>
 	/// Wird aufgerufen wenn eine Mediumnummer eingegeben wurde zur Prüfung auf Ausleihbarkeit<br/>
@@ -362,5 +361,4 @@ public partial class dlgNLeihverkehr : VO.SplitWindow {
 		}
 		return default(__Usual);
 	}
-}
 }

@@ -3,6 +3,7 @@
 using System;
 using XSharp;
 using VO;
+using Functions = c.Functions;
 
 namespace ps_biblio_library
 {

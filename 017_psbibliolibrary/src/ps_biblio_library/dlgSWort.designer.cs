@@ -1,3 +1,4 @@
+using Functions = c.Functions;
 #pragma warning disable CS1591
 
 namespace ps_biblio_library

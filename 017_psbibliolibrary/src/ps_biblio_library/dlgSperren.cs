@@ -3,6 +3,7 @@
 using XSharp;
 using RT = XSharp.RT.Functions;
 using Core = XSharp.Core.Functions;
+using Functions = c.Functions;
 
 namespace ps_biblio_library
 {

@@ -3,6 +3,7 @@ using XSharp;
 using VO;
 using solreTor.bBrowser;
 using static XSharp.RT.Functions;
+using Functions = c.Functions;
 
 namespace ps_biblio_library
 {

@@ -5,7 +5,7 @@ using XSharp;
 
 using static XSharp.Core.Functions;
 using static XSharp.RT.Functions;
-using static ps_biblio_library.Functions;
+using static c.Functions;
 
 
 using IIndexer = XSharp.IIndexer;

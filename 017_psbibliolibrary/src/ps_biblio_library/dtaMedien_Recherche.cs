@@ -2,6 +2,7 @@
 
 using XSharp;
 using VO;
+using Functions = c.Functions;
 
 namespace ps_biblio_library
 {

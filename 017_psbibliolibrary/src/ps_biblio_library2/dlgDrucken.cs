@@ -11,6 +11,7 @@ using XSharp.Internal;
 using static XSharp.RT.Functions;
 using static XSharp.Core.Functions;
 using static VOWin32APILibrary.Functions;
+using Functions = c.Functions;
 namespace ps_biblio_library2
 {
     public class dlgDrucken : dlgDrucken_vo

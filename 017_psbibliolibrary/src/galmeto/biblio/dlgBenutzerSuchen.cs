@@ -79,7 +79,7 @@ namespace galmeto.biblio                 // namespace galmeto.biblio
 
                 if ( !lGefunden )
                 {
-                    galmeto.biblio.Functions.FehlerBox( "Feld wird geleert" );
+                    c.Functions.FehlerBox( "Feld wird geleert" );
 
                     ((Control)this.oDCsleBNummer).Value = "";
 

@@ -102,7 +102,7 @@ namespace galmeto.biblio                 // namespace galmeto.biblio
 
             fields = Fields;
 
-            galmeto.biblio.Functions.logWrite("counting fields: " + Str(fields.Count));
+            c.Functions.logWrite("counting fields: " + Str(fields.Count));
 
             for ( i = 1; (i <= fields.Count); i += 1)
             {
@@ -154,7 +154,7 @@ namespace galmeto.biblio                 // namespace galmeto.biblio
 
                 if ( (fh = XSharp.Core.Functions.FCreate((string)cFilename)) == XSharp.Core.Functions.F_ERROR )
                 {
-                    galmeto.biblio.Functions.FehlerBox( "Datei konnte nicht erzeugt werden!" + "\r\n" + 
+                    c.Functions.FehlerBox( "Datei konnte nicht erzeugt werden!" + "\r\n" + 
                         XSharp.Core.Functions.DosErrString(XSharp.Core.Functions.FError()) );
 
                     return false;
@@ -251,7 +251,7 @@ namespace galmeto.biblio                 // namespace galmeto.biblio
                 else
                     cParam = Str(uField);
 
-                galmeto.biblio.Functions.logWrite( "Keine Datensätze bei Fieldget " + cParam );
+                c.Functions.logWrite( "Keine Datensätze bei Fieldget " + cParam );
 
                 lNoData = true;
             }
