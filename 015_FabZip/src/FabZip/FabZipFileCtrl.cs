@@ -9,7 +9,7 @@ namespace FabZip
 	/// Relays DotNetZip progress to the owner window as OnFabZipProgress calls tagged NEW, UPDATE,
 	/// END, TOTALFILES or TOTALSIZE; nothing is sent without an owner.
 	/// </summary>
-	public class FabZipFileCtrl : VO.FixedText
+	public partial class FabZipFileCtrl : VO.FixedText
 	{
 		protected FabZipFile oZipFile;
 		protected Boolean lStartNew;

@@ -1,0 +1,375 @@
+// Stand-in for the VO GUI message loop and screen: reads the user's actions as text lines from standard input and prints windows as text.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using XSharp;
+using RT = XSharp.RT.Functions;
+
+namespace VO
+{
+	/// <summary>
+	/// The console screen of the stand-in. App.Exec and a modal Show read one command per line:
+	///   show | windows | set CTL TEXT | pick CTL ITEM | check CTL [on|off] | click CTL | dblclick CTL |
+	///   column CTL COL | menu ID-or-NAME | key [CTL] KEY | focus CTL | timer | close | activate N | quit | # comment
+	/// A message box with a choice takes its answer (yes, no, ok, cancel, abort, retry, ignore) from the next line;
+	/// a file dialog takes a path. At the end of input a modal dialog closes as cancelled and Exec returns.
+	/// </summary>
+	public static class Screen
+	{
+		private static readonly List<Window> open = new List<Window>();
+		private static readonly Stack<Window> modal = new Stack<Window>();
+		private static bool anyOpened;
+
+		/// <summary>Where the commands come from (standard input unless set) and where the screen goes.</summary>
+		public static TextReader Input { get; set; }
+		public static TextWriter Output { get; set; }
+		public static bool EndOfInput { get; private set; }
+		public static bool QuitRequested { get; set; }
+		internal static object Focused { get; set; }
+
+		private static TextReader In => Input ?? Console.In;
+		private static TextWriter Out => Output ?? Console.Out;
+
+		/// <summary>Starts over (for tests): no windows, input not yet ended.</summary>
+		public static void Reset() { open.Clear(); modal.Clear(); anyOpened = false; EndOfInput = false; QuitRequested = false; Focused = null; }
+
+		public static IList<Window> OpenWindows => open.ToList();
+
+		/// <summary>The window the user's actions go to: the innermost modal one, else the last opened.</summary>
+		public static Window Active
+		{
+			get
+			{
+				if (modal.Count > 0) return modal.Peek();
+				return open.LastOrDefault(w => w.__IsOpen && !IsPageOrPane(w)) ?? open.LastOrDefault(w => w.__IsOpen);
+			}
+		}
+
+		private static bool IsPageOrPane(Window w) => w.__OwnerObject is Window o && !(o is ShellWindow) && open.Contains(o);
+
+		internal static void Open(Window w) { open.Remove(w); open.Add(w); anyOpened = true; }
+		internal static void Closed(Window w) { open.Remove(w); }
+		internal static Window ActiveChildOf(Window shell) => open.LastOrDefault(w => ReferenceEquals(w.__OwnerObject, shell) && w.__IsOpen);
+		internal static IEnumerable<Window> ChildrenOf(Window shell) => open.Where(w => ReferenceEquals(w.__OwnerObject, shell)).ToList();
+
+		internal static void Announce(Window w)
+		{
+			if (IsPageOrPane(w)) return;
+			Out.WriteLine("=== " + G.Str(w.Caption) + " [" + w.GetType().Name + "] opened");
+		}
+
+		private static string ReadLine()
+		{
+			if (EndOfInput) return null;
+			string l = In.ReadLine();
+			if (l == null) EndOfInput = true;
+			return l;
+		}
+
+		/// <summary>Runs the loop until done() is true, the input ends, the application quits, or (for Exec) no window is left.</summary>
+		internal static void RunLoop(Func<bool> done)
+		{
+			while (!done() && !QuitRequested)
+			{
+				if (anyOpened && open.Count == 0) break;
+				string line = ReadLine();
+				if (line == null) break;
+				Execute(line);
+			}
+		}
+
+		/// <summary>Runs a modal window's loop; at the end of input it closes as cancelled.</summary>
+		internal static void RunModal(Window w, Func<bool> done)
+		{
+			modal.Push(w);
+			w.lModalRunning = true;
+			try
+			{
+				while (!done() && !QuitRequested)
+				{
+					string line = ReadLine();
+					if (line == null) break;
+					Execute(line);
+				}
+				if (!done())
+				{
+					Out.WriteLine("=== " + G.Str(w.Caption) + " cancelled");
+					w.Destroy();
+				}
+			}
+			finally
+			{
+				w.lModalRunning = false;
+				if (modal.Count > 0 && ReferenceEquals(modal.Peek(), w)) modal.Pop();
+			}
+		}
+
+		/// <summary>Prints a message box; a box with a choice reads the answer.</summary>
+		internal static int MessageBox(string caption, string text, int kType)
+		{
+			int buttons = kType & 0xF;
+			Out.WriteLine("*** " + caption + ": " + text.Replace("\r\n", " / ").Replace("\n", " / "));
+			if (buttons == 0) return 1;
+			string[] names = { "ok", "ok/cancel", "abort/retry/ignore", "yes/no/cancel", "yes/no", "retry/cancel" };
+			int[] defaults = { 1, 2, 3, 2, 7, 2 };
+			Out.WriteLine("    answer: " + (buttons < names.Length ? names[buttons] : "ok"));
+			string a = ReadLine();
+			int def = buttons < defaults.Length ? defaults[buttons] : 1;
+			if (a == null) return def;
+			switch (a.Trim().ToLowerInvariant())
+			{
+				case "ok": return 1;
+				case "cancel": return 2;
+				case "abort": return 3;
+				case "retry": return 4;
+				case "ignore": return 5;
+				case "yes": case "ja": case "y": case "j": return 6;
+				case "no": case "nein": case "n": return 7;
+				default: return def;
+			}
+		}
+
+		/// <summary>Asks for a line (file dialogs); null at the end of input.</summary>
+		internal static string AskLine(string prompt)
+		{
+			Out.WriteLine("??? " + prompt);
+			string l = ReadLine();
+			return l?.Trim();
+		}
+
+		// ---- commands
+		public static void Execute(string line)
+		{
+			string l = (line ?? "").Trim();
+			if (l.Length == 0 || l.StartsWith("#")) return;
+			string cmd = Word(ref l).ToLowerInvariant();
+			Window w = Active;
+			try
+			{
+				switch (cmd)
+				{
+					case "show":
+						if (w == null) Out.WriteLine("(no window)"); else Print(w, "");
+						return;
+					case "windows":
+						for (int i = 0; i < open.Count; i++)
+							Out.WriteLine((ReferenceEquals(open[i], w) ? "* " : "  ") + (i + 1) + ". " + G.Str(open[i].Caption) + " [" + open[i].GetType().Name + "]");
+						return;
+					case "activate":
+						{
+							Window x = int.TryParse(l, out int n) && n >= 1 && n <= open.Count ? open[n - 1] : open.FirstOrDefault(o => G.Str(o.Caption).IndexOf(l, StringComparison.OrdinalIgnoreCase) >= 0);
+							if (x == null || modal.Count > 0) { Out.WriteLine("?? no such window"); return; }
+							open.Remove(x); open.Add(x);
+							x.Activate(new Event());
+							return;
+						}
+					case "quit":
+						QuitRequested = true;
+						return;
+					case "timer":
+						foreach (Window t in open.ToList())
+							if (t.__HasTimer) { t.__TimerFired(); t.Dispatch(new Event(__Usual._NIL, __GuiObject.WM_TIMER)); }
+						return;
+					case "close":
+						if (w == null) { Out.WriteLine("?? no window"); return; }
+						w.Dispatch(new Event(__Usual._NIL, __GuiObject.WM_CLOSE));
+						if (!w.__IsOpen) Out.WriteLine("=== " + G.Str(w.Caption) + " closed");
+						return;
+					case "menu":
+						{
+							Window mw = w;
+							Menu m = null;
+							for (object o = w; o is Window ow; o = ow.__OwnerObject) { if (G.Obj(ow.Menu) is Menu mm) { m = mm; mw = ow; break; } }
+							Menu.MenuItem it = m?.__Find(l.Trim());
+							if (it == null) { Out.WriteLine("?? no menu item " + l); return; }
+							if (it.Disabled) { Out.WriteLine("?? menu item disabled"); return; }
+							mw.Dispatch(new Event(__Usual._NIL, __GuiObject.WM_INITMENU));
+							var e = new MenuCommandEvent(m, it.ID, w);
+							w.Dispatch(e);
+							return;
+						}
+				}
+				if (w == null) { Out.WriteLine("?? no window"); return; }
+				if (cmd == "key")
+				{
+					string a = Word(ref l);
+					Control kc = l.Length > 0 ? Find(w, a) : null;
+					int code = Key(kc != null ? l : a);
+					if (kc is ListView) { var e = new ListViewKeyEvent(kc, __Usual._NIL, __GuiObject.WM_KEYDOWN, code) { __Notify = NotifyKind.ListKey }; e.wParam = (uint)code; OwnerOf(kc).Dispatch(e); }
+					else if (kc is TreeView) { var e = new ListViewKeyEvent(kc, __Usual._NIL, __GuiObject.WM_KEYDOWN, code) { __Notify = NotifyKind.TreeKey }; e.uMsg = __GuiObject.WM_NOTIFY; OwnerOf(kc).Dispatch(e); }
+					else if (kc != null)
+					{
+						kc.Dispatch(new KeyEvent(kc, __GuiObject.WM_KEYDOWN, code));
+						kc.Dispatch(new KeyEvent(kc, __GuiObject.WM_KEYUP, code));
+					}
+					else
+					{
+						w.Dispatch(new KeyEvent(__Usual._NIL, __GuiObject.WM_KEYDOWN, code));
+						w.Dispatch(new KeyEvent(__Usual._NIL, __GuiObject.WM_KEYUP, code));
+					}
+					return;
+				}
+				string name = Word(ref l);
+				Control c = Find(w, name);
+				if (c == null) { Out.WriteLine("?? no control " + name); return; }
+				if (!(bool)c.IsEnabled() && cmd != "focus") { Out.WriteLine("?? " + name + " is disabled"); return; }
+				bool ok = true;
+				switch (cmd)
+				{
+					case "set": ok = !(bool)c.ReadOnly && c.__UserSet(l); break;
+					case "pick": ok = c.__UserPick(l); break;
+					case "check": ok = c.__UserCheck(!(l.Trim().ToLowerInvariant() is string s && (s == "off" || s == "0" || s == "no" || s == "false"))); break;
+					case "click": ok = c.__UserClick(); break;
+					case "dblclick": ok = c is ListView lv ? lv.__UserDoubleClick() : c is TreeView tv ? tv.__UserDoubleClick() : c.__UserClick(); break;
+					case "column": ok = c is ListView lc && lc.__UserColumnClick(l.Trim()); break;
+					case "focus":
+						{
+							object old = Focused;
+							Focused = c;
+							c.FocusChange(new Event(__Usual._NIL, __GuiObject.WM_SETFOCUS));
+							if (c is Edit) { var e = ControlEvent.For(c, NotifyKind.EditFocus); OwnerOf(c).Dispatch(e); }
+							break;
+						}
+					default: Out.WriteLine("?? unknown command " + cmd); return;
+				}
+				if (!ok) Out.WriteLine("?? " + cmd + " not possible on " + name);
+			}
+			catch (Exception ex)
+			{
+				Exception e = ex is System.Reflection.TargetInvocationException t && t.InnerException != null ? t.InnerException : ex;
+				Out.WriteLine("!! " + e.GetType().Name + ": " + e.Message);
+			}
+		}
+
+		private static __GuiObject OwnerOf(Control c) => c.__OwnerObject as __GuiObject ?? (__GuiObject)Active;
+
+		private static string Word(ref string l)
+		{
+			l = l.TrimStart();
+			int i = l.IndexOf(' ');
+			string w = i < 0 ? l : l.Substring(0, i);
+			l = i < 0 ? "" : l.Substring(i + 1);
+			return w;
+		}
+
+		private static int Key(string k)
+		{
+			k = k.Trim().ToUpperInvariant();
+			if (int.TryParse(k, out int n)) return n;
+			switch (k)
+			{
+				case "RETURN": case "ENTER": return 13;
+				case "ESCAPE": case "ESC": return 27;
+				case "TAB": return 9;
+				case "BACK": return 8;
+				case "SPACE": return 32;
+				case "PGUP": return 33;
+				case "PGDN": return 34;
+				case "END": return 35;
+				case "HOME": return 36;
+				case "LEFT": return 37;
+				case "UP": return 38;
+				case "RIGHT": return 39;
+				case "DOWN": return 40;
+				case "INSERT": return 45;
+				case "DELETE": return 46;
+			}
+			if (k.Length >= 2 && k[0] == 'F' && int.TryParse(k.Substring(1), out int f) && f >= 1 && f <= 24) return 111 + f;
+			return k.Length == 1 ? k[0] : 0;
+		}
+
+		/// <summary>The windows whose controls count as the active window's: itself, its tab pages and panes, and windows it owns.</summary>
+		private static IEnumerable<Window> Surfaces(Window w, int depth = 0)
+		{
+			if (w == null || depth > 5) yield break;
+			yield return w;
+			foreach (Control c in w.__Controls)
+				if (c is TabControl t && t.__CurrentPageWindow != null)
+					foreach (Window x in Surfaces(t.__CurrentPageWindow, depth + 1)) yield return x;
+			if (w is SplitWindow sw)
+				foreach (var p in sw.__Panes)
+					if (p.Value is Window pw)
+						foreach (Window x in Surfaces(pw, depth + 1)) yield return x;
+			foreach (Window o in open.ToList())
+				if (!ReferenceEquals(o, w) && ReferenceEquals(o.__OwnerObject, w) && !(w is ShellWindow))
+					foreach (Window x in Surfaces(o, depth + 1)) yield return x;
+		}
+
+		private static Control Find(Window w, string name)
+		{
+			var all = Surfaces(w).Distinct().SelectMany(s => s.__Controls).ToList();
+			if (w is SplitWindow sw) all.AddRange(sw.__Panes.Select(p => p.Value).OfType<Control>());
+			return all.FirstOrDefault(c => G.SameName(c.__ScreenName, name))
+				?? all.FirstOrDefault(c => G.SameName(G.Str(c.Caption).Replace("&", "").Trim(), name.Replace("&", "")));
+		}
+
+		// ---- printing
+		private static void Print(Window w, string indent)
+		{
+			Out.WriteLine(indent + "=== " + G.Str(w.Caption) + " [" + w.GetType().Name + "]" + (modal.Contains(w) ? " (modal)" : ""));
+			if (indent.Length == 0 && G.Obj(w.Menu) is Menu m)
+			{
+				Out.WriteLine(indent + "menu:");
+				foreach (string s in m.__ScreenRows(indent + "  ")) Out.WriteLine(s);
+			}
+			if (G.Obj(w.ToolBar) is ToolBar tb) Out.WriteLine(indent + "toolbar: " + tb.__ScreenValue);
+			foreach (Control c in w.__Controls)
+			{
+				if (c is StatusBar || c is ToolBar) continue;
+				string flags = ((bool)c.IsEnabled() ? "" : " (disabled)") + ((bool)c.IsVisible() ? "" : " (hidden)") + ((bool)c.ReadOnly ? " (read-only)" : "");
+				Out.WriteLine(indent + "  " + c.__ScreenName + " " + c.GetType().Name + ": " + c.__ScreenValue + flags);
+				foreach (string r in c.__ScreenRows()) Out.WriteLine(indent + "      " + r);
+				object srv = c is ListView ? null : G.Obj(c.Server);
+				if (srv != null && !ReferenceEquals(srv, G.Obj(w.Server))) PrintServer(srv, indent + "      ");
+				if (c is TabControl t && t.__CurrentPageWindow != null) Print(t.__CurrentPageWindow, indent + "    ");
+			}
+			if (w is SplitWindow sw)
+				foreach (var p in sw.__Panes)
+				{
+					Out.WriteLine(indent + "  pane " + p.Key + ":");
+					if (p.Value is Window pw) Print(pw, indent + "    ");
+					else if (p.Value is Control pc)
+					{
+						Out.WriteLine(indent + "    " + pc.__ScreenName + " " + pc.GetType().Name + ": " + pc.__ScreenValue);
+						foreach (string r in pc.__ScreenRows()) Out.WriteLine(indent + "      " + r);
+						object ps = G.Obj(pc.Server);
+						if (ps != null) PrintServer(ps, indent + "      ");
+					}
+				}
+			object ws = G.Obj(w.Server);
+			if (ws != null) PrintServer(ws, indent + "  ");
+			if (G.Obj(w.StatusBar) is StatusBar sb && sb.__ScreenValue.Trim().Length > 0) Out.WriteLine(indent + "status: " + sb.__ScreenValue);
+		}
+
+		/// <summary>Prints a data server's columns and up to 20 rows from the top, then returns to its record.</summary>
+		private static void PrintServer(object srv, string indent)
+		{
+			try
+			{
+				int n = G.Int(RT.IVarGet(srv, "FCount"));
+				var names = new List<string>();
+				for (int i = 1; i <= n; i++) names.Add(G.Str(RT.Send(srv, "FieldName", i)));
+				Out.WriteLine(indent + "server " + srv.GetType().Name + ": " + string.Join(" | ", names));
+				__Usual rec = RT.IVarGet(srv, "RecNo");
+				RT.Send(srv, "GoTop");
+				int rows = 0;
+				while (!(bool)RT.IVarGet(srv, "EoF") && rows < 20)
+				{
+					var vals = new List<string>();
+					for (int i = 1; i <= n; i++) vals.Add(RT.AsString(RT.Send(srv, "FIELDGET", i)).Trim());
+					Out.WriteLine(indent + "  " + string.Join(" | ", vals));
+					rows++;
+					RT.Send(srv, "Skip", 1);
+				}
+				if (!(bool)RT.IVarGet(srv, "EoF")) Out.WriteLine(indent + "  ...");
+				if (G.Int(rec) > 0) RT.Send(srv, "GoTo", rec);
+			}
+			catch (Exception e)
+			{
+				Exception x = e is System.Reflection.TargetInvocationException t && t.InnerException != null ? t.InnerException : e;
+				Out.WriteLine(indent + "server " + srv.GetType().Name + ": " + x.Message);
+			}
+		}
+	}
+}

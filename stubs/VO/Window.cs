@@ -1,0 +1,592 @@
+// Stand-in for the VO GUI window classes (Window, AppWindow, ShellWindow, TopAppWindow, ChildAppWindow, DialogWindow, DataWindow, DataDialog, SplitWindow).
+using System;
+using System.Collections.Generic;
+using XSharp;
+using XSharp.Internal;
+using RT = XSharp.RT.Functions;
+
+namespace VO
+{
+	/// <summary>A window: owns controls, a menu, a tool bar and a status bar; shows itself on the console.</summary>
+	public unsafe class Window : __GuiObject
+	{
+		protected internal readonly List<Control> aControls = new List<Control>();
+		protected object oMenu;
+		protected object oToolBar;
+		protected object oStatusBar;
+		protected __Usual uAccelerator;
+		protected __Usual uIcon;
+		protected __Usual uResult;
+		protected bool lModal;
+		protected int nTimerInterval;
+		protected bool lTimerOneTime;
+		protected internal bool lModalRunning;
+
+		[ClipperCallingConvention(new string[] { "oOwner" })]
+		public Window(params __Usual[] args)
+		{
+			oParent = G.Obj(args, 0);
+		}
+
+		// ---- properties
+		public virtual __Usual Menu
+		{
+			get => G.U(oMenu);
+			set { oMenu = G.Obj(value); if (oMenu is Menu m) m.__Owner = this; }
+		}
+		public virtual __Usual ToolBar { get => G.U(oToolBar); set { oToolBar = G.Obj(value); if (oToolBar is Control c && c.oParent == null) c.oParent = this; } }
+		public virtual __Usual StatusBar { get => G.U(oStatusBar); set => oStatusBar = G.Obj(value); }
+		public virtual __Usual Accelerator { get => uAccelerator; set => uAccelerator = value; }
+		public virtual __Usual Icon { get => uIcon; set => uIcon = value; }
+		public virtual __Usual IconSm { get => uIcon; set => uIcon = value; }
+		public virtual __Usual Result => uResult;
+		public virtual __Usual Controls => new __Array(aControls.ConvertAll(c => new __Usual(c)).ToArray());
+		public virtual __Usual Server => G.U(oAttachedServer);
+		public virtual __Usual Active => ReferenceEquals(Screen.Active, this);
+
+		/// <summary>The controls of this window (the stand-in's list).</summary>
+		public IList<Control> __Controls => aControls;
+		internal bool __IsOpen => lVisible && !lDestroyed;
+
+		[ClipperCallingConvention(new string[] { })]
+		public virtual __Usual GetAllChildren(params __Usual[] args) => Controls;
+
+		internal void __AddControl(Control c) { if (!aControls.Contains(c)) aControls.Add(c); }
+
+		// ---- show, close
+		[ClipperCallingConvention(new string[] { "kShowState" })]
+		public override __Usual Show(params __Usual[] args)
+		{
+			bool first = !lVisible;
+			lVisible = true;
+			Screen.Open(this);
+			if (first) Screen.Announce(this);
+			return __Usual._NIL;
+		}
+
+		[ClipperCallingConvention(new string[] { })]
+		public override __Usual Hide(params __Usual[] args) { lVisible = false; return __Usual._NIL; }
+
+		[ClipperCallingConvention(new string[] { "oEvent" })]
+		public virtual __Usual QueryClose(params __Usual[] args) => true;
+
+		[ClipperCallingConvention(new string[] { "oEvent" })]
+		public virtual __Usual Close(params __Usual[] args)
+		{
+			Destroy();
+			return true;
+		}
+
+		[ClipperCallingConvention(new string[] { })]
+		public virtual __Usual EndWindow(params __Usual[] args)
+		{
+			__Usual ev = new Event(__Usual._NIL, WM_CLOSE);
+			if (lDestroyed) return true;
+			Close(ev);
+			if (!lDestroyed) Destroy();
+			return true;
+		}
+
+		[ClipperCallingConvention(new string[] { })]
+		public override __Usual Destroy(params __Usual[] args)
+		{
+			if (lDestroyed) return __Usual._NIL;
+			foreach (Control c in aControls.ToArray()) c.Destroy();
+			base.Destroy();
+			nTimerInterval = 0;
+			Screen.Closed(this);
+			return __Usual._NIL;
+		}
+
+		[ClipperCallingConvention(new string[] { })]
+		public virtual __Usual Center(params __Usual[] args) => __Usual._NIL;
+
+		[ClipperCallingConvention(new string[] { "nInterval", "lOneTime" })]
+		public virtual __Usual RegisterTimer(params __Usual[] args)
+		{
+			nTimerInterval = G.Int(G.Arg(args, 0));
+			lTimerOneTime = G.Logic(G.Arg(args, 1));
+			return true;
+		}
+
+		internal bool __HasTimer => nTimerInterval > 0 && !lDestroyed;
+		internal void __TimerFired() { if (lTimerOneTime) nTimerInterval = 0; }
+
+		[ClipperCallingConvention(new string[] { "nRegion", "cText" })]
+		public virtual __Usual SetCaption(params __Usual[] args) { cCaption = G.Str(G.Arg(args, 0)); return true; }
+
+		[ClipperCallingConvention(new string[] { "cText", "nRegion" })]
+		public virtual __Usual StatusMessage(params __Usual[] args)
+		{
+			if (oStatusBar is StatusBar sb) sb.SetText(G.Arg(args, 0));
+			return __Usual._NIL;
+		}
+
+		[ClipperCallingConvention(new string[] { "lEnable" })]
+		public virtual __Usual EnableStatusBar(params __Usual[] args) { if (oStatusBar == null && G.Logic(G.Arg(args, 0), true)) oStatusBar = new StatusBar(this); return G.U(oStatusBar); }
+
+		[ClipperCallingConvention(new string[] { "lEnable" })]
+		public virtual __Usual EnableToolBar(params __Usual[] args) => __Usual._NIL;
+
+		[ClipperCallingConvention(new string[] { "kBorderType" })]
+		public virtual __Usual EnableBorder(params __Usual[] args) => __Usual._NIL;
+
+		[ClipperCallingConvention(new string[] { "lEnable" })]
+		public virtual __Usual EnableMaxBox(params __Usual[] args) => __Usual._NIL;
+
+		[ClipperCallingConvention(new string[] { "lEnable" })]
+		public virtual __Usual EnableMinBox(params __Usual[] args) => __Usual._NIL;
+
+		[ClipperCallingConvention(new string[] { "lEnable" })]
+		public virtual __Usual EnableSystemMenu(params __Usual[] args) => __Usual._NIL;
+
+		// ---- events of the window
+		[ClipperCallingConvention(new string[] { "oEvent" })]
+		public virtual __Usual Activate(params __Usual[] args) => __Usual._NIL;
+		[ClipperCallingConvention(new string[] { "oEvent" })]
+		public virtual __Usual DeActivate(params __Usual[] args) => __Usual._NIL;
+		[ClipperCallingConvention(new string[] { })]
+		public virtual __Usual Timer(params __Usual[] args) => __Usual._NIL;
+		[ClipperCallingConvention(new string[] { "oControlEvent" })]
+		public virtual __Usual ButtonClick(params __Usual[] args) => __Usual._NIL;
+		[ClipperCallingConvention(new string[] { "oControlEvent" })]
+		public virtual __Usual ButtonDoubleClick(params __Usual[] args) => __Usual._NIL;
+		[ClipperCallingConvention(new string[] { "oControlEvent" })]
+		public virtual __Usual EditChange(params __Usual[] args) => __Usual._NIL;
+		[ClipperCallingConvention(new string[] { "oEditFocusChangeEvent" })]
+		public virtual __Usual EditFocusChange(params __Usual[] args) => __Usual._NIL;
+		[ClipperCallingConvention(new string[] { "oControlEvent" })]
+		public virtual __Usual ListBoxSelect(params __Usual[] args) => __Usual._NIL;
+		[ClipperCallingConvention(new string[] { "oControlEvent" })]
+		public virtual __Usual ListBoxClick(params __Usual[] args) => __Usual._NIL;
+		[ClipperCallingConvention(new string[] { "oListViewItemEvent" })]
+		public virtual __Usual ListViewItemChanged(params __Usual[] args) => __Usual._NIL;
+		[ClipperCallingConvention(new string[] { "oListViewItemEvent" })]
+		public virtual __Usual ListViewItemChanging(params __Usual[] args) => __Usual._NIL;
+		[ClipperCallingConvention(new string[] { "oListViewColumnClickEvent" })]
+		public virtual __Usual ListViewColumnClick(params __Usual[] args) => __Usual._NIL;
+		[ClipperCallingConvention(new string[] { "oListViewKeyEvent" })]
+		public virtual __Usual ListViewKeyDown(params __Usual[] args) => __Usual._NIL;
+		[ClipperCallingConvention(new string[] { "oListViewMouseEvent" })]
+		public virtual __Usual ListViewMouseButtonDown(params __Usual[] args) => __Usual._NIL;
+		[ClipperCallingConvention(new string[] { "oListViewMouseEvent" })]
+		public virtual __Usual ListViewMouseButtonDoubleClick(params __Usual[] args) => __Usual._NIL;
+		[ClipperCallingConvention(new string[] { "oTreeViewSelectionEvent" })]
+		public virtual __Usual TreeViewSelectionChanged(params __Usual[] args) => __Usual._NIL;
+		[ClipperCallingConvention(new string[] { "oTreeViewKeyEvent" })]
+		public virtual __Usual TreeViewKeyDown(params __Usual[] args) => __Usual._NIL;
+		[ClipperCallingConvention(new string[] { "oTreeViewMouseEvent" })]
+		public virtual __Usual TreeViewMouseButtonDoubleClick(params __Usual[] args) => __Usual._NIL;
+		[ClipperCallingConvention(new string[] { "oControlNotifyEvent" })]
+		public virtual __Usual TabSelect(params __Usual[] args) => __Usual._NIL;
+		[ClipperCallingConvention(new string[] { "oControlNotifyEvent" })]
+		public virtual __Usual TabSelectionChanging(params __Usual[] args) => __Usual._NIL;
+		[ClipperCallingConvention(new string[] { "oDateTimeSelectionEvent" })]
+		public virtual __Usual DateTimeSelectionChanged(params __Usual[] args) => __Usual._NIL;
+		[ClipperCallingConvention(new string[] { "oMonthCalSelectionEvent" })]
+		public virtual __Usual MonthCalSelectionChanged(params __Usual[] args) => __Usual._NIL;
+		[ClipperCallingConvention(new string[] { "oMenuInitEvent" })]
+		public virtual __Usual MenuInit(params __Usual[] args) => __Usual._NIL;
+		[ClipperCallingConvention(new string[] { "oMenuSelectEvent" })]
+		public virtual __Usual MenuSelect(params __Usual[] args) => __Usual._NIL;
+		[ClipperCallingConvention(new string[] { "oScrollEvent" })]
+		public virtual __Usual HorizontalScroll(params __Usual[] args) => __Usual._NIL;
+		[ClipperCallingConvention(new string[] { "oScrollEvent" })]
+		public virtual __Usual VerticalScroll(params __Usual[] args) => __Usual._NIL;
+		[ClipperCallingConvention(new string[] { "oControlEvent" })]
+		public virtual __Usual ControlNotify(params __Usual[] args) => __Usual._NIL;
+
+		/// <summary>A menu command: the window's (or its owner's) method named after the item, else nothing.</summary>
+		[ClipperCallingConvention(new string[] { "oMenuCommandEvent" })]
+		public virtual __Usual MenuCommand(params __Usual[] args)
+		{
+			if (G.Obj(args, 0) is MenuCommandEvent e)
+				__CommandFromEvent(e);
+			return __Usual._NIL;
+		}
+
+		/// <summary>Calls the method named after the event's command on this window or one of its owners; true when one had it.</summary>
+		[ClipperCallingConvention(new string[] { "oEvent" })]
+		public virtual __Usual __CommandFromEvent(params __Usual[] args)
+		{
+			object e = G.Obj(args, 0);
+			string name = "";
+			if (e is MenuCommandEvent m) name = G.Str(m.NameSym);
+			else if (e is ControlEvent c) name = G.Str(c.NameSym);
+			else if (e != null && RT.IsAccess(e, "NameSym")) name = G.Str(RT.IVarGet(e, "NameSym"));
+			if (name.Length == 0) return false;
+			for (object o = this; o != null; o = (o as __GuiObject)?.oParent)
+			{
+				if (G.TrySend(o, name, out _)) return true;
+				if (!(o is __GuiObject)) break;
+			}
+			return false;
+		}
+
+		internal override void __DispatchMore(Event e, __Usual ue)
+		{
+			switch (e.uMsg)
+			{
+				case WM_CLOSE:
+					if ((bool)QueryClose(ue)) Close(ue);
+					break;
+				case WM_TIMER:
+					Timer();
+					break;
+				case WM_INITMENU:
+					MenuInit(ue);
+					break;
+				case WM_COMMAND:
+					if (e is MenuCommandEvent) MenuCommand(ue);
+					else if (e is ControlEvent ce) __ControlCommand(ce, ue);
+					break;
+				case WM_NOTIFY:
+					if (e is ControlEvent ne) __ControlCommand(ne, ue);
+					break;
+			}
+		}
+
+		/// <summary>Hands a control's notification to the matching hook.</summary>
+		internal virtual void __ControlCommand(ControlEvent ce, __Usual ue)
+		{
+			object ctl = __Usual.ToObject(ce.Control);
+			switch (ce.__Notify)
+			{
+				case NotifyKind.Click:
+					if (ctl is PushButton) __CommandFromEvent(ue);
+					ButtonClick(ue);
+					break;
+				case NotifyKind.EditChange: EditChange(ue); break;
+				case NotifyKind.EditFocus: EditFocusChange(ue); break;
+				case NotifyKind.ListSelect: ListBoxSelect(ue); break;
+				case NotifyKind.ListClick: ListBoxClick(ue); break;
+				case NotifyKind.ItemChanged: ListViewItemChanged(ue); break;
+				case NotifyKind.ColumnClick: ListViewColumnClick(ue); break;
+				case NotifyKind.ListKey: ListViewKeyDown(ue); break;
+				case NotifyKind.ListDoubleClick: ListViewMouseButtonDoubleClick(ue); break;
+				case NotifyKind.TreeSelect: TreeViewSelectionChanged(ue); break;
+				case NotifyKind.TreeKey: TreeViewKeyDown(ue); break;
+				case NotifyKind.TreeDoubleClick: TreeViewMouseButtonDoubleClick(ue); break;
+				case NotifyKind.TabSelect: TabSelect(ue); break;
+				case NotifyKind.DateChange: DateTimeSelectionChanged(ue); MonthCalSelectionChanged(ue); break;
+			}
+		}
+
+		[ClipperCallingConvention(new string[] { "nImageList", "oRange" })]
+		public virtual __Usual GetImageList(params __Usual[] args) => new ImageList(0, new Dimension(16, 16));
+
+		[ClipperCallingConvention(new string[] { "kNotification", "uDescription" })]
+		public virtual __Usual Notify(params __Usual[] args) => true;
+
+		[ClipperCallingConvention(new string[] { "oServer" })]
+		public virtual __Usual Use(params __Usual[] args)
+		{
+			oAttachedServer = G.Obj(args, 0);
+			if (oAttachedServer != null) G.TrySend(oAttachedServer, "RegisterClient", out _, new __Usual(this));
+			return true;
+		}
+
+		[ClipperCallingConvention(new string[] { "nRegion", "cText" })]
+		public virtual __Usual ToTop(params __Usual[] args) => __Usual._NIL;
+
+		[ClipperCallingConvention(new string[] { })]
+		public virtual __Usual Minimize(params __Usual[] args) => __Usual._NIL;
+
+		[ClipperCallingConvention(new string[] { })]
+		public virtual __Usual Maximize(params __Usual[] args) => __Usual._NIL;
+
+		[ClipperCallingConvention(new string[] { "oOwner", "uExtra" })]
+		public virtual __Usual PostInit(params __Usual[] args) => __Usual._NIL;
+
+		[ClipperCallingConvention(new string[] { "oOwner", "uExtra" })]
+		public virtual __Usual PreInit(params __Usual[] args) => __Usual._NIL;
+
+		public virtual __Usual __FormSurface => new __Usual(this);
+
+		[ClipperCallingConvention(new string[] { })]
+		public virtual __Usual __GetFormSurface(params __Usual[] args) => new __Usual(this);
+
+		public override string ToString() => GetType().Name + " " + cCaption;
+	}
+
+	/// <summary>A window of the application (frame with menu, tool bar and status bar).</summary>
+	public class AppWindow : Window
+	{
+		[ClipperCallingConvention(new string[] { "oOwner", "lManaged", "lImpl" })]
+		public AppWindow(params __Usual[] args) : base(args) { }
+	}
+
+	/// <summary>The MDI frame window: its children are the other windows.</summary>
+	public class ShellWindow : AppWindow
+	{
+		[ClipperCallingConvention(new string[] { "oOwner" })]
+		public ShellWindow(params __Usual[] args) : base(args) { }
+
+		[ClipperCallingConvention(new string[] { })]
+		public virtual __Usual GetActiveChild(params __Usual[] args) => G.U(Screen.ActiveChildOf(this));
+
+		[ClipperCallingConvention(new string[] { "kArrangeStyle" })]
+		public virtual __Usual Arrange(params __Usual[] args) => __Usual._NIL;
+
+		[ClipperCallingConvention(new string[] { })]
+		public virtual __Usual CloseAll(params __Usual[] args)
+		{
+			foreach (Window w in Screen.ChildrenOf(this)) w.EndWindow();
+			return true;
+		}
+	}
+
+	/// <summary>A top-level application window.</summary>
+	public class TopAppWindow : AppWindow
+	{
+		[ClipperCallingConvention(new string[] { "oOwner", "lManaged", "lImpl" })]
+		public TopAppWindow(params __Usual[] args) : base(args) { }
+	}
+
+	/// <summary>A child window of a shell window.</summary>
+	public class ChildAppWindow : AppWindow
+	{
+		[ClipperCallingConvention(new string[] { "oOwner", "lManaged", "lImpl" })]
+		public ChildAppWindow(params __Usual[] args) : base(args) { }
+	}
+
+	/// <summary>A window split into panes, each pane a window or control.</summary>
+	public class SplitWindow : ChildAppWindow
+	{
+		protected readonly Dictionary<int, object> aPanes = new Dictionary<int, object>();
+		protected readonly Dictionary<int, Dimension> aPaneSizes = new Dictionary<int, Dimension>();
+
+		[ClipperCallingConvention(new string[] { "oOwner", "lHorizontalDrag", "lVerticalDrag", "kAlignment" })]
+		public SplitWindow(params __Usual[] args) : base(G.Arg(args, 0)) { }
+
+		[ClipperCallingConvention(new string[] { "oWindow", "nPane" })]
+		public virtual __Usual SetPaneClient(params __Usual[] args)
+		{
+			aPanes[G.Int(G.Arg(args, 1), 1)] = G.Obj(args, 0);
+			return true;
+		}
+
+		[ClipperCallingConvention(new string[] { "nPane" })]
+		public virtual __Usual GetPaneClient(params __Usual[] args) => aPanes.TryGetValue(G.Int(G.Arg(args, 0), 1), out object o) ? G.U(o) : __Usual._NIL;
+
+		[ClipperCallingConvention(new string[] { "oDimension", "nPane" })]
+		public virtual __Usual SetPaneSize(params __Usual[] args)
+		{
+			if (G.Obj(args, 0) is Dimension d) aPaneSizes[G.Int(G.Arg(args, 1), 1)] = d;
+			return true;
+		}
+
+		[ClipperCallingConvention(new string[] { "nPane" })]
+		public virtual __Usual GetPaneSize(params __Usual[] args) => aPaneSizes.TryGetValue(G.Int(G.Arg(args, 0), 1), out Dimension d) ? new Dimension(d.Width, d.Height) : new Dimension(0, 0);
+
+		[ClipperCallingConvention(new string[] { "nPane" })]
+		public virtual __Usual HidePane(params __Usual[] args) => __Usual._NIL;
+
+		[ClipperCallingConvention(new string[] { "nPane" })]
+		public virtual __Usual ShowPane(params __Usual[] args) => __Usual._NIL;
+
+		[ClipperCallingConvention(new string[] { })]
+		public virtual __Usual Layout(params __Usual[] args) => __Usual._NIL;
+
+		public virtual __Usual SplitBarBackground { get; set; }
+		public virtual __Usual SplitBarFrameBackground { get; set; }
+		public virtual __Usual SplitBarSize { get; set; }
+
+		/// <summary>The panes in order.</summary>
+		public IEnumerable<KeyValuePair<int, object>> __Panes => aPanes;
+	}
+
+	/// <summary>A dialog: modal unless created with lModal FALSE; a modal Show returns EndDialog's value.</summary>
+	public class DialogWindow : Window
+	{
+		protected bool lEnded;
+
+		[ClipperCallingConvention(new string[] { "oOwner", "xResourceID", "lModal" })]
+		public DialogWindow(params __Usual[] args) : base(G.Arg(args, 0))
+		{
+			__SetId(G.Arg(args, 1));
+			lModal = G.Logic(G.Arg(args, 2), true);
+			uResult = 0;
+		}
+
+		public virtual __Usual IsModal => lModal;
+
+		[ClipperCallingConvention(new string[] { "kShowState" })]
+		public override __Usual Show(params __Usual[] args)
+		{
+			base.Show(args);
+			if (!lModal) return __Usual._NIL;
+			Screen.RunModal(this, () => lEnded || lDestroyed);
+			return uResult;
+		}
+
+		[ClipperCallingConvention(new string[] { "kShowState" })]
+		public virtual __Usual ExecModal(params __Usual[] args) { lModal = true; return Show(args); }
+
+		[ClipperCallingConvention(new string[] { "iResult" })]
+		public virtual __Usual EndDialog(params __Usual[] args)
+		{
+			uResult = G.Int(G.Arg(args, 0));
+			lEnded = true;
+			Destroy();
+			return true;
+		}
+
+		[ClipperCallingConvention(new string[] { "oEvent" })]
+		public override __Usual Close(params __Usual[] args)
+		{
+			if (!lEnded) { lEnded = true; }
+			return base.Close(args);
+		}
+
+		[ClipperCallingConvention(new string[] { })]
+		public override __Usual EndWindow(params __Usual[] args) => EndDialog(0);
+
+		[ClipperCallingConvention(new string[] { "kStyle", "lEnable" })]
+		public override __Usual SetStyle(params __Usual[] args) => true;
+	}
+
+	/// <summary>A window showing a data server's record (form view) or its rows (browse view).</summary>
+	public class DataWindow : ChildAppWindow
+	{
+		protected object oBrowser;
+		protected __Symbol symView = new __Symbol("FORM");
+		protected object oSurface;
+		protected readonly List<object> aSubForms = new List<object>();
+		protected object oCurrentControl;
+		protected bool lEnded;
+
+		[ClipperCallingConvention(new string[] { "oOwner", "oSource", "nResourceID", "nDialogStyle" })]
+		public DataWindow(params __Usual[] args) : base(G.Arg(args, 0))
+		{
+			__SetId(G.Arg(args, 1));
+			lModal = G.Int(G.Arg(args, 3)) != 0;
+			uResult = 0;
+		}
+
+		public override __Usual Server => G.U(oAttachedServer);
+		public virtual __Usual Browser { get => G.U(oBrowser); set => oBrowser = G.Obj(value); }
+		public virtual __Usual CurrentView => symView;
+		public virtual __Usual ViewAs(params __Usual[] args) { symView = G.Sym(G.Arg(args, 0)); return true; }
+		public virtual __Usual ViewForm(params __Usual[] args) { symView = new __Symbol("FORM"); return true; }
+		public virtual __Usual ViewTable(params __Usual[] args) { symView = new __Symbol("BROWSE"); return true; }
+		public virtual __Usual Subforms => new __Array(aSubForms.ConvertAll(o => new __Usual(o)).ToArray());
+		public virtual __Usual SubForms => Subforms;
+		public virtual __Usual Surface => new __Usual(oSurface ?? this);
+		public virtual __Usual CurrentControl { get => G.U(oCurrentControl); set => oCurrentControl = G.Obj(value); }
+		public virtual __Usual StatusMessageFont { get; set; }
+
+		/// <summary>Makes this window a sub form (page) of the owner window.</summary>
+		internal void __AddSubForm(object o) { if (!aSubForms.Contains(o)) aSubForms.Add(o); }
+
+		[ClipperCallingConvention(new string[] { "kShowState" })]
+		public override __Usual Show(params __Usual[] args)
+		{
+			base.Show(args);
+			if (lModal) { Screen.RunModal(this, () => lEnded || lDestroyed); return uResult; }
+			return __Usual._NIL;
+		}
+
+		[ClipperCallingConvention(new string[] { "iResult" })]
+		public virtual __Usual EndDialog(params __Usual[] args) { uResult = G.Int(G.Arg(args, 0)); lEnded = true; Destroy(); return true; }
+
+		[ClipperCallingConvention(new string[] { "oServer" })]
+		public override __Usual Use(params __Usual[] args)
+		{
+			base.Use(args);
+			foreach (Control c in aControls) c.__LinkTo(oAttachedServer);
+			return true;
+		}
+
+		// ---- the server's record through the window
+		[ClipperCallingConvention(new string[] { "uField" })]
+		public virtual __Usual FIELDGET(params __Usual[] args) => oAttachedServer == null ? __Usual._NIL : RT.Send(oAttachedServer, "FIELDGET", G.Arg(args, 0));
+
+		[ClipperCallingConvention(new string[] { "uField", "uValue" })]
+		public virtual __Usual FIELDPUT(params __Usual[] args) => oAttachedServer == null ? __Usual._NIL : RT.Send(oAttachedServer, "FIELDPUT", G.Arg(args, 0), G.Arg(args, 1));
+
+		private __Usual ServerCall(string name, params __Usual[] a)
+		{
+			if (oAttachedServer == null) return false;
+			__Usual r = RT.Send(oAttachedServer, name, a);
+			__Refresh();
+			return r;
+		}
+
+		[ClipperCallingConvention(new string[] { })]
+		public virtual __Usual GoTop(params __Usual[] args) => ServerCall("GoTop");
+		[ClipperCallingConvention(new string[] { })]
+		public virtual __Usual GoBottom(params __Usual[] args) => ServerCall("GoBottom");
+		[ClipperCallingConvention(new string[] { "nRecord" })]
+		public virtual __Usual GoTo(params __Usual[] args) => ServerCall("GoTo", G.Arg(args, 0));
+		[ClipperCallingConvention(new string[] { "nRecords" })]
+		public virtual __Usual Skip(params __Usual[] args) => ServerCall("Skip", args.Length > 0 ? args[0] : 1);
+		[ClipperCallingConvention(new string[] { })]
+		public virtual __Usual SkipNext(params __Usual[] args) => ServerCall("Skip", 1);
+		[ClipperCallingConvention(new string[] { })]
+		public virtual __Usual SkipPrevious(params __Usual[] args) => ServerCall("Skip", -1);
+		[ClipperCallingConvention(new string[] { })]
+		public virtual __Usual Append(params __Usual[] args) => ServerCall("Append");
+		[ClipperCallingConvention(new string[] { })]
+		public virtual __Usual Delete(params __Usual[] args) => ServerCall("Delete");
+		[ClipperCallingConvention(new string[] { })]
+		public virtual __Usual Commit(params __Usual[] args) { __Gather(); return ServerCall("Commit"); }
+		[ClipperCallingConvention(new string[] { })]
+		public virtual __Usual UndoAll(params __Usual[] args) { __Scatter(); return true; }
+		[ClipperCallingConvention(new string[] { })]
+		public virtual __Usual CheckStatus(params __Usual[] args) => true;
+		[ClipperCallingConvention(new string[] { "oError" })]
+		public virtual __Usual Error(params __Usual[] args) => __Usual._NIL;
+
+		[ClipperCallingConvention(new string[] { "kNotification", "uDescription" })]
+		public override __Usual Notify(params __Usual[] args)
+		{
+			__Scatter();
+			return true;
+		}
+
+		/// <summary>Fills the data-aware controls from the server's current record.</summary>
+		[ClipperCallingConvention(new string[] { })]
+		public virtual __Usual __Scatter(params __Usual[] args) { __Refresh(); return __Usual._NIL; }
+
+		/// <summary>Writes the changed data-aware controls to the server.</summary>
+		[ClipperCallingConvention(new string[] { })]
+		public virtual __Usual __Gather(params __Usual[] args)
+		{
+			foreach (Control c in aControls) c.__Gather();
+			return true;
+		}
+
+		internal void __Refresh() { foreach (Control c in aControls) c.__Scatter(); }
+
+		[ClipperCallingConvention(new string[] { })]
+		public virtual __Usual __Unlink(params __Usual[] args)
+		{
+			if (oAttachedServer != null) G.TrySend(oAttachedServer, "UnRegisterClient", out _, new __Usual(this));
+			oAttachedServer = null;
+			return true;
+		}
+
+		[ClipperCallingConvention(new string[] { })]
+		public virtual __Usual __AutoLayout(params __Usual[] args) => __Usual._NIL;
+
+		public virtual DataWindow __AutoCreateBrowser() => this;
+
+		[ClipperCallingConvention(new string[] { })]
+		public override __Usual EndWindow(params __Usual[] args)
+		{
+			lEnded = true;
+			return base.EndWindow(args);
+		}
+	}
+
+	/// <summary>A data window in a dialog frame.</summary>
+	public class DataDialog : DataWindow
+	{
+		[ClipperCallingConvention(new string[] { "oOwner", "oSource", "nResourceID", "nDialogStyle" })]
+		public DataDialog(params __Usual[] args) : base(args) { lModal = true; }
+
+		[ClipperCallingConvention(new string[] { "nItem" })]
+		public virtual __Usual ChangeItem(params __Usual[] args) => __Usual._NIL;
+	}
+}
