@@ -1,7 +1,6 @@
 using XSharp;
 using XSharp.Data;
 using XSharp.VO;
-using XSharp.VO.Methods;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 internal static class Module1 {

@@ -10,6 +10,9 @@ using AppFunctions = brirevex.Functions;
 
 public class IniFile : FileSpec
 {
+	[ClipperCallingConvention(new string[] { "cFullPath" })]
+	public IniFile(params __Usual[] args) : base(args) { }
+
 	[ClipperCallingConvention(new string[] { "cSection", "cEntry" })]
 	public virtual __Usual DeleteEntry(params __Usual[] args)
 	{

@@ -1,5 +1,6 @@
 using XSharp;
 using XSharp.Internal;
+using MELVENOR;
 using static XSharp.RT.Functions;
 
 #region ウィンドウシェルを定義する一般的なタスク

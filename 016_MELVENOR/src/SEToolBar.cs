@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using XSharp;
 using XSharp.Internal;
 using VO;
+using MELVENOR;
 using static XSharp.RT.Functions;
 using static VOWin32APILibrary.Functions;
 
@@ -1258,7 +1259,7 @@ public unsafe partial class SEToolBar : ToolBar
 			if (IsString(cText))
 			{
 				sRbBand.fMask |= RBBIM_TEXT;
-				sRbBand.lpText = StringAlloc((string)cText);
+				sRbBand.lpText = (__Psz)StringAlloc((string)cText);
 				sRbBand.cch = (uint)((string)cText == null ? 0 : ((string)cText).Length);
 			}
 			// --set image index

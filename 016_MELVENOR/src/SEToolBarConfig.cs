@@ -255,7 +255,7 @@ public class SEToolBarConfig
 		}
 		else
 		{
-			__Psz lpsz = RT.StringAlloc(cText + "\0");
+			__Psz lpsz = (__Psz)RT.StringAlloc(cText + "\0");
 			result = Win32.SendMessage(_hWndTB, TB_ADDSTRING, 0u, (int)lpsz);
 			RT.MemFree((IntPtr)lpsz);
 		}

@@ -6,6 +6,11 @@ public class SEToolBarEvent : VO.Event
 	protected __Symbol _symCommand;
 	// EndFields Not Exported
 
+	public SEToolBarEvent(__Symbol symCommand)
+	{
+		_symCommand = symCommand;
+	}
+
 	// Properties Not Exported
 	// NameSym
 	public virtual __Symbol NameSym

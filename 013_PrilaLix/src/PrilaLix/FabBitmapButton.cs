@@ -4,7 +4,7 @@ using static VOWin32APILibrary.Functions;
 
 namespace PrilaLix
 {
-    public partial class FabBitmapButton : FabCustomTextCntrl
+    public partial class FabBitmapButton : ZalvozoCustomTextCntrl
     {
         private const uint WM_SETFOCUS = 0x0007;
         private const uint WM_KILLFOCUS = 0x0008;

@@ -21,6 +21,7 @@ namespace PrilaLix
 {
     public class ZalvozoCustomTextCntrl : CustomControl
     {
+        public ZalvozoCustomTextCntrl(params __Usual[] args) : base(args) { }
 
         #region Attributes
 
@@ -65,12 +66,12 @@ namespace PrilaLix
                     oFont.Create();
                     hFont = oFont.Handle();
                 } else {
-                    hFont = Functions.GetStockObject(DEFAULT_GUI_FONT);
+                    hFont = VOWin32APILibrary.Functions.GetStockObject(DEFAULT_GUI_FONT);
                     if ((IntPtr)hFont == IntPtr.Zero) {
-                        hFont = Functions.GetStockObject(STOCK_SYSTEM_FONT);
+                        hFont = VOWin32APILibrary.Functions.GetStockObject(STOCK_SYSTEM_FONT);
                     }
                 }
-                Functions.SendMessage(Handle(), WM_SETFONT, hFont, 1);
+                VOWin32APILibrary.Functions.SendMessage(Handle(), WM_SETFONT, hFont, 1);
             }
         }
 
@@ -91,8 +92,8 @@ namespace PrilaLix
                 oTextColor = (VO.Color) __Usual.ToObject(x_oValue);
                 hWnd = Handle();
                 if ((IntPtr)hWnd != IntPtr.Zero) {
-                    Functions.InvalidateRect(hWnd, null, true);
-                    Functions.UpdateWindow(hWnd);
+                    VOWin32APILibrary.Functions.InvalidateRect(hWnd, null, true);
+                    VOWin32APILibrary.Functions.UpdateWindow(hWnd);
                 }
             }
         }
@@ -121,10 +122,10 @@ namespace PrilaLix
             void * psz = null;
             int nLen = 0, nLenCopied = 0;
 
-            nLen = Functions.GetWindowTextLength(hWnd);
+            nLen = VOWin32APILibrary.Functions.GetWindowTextLength(hWnd);
             if (nLen > 0) {
                 psz = (void * ) MemAlloc((uint) (nLen + 1));
-                nLenCopied = Functions.GetWindowText(hWnd, new __Psz((IntPtr) psz), nLen + 1);
+                nLenCopied = VOWin32APILibrary.Functions.GetWindowText(hWnd, new __Psz((IntPtr) psz), nLen + 1);
                 cText = Psz2String(new __Psz((IntPtr) psz));
                 if (nLenCopied != nLen) cText = Left(cText, (uint) nLenCopied) ;
                 MemFree((IntPtr) psz);
@@ -145,7 +146,7 @@ namespace PrilaLix
 	                oError.Throw() ;
                 }
 
-                if ((bool) ValidateControl()) Functions.SendMessage(hWnd, WM_SETTEXT, 0u, (int) CompilerServices.String2Psz((string) cNewText, aPsz));
+                if ((bool) ValidateControl()) VOWin32APILibrary.Functions.SendMessage(hWnd, WM_SETTEXT, 0u, (int) CompilerServices.String2Psz((string) cNewText, aPsz));
 
                 return cNewText;
             }
@@ -170,11 +171,11 @@ namespace PrilaLix
 
             void * hDC = null;
 
-            hDC = Functions.GetDC(Handle());
+            hDC = VOWin32APILibrary.Functions.GetDC(Handle());
 
             Draw(hDC);
 
-            Functions.ReleaseDC(Handle(), hDC);
+            VOWin32APILibrary.Functions.ReleaseDC(Handle(), hDC);
 
             return this;
 
@@ -202,10 +203,10 @@ namespace PrilaLix
                 oFont.Create();
                 hFont = oFont.Handle();
             } else {
-                hFont = Functions.GetStockObject(ANSI_VAR_FONT);
-                if ((IntPtr)hFont == IntPtr.Zero) hFont = Functions.GetStockObject(STOCK_SYSTEM_FONT);
+                hFont = VOWin32APILibrary.Functions.GetStockObject(ANSI_VAR_FONT);
+                if ((IntPtr)hFont == IntPtr.Zero) hFont = VOWin32APILibrary.Functions.GetStockObject(STOCK_SYSTEM_FONT);
             }
-            Functions.SendMessage(Handle(), WM_SETFONT, hFont, 1);
+            VOWin32APILibrary.Functions.SendMessage(Handle(), WM_SETFONT, hFont, 1);
             return oOldFont;
         }
 
@@ -217,11 +218,11 @@ namespace PrilaLix
 
             if (oFont == null) {
                 // Try to get Font from Owner Window
-                if (__Usual.__InexactNotEquals(IVarGet(oParent, "Font"), (object) null)) return (VO.Font) __Usual.ToObject(IVarGet(oParent, "Font"));
+                if (__Usual.__InexactNotEquals(IVarGet(oParent, "Font"), new __Usual((object) null))) return (VO.Font) __Usual.ToObject(IVarGet(oParent, "Font"));
 
                 // Get System font from ctrl
-                hFont = Functions.SendMessage((void * )Handle(0), (uint) WM_GETFONT, 0u, 0);
-                if ((IntPtr)hFont == IntPtr.Zero) hFont = Functions.GetStockObject(ANSI_VAR_FONT);
+                hFont = (void*)VOWin32APILibrary.Functions.SendMessage((void * )Handle(0), (uint) WM_GETFONT, 0u, 0);
+                if ((IntPtr)hFont == IntPtr.Zero) hFont = VOWin32APILibrary.Functions.GetStockObject(ANSI_VAR_FONT);
                 oFont = new VO.Font(15);
                 oFont.Create();
             }
@@ -231,7 +232,7 @@ namespace PrilaLix
 
         virtual public unsafe void Update(params __Usual[] args) {
 
-            Functions.InvalidateRect(Handle(0), null, true);
+            VOWin32APILibrary.Functions.InvalidateRect(Handle(0), null, true);
         }
 
         #endregion

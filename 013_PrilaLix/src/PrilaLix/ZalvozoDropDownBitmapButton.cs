@@ -16,8 +16,9 @@ using Functions = VOWin32APILibrary.Functions;
 
 namespace PrilaLix
 {
-    public class ZalvozoDropDownBitmapButton : ZalvozoBitmapButton
+    public class ZalvozoDropDownBitmapButton : FabBitmapButton
     {
+        public ZalvozoDropDownBitmapButton(params __Usual[] args) : base(args) { }
 
         #region Methods
 
@@ -36,49 +37,49 @@ namespace PrilaLix
             base._DrawControl(hDC);
 
             // dropdown triangle
-            Functions.GetClientRect(Handle(), &DropDownRect);
+            VOWin32APILibrary.Functions.GetClientRect(Handle(), &DropDownRect);
             DropDownRect.left = DropDownRect.right - 11;
             if (_lAsFocus) { DropDownRect.left--; DropDownRect.right--; }
             DropDownRect.top = (DropDownRect.bottom - DropDownRect.top) / 2 - 2;
             if (_lPressed) DropDownRect.top++;
 
-            hOldPen = Functions.GetStockObject(BLACK_PEN);
+            hOldPen = VOWin32APILibrary.Functions.GetStockObject(BLACK_PEN);
 
-            Functions.SelectObject(hDC, hOldPen);
+            VOWin32APILibrary.Functions.SelectObject(hDC, hOldPen);
 
-            Functions.MoveToEx(hDC, DropDownRect.left, DropDownRect.top, null);
-            Functions.LineTo(hDC, DropDownRect.right - 6, DropDownRect.top);
+            VOWin32APILibrary.Functions.MoveToEx(hDC, DropDownRect.left, DropDownRect.top, null);
+            VOWin32APILibrary.Functions.LineTo(hDC, DropDownRect.right - 6, DropDownRect.top);
 
-            Functions.MoveToEx(hDC, DropDownRect.left + 1, DropDownRect.top + 1, null);
-            Functions.LineTo(hDC, DropDownRect.right - 7, DropDownRect.top + 1);
+            VOWin32APILibrary.Functions.MoveToEx(hDC, DropDownRect.left + 1, DropDownRect.top + 1, null);
+            VOWin32APILibrary.Functions.LineTo(hDC, DropDownRect.right - 7, DropDownRect.top + 1);
 
-            Functions.MoveToEx(hDC, DropDownRect.left + 2, DropDownRect.top + 2, null);
-            Functions.LineTo(hDC, DropDownRect.right - 8, DropDownRect.top + 2);
+            VOWin32APILibrary.Functions.MoveToEx(hDC, DropDownRect.left + 2, DropDownRect.top + 2, null);
+            VOWin32APILibrary.Functions.LineTo(hDC, DropDownRect.right - 8, DropDownRect.top + 2);
 
 
 
 
             // separator
-            Functions.GetClientRect(Handle(), &DropDownRect);
+            VOWin32APILibrary.Functions.GetClientRect(Handle(), &DropDownRect);
             if (_lAsFocus) DropDownRect.right--;
-            hOldPen = Functions.GetStockObject(WHITE_PEN);
-            Functions.SelectObject(hDC, hOldPen);
-            Functions.MoveToEx(hDC, DropDownRect.right - 14, DropDownRect.top + 4, null);
-            Functions.LineTo(hDC, DropDownRect.right - 14, DropDownRect.bottom - 4);
+            hOldPen = VOWin32APILibrary.Functions.GetStockObject(WHITE_PEN);
+            VOWin32APILibrary.Functions.SelectObject(hDC, hOldPen);
+            VOWin32APILibrary.Functions.MoveToEx(hDC, DropDownRect.right - 14, DropDownRect.top + 4, null);
+            VOWin32APILibrary.Functions.LineTo(hDC, DropDownRect.right - 14, DropDownRect.bottom - 4);
 
-            hOldPen = Functions.CreatePen(PS_SOLID, 1, Functions.GetSysColor(COLOR_3DSHADOW));
-            Functions.SelectObject(hDC, hOldPen);
-            Functions.MoveToEx(hDC, DropDownRect.right - 15, DropDownRect.top + 4, null);
-            Functions.LineTo(hDC, DropDownRect.right - 15, DropDownRect.bottom - 4);
+            hOldPen = VOWin32APILibrary.Functions.CreatePen(PS_SOLID, 1, VOWin32APILibrary.Functions.GetSysColor(COLOR_3DSHADOW));
+            VOWin32APILibrary.Functions.SelectObject(hDC, hOldPen);
+            VOWin32APILibrary.Functions.MoveToEx(hDC, DropDownRect.right - 15, DropDownRect.top + 4, null);
+            VOWin32APILibrary.Functions.LineTo(hDC, DropDownRect.right - 15, DropDownRect.bottom - 4);
         
-            Functions.SelectObject(hDC, hOldPen);
-            Functions.DeleteObject(hOldPen);
+            VOWin32APILibrary.Functions.SelectObject(hDC, hOldPen);
+            VOWin32APILibrary.Functions.DeleteObject(hOldPen);
         }
 
         public override unsafe void _GetClientRect(_winRECT * Canvas)
         {
 
-            Functions.GetClientRect(Handle(), Canvas);
+            VOWin32APILibrary.Functions.GetClientRect(Handle(), Canvas);
 
             Canvas->right -= 14;
 

@@ -20,6 +20,7 @@ namespace PrilaLix
 {
     public class ZalvozoHyperLink : ZalvozoCustomTextCntrl
     {
+        public ZalvozoHyperLink(params __Usual[] args) : base(args) { oPointer = new VO.Pointer(32649); }
         #region Attributes
 
         protected string cAction;
@@ -87,7 +88,7 @@ namespace PrilaLix
                     return (__Usual) true;
                 } else if (IVarGet(__Usual.ToObject(oEvent), "Message") == WM_SETCURSOR) {
                     if (LoWord((uint) IVarGet(__Usual.ToObject(oEvent), "lParam")) == 1u && IVarGet(__Usual.ToObject(oEvent), "wParam") == Handle()) {
-                        Functions.SetCursor(oPointer.Handle());
+                        VOWin32APILibrary.Functions.SetCursor(oPointer.Handle());
                         EventReturnValue = 1;
 
                         return (__Usual) true;
@@ -100,7 +101,7 @@ namespace PrilaLix
                     if (!Empty(Action)) {
 
                         // execute ActionString
-                        Functions.ShellExecute((void * ) __InternalSend(Owner, "Handle", new __Usual[0]), default(__Psz), new __Psz(CompilerServices.String2Psz(cAction, aPsz)), default(__Psz), default(__Psz), 4);
+                        VOWin32APILibrary.Functions.ShellExecute((void * ) __InternalSend(Owner, "Handle", new __Usual[0]), default(__Psz), new __Psz(CompilerServices.String2Psz(cAction, aPsz)), default(__Psz), default(__Psz), 4);
 
                     } else if (IsMethod(__Usual.ToObject(Owner), (string) sTmp)) {
 
@@ -112,7 +113,7 @@ namespace PrilaLix
                         // execute Caption of Ctrl
                         if (!IsString(cCaption)) cCaption = (string) __GetText();
 
-                        Functions.ShellExecute((void * ) __InternalSend(Owner, "Handle", new __Usual[0]), default(__Psz), new __Psz(CompilerServices.String2Psz(cCaption, aPsz)), default(__Psz), default(__Psz), 4);
+                        VOWin32APILibrary.Functions.ShellExecute((void * ) __InternalSend(Owner, "Handle", new __Usual[0]), default(__Psz), new __Psz(CompilerServices.String2Psz(cCaption, aPsz)), default(__Psz), default(__Psz), 4);
                     }
 
                 }

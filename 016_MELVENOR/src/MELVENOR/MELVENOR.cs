@@ -59,6 +59,8 @@ internal static class MessageSymbols
 	internal static readonly __Symbol Init = new __Symbol("INIT");
 	internal static readonly __Symbol SeToolBarImageList = new __Symbol("SETOOLBARIMAGELIST");
 	internal static readonly __Symbol InitMenu = new __Symbol("INITMENU");
+	internal static readonly __Symbol _settoolbarstate = SetToolBarState, _buttonid = ButtonId;
+	internal static readonly __Symbol _imagelist = ImageList, _hotimagelist = HotImageList, _disabledimagelist = DisabledImageList;
 }
 
 namespace MELVENOR
@@ -376,7 +378,7 @@ namespace MELVENOR
 		internal delegate bool IsAppThemedProc();
 	}
 
-	internal static class MenuBarStore
+	internal static partial class MenuBarStore
 	{
 		internal static MenuBar sMenuBar;
 	}

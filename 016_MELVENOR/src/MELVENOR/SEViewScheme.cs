@@ -4,7 +4,7 @@ using static VOWin32APILibrary.Functions;
 
 namespace MELVENOR
 {
-    public unsafe class SEViewScheme
+    public unsafe class SEViewScheme : VObject
     {
         private const uint TB_DIST_FORBAR = 7u;
         private const uint TB_TEXT_DISTANCE = 7u;

@@ -6,7 +6,7 @@ using static welveDor.Functions; // Import bBrowserDll globals
 
 namespace solreTor.bBrowser
 {
-    public partial class bBrowser 
+    public unsafe partial class bBrowser 
     {
         [Xs.Internal.ClipperCallingConvention(new string[] { "iColumn", "lSelectableCheck" })]
         public virtual Xs.__Usual SetCurrentColumn (params Xs.__Usual[] args)

@@ -1,6 +1,6 @@
 namespace solreTor.bBrowser
 {
-	public partial class bBrowser : VO.CustomControl
+	public unsafe partial class bBrowser : VO.CustomControl
 	{
 		[XSharp.Internal.ClipperCallingConvention(new string[] { "oServer", "auField", "auOpen", "auFormat" })]
 		public virtual XSharp.__Usual Use(params XSharp.__Usual[] args)

@@ -5,7 +5,7 @@ using global::VO;
 using global::VOWin32APILibrary;
 namespace solreTor.bBrowser
 {
-	public partial class bBrowser : VO.CustomControl
+	public unsafe partial class bBrowser : VO.CustomControl
 	{
 		public virtual XSharp.__Usual FirstVisibleRecNo
 		{

@@ -4,7 +4,7 @@ using static XSharp.RT.Functions;
 
 namespace solreTor.bBrowser
 {
-	public partial class bBrowser : VO.CustomControl
+	public unsafe partial class bBrowser : VO.CustomControl
 	{
 		public virtual bool Clear(bool lRedraw)
 		{

@@ -5,7 +5,7 @@ namespace solreTor.bBrowser
     using RT = XSharp.RT.Functions;
     using Win32 = VOWin32APILibrary.Functions;
 
-    public partial class bBrowser : CustomControl
+    public unsafe partial class bBrowser : CustomControl
     {
         public virtual object GetValueBackground(int iRowPos, __Array aoColorSpec, bGrid oGrid, __Symbol symValueView, bool lFocus, bool lSelected, bool lDeleted, bool lEnabled,
                                                  bool lEoF, bool lCurrentCell, bool lCurrentRow)

@@ -3,7 +3,7 @@ using static XSharp.RT.Functions;
 
 namespace solreTor.bBrowser
 {
-	public partial class bBrowser : VO.CustomControl
+	public unsafe partial class bBrowser : VO.CustomControl
 	{
 		[ClipperCallingConvention(new string[] { "iNotifyName", "uDescription" })]
 		public virtual XSharp.__Usual Notify(params XSharp.__Usual[] args)

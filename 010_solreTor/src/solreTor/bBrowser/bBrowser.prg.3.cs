@@ -8,7 +8,7 @@ using static XSharp.RT.Functions;
 using static VOWin32APILibrary.Functions;
 namespace solreTor.bBrowser
 {
-    public partial class bBrowser : CustomControl
+    public unsafe partial class bBrowser : CustomControl
     {
         [XSharp.Internal.ClipperCallingConvention(new string[] { "uRowNo", "uRecNo" })]
         public virtual __Usual GetSelectorColorSpec([System.Runtime.CompilerServices.CompilerGenerated] params __Usual[] args)

@@ -3,7 +3,7 @@ using static XSharp.RT.Functions;
 
 namespace solreTor.bBrowser
 {
-	public partial class bBrowser : VO.CustomControl
+	public unsafe partial class bBrowser : VO.CustomControl
 	{
 		/// <summary>
 		/// Refresh data and rebuild complete window.

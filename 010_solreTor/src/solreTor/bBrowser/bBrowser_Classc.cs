@@ -5,7 +5,7 @@ using static solreTor.bBrowser.Globals;
 
 namespace solreTor.bBrowser
 {
-    public partial class bBrowser : VO.CustomControl
+    public unsafe partial class bBrowser : VO.CustomControl
     {
         [ClipperCallingConvention(new string[] { "iNotifyName", "uDescription" })]
         public virtual __Usual NotifyGoBottom(params __Usual[] args)

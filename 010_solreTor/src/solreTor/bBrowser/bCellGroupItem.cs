@@ -2,7 +2,7 @@ using XSharp;
 
 namespace solreTor.bBrowser
 {
-	public class bCellGroupItem
+	public class bCellGroupItem : XSharp.VObject
 	{
 		/// <summary>Last cell reference of item.</summary>
 		protected bCell oEndCell;

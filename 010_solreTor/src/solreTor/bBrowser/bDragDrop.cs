@@ -584,7 +584,7 @@ namespace solreTor.bBrowser
 	/// <var name="Row">row</var>
 	/// <var name="RecNo">record</var>
 	/// <var name="RowPercentage">percentage</var>
-	public class bCell
+	public class bCell : XSharp.VObject
 	{
 		protected int iColumn;
 		protected double rColumnPercentage;

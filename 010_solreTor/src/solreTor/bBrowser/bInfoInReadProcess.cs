@@ -2,7 +2,7 @@ using static welveDor.Functions;
 
 namespace solreTor.bBrowser
 {
-	public class bInfoInReadProcess
+	public class bInfoInReadProcess : XSharp.VObject
 	{
 		protected uint iTimeoutInfoShow;
 		protected bool lProgressEnabled;

@@ -5,7 +5,7 @@ using static XSharp.RT.Functions;
 
 namespace solreTor.bBrowser
 {
-	public class bItemList {
+	public class bItemList : XSharp.VObject {
 		/// <summary>
 		/// Holds iItemCountMax slots, of which only the first iItemCount are live; any slots past
 		/// iItemCount are spare capacity and may hold NIL or stale values.

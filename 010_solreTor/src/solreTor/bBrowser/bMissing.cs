@@ -6,7 +6,7 @@ using XSharp.Internal;
 namespace solreTor.bBrowser
 {
 	/// <summary>The record groups of a browser (levels of group headers over the records).</summary>
-	public class bRecordGroup
+	public class bRecordGroup : XSharp.VObject
 	{
 		protected object oServer;
 
@@ -43,7 +43,7 @@ namespace solreTor.bBrowser
 	}
 
 	/// <summary>A level of record groups: how its group rows look and what they show.</summary>
-	public class bRecordGroupLevel
+	public class bRecordGroupLevel : XSharp.VObject
 	{
 		public virtual uint Options { get; set; }
 		public virtual int GroupRowHeight { get; set; }

@@ -9,7 +9,7 @@ namespace solreTor.bBrowser
 	/// Holds a group header value: either a fixed value or a codeblock that is evaluated each time
 	/// GetValue is called.
 	/// </summary>
-	public class bRecordGroupHeader
+	public class bRecordGroupHeader : XSharp.VObject
 	{
 		protected UInt32 iOptions;
 		public virtual UInt32 Options

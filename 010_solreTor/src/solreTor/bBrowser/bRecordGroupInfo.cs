@@ -9,7 +9,7 @@ namespace solreTor.bBrowser
 	/// Holds an info cell value (fixed or codeblock), together with its display width and view
 	/// style.
 	/// </summary>
-	public class bRecordGroupInfo
+	public class bRecordGroupInfo : XSharp.VObject
 	{
 		protected bRecordGroupInfoStyle oViewStyle;
 		protected Int32 iWidth;

@@ -9,7 +9,7 @@ namespace solreTor.bBrowser
 	/// A node of the group tree. Parent is either a bRecordGroup (for a top item) or another
 	/// bRecordGroupItem. ItemList holds the children, and bit 1 of Options is the open flag.
 	/// </summary>
-	public class bRecordGroupItem
+	public class bRecordGroupItem : XSharp.VObject
 	{
 		protected object oParent;
 		protected bRecordGroupLevel oLevel;

@@ -5,7 +5,7 @@ using XSharp.Internal;
 namespace solreTor.bBrowser
 {
 	/// <summary>How an area of the browser looks: colours, font, grid, alignment and option bits.</summary>
-	public class bViewStyle
+	public class bViewStyle : XSharp.VObject
 	{
 		public virtual Color Foreground { get; set; }
 		public virtual Brush Background { get; set; }
@@ -36,7 +36,7 @@ namespace solreTor.bBrowser
 	}
 
 	/// <summary>The lines between cells: style, colour, spacing and alternating row backgrounds.</summary>
-	public class bGrid
+	public class bGrid : XSharp.VObject
 	{
 		public virtual int Style { get; set; }
 		public virtual Color Foreground { get; set; }
@@ -93,7 +93,7 @@ namespace solreTor.bBrowser
 	}
 
 	/// <summary>Images loaded for cells, by file name.</summary>
-	public class bImageCache
+	public class bImageCache : XSharp.VObject
 	{
 		protected readonly bNameArray oImages = new bNameArray();
 	}

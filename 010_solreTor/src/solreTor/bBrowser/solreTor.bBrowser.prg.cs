@@ -12,7 +12,7 @@ namespace solreTor.bBrowser
     /// <summary>
     /// The bBrowser class.
     /// </summary>
-    public partial class bBrowser : VO.CustomControl
+    public unsafe partial class bBrowser : VO.CustomControl
     {
         #region Methods
         /// <summary>
