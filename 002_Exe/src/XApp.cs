@@ -1,10 +1,10 @@
 using brirevex;
-using ReferencedPrgs;
+using ReferencedPrgs = c;
 
 /// <summary>
 /// Die Anwendung.
 /// </summary>
-public class XApp : VO.App
+public unsafe class XApp : VO.App
 {
 	[XSharp.Internal.ClipperCallingConvention(new string[] { "oOwner" })]
 	public XApp(params XSharp.__Usual[] args) : base(args)
@@ -85,7 +85,7 @@ public class XApp : VO.App
 }
 
 
-public class winShell : winShellAbstract
+public partial class winShell : winShellAbstract
 {
 	protected int nTimer;
 

@@ -10,9 +10,6 @@ internal static class Module1
 			XSharp.RuntimeState.CompilerOptionVO13 = true;
 			XSharp.RuntimeState.CompilerOptionFox2 = false;
 			XSharp.RuntimeState.Dialect = XSharp.XSharpDialect.VO;
-			global::brirevex.Functions.__n9f7b49565799606c48825301();
-			global::ReferencedPrgs.Functions.__n9f7b49565799606c48825301();
-			global::MELVENOR.Functions.__n9f7b49565799606c48825301();
 			global::VOGUIClasses.Functions.__n9f7b49565799606c48825301();
 			global::VOSystemClasses.Functions.__n9f7b49565799606c48825301();
 			global::VOWin32APILibrary.Functions.__n9f7b49565799606c48825301();
@@ -29,9 +26,6 @@ internal static class Module1
 
     internal static void RunExitProcedures()
     {
-			global::brirevex.Functions.__n8d3551ed425ab232d0c4330b();
-			global::ReferencedPrgs.Functions.__n8d3551ed425ab232d0c4330b();
-			global::MELVENOR.Functions.__n8d3551ed425ab232d0c4330b();
 			global::VOGUIClasses.Functions.__n8d3551ed425ab232d0c4330b();
 			global::VOSystemClasses.Functions.__n8d3551ed425ab232d0c4330b();
 			global::VOWin32APILibrary.Functions.__n8d3551ed425ab232d0c4330b();

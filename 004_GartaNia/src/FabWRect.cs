@@ -65,8 +65,8 @@ namespace GartaNia
 	    set
 	    {
                 var oPoint = value;
-                Left = oPoint.X;
-                Top = oPoint.Y;
+                Left = (Int32)oPoint.X;
+                Top = (Int32)oPoint.Y;
 	    }
         }
 

@@ -15,12 +15,12 @@ internal static class SymbolNames
 	internal static readonly __Symbol Last = new __Symbol("LAST");
 	internal static readonly __Symbol StdStyle = new __Symbol("STDSTYLE");
 	internal static readonly __Symbol UpSymbol = new __Symbol("_UP");
-	internal static readonly __Symbol DownSymbol = new __Symbol("_DOWN");
+	internal static readonly __Symbol __down = new __Symbol("_DOWN");
 	internal static readonly __Symbol OlbHeaderChanged = new __Symbol("OLBHEADERCHANGED");
 	internal static readonly __Symbol OlbItemClicked = new __Symbol("OLBITEMCLICKED");
 	internal static readonly __Symbol OlbItemChanged = new __Symbol("OLBITEMCHANGED");
-	internal static readonly __Symbol NewStyle = new __Symbol("NEWSTYLE");
-	internal static readonly __Symbol ZalvozoStyle = new __Symbol("FABSTYLE");
+	internal static readonly __Symbol _newstyle = new __Symbol("NEWSTYLE");
+	internal static readonly __Symbol _fabstyle = new __Symbol("FABSTYLE");
 }
 
 namespace GartaNia

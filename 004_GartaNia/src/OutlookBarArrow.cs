@@ -8,6 +8,7 @@ namespace GartaNia
     /// </summary>
     public class OutlookBarArrow : OutlookBarElement
     {
+        public OutlookBarArrow(params __Usual[] args) : base(args) { _oParent = (OutlookBarHeader)__Usual.ToObject(args != null && args.Length >= 2 ? args[1] : __Usual._NIL); }
         /// <summary>
         /// DrawFrameControl flags. Each is a separate bit, so adding them below gives the same
         /// result as OR-ing them.

@@ -196,7 +196,7 @@ namespace GartaNia
                 // The DC is saved before the clip region is set, so RestoreDC below removes the
                 // clip again. The clip keeps items scrolled partly out of view from painting
                 // outside the bar's inside area.
-                hSaved = VOWin32APILibrary.Functions.SaveDC(hDC);
+                hSaved = (void*)VOWin32APILibrary.Functions.SaveDC(hDC);
                 hRgn = VOWin32APILibrary.Functions.CreateRectRgnIndirect(&rcInside);
                 VOWin32APILibrary.Functions.SelectClipRgn(hDC, hRgn);
                 // SelectClipRgn keeps its own copy of the region, so the handle can be deleted at

@@ -3,7 +3,7 @@ using XSharp.Internal;
 using VO;
 using static XSharp.RT.Functions;
 
-public class ArrayServer : DataServer
+public partial class ArrayServer : DataServer
 {
     private const int NotifyFieldChange = -1;
     private const int NotifyClose = 0;

@@ -20,7 +20,7 @@ public struct _SHAREDMEM
 
 public unsafe delegate int cmbStandardSubclassProc_delegate(void* hWnd, uint wMsg, uint wParam, int lParam);
 
-public class dlgPrinter_vo : dlgWindow
+public partial class dlgPrinter_vo : dlgWindow
 {
     protected FixedText oDCtxtPrinter;
 

@@ -5,7 +5,7 @@ using static XSharp.RT.Functions;
 
 #region ウィンドウシェルを定義する一般的なタスク
 
-public class winShellAbstract : SETopAppWindow
+public partial class winShellAbstract : SETopAppWindow
 {
     protected __Array _aChildWindows;
     protected VO.Window _oCurrentChild;
@@ -266,7 +266,7 @@ public class winShellAbstract : SETopAppWindow
 #endregion
 #region サーバーインターフェイスを定義する一般的なタスク
 
-public class winShellServer : winShellAbstract
+public partial class winShellServer : winShellAbstract
 {
     protected __Array _aShellServer;
     protected __Array _aSymServer;

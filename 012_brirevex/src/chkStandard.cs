@@ -3,7 +3,7 @@ using VO;
 using RTFunctions = XSharp.RT.Functions;
 using AppFunctions = brirevex.Functions;
 
-public class chkStandard : CheckBox
+public partial class chkStandard : CheckBox
 {
 	protected bool _lReadOnly;
 	protected FixedText _oFixedText;

@@ -5,7 +5,7 @@ using VOWin32APILibrary;
 using RT = XSharp.RT.Functions;
 using Win32 = VOWin32APILibrary.Functions;
 
-public class cmbStandard : ComboBox
+public partial class cmbStandard : ComboBox
 {
 	private const int WM_SETFOCUS = 0x0007;
 	private const int WM_KILLFOCUS = 0x0008;
@@ -139,7 +139,7 @@ public class cmbStandard : ComboBox
 	}
 }
 
-public class colStandard : DataColumn
+public partial class colStandard : DataColumn
 {
 	private const int ES_AUTOHSCROLL = 0x0080;
 	private const int WS_EX_CLIENTEDGE = 0x0200;

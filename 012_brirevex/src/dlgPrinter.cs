@@ -3,7 +3,7 @@ using XSharp.Internal;
 using VO;
 using static XSharp.RT.Functions;
 
-public class dlgPrinter : dlgPrinter_vo
+public partial class dlgPrinter : dlgPrinter_vo
 {
     protected __Array _aPrinter;
     protected __Array _aDriver;

@@ -3,7 +3,7 @@ using XSharp.Internal;
 using VO;
 using static XSharp.RT.Functions;
 
-public class dlgProgress : dlgProgress_vo
+public partial class dlgProgress : dlgProgress_vo
 {
     private const int WM_COMMAND = 0x0111;
     private const int IDCANCEL = 2;

@@ -1,7 +1,7 @@
 using XSharp;
 using VO;
 
-public class dlgProgress_vo : dlgWindow
+public partial class dlgProgress_vo : dlgWindow
 {
     // {++ PUBLIC, PROTECTED Instance Variables
     protected FixedText oDCtxtAVI;

@@ -4,7 +4,7 @@ using VOWin32APILibrary;
 using RT = XSharp.RT.Functions;
 using Win32 = VOWin32APILibrary.Functions;
 
-public class dlgWindow : DialogWindow
+public partial class dlgWindow : DialogWindow
 {
 	private const int WM_COMMAND = 0x0111;
 	private const int IDCANCEL = 2;

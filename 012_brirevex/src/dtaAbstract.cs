@@ -6,7 +6,7 @@ using VO;
 using static XSharp.RT.Functions;
 using static VOWin32APILibrary.Functions;
 
-public class dtaAbstract : DataWindow
+public partial class dtaAbstract : DataWindow
 {
     protected bool _lModal;
     protected bool _lReadOnly;
@@ -23,7 +23,7 @@ public class dtaAbstract : DataWindow
     {
         get
         {
-            return oDCCurrentControl;
+            return new __Usual(oDCCurrentControl);
         }
             set
         {

@@ -8,7 +8,7 @@ using AppFunctions = brirevex.Functions;
 
 // access a tab control contained in the window
 
-public class dtaWindow : dtaAbstract
+public partial class dtaWindow : dtaAbstract
 {
 	private const uint CLOSE_MENU_POSITION = 6;
 	private const uint MF_BYPOSITION = 0x400;

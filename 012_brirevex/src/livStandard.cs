@@ -4,7 +4,7 @@ using RT = XSharp.RT.Functions;
 using Core = XSharp.Core.Functions;
 using Win32 = VOWin32APILibrary.Functions;
 
-public class livStandard : VO.ListView
+public unsafe partial class livStandard : VO.ListView
 {
 	private const int LVM_SETEXTENDEDLISTVIEWSTYLE = 0x1036;
 	private const int LVM_GETEXTENDEDLISTVIEWSTYLE = 0x1037;
@@ -17,7 +17,7 @@ public class livStandard : VO.ListView
 	private const int WM_KEYDOWN = 0x0100;
 	private const int WM_KEYUP = 0x0101;
 	private const int VK_RETURN = 0x0D;
-	private const int VK_CONTROL = 0x11;
+	public const int VK_CONTROL = 0x11;
 	private const int VK_ADD = 0x6B;
 	private const int VK_F12 = 0x7B;
 	private const int BUTTON_YESNO = 4;

@@ -7,7 +7,7 @@ using static VOWin32APILibrary.Functions;
 /// <summary>
 /// The Standard Multi Line Edit Control
 /// </summary>
-public class mleStandard : MultiLineEdit {
+public partial class mleStandard : MultiLineEdit {
 	public override __Usual ReadOnly {
 		set {
 			base.ReadOnly = value;

@@ -3,7 +3,7 @@ using VO;
 using static XSharp.RT.Functions;
 using static VOWin32APILibrary.Functions;
 
-public class rdbStandard : RadioButton {
+public partial class rdbStandard : RadioButton {
 	protected bool _lReadOnly;
 	protected FixedText _oFixedText;
 

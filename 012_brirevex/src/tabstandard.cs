@@ -5,7 +5,7 @@ using RT = XSharp.RT.Functions;
 using Core = XSharp.Core.Functions;
 using Win32 = VOWin32APILibrary.Functions;
 
-public partial class tabStandard : VO.TabControl
+public unsafe partial class tabStandard : VO.TabControl
 {
 	protected __Array _aKeys;
 	protected __Array _aSymDisable;
@@ -51,7 +51,7 @@ public partial class tabStandard : VO.TabControl
 		nIndex = __GetIndexFromSymbol((__Symbol)symTabName);
 		if (nIndex != -1 && !RT.IsNil(cCaption) && __Usual.__InexactNotEquals("", cCaption))
 		{
-			psz = RT.StringAlloc((string)cCaption);
+			psz = (__Psz)RT.StringAlloc((string)cCaption);
 			tcitem.mask = Win32.TCIF_TEXT;
 			tcitem.cchTextMax = 128;
 			tcitem.pszText = psz;
@@ -230,7 +230,7 @@ public partial class tabStandard : VO.TabControl
 		nIndex = __GetIndexFromSymbol((__Symbol)symTabName);
 		if (nIndex != -1)
 		{
-			psz = RT.StringAlloc(Core.Space(128));
+			psz = (__Psz)RT.StringAlloc(Core.Space(128));
 			tcitem.mask = Win32.TCIF_TEXT;
 			tcitem.cchTextMax = 128;
 			tcitem.pszText = psz;

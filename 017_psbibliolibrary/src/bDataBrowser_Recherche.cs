@@ -8,7 +8,7 @@ using static c.Functions;
 using solreTor.bServer;
 using Usual = XSharp.__Usual;
 
-public class bDataBrowser_Recherche : psBBrowser
+public partial class bDataBrowser_Recherche : psBBrowser
 {
 [ClipperCallingConvention(new string[] { })]
 public override bool CellDoubleClick([CompilerGenerated] params Usual[] args)
@@ -50,7 +50,7 @@ public override bool RowSelect([CompilerGenerated] params Usual[] args)
 /// <summary>
 /// The Dialog Window Class
 /// </summary>
-public class dlgRecherche : VO.SplitWindow
+public partial class dlgRecherche : VO.SplitWindow
 {
 	protected panRechercheTop _oTopPane;
 	protected dtaMedien_Recherche _oDisplayPane;

@@ -1,7 +1,7 @@
 using XSharp;
 using Functions = c.Functions;
 
-public class ccImage : FabPaintLib.Control.FabPaintLibCtrl
+public partial class ccImage : FabPaintLib.Control.FabPaintLibCtrl
 {
 	protected bool lEnableBigView;
 

@@ -8,7 +8,7 @@ using Functions = c.Functions;
 
 
 
-public class dbLiefer : psAdoServer {
+public partial class dbLiefer : psAdoServer {
 	[ClipperCallingConvention(new string[] {"nNummer"})]
 	public virtual __Usual getNameByNummer(params __Usual[] args){
 		__Usual nNummer = args != null && args.Length >= 1? args[0] : __Usual._NIL;

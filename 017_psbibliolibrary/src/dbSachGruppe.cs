@@ -7,7 +7,7 @@ using XSharp.Internal;
 using ps_biblio_library;
 using brirevex;
 
-public class dbSachGruppe : psAdoServer
+public partial class dbSachGruppe : psAdoServer
 {
     #region VOMethods
     [ClipperCallingConvention(new string[] { "symField" })]

@@ -62,7 +62,7 @@ public class dbStatistik : psAdoServer
     }
 }
 
-public class dbSWort : psAdoServer
+public partial class dbSWort : psAdoServer
 {
     [XSharp.Internal.ClipperCallingConvention(new string[] { "cMNummer_source", "cMNummer_dest" })]
     public virtual __Usual copySWoerter(params __Usual[] args)
@@ -135,7 +135,7 @@ public class dbSWort : psAdoServer
         __Usual cSWort = nArgs >= 2 ? args[1] : __Usual._NIL;
         string cSqlCheck;
 
-        cSWort = psFunctions.sqlEscape(cSWort);
+        cSWort = psFunctions.sqlEscape((string)cSWort);
         cMNummer = RT.StrTran(Core.AllTrim((string)cMNummer), "'", "''");
 
         cSqlCheck = "IF NOT EXISTS (";
@@ -148,7 +148,7 @@ public class dbSWort : psAdoServer
     }
 }
 
-public class dbSynonyme : psAdoServer
+public partial class dbSynonyme : psAdoServer
 {
     protected __Array aSynTable;
 
@@ -364,7 +364,7 @@ public class dbZ3950 : psAdoServer
     }
 }
 
-public class dbEmails : psAdoServer
+public partial class dbEmails : psAdoServer
 {
     [XSharp.Internal.ClipperCallingConvention(new string[] { "cEmpfaenger", "cBetreff", "cBody" })]
     public virtual __Usual CreateSimpleEMail(params __Usual[] args)

@@ -11,7 +11,7 @@ using brirevex;
 /// Adds readable column captions and sort handling on top of psAdoServer. AssignNiceColumnNames
 /// must run after DBStruct is available, because it rebuilds fieldArray from it.
 /// </summary>
-public class dbQuery : psAdoServer
+public partial class dbQuery : psAdoServer
 {
     #region VOPRoperties
     protected string? _cAlternateServerName;
@@ -105,7 +105,7 @@ public class dbQuery : psAdoServer
             cFieldname = (string)(aDBStruct[i - 1])[0];
             //get the fieldName
             var ascanVal = (int)Functions.AScan(fieldNamesAlias,
-                new Func<dynamic, dynamic>(aEntry => aEntry[0].ToUpper() == cFieldname.Upper())
+                new CodeBlock((Func<__Usual, __Usual>)(aEntry => ((string)((__Array)aEntry)[0]).ToUpper() == cFieldname.ToUpper()), "{|a| Upper(a[1]) == Upper(cFieldname)}")
                 );
             // For example, a column "titel" matches the row "TITEL" and gets the caption "Titel",
             // shown and grouped.

@@ -12,7 +12,7 @@ using static m;
 
 #pragma warning disable 219
 
-public class dlgEnterConnectionString_vo : dlgWindow
+public unsafe partial class dlgEnterConnectionString_vo : dlgWindow
 {
 
     protected RadioButton oCCrdbLocalDB;
@@ -70,7 +70,7 @@ public class dlgEnterConnectionString_vo : dlgWindow
 
         string dbName = "";
 
-        dbName = AllTrim(this.oDCcmbDatenbankName.CurrentText);
+        dbName = AllTrim((string)this.oDCcmbDatenbankName.CurrentText);
 
         logWrite("DBNAME: " + dbName);
 
@@ -176,7 +176,7 @@ public class dlgEnterConnectionString_vo : dlgWindow
 
     {
 
-        dynamic dbName = AllTrim(this.oDCcmbDatenbankName.CurrentText);
+        dynamic dbName = AllTrim((string)this.oDCcmbDatenbankName.CurrentText);
 
         if ((this.oDCcmbDatenbankName.FindItem(dbName) > 0))
         {
@@ -225,17 +225,17 @@ public class dlgEnterConnectionString_vo : dlgWindow
 
         string dbname = "";
 
-        svr = AllTrim(this.oDCcmbDatenbankServer.CurrentText);
+        svr = AllTrim((string)this.oDCcmbDatenbankServer.CurrentText);
 
-        dbname = AllTrim(this.oDCcmbDatenbankName.CurrentText);
+        dbname = AllTrim((string)this.oDCcmbDatenbankName.CurrentText);
 
-        connectionstring = AllTrim(this.oDCsleSQLString.CurrentText);
+        connectionstring = AllTrim((string)this.oDCsleSQLString.CurrentText);
 
-        uid = AllTrim(this.oDCsleSQLBenutzername.CurrentText);
+        uid = AllTrim((string)this.oDCsleSQLBenutzername.CurrentText);
 
-        pwd = AllTrim(this.oDCsleSQLPasswort.CurrentText);
+        pwd = AllTrim((string)this.oDCsleSQLPasswort.CurrentText);
 
-        AddGlobal(_sql_connectionstring,connectionstring);
+        AddGlobal(_sql_alternativerconnectionstring,connectionstring);
 
         AddGlobal(_sql_servername,svr);
 

@@ -10,12 +10,12 @@ using static brirevex.Functions;
 using static XSharp.Core.Functions;
 using static XSharp.RT.Functions;
 
-public class dlgGebuehrenProtokoll :  dlgGebuehrenProtokoll_vo
+public partial class dlgGebuehrenProtokoll :  dlgGebuehrenProtokoll_vo
 {
     protected dbGebuehren oGebuehrenServer;
     protected string cBNummer;
 
-    [Internal.ClipperCallingConvention( new string[]{} )]
+    [XSharp.Internal.ClipperCallingConvention( new string[]{} )]
     public virtual __Usual pshDelete(params __Usual[] a)
     {
         if (!c.Functions.FabMessageYesNo("Gebührenprotokoll löschen?","Löschen?", 1))
@@ -27,7 +27,7 @@ public class dlgGebuehrenProtokoll :  dlgGebuehrenProtokoll_vo
         return __Usual._NIL;
     }
 
-    [Internal.ClipperCallingConvention( new string[]{} )]
+    [XSharp.Internal.ClipperCallingConvention( new string[]{} )]
     public virtual __Usual pshDetails(params __Usual[] a)
     {
         string cKommentar = "";
@@ -46,7 +46,7 @@ public class dlgGebuehrenProtokoll :  dlgGebuehrenProtokoll_vo
         return __Usual._NIL;
     }
 
-    [Internal.ClipperCallingConvention( new string[]{} )]
+    [XSharp.Internal.ClipperCallingConvention( new string[]{} )]
     public virtual __Usual pshOK(params __Usual[] a)
     {
         this.EndDialog();

@@ -9,7 +9,7 @@ using static brirevex.Functions;
 using static XSharp.Core.Functions;
 using static XSharp.RT.Functions;
 
-public class dlgKonto :  dlgKonto_vo
+public partial class dlgKonto :  dlgKonto_vo
 {
     protected dbGebuehren oGebuehrenServer;
     protected psAdoRecordSet oRecordset;
@@ -21,7 +21,7 @@ public class dlgKonto :  dlgKonto_vo
         return __Usual._NIL;
     }
 
-    [Internal.ClipperCallingConvention( new string[]{"oEvent"} )]
+    [XSharp.Internal.ClipperCallingConvention( new string[]{"oEvent"} )]
     public override __Usual Dispatch( params __Usual[] uPara)
     {
         __Usual oEvent = uPara != null && uPara.Length >= 1 ? uPara[0] : __Usual._NIL;
@@ -33,14 +33,14 @@ public class dlgKonto :  dlgKonto_vo
         return base.Dispatch(oEvent);
     }
 
-    [Internal.ClipperCallingConvention( new string[]{} )]
+    [XSharp.Internal.ClipperCallingConvention( new string[]{} )]
     public virtual __Usual pshAbbrechen(params __Usual[] a)
     {
         this.EndDialog();
         return __Usual._NIL;
     }
 
-    [Internal.ClipperCallingConvention( new string[]{} )]
+    [XSharp.Internal.ClipperCallingConvention( new string[]{} )]
     public virtual __Usual pshOK(params __Usual[] a)
     {
         string cTest = "";
@@ -150,7 +150,7 @@ public class dlgKonto :  dlgKonto_vo
         return __Usual._NIL;
     }
 
-    [Internal.ClipperCallingConvention( new string[]{} )]
+    [XSharp.Internal.ClipperCallingConvention( new string[]{} )]
     public virtual __Usual pshProtokoll(params __Usual[] a)
     {
         new dlgGebuehrenProtokoll( this,  cBNummer).Show(3);

@@ -11,7 +11,7 @@ using static m;
 #pragma warning disable 219
 
 
-public class dlgMemoField : dlgMemofield_vo
+public partial class dlgMemoField : dlgMemofield_vo
 {
 
     [XSharp.Internal.ClipperCallingConvention(new string[] { })]

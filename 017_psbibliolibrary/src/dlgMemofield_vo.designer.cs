@@ -1,6 +1,6 @@
 #pragma warning disable 1591
 
-public class dlgMemofield_vo : dlgWindow
+public partial class dlgMemofield_vo : dlgWindow
 {
     protected VO.PushButton oCCpshOK;
     protected VO.RichEdit oDCmleText;

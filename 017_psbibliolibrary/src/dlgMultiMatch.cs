@@ -7,13 +7,13 @@ using static c.Functions;
 using static XSharp.Core.Functions;
 using static XSharp.RT.Functions;
 
-public class dlgMultiMatch :  dlgMultiMatch_vo
+public partial class dlgMultiMatch :  dlgMultiMatch_vo
 {
     protected int _nErgebnis;
 
     public virtual __Usual nErgebnis => _nErgebnis;
 
-    [Internal.ClipperCallingConvention( new string[]{"oEvent"} )]
+    [XSharp.Internal.ClipperCallingConvention( new string[]{"oEvent"} )]
     public override __Usual Dispatch( params __Usual[] uPara)
     {
         __Usual oEvent = uPara != null && uPara.Length >= 1 ? uPara[0] : __Usual._NIL;
@@ -25,7 +25,7 @@ public class dlgMultiMatch :  dlgMultiMatch_vo
         return base.Dispatch(oEvent);
     }
 
-    [Internal.ClipperCallingConvention( new string[]{} )]
+    [XSharp.Internal.ClipperCallingConvention( new string[]{} )]
     public virtual __Usual pshAbbrechen(params __Usual[] a)
     {
         _nErgebnis = -1;
@@ -33,7 +33,7 @@ public class dlgMultiMatch :  dlgMultiMatch_vo
         return __Usual._NIL;
     }
 
-    [Internal.ClipperCallingConvention( new string[]{} )]
+    [XSharp.Internal.ClipperCallingConvention( new string[]{} )]
     public virtual __Usual pshOK(params __Usual[] a)
     {
         this._nErgebnis = (int)this.oDClstFoundMedien.CurrentItemNo;
@@ -41,7 +41,7 @@ public class dlgMultiMatch :  dlgMultiMatch_vo
         return __Usual._NIL;
     }
 
-    [Internal.ClipperCallingConvention(new string[]{"oControlEvent"} )]
+    [XSharp.Internal.ClipperCallingConvention(new string[]{"oControlEvent"} )]
     public override __Usual ListBoxClick( params __Usual[] uPara)
     {
         int nPCount=uPara!=null?uPara.Length:0;

@@ -7,7 +7,6 @@ using XSharp.Internal;
 using VO;
 using System.Drawing.Imaging;
 using solreTor.bServer;
-using PrilaLix;
 using Functions = c.Functions;
 
 

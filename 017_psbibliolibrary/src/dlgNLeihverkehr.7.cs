@@ -24,9 +24,9 @@ public partial class dlgNLeihverkehr : VO.SplitWindow
             {
                 // The row is removed only after the server reports success. On failure it stays
                 // and the server's last error is shown.
-                if (!(bool)oAusleihServer.loescheVormerkung(cAktuellerAusleiherNummer, oLVI.GetText(LeihverkehrSymbols.LvcMNummer)))
+                if (!(bool)_oAusleihServer.loescheVormerkung(cAktuellerAusleiherNummer, oLVI.GetText(LeihverkehrSymbols.LvcMNummer)))
                 {
-                    FehlerBox((string)oAusleihServer.lastError);
+                    FehlerBox((string)_oAusleihServer.lastError);
                 }
                 else
                 {
@@ -40,7 +40,7 @@ public partial class dlgNLeihverkehr : VO.SplitWindow
         {
             if (FabMessageYesNo("Möchte der Leser die Abholung nicht vollziehen - und soll damit die Vormerkung gelöscht werden? Ein möglicher nächster Leser in der Schlange wird dann benachrichtigt.", "Vormerkungsbenachrichtigung löschen?", 2))
             {
-                oAusleihServer.loescheVormerkungsNachricht(cAktuellerAusleiherNummer, oLVI.GetText(LeihverkehrSymbols.LvcMNummer));
+                _oAusleihServer.loescheVormerkungsNachricht(cAktuellerAusleiherNummer, oLVI.GetText(LeihverkehrSymbols.LvcMNummer));
                 _oListPane.entferneItem(LeihverkehrSymbols.LvcMNummer, oLVI.GetText(LeihverkehrSymbols.LvcMNummer), 6);
             }
         }

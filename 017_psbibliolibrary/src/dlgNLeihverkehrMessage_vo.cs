@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using XSharp;
 
-public class dlgNLeihverkehrMessage_vo : dlgWindow
+public partial class dlgNLeihverkehrMessage_vo : dlgWindow
 {
     protected VO.MultiLineEdit _oDCmleText;
     protected VO.PushButton oCCpshOK;

@@ -8,7 +8,7 @@ using static c.Functions;
 /// <summary>
 /// VO 'dialog' like window, usefull as progress indicator
 /// </summary>
-public class dlgNoButtonDialog: dlgWindow
+public partial class dlgNoButtonDialog: dlgWindow
 {
     public FixedText oDCfixBeschreibung;// EXPORT oDCfixBeschreibung AS FIXEDTEXT
     [XSharp.Internal.ClipperCallingConvention(new string[] { })]

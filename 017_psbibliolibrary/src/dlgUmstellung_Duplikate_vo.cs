@@ -10,7 +10,7 @@ using static m;
 
 #pragma warning disable 219
 
-public class dlgUmstellung_Duplikate_vo : dlgWindow
+public partial class dlgUmstellung_Duplikate_vo : dlgWindow
 {
     public PushButton oCCpshOK;
 

@@ -4,7 +4,7 @@ using static c.Functions;
 using static XSharp.Core.Functions;
 using static XSharp.RT.Functions;
 
-public class dlgVormerkung_vo : dlgStandard
+public partial class dlgVormerkung_vo : dlgStandard
 {
 	public VO.PushButton oCCpshOK;
 	public VO.PushButton oCCpshAbbrechen;
@@ -19,7 +19,7 @@ public class dlgVormerkung_vo : dlgStandard
 	public __Date dVormerkDatum;
 	public __Date dEarliestDate;
 
-	[Internal.ClipperCallingConvention( new string[]{} )]
+	[XSharp.Internal.ClipperCallingConvention( new string[]{} )]
 	public override __Usual DateTimeSelectionChanged(params __Usual[] a)
 	{
 		this.oDCcalCalendar.Value = this.oDCsleDatum.SelectedDate;
@@ -28,7 +28,7 @@ public class dlgVormerkung_vo : dlgStandard
 		return __Usual._NIL;
 	}
 
-	[Internal.ClipperCallingConvention( new string[]{} )]
+	[XSharp.Internal.ClipperCallingConvention( new string[]{} )]
 	public override __Usual MonthCalSelectionChanged(params __Usual[] a)
 	{
 		this.oDCsleDatum.SelectedDate = this.oDCcalCalendar.Value;
@@ -37,7 +37,7 @@ public class dlgVormerkung_vo : dlgStandard
 		return __Usual._NIL;
 	}
 
-	[Internal.ClipperCallingConvention( new string[]{"oParent", "uExtra"} )]
+	[XSharp.Internal.ClipperCallingConvention( new string[]{"oParent", "uExtra"} )]
 	public override __Usual PostInit(params __Usual[] a)
 	{
 		int nParCount = a != null ? a.Length : 0;
@@ -54,14 +54,14 @@ public class dlgVormerkung_vo : dlgStandard
 		return __Usual._NIL;
 	}
 
-	[Internal.ClipperCallingConvention( new string[]{} )]
+	[XSharp.Internal.ClipperCallingConvention( new string[]{} )]
 	public virtual __Usual pshAbbrechen(params __Usual[] a)
 	{
 		this.EndDialog(-1);
 		return __Usual._NIL;
 	}
 
-	[Internal.ClipperCallingConvention( new string[]{} )]
+	[XSharp.Internal.ClipperCallingConvention( new string[]{} )]
 	public virtual __Usual pshOK(params __Usual[] a)
 	{
 		__Date dateNow = Today();

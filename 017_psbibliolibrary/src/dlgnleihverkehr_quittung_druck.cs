@@ -8,7 +8,7 @@ using BiblioDefines = m;
 partial class dlgNLeihverkehr
 {
 	// druckt die Quittung direkt über den eingestellten Quittungsport
-	public virtual __Usual DruckeQuittung_DirektUeberPort(params __Usual[] args)
+	public virtual unsafe __Usual DruckeQuittung_DirektUeberPort(params __Usual[] args)
 	{
 		PrintQuick oPrintDemo;
 		__Array aQuittung;

@@ -1,7 +1,7 @@
 using XSharp;
 using Functions = c.Functions;
 
-public class dtaMedien_vo : dtaGeneral
+public partial class dtaMedien_vo : dtaGeneral
 {
 	public VO.TabControl oDCtabControl;
 	public tabBasisangaben_vo oTPTABBASISANGABEN_VO;

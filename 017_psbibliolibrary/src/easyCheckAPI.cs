@@ -141,7 +141,7 @@ public partial class easyCheckAPI
         {
             trpInfo* oStructureItem;
             
-            oStructureItem = (trpInfo*)(void*)Functions.MemAlloc(72);
+            oStructureItem = (trpInfo*)(void*)Functions.MemAlloc(sizeof(trpInfo));
 
             oStructureItem->uID = (void*)Functions.MemAlloc(17);
             oStructureItem->itemID = (void*)Functions.MemAlloc(255);
@@ -263,7 +263,7 @@ public partial class easyCheckAPI
         {
             trpInfo* pStructItemPtr;
 
-            pStructItemPtr = (trpInfo*)(void*)Functions.MemAlloc(72);
+            pStructItemPtr = (trpInfo*)(void*)Functions.MemAlloc(sizeof(trpInfo));
 
             pStructItemPtr->uID = (void*)Functions.MemAlloc(17);
             pStructItemPtr->itemID = (void*)Functions.MemAlloc(255);

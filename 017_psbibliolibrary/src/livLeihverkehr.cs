@@ -4,7 +4,7 @@ using XSharp.Internal;
 using static XSharp.RT.Functions;
 using static c.Functions;
 
-public class livLeihverkehr : livStandard
+public partial class livLeihverkehr : livStandard
 {
     /// <summary>
     /// Win32 message and virtual-key codes tested in Dispatch.

@@ -589,11 +589,11 @@ public partial class llDrucken
 					{
 						if (XSharp.__Usual.__InexactEquals((XSharp.__Usual)(bAsField), (XSharp.__Usual)(false)))
 						{
-							c.Functions.LlDefineVariableExt((int)hJob, "BARCODE_CODE39", "*" + XSharp.Core.Functions.Trim((string)XSharp.RT.Functions.__InternalSend(oServer, "FIELDGET", new XSharp.__Usual[]{i}))+"*", 1073741828, 0);
+							c.Functions.LlDefineVariableExt((int)hJob, "BARCODE_CODE39", "*" + XSharp.Core.Functions.Trim((string)XSharp.RT.Functions.__InternalSend(oServer, "FIELDGET", new XSharp.__Usual[]{i}))+"*", 1073741828, null);
 						}
 						else if (XSharp.__Usual.__InexactEquals((XSharp.__Usual)(bAsField), (XSharp.__Usual)(true)))
 						{
-							c.Functions.LlDefineFieldExt((int)hJob, "BARCODE_CODE39", "*" + XSharp.Core.Functions.Trim((string)XSharp.RT.Functions.__InternalSend(oServer, "FIELDGET", new XSharp.__Usual[]{i}))+"*", 1073741828, 0);
+							c.Functions.LlDefineFieldExt((int)hJob, "BARCODE_CODE39", "*" + XSharp.Core.Functions.Trim((string)XSharp.RT.Functions.__InternalSend(oServer, "FIELDGET", new XSharp.__Usual[]{i}))+"*", 1073741828, null);
 						}
 					}
 				}
@@ -604,18 +604,18 @@ public partial class llDrucken
 				}
 				if (XSharp.__Usual.__InexactEquals((XSharp.__Usual)(bAsField), (XSharp.__Usual)(false)))
 				{
-					returncode = c.Functions.LlDefineVariableExt((int)hJob, (string)new XSharp.__Psz(XSharp.Internal.CompilerServices.String2Psz((string)aField[i-1], a)), (string)new XSharp.__Psz(XSharp.Internal.CompilerServices.String2Psz(content, a)), (int)type, 0);
+					returncode = c.Functions.LlDefineVariableExt((int)hJob, (string)new XSharp.__Psz(XSharp.Internal.CompilerServices.String2Psz((string)aField[i-1], a)), (string)new XSharp.__Psz(XSharp.Internal.CompilerServices.String2Psz(content, a)), (int)type, null);
 				}
 				else if (XSharp.__Usual.__InexactEquals((XSharp.__Usual)(bAsField), (XSharp.__Usual)(true)))
 				{
 					if (lChart == (XSharp.__Usual)(true))
 					{
-						returncode = c.Functions.LlDefineChartFieldExt((int)hJob, (string)aField[i - 1], content, (int)type, 0);
+						returncode = c.Functions.LlDefineChartFieldExt((int)hJob, (string)aField[i - 1], content, (int)type, null);
 						c.Functions.LlDebugOutput((int)0,"DefineChartFields" );
 					}
 					else
 					{
-						returncode = c.Functions.LlDefineFieldExt((int)hJob, (string)aField[i - 1], content, (int)type, 0);
+						returncode = c.Functions.LlDefineFieldExt((int)hJob, (string)aField[i - 1], content, (int)type, null);
 					}
 				}
 			}
@@ -624,9 +624,9 @@ public partial class llDrucken
 			{
 				type = 268435456;
 				content = (string)XSharp.RT.Functions.__InternalSend(oServer, "GetInhalt", new XSharp.__Usual[]{XSharp.RT.Functions.__InternalSend(oServer, "FIELDGET", new XSharp.__Usual[]{(XSharp.__Usual)m._mnummer})});
-				returncode = c.Functions.LlDefineFieldExt((int)hJob, "INHALT", content, (int)type, 0);
+				returncode = c.Functions.LlDefineFieldExt((int)hJob, "INHALT", content, (int)type, null);
 				content = (string)XSharp.RT.Functions.__InternalSend(oServer, "GetKurzbeschreibung", new XSharp.__Usual[]{XSharp.RT.Functions.__InternalSend(oServer, "FIELDGET", new XSharp.__Usual[]{(XSharp.__Usual)m._mnummer})});
-				returncode = c.Functions.LlDefineFieldExt((int)hJob, "KURZBESCHR", content, (int)type, 0);
+				returncode = c.Functions.LlDefineFieldExt((int)hJob, "KURZBESCHR", content, (int)type, null);
 			}
 			return (XSharp.__Usual)(returncode);
 		}
@@ -754,12 +754,12 @@ public partial class llDrucken
 						{
 							if (XSharp.__Usual.__InexactEquals(bAsField, (XSharp.__Usual)false))
 							{
-								c.Functions.LlDefineVariableExt((int)hJob, "BARCODE_CODE39", "*" + XSharp.Core.Functions.Trim((string)XSharp.RT.Functions.__InternalSend(oRecordSet, "FIELDGET", new XSharp.__Usual[]{i}))+"*", 1073741828, 0);
+								c.Functions.LlDefineVariableExt((int)hJob, "BARCODE_CODE39", "*" + XSharp.Core.Functions.Trim((string)XSharp.RT.Functions.__InternalSend(oRecordSet, "FIELDGET", new XSharp.__Usual[]{i}))+"*", 1073741828, null);
 							}
 							else if (XSharp.__Usual.__InexactEquals(bAsField, (XSharp.__Usual)true))
 							{
 								XSharp.RT.Functions.CollectForced();
-								c.Functions.LlDefineFieldExt((int)hJob, "BARCODE_CODE39", "*" + XSharp.Core.Functions.Trim((string)XSharp.RT.Functions.__InternalSend(oRecordSet, "FIELDGET", new XSharp.__Usual[]{i}))+"*", 1073741828, 0);
+								c.Functions.LlDefineFieldExt((int)hJob, "BARCODE_CODE39", "*" + XSharp.Core.Functions.Trim((string)XSharp.RT.Functions.__InternalSend(oRecordSet, "FIELDGET", new XSharp.__Usual[]{i}))+"*", 1073741828, null);
 							}
 						}
 						break;
@@ -773,18 +773,18 @@ public partial class llDrucken
 				}
 				if (XSharp.__Usual.__InexactEquals(bAsField, (XSharp.__Usual)false))
 				{
-					returncode = c.Functions.LlDefineVariableExt((int)hJob, (string)new XSharp.__Psz(XSharp.Internal.CompilerServices.String2Psz(cFieldname, a)), (string)new XSharp.__Psz(XSharp.Internal.CompilerServices.String2Psz(content, a)), (int)type, 0);
+					returncode = c.Functions.LlDefineVariableExt((int)hJob, (string)new XSharp.__Psz(XSharp.Internal.CompilerServices.String2Psz(cFieldname, a)), (string)new XSharp.__Psz(XSharp.Internal.CompilerServices.String2Psz(content, a)), (int)type, null);
 				}
 				else if (XSharp.__Usual.__InexactEquals(bAsField, (XSharp.__Usual)true))
 				{
 					if (lChart == (XSharp.__Usual)(true))
 					{
-						returncode = c.Functions.LlDefineChartFieldExt((int)hJob, cFieldname, content, (int)type, 0);
+						returncode = c.Functions.LlDefineChartFieldExt((int)hJob, cFieldname, content, (int)type, null);
 						c.Functions.LlDebugOutput((int)0,"DefineChartFields" );
 					}
 					else
 					{
-						returncode = c.Functions.LlDefineFieldExt((int)hJob, cFieldname, content, (int)type, 0);
+						returncode = c.Functions.LlDefineFieldExt((int)hJob, cFieldname, content, (int)type, null);
 					}
 				}
 			}

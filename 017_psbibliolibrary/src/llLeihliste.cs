@@ -102,7 +102,7 @@ public class llLeihliste
 			cBenutzerOrder = cBenutzerOrder + ", " + cBenutzerOrderField2 + " " + nBenutzerOrder2;
 		}
 
-		this.oLL = new llDrucken(oOwner);
+		this.oLL = new llDrucken(new __Usual(oOwner));
 
 		hJob = (int)ps_LlJobOpen(0);
 
@@ -141,7 +141,7 @@ public class llLeihliste
 
 		if (nListe == 8)
 		{
-			LlDefineVariableExt(hJob, "KLASSE_FUER_KLASSENLISTE", (string)cKlasse, 268435456, 0);
+			LlDefineVariableExt(hJob, "KLASSE_FUER_KLASSENLISTE", (string)cKlasse, 268435456, null);
 		}
 
 		if (!lDesign)
@@ -181,7 +181,7 @@ public class llLeihliste
 
 		if (lDesign)
 		{
-			LlDefineVariableExt(hJob, "KLASSE_FUER_KLASSENLISTE", "1a", 268435456, 0);
+			LlDefineVariableExt(hJob, "KLASSE_FUER_KLASSENLISTE", "1a", 268435456, null);
 			i = cCustomList;
 			LlDefineLayout(hJob, (void*)Send(this.oOwner, "handle"), "ps-biblio 5.0 - Mahnvorlage bearbeiten", 2, i);
 
@@ -205,7 +205,7 @@ public class llLeihliste
 
 		if (jobResult != 0)
 		{
-			new dlgMemoField(this.oOwner, this.oLL.getFehlerText(jobResult)).Show(3);
+			new dlgMemoField(new __Usual(this.oOwner), this.oLL.getFehlerText(jobResult)).Show(3);
 			LlJobClose(hJob);
 			return __Usual._NIL;
 		}
@@ -300,7 +300,7 @@ public class llLeihliste
 	{
 		int jobResult;
 
-		this.oLL = new llDrucken(oOwner);
+		this.oLL = new llDrucken(new __Usual(oOwner));
 		hJob = (int)ps_LlJobOpen(0);
 
 		LlSetOption(hJob, 135, 1);
@@ -341,7 +341,7 @@ public class llLeihliste
 
 		if (jobResult != 0)
 		{
-			new dlgMemoField(this.oOwner, this.oLL.getFehlerText(jobResult)).Show(3);
+			new dlgMemoField(new __Usual(this.oOwner), this.oLL.getFehlerText(jobResult)).Show(3);
 			LlJobClose(hJob);
 			return __Usual._NIL;
 		}

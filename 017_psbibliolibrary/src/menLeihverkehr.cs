@@ -4,7 +4,7 @@ using XSharp.Internal;
 using VO;
 using static c.Functions;
 
-public class menLeihverkehr : VO.Menu
+public partial class menLeihverkehr : VO.Menu
 {
     [ClipperCallingConvention(new string[] { })]
     public virtual __Usual RueckgabeAusListView(params __Usual[] args)

@@ -1,12 +1,11 @@
 #pragma warning disable 1591
 
 using brirevex;
-using PrilaLix;
 using VO;
 using XSharp;
 using XSharp.Internal;
 
-public class panRFIDInfo : dlgStandard
+public partial class panRFIDInfo : dlgStandard
 {
 	private const int WM_TIMER = 275;
 

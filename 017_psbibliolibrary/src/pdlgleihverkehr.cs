@@ -2,7 +2,7 @@ using VO;
 using XSharp;
 using static XSharp.RT.Functions;
 
-public class panLeihverkehrRight : dlgStandard
+public partial class panLeihverkehrRight : dlgStandard
 {
 	// VO Form Editor generated controls 
 	public SLEBNUMMER oDCsleBNummer;
@@ -129,7 +129,7 @@ public class panLeihverkehrRight : dlgStandard
 	}
 }
 
-public class panLeihverkehrTop : dlgWindow
+public partial class panLeihverkehrTop : dlgWindow
 {
 	// VO Form Editor generated controls
 	public fixStandard oDCfixBenName;
@@ -181,7 +181,7 @@ public class panLeihverkehrTop : dlgWindow
 	}
 }
 
-public class SLEBNUMMER : sleEndeNachPictureVoll
+public partial class SLEBNUMMER : sleEndeNachPictureVoll
 {
 	public override __Usual Dispatch(params __Usual[] args)
 	{

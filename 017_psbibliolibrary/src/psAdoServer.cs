@@ -11,7 +11,7 @@ using XSharp;
 using XSharp.Internal;
 using psFunctions = c.Functions;
 
-public class psAdoServer : Xs2Ado.AdoServer
+public partial class psAdoServer : Xs2Ado.AdoServer
 {
 	protected string cCurrentOrder = "";
 	protected XSharp.__Array _fieldArray { get; set; } = null;

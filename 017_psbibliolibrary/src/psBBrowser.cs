@@ -7,7 +7,7 @@ using static XSharp.RT.Functions;
 using static c.Functions;
 using static VOWin32APILibrary.Functions;
 
-public class psBBrowser : solreTor.bBrowser.bBrowser
+public unsafe partial class psBBrowser : solreTor.bBrowser.bBrowser
 {
     protected UInt32 nLastKeyPressTime;
     protected string cSeek;
@@ -200,9 +200,9 @@ public class psBBrowser : solreTor.bBrowser.bBrowser
         }
 
         if (ALen(aTempOrder) > 0)
-            this.Use(oServerToUse, aTempOrder);
+            this.Use(new __Usual((object)oServerToUse), aTempOrder);
         else
-            this.Use(oServerToUse);
+            this.Use(new __Usual((object)oServerToUse));
 
         if (IsAccess(__Usual.ToObject(this.Server), "FieldArray"))
         {

@@ -149,6 +149,9 @@ public class cmbExSelnovio : VO.ComboBoxEx
 
 public class cmbSelnovio : cmbStandard
 {
+    [ClipperCallingConvention(new string[] { "oOwner", "xID", "oPoint", "oDimension", "kStyle", "lDataAware" })]
+    public cmbSelnovio(params __Usual[] args) : base(args) { }
+
     public virtual __Usual ArrayValues
     {
         get
@@ -287,6 +290,9 @@ public class mleSelnovio : VO.MultiLineEdit
 #region bar
 public class sleEndeNachPictureVoll : sleSelnovio
 {
+    [ClipperCallingConvention(new string[] { "oOwner", "xID", "oPoint", "oDimension", "kStyle" })]
+    public sleEndeNachPictureVoll(params __Usual[] args) : base(args) { }
+
     [ClipperCallingConvention(new string[] { "oEvent" })]
     public override unsafe __Usual Dispatch(params __Usual[] args)
     {

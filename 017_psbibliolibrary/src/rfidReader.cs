@@ -394,7 +394,7 @@ public class rfidReader
 	{
 	  unsafe
 	  {
-		trpInfo* trp = (trpInfo*)(void*)MemAlloc(72);
+		trpInfo* trp = (trpInfo*)(void*)MemAlloc(sizeof(trpInfo));
 		trp->isUserCard = 0;
 		trp->checkoutAllowed = 0;
 		trp->checkedOut = 0;

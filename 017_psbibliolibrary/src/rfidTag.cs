@@ -7,7 +7,7 @@ using Usual = XSharp.__Usual;
 /// <summary>
 /// Managed copy of one tag's data. Its fields map one to one onto trpInfo.
 /// </summary>
-public class rfidTag
+public class rfidTag : XSharp.VObject
 {
     public bool lIsUserCard;
     public bool lCheckoutAllowed;

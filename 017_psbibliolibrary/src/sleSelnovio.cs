@@ -55,6 +55,9 @@ public unsafe class sleSelnovio : SingleLineEdit
     protected bool lVerlassenBeiEnter;
     protected Codeblock cbEnterMethod;
 
+    [XSharp.Internal.ClipperCallingConvention(new string[] { "oOwner", "xID", "oPoint", "oDimension", "kStyle" })]
+    public sleSelnovio(params __Usual[] args) : base(args) { }
+
     public override __Usual ReadOnly
     {
         set

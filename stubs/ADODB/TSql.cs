@@ -9,7 +9,9 @@ namespace Xs2Ado.Ado
     /// <summary>
     /// TOP (n) → LIMIT n; CONVERT(type, x [, style 104/108]) → CAST/STR_TO_DATE/DATE_FORMAT; DATEDIFF(unit, a, b) → TIMESTAMPDIFF;
     /// GETDATE() → NOW(); NEWID() → UUID(); IIF → IF; CHARINDEX → LOCATE; FORMAT(d, 'dd.MM.yyyy') → DATE_FORMAT;
-    /// SERVERPROPERTY('ProductVersion') → VERSION(); SUBSTRING(x, 0, n) → LEFT(x, n-1). String literals are left untouched.
+    /// SERVERPROPERTY('ProductVersion') → VERSION(); SUBSTRING(x, 0, n) → LEFT(x, n-1);
+    /// STUFF(x, start, len, s) → INSERT, where x may be (SELECT [DISTINCT] a + b FROM … FOR XML PATH('')[, TYPE])[.value(…)]
+    /// → (SELECT GROUP_CONCAT([DISTINCT] CONCAT(a, b) SEPARATOR '') FROM …). String literals are left untouched.
     /// </summary>
     internal static class TSql
     {
@@ -73,6 +75,9 @@ namespace Xs2Ado.Ado
                 case "IIF": return a.Count == 3 ? "IF(" + Seq(a[0]) + "," + Seq(a[1]) + "," + Seq(a[2]) + ")" : null;
                 case "CHARINDEX": return a.Count >= 2 ? "LOCATE(" + string.Join(",", a.ConvertAll(Seq)) + ")" : null;
                 case "SERVERPROPERTY": return "VERSION()";
+                case "STUFF":
+                    if (a.Count != 4) return null;
+                    return "INSERT(" + (ForXmlPath(a[0]) ?? Seq(a[0])) + "," + Seq(a[1]) + "," + Seq(a[2]) + "," + Seq(a[3]) + ")";
                 case "SUBSTRING":
                     // T-SQL counts a start below 1 into the length; MariaDB returns '' there.
                     if (a.Count == 3 && int.TryParse(a[1].Trim(), out int st) && st < 1 && int.TryParse(a[2].Trim(), out int ln))
@@ -113,6 +118,19 @@ namespace Xs2Ado.Ado
                     return "CAST(" + x + " AS " + CastType(bt, len, tm.Groups[4].Value) + ")";
             }
             return null;
+        }
+
+        private static readonly Regex XmlPath = new Regex(@"^\s*\(\s*SELECT\s+(DISTINCT\s+)?(.+?)\s+(FROM\s.+?)\s+FOR\s+XML\s+PATH\s*\(\s*''\s*\)\s*(?:,\s*TYPE\s*)?\)\s*(?:\.\s*value\s*\(.*\))?\s*$",
+            RegexOptions.IgnoreCase | RegexOptions.Singleline);
+
+        /// <summary>(SELECT [DISTINCT] a + b FROM … FOR XML PATH('')[, TYPE])[.value('.', …)]: the rows' texts joined without separator.</summary>
+        private static string ForXmlPath(string x)
+        {
+            var m = XmlPath.Match(x);
+            if (!m.Success) return null;
+            var parts = SplitTop(m.Groups[2].Value, '+').ConvertAll(t => Seq(t.EndsWith("+") ? t.Substring(0, t.Length - 1) : t).Trim());
+            string expr = parts.Count > 1 ? "CONCAT(" + string.Join(", ", parts) + ")" : parts[0];
+            return "(SELECT GROUP_CONCAT(" + m.Groups[1].Value.ToUpperInvariant() + expr + " ORDER BY " + expr + " SEPARATOR '') " + Seq(m.Groups[3].Value) + ")";
         }
 
         private static string CastType(string bt, string len, string scale)

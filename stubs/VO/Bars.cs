@@ -278,7 +278,7 @@ namespace VO
 		public StatusBar(params __Usual[] args) : base(args)
 		{
 			lDataAware = false;
-			if (oParent is Window w) { w.aControls.Remove(this); if (w.StatusBar.IsNil) w.StatusBar = this; }
+			if (oParent is Window w) { w.__RemoveControl(this); if (w.StatusBar.IsNil) w.StatusBar = this; }
 		}
 
 		[ClipperCallingConvention(new string[] { "oStatusBarItem", "nPosition" })]

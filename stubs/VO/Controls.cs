@@ -31,9 +31,15 @@ namespace VO
 		protected int nStyle;
 		protected string cText = "";
 		protected __Usual uValue;
-		protected bool lReadOnly, lModified, lValueChanged, lDataAware = true;
-		protected object oFieldSpec;
-		protected object oServerLink;
+		protected bool lReadOnly, lChanged, lValueChanged, lDataAware = true;
+		protected FieldSpec oFieldSpec;
+		protected __Usual oServer;
+		protected bool lBaseServer;
+		protected int siDataField;
+		protected __Symbol symDataField;
+		protected Codeblock cbGetSetBlock;
+		protected __Usual uGetSetOwner;
+		protected HyperLabel oHlStatus;
 
 		[ClipperCallingConvention(new string[] { "oOwner", "xID", "oPoint", "oDimension", "cRegClass", "kStyle", "lDataAware" })]
 		public Control(params __Usual[] args)
@@ -57,7 +63,7 @@ namespace VO
 		public virtual __Usual TextValue
 		{
 			get => cText;
-			set { cText = G.Str(value); uValue = __TextToValue(cText); lModified = true; lValueChanged = true; }
+			set { cText = G.Str(value); uValue = __TextToValue(cText); lChanged = true; lValueChanged = true; }
 		}
 		public virtual __Usual Value
 		{
@@ -66,11 +72,11 @@ namespace VO
 		}
 		public virtual __Usual __Value { get => uValue; set { uValue = value; cText = __ValueToText(value); } }
 		public virtual __Usual ReadOnly { get => lReadOnly; set => lReadOnly = G.Logic(value); }
-		public virtual __Usual Modified { get => lModified; set => lModified = G.Logic(value); }
+		public virtual __Usual Modified { get => lChanged; set => lChanged = G.Logic(value); }
 		public virtual __Usual ValueChanged { get => lValueChanged; set => lValueChanged = G.Logic(value); }
-		public virtual __Usual FieldSpec { get => G.U(oFieldSpec); set => oFieldSpec = G.Obj(value); }
-		public virtual __Usual Server => G.U(oServerLink ?? oAttachedServer);
-		public virtual __Usual Status => __Usual._NIL;
+		public virtual __Usual FieldSpec { get => G.U(oFieldSpec); set => oFieldSpec = G.Obj(value) as FieldSpec; }
+		public virtual __Usual Server => oServer.IsNil ? G.U(oAttachedServer) : oServer;
+		public virtual __Usual Status { get => G.U(oHlStatus); set => oHlStatus = G.Obj(value) as HyperLabel; }
 		public virtual __Usual Style => nStyle;
 		public virtual __Usual IsReadOnly => lReadOnly;
 
@@ -105,33 +111,35 @@ namespace VO
 		/// <summary>Writes a changed value to the linked server field.</summary>
 		public virtual bool __Gather()
 		{
-			if (oServerLink == null || !lModified) return true;
-			RT.Send(oServerLink, "FIELDPUT", symName, uValue);
-			lModified = false;
+			if (!lChanged) return true;
+			if (oServer.IsObject) RT.Send(oServer, "FIELDPUT", symDataField.ToString().Length > 0 ? (__Usual)symDataField : (__Usual)symName, uValue);
+			else if (cbGetSetBlock != null) { if (uGetSetOwner.IsNil) RT.Eval(cbGetSetBlock, uValue); else RT.Eval(cbGetSetBlock, uGetSetOwner, uValue); }
+			lChanged = false;
 			return true;
 		}
 
 		/// <summary>Reads the linked server field.</summary>
 		public virtual Control __Scatter()
 		{
-			if (oServerLink != null)
+			if (oServer.IsObject)
 			{
-				try { __Value = RT.Send(oServerLink, "FIELDGET", symName); } catch (Exception) { }
-				lModified = false;
+				try { __Usual u = RT.Send(oServer, "FIELDGET", symDataField.ToString().Length > 0 ? (__Usual)symDataField : (__Usual)symName); __Value = u.IsString ? (__Usual)((string)u).TrimEnd() : u; } catch (Exception) { }
+				lChanged = false;
 			}
 			return this;
 		}
 
 		public virtual Control __Unlink(__Usual oDataServer)
 		{
-			oServerLink = null;
+			oServer = __Usual._NIL;
 			return this;
 		}
 
 		[ClipperCallingConvention(new string[] { "oDataServer", "nFieldNo" })]
 		public virtual __Usual LinkDF(params __Usual[] args)
 		{
-			oServerLink = G.Obj(args, 0);
+			oServer = G.Arg(args, 0);
+			if (G.IsNum(G.Arg(args, 1))) { lBaseServer = true; siDataField = G.Int(G.Arg(args, 1)); symDataField = G.Sym(RT.Send(oServer, "FieldName", siDataField)); }
 			__Scatter();
 			return true;
 		}
@@ -142,7 +150,7 @@ namespace VO
 			if (server == null || !lDataAware || symName.ToString().Length == 0) return;
 			try
 			{
-				if (G.Int(RT.Send(server, "FieldPos", symName)) > 0) { oServerLink = server; __Scatter(); }
+				if (G.Int(RT.Send(server, "FieldPos", symName)) > 0) { oServer = new __Usual(server); symDataField = symName; __Scatter(); }
 			}
 			catch (Exception) { }
 		}
@@ -154,7 +162,7 @@ namespace VO
 		public virtual __Usual PerformValidations(params __Usual[] args) => true;
 
 		[ClipperCallingConvention(new string[] { "oFieldSpec" })]
-		public virtual __Usual SetFieldSpec(params __Usual[] args) { oFieldSpec = G.Obj(args, 0); return true; }
+		public virtual __Usual SetFieldSpec(params __Usual[] args) { oFieldSpec = G.Obj(args, 0) as FieldSpec; return true; }
 
 		[ClipperCallingConvention(new string[] { "oControlEvent" })]
 		public virtual __Usual Activate(params __Usual[] args) => __Usual._NIL;
@@ -361,10 +369,10 @@ namespace VO
 		public virtual __Usual Checked { get => lChecked; set { lChecked = G.Logic(value); uValue = lChecked; } }
 		public override __Usual Value { get => lChecked; set { lChecked = G.Logic(value); uValue = lChecked; lValueChanged = true; } }
 		public override __Usual __Value { get => lChecked; set { lChecked = G.Logic(value); uValue = lChecked; } }
-		public override __Usual TextValue { get => lChecked ? "T" : "F"; set { Checked = G.Str(value).Trim().ToUpperInvariant().StartsWith("T"); lModified = true; } }
+		public override __Usual TextValue { get => lChecked ? "T" : "F"; set { Checked = G.Str(value).Trim().ToUpperInvariant().StartsWith("T"); lChanged = true; } }
 
 		internal override string __ScreenValue => (lChecked ? "[x] " : "[ ] ") + cCaption;
-		internal override bool __UserCheck(bool on) { Checked = on; lModified = true; __Raise(NotifyKind.Click); return true; }
+		internal override bool __UserCheck(bool on) { Checked = on; lChanged = true; __Raise(NotifyKind.Click); return true; }
 		internal override bool __UserClick() => __UserCheck(!lChecked);
 	}
 
@@ -550,7 +558,7 @@ namespace VO
 		protected int nWidth;
 		protected __Usual uCaption;
 		protected HyperLabel oHL;
-		protected object oFS;
+		protected FieldSpec oFieldSpec;
 		protected internal int nVisualPos;
 		protected internal object oOwnerBrowser;
 
@@ -558,7 +566,7 @@ namespace VO
 		public DataColumn(params __Usual[] args)
 		{
 			object o = G.Obj(args, 0);
-			if (o is FieldSpec fs) { oFS = fs; nWidth = (int)(uint)fs.Length; } else nWidth = G.Int(G.Arg(args, 0), 10);
+			if (o is FieldSpec fs) { oFieldSpec = fs; nWidth = (int)(uint)fs.Length; } else nWidth = G.Int(G.Arg(args, 0), 10);
 			object id = G.Obj(args, 1);
 			if (id is HyperLabel hl) { oHL = hl; uCaption = hl.Caption; }
 			else uCaption = G.Str(G.Arg(args, 1));
@@ -569,7 +577,7 @@ namespace VO
 		public virtual __Usual VisualPos => nVisualPos;
 		public virtual __Usual HyperLabel { get => G.U(oHL); set => oHL = G.Obj(value) as HyperLabel; }
 		public virtual __Usual NameSym => oHL != null ? (__Usual)oHL.NameSym : __Usual._NIL;
-		public virtual __Usual FieldSpec { get => G.U(oFS); set => oFS = G.Obj(value); }
+		public virtual __Usual FieldSpec { get => G.U(oFieldSpec); set => oFieldSpec = G.Obj(value) as FieldSpec; }
 		public virtual __Usual TextValue => __Usual._NIL;
 		public virtual __Usual Owner => G.U(oOwnerBrowser);
 
@@ -605,7 +613,7 @@ namespace VO
 		}
 
 		[ClipperCallingConvention(new string[] { "oServer" })]
-		public virtual __Usual Use(params __Usual[] args) { oServerLink = G.Obj(args, 0); return true; }
+		public virtual __Usual Use(params __Usual[] args) { oServer = G.Arg(args, 0); return true; }
 
 		[ClipperCallingConvention(new string[] { "oColumnMoveEvent" })]
 		public virtual __Usual ColumnMoved(params __Usual[] args) => __Usual._NIL;

@@ -50,7 +50,20 @@ namespace VO
 
 		// ---- state
 		public virtual __Usual Owner => G.U(oParent);
-		public virtual __Symbol NameSym { get => symName; set => symName = value; }
+		/// <summary>The name from the HyperLabel; a control without one is named after the owner's field that holds it (oDC/oCC dropped).</summary>
+		public virtual __Symbol NameSym
+		{
+			get
+			{
+				if (symName.ToString().Length == 0 && this is Control && oParent != null)
+				{
+					string n = __ScreenName;
+					if (!G.SameName(n, GetType().Name)) symName = new __Symbol(n);
+				}
+				return symName;
+			}
+			set => symName = value;
+		}
 		public virtual __Usual Name => symName.ToString();
 		public virtual __Usual HyperLabel
 		{

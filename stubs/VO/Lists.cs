@@ -45,7 +45,7 @@ namespace VO
 		public override __Usual TextValue
 		{
 			get => nCurrent > 0 ? aDisplayValues[nCurrent - 1] : (__Usual)cText;
-			set { int n = __Find(G.Str(value), true, 0); if (n > 0) { nCurrent = n; __SyncFromSelection(); } else cText = G.Str(value); lModified = true; }
+			set { int n = __Find(G.Str(value), true, 0); if (n > 0) { nCurrent = n; __SyncFromSelection(); } else cText = G.Str(value); lChanged = true; }
 		}
 
 		private void __SyncFromSelection()
@@ -102,6 +102,7 @@ namespace VO
 		public virtual __Usual GetItem(params __Usual[] args)
 		{
 			int n = G.Int(G.Arg(args, 0), nCurrent);
+			if (n == 0) n = nCurrent;
 			return n >= 1 && n <= aDisplayValues.Length ? aDisplayValues[n - 1] : (__Usual)"";
 		}
 
@@ -109,6 +110,7 @@ namespace VO
 		public virtual __Usual GetItemValue(params __Usual[] args)
 		{
 			int n = G.Int(G.Arg(args, 0), nCurrent);
+			if (n == 0) n = nCurrent; // VO: item 0 is the current item
 			return n >= 1 && n <= aRetValues.Length ? aRetValues[n - 1] : __Usual._NIL;
 		}
 
@@ -176,7 +178,7 @@ namespace VO
 			if (n == 0) n = __Find(c, false, 0);
 			if (n == 0) return false;
 			CurrentItemNo = n;
-			lModified = true;
+			lChanged = true;
 			__Raise(NotifyKind.ListSelect);
 			return true;
 		}
@@ -184,7 +186,7 @@ namespace VO
 		internal override bool __UserSet(string c)
 		{
 			if (__Find(c, true, 0) > 0) return __UserPick(c);
-			cText = c; nCurrent = 0; uValue = c; lModified = true;
+			cText = c; nCurrent = 0; uValue = c; lChanged = true;
 			__Raise(NotifyKind.EditChange);
 			return true;
 		}

@@ -180,11 +180,11 @@ namespace VO
 						{
 							Window mw = w;
 							Menu m = null;
-							for (object o = w; o is Window ow; o = ow.__OwnerObject) { if (G.Obj(ow.Menu) is Menu mm) { m = mm; mw = ow; break; } }
+							for (object o = w; o is Window ow; o = modal.Count > 0 ? null : ow.__OwnerObject) { if (G.Obj(ow.Menu) is Menu mm) { m = mm; mw = ow; break; } }
 							Menu.MenuItem it = m?.__Find(l.Trim());
 							if (it == null) { Out.WriteLine("?? no menu item " + l); return; }
 							if (it.Disabled) { Out.WriteLine("?? menu item disabled"); return; }
-							mw.Dispatch(new Event(__Usual._NIL, __GuiObject.WM_INITMENU));
+							mw.Dispatch(new MenuInitEvent(m, mw) { uMsg = __GuiObject.WM_INITMENU });
 							var e = new MenuCommandEvent(m, it.ID, w);
 							w.Dispatch(e);
 							return;
@@ -239,6 +239,7 @@ namespace VO
 			{
 				Exception e = ex is System.Reflection.TargetInvocationException t && t.InnerException != null ? t.InnerException : ex;
 				Out.WriteLine("!! " + e.GetType().Name + ": " + e.Message);
+				if (Environment.GetEnvironmentVariable("VO_SCREEN_TRACE") != null) Out.WriteLine(e.StackTrace);
 			}
 		}
 

@@ -10,7 +10,7 @@ namespace VO
 	/// <summary>A window: owns controls, a menu, a tool bar and a status bar; shows itself on the console.</summary>
 	public unsafe class Window : __GuiObject
 	{
-		protected internal readonly List<Control> aControls = new List<Control>();
+		protected __Array aControls = new __Array();
 		protected object oMenu;
 		protected object oToolBar;
 		protected object oStatusBar;
@@ -40,18 +40,27 @@ namespace VO
 		public virtual __Usual Icon { get => uIcon; set => uIcon = value; }
 		public virtual __Usual IconSm { get => uIcon; set => uIcon = value; }
 		public virtual __Usual Result => uResult;
-		public virtual __Usual Controls => new __Array(aControls.ConvertAll(c => new __Usual(c)).ToArray());
+		public virtual __Usual Controls => aControls;
 		public virtual __Usual Server => G.U(oAttachedServer);
 		public virtual __Usual Active => ReferenceEquals(Screen.Active, this);
 
 		/// <summary>The controls of this window (the stand-in's list).</summary>
-		public IList<Control> __Controls => aControls;
+		public IList<Control> __Controls
+		{
+			get { var l = new List<Control>(); foreach (__Usual u in aControls) if (__Usual.ToObject(u) is Control c) l.Add(c); return l; }
+		}
 		internal bool __IsOpen => lVisible && !lDestroyed;
 
 		[ClipperCallingConvention(new string[] { })]
 		public virtual __Usual GetAllChildren(params __Usual[] args) => Controls;
 
-		internal void __AddControl(Control c) { if (!aControls.Contains(c)) aControls.Add(c); }
+		internal void __AddControl(Control c) { if (!__Controls.Contains(c)) aControls.Add(new __Usual(c)); }
+
+		internal void __RemoveControl(Control c)
+		{
+			var l = __Controls; int i = l.IndexOf(c);
+			if (i >= 0) G.Del(ref aControls, i);
+		}
 
 		// ---- show, close
 		[ClipperCallingConvention(new string[] { "kShowState" })]
@@ -91,7 +100,7 @@ namespace VO
 		public override __Usual Destroy(params __Usual[] args)
 		{
 			if (lDestroyed) return __Usual._NIL;
-			foreach (Control c in aControls.ToArray()) c.Destroy();
+			foreach (Control c in __Controls) c.Destroy();
 			base.Destroy();
 			nTimerInterval = 0;
 			Screen.Closed(this);
@@ -451,9 +460,10 @@ namespace VO
 	{
 		protected object oBrowser;
 		protected __Symbol symView = new __Symbol("FORM");
-		protected object oSurface;
-		protected readonly List<object> aSubForms = new List<object>();
-		protected object oCurrentControl;
+		protected __Usual oSurface;
+		protected __Usual oFormFrame;
+		protected __Array aSubForms = new __Array();
+		protected object oDCCurrentControl;
 		protected bool lEnded;
 
 		[ClipperCallingConvention(new string[] { "oOwner", "oSource", "nResourceID", "nDialogStyle" })]
@@ -470,14 +480,15 @@ namespace VO
 		public virtual __Usual ViewAs(params __Usual[] args) { symView = G.Sym(G.Arg(args, 0)); return true; }
 		public virtual __Usual ViewForm(params __Usual[] args) { symView = new __Symbol("FORM"); return true; }
 		public virtual __Usual ViewTable(params __Usual[] args) { symView = new __Symbol("BROWSE"); return true; }
-		public virtual __Usual Subforms => new __Array(aSubForms.ConvertAll(o => new __Usual(o)).ToArray());
+		public virtual __Usual Subforms => aSubForms;
 		public virtual __Usual SubForms => Subforms;
-		public virtual __Usual Surface => new __Usual(oSurface ?? this);
-		public virtual __Usual CurrentControl { get => G.U(oCurrentControl); set => oCurrentControl = G.Obj(value); }
+		public virtual __Usual Surface => oSurface.IsNil ? new __Usual(this) : oSurface;
+		public virtual __Usual FormFrame => oFormFrame.IsNil ? new __Usual(this) : oFormFrame;
+		public virtual __Usual CurrentControl { get => G.U(oDCCurrentControl); set => oDCCurrentControl = G.Obj(value); }
 		public virtual __Usual StatusMessageFont { get; set; }
 
 		/// <summary>Makes this window a sub form (page) of the owner window.</summary>
-		internal void __AddSubForm(object o) { if (!aSubForms.Contains(o)) aSubForms.Add(o); }
+		internal void __AddSubForm(object o) { foreach (__Usual u in aSubForms) if (ReferenceEquals(__Usual.ToObject(u), o)) return; aSubForms.Add(new __Usual(o)); }
 
 		[ClipperCallingConvention(new string[] { "kShowState" })]
 		public override __Usual Show(params __Usual[] args)
@@ -494,7 +505,7 @@ namespace VO
 		public override __Usual Use(params __Usual[] args)
 		{
 			base.Use(args);
-			foreach (Control c in aControls) c.__LinkTo(oAttachedServer);
+			foreach (Control c in __Controls) c.__LinkTo(oAttachedServer);
 			return true;
 		}
 
@@ -553,11 +564,11 @@ namespace VO
 		[ClipperCallingConvention(new string[] { })]
 		public virtual __Usual __Gather(params __Usual[] args)
 		{
-			foreach (Control c in aControls) c.__Gather();
+			foreach (Control c in __Controls) c.__Gather();
 			return true;
 		}
 
-		internal void __Refresh() { foreach (Control c in aControls) c.__Scatter(); }
+		internal void __Refresh() { foreach (Control c in __Controls) c.__Scatter(); }
 
 		[ClipperCallingConvention(new string[] { })]
 		public virtual __Usual __Unlink(params __Usual[] args)

@@ -11,7 +11,7 @@ namespace VO
 	/// Notify(kNotification, uDescription); NOTIFYINTENTTOMOVE (2) asks them and any FALSE vetoes the move.
 	/// Navigation and field access are the subclass's; this base holds the DataField list.
 	/// </summary>
-	public class DataServer
+	public class DataServer : VObject
 	{
 		protected const int NOTIFYFIELDCHANGE = -1;
 		protected const int NOTIFYCLOSE = 0;

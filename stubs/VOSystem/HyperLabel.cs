@@ -7,7 +7,7 @@ using XSharp.Internal;
 namespace VO
 {
 	/// <summary>Name, caption, description and help context of a control, field or menu item.</summary>
-	public class HyperLabel
+	public class HyperLabel : VObject
 	{
 		protected __Symbol symName;
 		protected string cCaption = "";
@@ -33,7 +33,7 @@ namespace VO
 	}
 
 	/// <summary>Type, length and decimals of a field; Transform formats a value of it.</summary>
-	public class FieldSpec
+	public class FieldSpec : VObject
 	{
 		protected HyperLabel oHyperLabel;
 		protected string cType = "C";
@@ -75,7 +75,7 @@ namespace VO
 	}
 
 	/// <summary>A field of a data server: its HyperLabel and FieldSpec.</summary>
-	public class DataField
+	public class DataField : VObject
 	{
 		protected HyperLabel oHyperLabel;
 		protected FieldSpec oFieldSpec;
@@ -95,7 +95,7 @@ namespace VO
 	}
 
 	/// <summary>A file name with its parts and size.</summary>
-	public class FileSpec
+	public class FileSpec : VObject
 	{
 		protected string cFullPath = "";
 

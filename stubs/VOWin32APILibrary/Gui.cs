@@ -194,7 +194,14 @@ namespace VOWin32APILibrary
 		public static bool SetWindowPos(void* hWnd, void* hWndInsertAfter, int X, int Y, int cx, int cy, uint uFlags) => true;
 		public static bool LockWindowUpdate(void* hWndLock) => true;
 		public static bool InvalidateRect(void* hWnd, _winRECT* lpRect, bool bErase) => true;
-		public static bool GetClientRect(void* hWnd, _winRECT* lpRect) => SetRectEmpty(lpRect);
+		/// <summary>Set by the VO GUI stand-in: the client size of the window behind a handle, if it knows it.</summary>
+		public static Func<IntPtr, _winPOINT?> WindowSize;
+
+		public static bool GetClientRect(void* hWnd, _winRECT* lpRect)
+		{
+			_winPOINT? s = WindowSize?.Invoke((IntPtr)hWnd);
+			return s.HasValue ? SetRect(lpRect, 0, 0, s.Value.x, s.Value.y) : SetRectEmpty(lpRect);
+		}
 		public static bool GetWindowRect(void* hWnd, _winRECT* lpRect) => SetRectEmpty(lpRect);
 		public static bool GetWindowPlacement(void* hWnd, _winWINDOWPLACEMENT* lpwndpl)
 		{

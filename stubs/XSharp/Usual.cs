@@ -55,6 +55,7 @@ namespace XSharp
 				case DateTime dtm: return new __Date(dtm);
 				case __Symbol sym: return new __Usual(__UsualType.Symbol, sym.Id, 0, 0, null);
 				case IntPtr p: return new __Usual(__UsualType.Ptr, (long)p, 0, 0, null);
+				case System.Reflection.Pointer rp: unsafe { return new __Usual(__UsualType.Ptr, (long)System.Reflection.Pointer.Unbox(rp), 0, 0, null); }
 				case UIntPtr up: return new __Usual(__UsualType.Ptr, (long)(ulong)up, 0, 0, null);
 				case __Psz psz: return new __Usual(__UsualType.Ptr, (long)psz.Address, 0, 0, null);
 				case __WinBool wb: return new __Usual(__UsualType.Logic, (bool)wb ? 1 : 0, 0, 0, null);

@@ -884,7 +884,7 @@ namespace welveDor
             GetClientRect(hWnd, &cRect);
             rectwidth = cRect.right - cRect.left + 1;
             rectheight = cRect.bottom - cRect.top + 1;
-            h8Ptr = VOGUIClasses.Functions.DIBGetInfo(pBmp);
+            h8Ptr = (_WINBITMAPINFO*)VOGUIClasses.Functions.DIBGetInfo(pBmp);
             r8Fit = 1;
 
             if (h8Ptr->bmiHeader.biWidth > rectwidth || h8Ptr->bmiHeader.biHeight > rectheight) // larger image

@@ -143,7 +143,7 @@ namespace welveDor
 		}
 		public static solreTor.bBrowser.bCell bcgiTransformPosition(uint iOptions, solreTor.bBrowser.bCell oCell, solreTor.bBrowser.bCellGroupItem ocgiItem = null)
 		{
-			global::solreTor.bBrowser.bCell oCellOrig = new global::solreTor.bBrowser.bCell((__Usual)(object)oCell);
+			global::solreTor.bBrowser.bCell oCellOrig = new global::solreTor.bBrowser.bCell(new __Usual((object)oCell));
 			global::solreTor.bBrowser.bCell oCellAdjust = null;
 			double nOfs;
 			if ((iOptions & ((uint)1U<<4)) != 0)

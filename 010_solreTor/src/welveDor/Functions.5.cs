@@ -98,12 +98,12 @@ namespace welveDor
 
                     if (iSinTable == 90)
                     {
-                        iWidth = dDim.Width;
-                        iHeight = dDim.Height;
+                        iWidth = (int)dDim.Width;
+                        iHeight = (int)dDim.Height;
                     }
                     else
                     {
-                        iWidth = dDim.Height + (int)(dDim.Width * Math.Sin(iSinTable / 57.29577951308232));
+                        iWidth = (int)dDim.Height + (int)((int)dDim.Width * Math.Sin(iSinTable / 57.29577951308232));
                         iHeight = (int)(dDim.Width * (Math.Sin((90 - iSinTable) / 57.29577951308232) + 0.9));
                         if (!(iHeight > WP_MDICLOSEBUTTON))
                         {

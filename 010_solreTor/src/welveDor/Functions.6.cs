@@ -84,7 +84,7 @@ namespace welveDor
 			__Array aoResult = XSharp.RT.Functions.ArrayCreate(6u);
 			for (uint dwI = 1u; dwI <= 6u; dwI++)
 			{
-				if (!XSharp.RT.Functions.Empty(aoColorSpec1) && __Usual.__InexactNotEquals(aoColorSpec1[(int)dwI - 1], (__Usual)(object)null))
+				if (!XSharp.RT.Functions.Empty(aoColorSpec1) && __Usual.__InexactNotEquals(aoColorSpec1[(int)dwI - 1], new __Usual((object)null)))
 				{
 					aoResult[(int)dwI - 1] = aoColorSpec1[(int)dwI - 1];
 				}
@@ -94,7 +94,7 @@ namespace welveDor
 				}
 				else
 				{
-					aoResult[(int)dwI - 1] = (__Usual)(object)null;
+					aoResult[(int)dwI - 1] = new __Usual((object)null);
 				}
 			}
 			return aoResult;

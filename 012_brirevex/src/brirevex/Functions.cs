@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
+using XSharp;
+using MELVENOR;
 
 namespace brirevex
 {
-	public static class Functions
+	public static partial class Functions
 	{
 		public const int MAX_ARRAY = 65535;
 		internal static XSharp.__Array GlobalStore;
@@ -632,7 +634,7 @@ namespace brirevex
 			nIndex = oTabControl.__GetIndexFromSymbol(symTabName);
 			if (nIndex != -1)
 			{
-				cTabTitel = XSharp.RT.Functions.StringAlloc(XSharp.Core.Functions.Space(128u));
+				cTabTitel = (XSharp.__Psz)XSharp.RT.Functions.StringAlloc(XSharp.Core.Functions.Space(128u));
 				TCI.mask = 3u /*TCIF_TEXT | TCIF_IMAGE*/;
 				TCI.cchTextMax = 128;
 				TCI.pszText = cTabTitel;

@@ -8,7 +8,7 @@ using VO;
 using __WIN32 = VOWin32APILibrary.Functions;
 using __WINGUI = VOGUIClasses.Functions;
 
-public class SETopShellWindow : ShellWindow
+public partial class SETopShellWindow : ShellWindow
 {
 	public override __Usual Menu
 	{
@@ -292,7 +292,7 @@ namespace MELVENOR
 
 		public static bool _SEWindowPreMenuCommand(Window oWindow, MenuCommandEvent oMenuCommandEvent)
 		{
-			if ((object)oMenuCommandEvent.HyperLabel == null)
+			if (__Usual.ToObject(oMenuCommandEvent.HyperLabel) == null)
 			{
 				object oOwner = oWindow;
 

@@ -5,7 +5,7 @@ using static VOWin32APILibrary.Functions;
 
 namespace MELVENOR
 {
-    public unsafe class SEToolbarXP : SEToolBar
+    public unsafe partial class SEToolbarXP : SEToolBar
     {
         private const uint TBARROW_DOUBLE = 2u;
         private const int TB_SYSBTN_WIDTH = 11;

@@ -3,7 +3,7 @@ using VO;
 
 namespace MELVENOR
 {
-    public class SETopAppWindow : ShellWindow
+    public partial class SETopAppWindow : ShellWindow
     {
         protected SEToolBar _oMenuBar;
 

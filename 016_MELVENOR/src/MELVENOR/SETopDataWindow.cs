@@ -3,7 +3,7 @@ using VO;
 
 namespace MELVENOR
 {
-    public class SETopDataWindow : DataWindow
+    public partial class SETopDataWindow : DataWindow
     {
         protected SEToolBar _oMenuBar;
 

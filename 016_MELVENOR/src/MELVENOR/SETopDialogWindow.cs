@@ -3,7 +3,7 @@ using VO;
 
 namespace MELVENOR
 {
-    public class SETopDialogWindow : DialogWindow
+    public partial class SETopDialogWindow : DialogWindow
     {
         protected SEToolBar _oMenuBar;
 

@@ -475,7 +475,7 @@ public class dlgBenutzerSuchen_vo : dlgStandard
     public VO.FixedBitmap oDCFixedBitmap1;
 }
 
-public class dlgDrucken_vo : dlgStandard
+public partial class dlgDrucken_vo : dlgStandard
 {
     public VO.ListBox oDClstVorlagen;
     public VO.RadioButton oCCrdbListen;

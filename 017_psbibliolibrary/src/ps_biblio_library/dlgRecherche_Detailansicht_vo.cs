@@ -8,7 +8,7 @@ using Functions = c.Functions;
 namespace ps_biblio_library
 {
 
-public class dlgRecherche_Detailansicht_vo : dlgWindow
+public partial class dlgRecherche_Detailansicht_vo : dlgWindow
 {
   private const int SHOW_MODELESS = 3;
 
@@ -48,7 +48,7 @@ public class dlgRecherche_Detailansicht_vo : dlgWindow
   protected ccImage oDCccImage;
   protected FixedText oDCfixZusatz;
   protected FixedText oDCfixAutor12;
-  protected dbQuery oServer;
+  protected psAdoServer oServer;
   protected string cKurzbeschreibung;
   protected string cInhalt;
   protected string cMNUMMER;

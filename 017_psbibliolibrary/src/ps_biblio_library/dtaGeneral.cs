@@ -4,10 +4,11 @@ using VO;
 using solreTor.bBrowser;
 using static XSharp.RT.Functions;
 using Functions = c.Functions;
+using MELVENOR;
 
 namespace ps_biblio_library
 {
-    public abstract class dtaGeneral : dtaWindow
+    public abstract partial class dtaGeneral : dtaWindow
     {
         #region "Variables"
         public psBBrowser oDCbBrowser1;
@@ -290,7 +291,7 @@ namespace ps_biblio_library
                         VOWin32APILibrary.Functions.PostMessage((void*)Send(aControls[0], "Handle"), 177u, 0u, -1);
                     }
                 }
-                oFormFrame.ViewAs(false);
+                Send(oFormFrame, "ViewAs", false);
                 sCurrentView = String2Symbol("FORMVIEW");
                 if (oGBrowse != null)
                 {

@@ -14,7 +14,7 @@ using PSZ = System.IntPtr;
 
 namespace ps_biblio_library
 {
-public class dtaMedien : dtaMedien_vo
+public partial class dtaMedien : dtaMedien_vo
 {
 
     protected VO.DataServer _oVerlagServer = default!;

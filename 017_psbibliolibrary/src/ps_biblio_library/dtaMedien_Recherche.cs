@@ -6,7 +6,7 @@ using Functions = c.Functions;
 
 namespace ps_biblio_library
 {
-public class dtaMedien_Recherche : dtaMedien
+public partial class dtaMedien_Recherche : dtaMedien
 {
   private const int Key_Down = 34;
   private const int Key_Up = 33;

@@ -14,7 +14,7 @@ using static VOWin32APILibrary.Functions;
 using Functions = c.Functions;
 namespace ps_biblio_library2
 {
-    public class dlgDrucken : dlgDrucken_vo
+    public partial class dlgDrucken : dlgDrucken_vo
     {
         // Printserver
         protected llDrucken oPrinter;
@@ -40,10 +40,10 @@ namespace ps_biblio_library2
                 aEtiketten = ArrayNew(lMax, 2);
                 for (i = 1; i <= lMax; i++)
                 {
-                    cVorlage = AllTrim(new IniFile(cUnterPfad + (((__Array)aDateien[((int)(i - 1))])[0])).GetString("Description", "Text"));
+                    cVorlage = AllTrim((string)new IniFile(cUnterPfad + (((__Array)aDateien[((int)(i - 1))])[0])).GetString("Description", "Text"));
                     if (__StringEquals(cVorlage, "? (default)"))
                     {
-                        cVorlage = Left(((__Array)aDateien[((int)(i - 1))])[0], ((uint)(RAt(".", ((__Array)aDateien[i - 1])[0]) - 1)));
+                        cVorlage = Left((string)((__Array)aDateien[((int)(i - 1))])[0], ((uint)(RAt(".", (string)((__Array)aDateien[i - 1])[0]) - 1)));
                     }
                     ((__Array)aEtiketten[i - 1])[0] = cVorlage + " (" + ((__Array)aDateien[i - 1])[0] + ")";
                     ((__Array)aEtiketten[i - 1])[1] = cUnterPfad + ((__Array)aDateien[i - 1])[0];
@@ -62,10 +62,10 @@ namespace ps_biblio_library2
                 aListen = ArrayNew(lMax, 2);
                 for (i = 1; i <= lMax; i++)
                 {
-                    cVorlage = AllTrim(new IniFile(cUnterPfad + (((__Array)aDateien[i - 1])[0])).GetString("Description", "Text"));
+                    cVorlage = AllTrim((string)new IniFile(cUnterPfad + (((__Array)aDateien[i - 1])[0])).GetString("Description", "Text"));
                     if (__StringEquals(cVorlage, "? (default)"))
                     {
-                        cVorlage = Left(((__Array)aDateien[i - 1])[0], ((uint)(RAt(".", ((__Array)aDateien[i - 1])[0]) - 1)));
+                        cVorlage = Left((string)((__Array)aDateien[i - 1])[0], ((uint)(RAt(".", (string)((__Array)aDateien[i - 1])[0]) - 1)));
                     }
                     ((__Array)aListen[i - 1])[0] = cVorlage + " (" + ((__Array)aDateien[i - 1])[0] + ")";
                     ((__Array)aListen[i - 1])[1] = cUnterPfad + ((__Array)aDateien[i - 1])[0];
@@ -202,7 +202,7 @@ namespace ps_biblio_library2
         public virtual unsafe __Usual Exportieren(string cExportVorlage)
         {
             SetCursor(LoadCursor(null, new __Psz((IntPtr)IDC_WAIT)));
-            oPrinter = new llDrucken(this, oServer);
+            oPrinter = new llDrucken(this, new __Usual((object)oServer));
             Functions.LlSetDlgboxMode(10250u);
             oPrinter.DruckeListe(cExportVorlage, true);
             return __Usual._NIL;
@@ -244,7 +244,7 @@ namespace ps_biblio_library2
                 {
                     return __Usual._NIL;
                 }
-                Version = oDClstVorlagen.GetItemValue(oDClstVorlagen.CurrentItemNo);
+                Version = (string)oDClstVorlagen.GetItemValue(oDClstVorlagen.CurrentItemNo);
                 cFile = Left(Version, ((uint)(RAt(".", Version) - 1)));
 
                 if (oCCrdbEtiketten.Pressed)
@@ -283,14 +283,14 @@ namespace ps_biblio_library2
         [ClipperCallingConvention(new string[] { })]
         public virtual __Usual pshBearbeiten(params __Usual[] a)
         {
-            oPrinter = new llDrucken(this, oServer);
+            oPrinter = new llDrucken(this, new __Usual((object)oServer));
             if (oCCrdbEtiketten.Pressed)
             {
-                oPrinter.DesignLabel(oServer, (__Psz)oDClstVorlagen.Value);
+                oPrinter.DesignLabel(new __Usual((object)oServer), (__Psz)oDClstVorlagen.Value);
             }
             else if (oCCrdbListen.Pressed)
             {
-                oPrinter.DesignListe(oServer, (__Psz)oDClstVorlagen.Value);
+                oPrinter.DesignListe(new __Usual((object)oServer), (__Psz)oDClstVorlagen.Value);
             }
 
             AktualisiereAnzeige();
@@ -305,7 +305,7 @@ namespace ps_biblio_library2
             string ccMessage;
 
             SetCursor(LoadCursor(null, new __Psz((IntPtr)IDC_WAIT)));
-            oPrinter = new llDrucken(this, oServer);
+            oPrinter = new llDrucken(this, new __Usual((object)oServer));
             Functions.LlSetDlgboxMode(10250u);
             try
             {
@@ -316,9 +316,9 @@ namespace ps_biblio_library2
                 // nachfragen, ob alle DSs gedruckt werden?
                 //
 
-                if (!((bool)IVarGet(__Usual.ToObject(Owner), "filterGesetzt") || !Empty(IVarGet(oServer, "aSelection"))))
+                if (!((bool)IVarGet(DatenFenster(), "filterGesetzt") || !Empty(IVarGet(oServer, "aSelection"))))
                 {
-                    lSelected = (int)IVarGet(__Usual.ToObject(IVarGet(__Usual.ToObject(Owner), "server")), "Reccount");
+                    lSelected = (int)IVarGet(__Usual.ToObject(IVarGet(DatenFenster(), "server")), "Reccount");
                     ccMessage = "Achtung, es ist kein Filterausdruck oder anderweitige Auswahl der Datensätze über Markierung gesetzt.\r\n\r\n" +
                                       "Es werden " + AllTrim(Str(lSelected))
                                     + " Datensätze gedruckt.\r\n\r\nMit dem Drucken fortfahren?";
@@ -339,7 +339,7 @@ namespace ps_biblio_library2
             }
             else if (oCCrdbListen.Pressed)
             {
-                oPrinter.DruckeListe(oDClstVorlagen.Value, false);
+                oPrinter.DruckeListe((string)oDClstVorlagen.Value, false);
             }
 
             return __Usual._NIL;
@@ -363,7 +363,7 @@ namespace ps_biblio_library2
             wahl = oBox.Show();
             if (wahl == IDYES)
             {
-                AEval(Directory(Left(oDClstVorlagen.Value, ((uint)(RAt(".", oDClstVorlagen.Value) - 1))) + ".*", __Usual._NIL), new EinParameterCodeblock(aFile => FErase(cPfad + ((__Array)aFile)[0])));
+                AEval(Directory(Left((string)oDClstVorlagen.Value, ((uint)(RAt(".", (string)oDClstVorlagen.Value) - 1))) + ".*", __Usual._NIL), new EinParameterCodeblock(aFile => FErase(cPfad + (string)((__Array)aFile)[0])));
                 AktualisiereAnzeige();
             }
             else
@@ -378,14 +378,14 @@ namespace ps_biblio_library2
         [ClipperCallingConvention(new string[] { })]
         public virtual __Usual pshNeu(params __Usual[] a)
         {
-            oPrinter = new llDrucken(this, oServer);
+            oPrinter = new llDrucken(this, new __Usual((object)oServer));
             if (oCCrdbEtiketten.Pressed)
             {
-                oPrinter.DesignLabel(oServer, cUnterPfad + "Neue Etikettenvorlage.lbl");
+                oPrinter.DesignLabel(new __Usual((object)oServer), cUnterPfad + "Neue Etikettenvorlage.lbl");
             }
             else if (oCCrdbListen.Pressed)
             {
-                oPrinter.DesignListe(oServer, cUnterPfad + "Neue Listenvorlage.lst");
+                oPrinter.DesignListe(new __Usual((object)oServer), cUnterPfad + "Neue Listenvorlage.lst");
             }
 
             AktualisiereAnzeige();

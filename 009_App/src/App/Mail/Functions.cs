@@ -17,7 +17,7 @@ using Core = XSharp.Core;
 
 namespace App.Mail
 {
-	public static class Functions
+	public static partial class Functions
 	{
 		// Constants 
 		public const int DIAL_FORCE_ONLINE = 1;

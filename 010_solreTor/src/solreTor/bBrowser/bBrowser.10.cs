@@ -1,6 +1,7 @@
 using System;
 using Xs=XSharp; // Import XSharp Runtime
 using XSharp.RT;
+using Array = System.Array;
 using static XSharp.RT.Functions;
 using static welveDor.Functions; // Import bBrowserDll globals
 

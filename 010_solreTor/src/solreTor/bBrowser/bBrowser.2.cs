@@ -38,7 +38,7 @@ namespace solreTor.bBrowser
 				uFirstRow = this.GetFirstVisibleRow();
 				this.CacheUpdate();
 
-				this.RecordRestore( uRecNoSave );
+				this.RecordRestore( (XSharp.__Array)uRecNoSave );
 
 				this.UpdateVerticalScrollValues( true, true );
 
@@ -805,7 +805,7 @@ namespace solreTor.bBrowser
 		{
 			get
 			{
-				return oServer;
+				return new XSharp.__Usual(oServer);
 			}
 		}
 

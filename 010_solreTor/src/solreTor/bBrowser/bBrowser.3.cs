@@ -7,7 +7,7 @@ using BrowserFunctions = welveDor.Functions;
 
 namespace solreTor.bBrowser
 {
-	public partial class bBrowser : CustomControl
+	public unsafe partial class bBrowser : CustomControl
 	{
 		[XSharp.Internal.ClipperCallingConvention(new string[] { "lRecalculate" })]
 		public virtual XSharp.__Usual AdjustTitleHeight(params XSharp.__Usual[] args)
@@ -66,8 +66,8 @@ namespace solreTor.bBrowser
 					// measuring.
 					if ((dwOptions & 8u) == 0)
 					{
-						dimSize = BrowserFunctions.bfntSizeText((string)eTitle, (object)oFont, (dwOptions & 2u) != 0, false, (uint)iTempSize, 0);
-						iCellSize = Math.Max(0, dimSize.Height + 1);
+						dimSize = BrowserFunctions.bfntSizeText((string)eTitle, new XSharp.__Usual((object)oFont), (dwOptions & 2u) != 0, false, (uint)iTempSize, null);
+						iCellSize = Math.Max(0, (int)dimSize.Height + 1);
 					}
 					else
 					{
@@ -75,28 +75,28 @@ namespace solreTor.bBrowser
 						RT.IVarPut(oTitle, "Value", eTitle);
 						RT.IVarPut(oTitle, "Font", (object)oFont);
 						dimSize = (Dimension)XSharp.__Usual.ToObject(RT.Send(oTitle, "GetSize", (dwOptions & 2u) != 0, iTempSize));
-						iCellSize = Math.Max(0, dimSize.Height + 1);
+						iCellSize = Math.Max(0, (int)dimSize.Height + 1);
 					}
 				}
 				else if (RT.IsInstanceOfUsual(eTitle, "BITMAP"))
 				{
 					dimSize = (Dimension)XSharp.__Usual.ToObject(RT.IVarGet(XSharp.__Usual.ToObject(eTitle), "Size"));
-					iCellSize = Math.Max(0, dimSize.Height);
+					iCellSize = Math.Max(0, (int)dimSize.Height);
 				}
 				else if (RT.IsInstanceOfUsual(eTitle, "BDIBIMAGE"))
 				{
 					dimSize = (Dimension)XSharp.__Usual.ToObject(RT.IVarGet(XSharp.__Usual.ToObject(eTitle), "Size"));
-					iCellSize = Math.Max(0, dimSize.Height);
+					iCellSize = Math.Max(0, (int)dimSize.Height);
 				}
 				else if (RT.IsInstanceOfUsual(eTitle, "ICON"))
 				{
 					dimSize = BrowserFunctions.bicoGetSize(eTitle);
-					iCellSize = Math.Max(0, dimSize.Height);
+					iCellSize = Math.Max(0, (int)dimSize.Height);
 				}
 				else if (RT.IsInstanceOfUsual(eTitle, "BCOMPOUNDVALUE"))
 				{
-					dimSize = (Dimension)XSharp.__Usual.ToObject(RT.Send(eTitle, "GetSize", (object)oFont));
-					iCellSize = dimSize.Height;
+					dimSize = (Dimension)XSharp.__Usual.ToObject(RT.Send(eTitle, "GetSize", new XSharp.__Usual((object)oFont)));
+					iCellSize = (int)dimSize.Height;
 				}
 				else if (RT.IsObject(eTitle) && RT.IsAccess(XSharp.__Usual.ToObject(eTitle), "SIZE"))
 				{

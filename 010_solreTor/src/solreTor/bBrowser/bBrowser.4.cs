@@ -225,7 +225,7 @@ namespace solreTor.bBrowser
                 iDataAreaY = 0;
                 if (uGVIRecNo != 1u)
                 {
-                    AEval(auRecord, new CodeBlock(new Transformer<XSharp.__Usual, XSharp.__Usual>(uRow =>
+                    AEval(auRecord, new XSharp.CodeBlock(new Transformer<XSharp.__Usual, XSharp.__Usual>(uRow =>
                     {
                         iDataAreaY = (int)(iDataAreaY + ((XSharp.__Array)uRow)[BRI_ROWHEIGHT]);
                         return iDataAreaY;
@@ -435,13 +435,13 @@ namespace solreTor.bBrowser
                         auRecord[iRow, BRI_RECPOS] = uEoFRecNo;
                         auRecord[iRow, BRI_ROWNO] = uVisualRowNo;
                         auRecord[iRow, BRI_FORECOLOR] = aBackGround;
-                        auRecord[iRow, BRI_FONT] = (object)null;
+                        auRecord[iRow, BRI_FONT] = XSharp.__Usual._NIL;
                         auRecord[iRow, BRI_ROWHEIGHT] = iRowHeight;
                         auRecord[iRow, BRI_BACKSELCOL] = (XSharp.__Array)null;
-                        auRecord[iRow, BRI_RECORDGROUPITEM] = (object)null;
+                        auRecord[iRow, BRI_RECORDGROUPITEM] = XSharp.__Usual._NIL;
                         auRecord[iRow, BRI_RECORDHEADER] = XSharp.__Usual._NIL;
                         auRecord[iRow, BRI_RECGRPSELALL] = XSharp.__Usual._NIL;
-                        auRecord[iRow, BRI_GRIDCOLOR] = (object)null;
+                        auRecord[iRow, BRI_GRIDCOLOR] = XSharp.__Usual._NIL;
                         auRecord[iRow, BRI_FLAGS] = BRF_EOF;
                         iDataAreaY = (int)(iDataAreaY + auRecord[iRow, BRI_ROWHEIGHT]);
                         uGVIRecNo++;
@@ -594,7 +594,7 @@ namespace solreTor.bBrowser
                                     for (uint uLevel = uLevelCount; uLevel >= 1u; uLevel--)
                                     {
                                         orgiTemp = (bRecordGroupItem)XSharp.__Usual.ToObject(aParentGroups[(int)uLevel - 1]);
-                                        uFoundRow = AScan(auRecord, new CodeBlock(new Transformer<XSharp.__Usual, XSharp.__Usual>(uRow => XSharp.__Usual.ToObject(((XSharp.__Array)uRow)[BRI_RECORDGROUPITEM]) == (object)orgiTemp), " {|x| x[BRI_RECORDGROUPITEM] = orgiTemp}"), 1, uGVIRecNo - 1u);
+                                        uFoundRow = AScan(auRecord, new XSharp.CodeBlock(new Transformer<XSharp.__Usual, XSharp.__Usual>(uRow => XSharp.__Usual.ToObject(((XSharp.__Array)uRow)[BRI_RECORDGROUPITEM]) == (object)orgiTemp), " {|x| x[BRI_RECORDGROUPITEM] = orgiTemp}"), 1, uGVIRecNo - 1u);
                                         if (uFoundRow > 0u)
                                         {
                                             lGroupShown = true;
@@ -854,7 +854,7 @@ namespace solreTor.bBrowser
             {
                 XSharp.__Array aSpec = ArrayCreate(6u);
                 AFill(aSpec, (object)null, XSharp.__Usual._NIL, XSharp.__Usual._NIL);
-                aSpec[1] = oBackground;
+                aSpec[1] = new XSharp.__Usual(oBackground);
                 return aSpec;
             }
 
@@ -878,9 +878,9 @@ namespace solreTor.bBrowser
                 SetCell(aCells, iCell, BF_TEXT, "");
                 SetCell(aCells, iCell, BF_DELETED, false);
                 SetCell(aCells, iCell, BF_COLORS, aColors);
-                SetCell(aCells, iCell, BF_FONT, (object)null);
+                SetCell(aCells, iCell, BF_FONT, XSharp.__Usual._NIL);
                 SetCell(aCells, iCell, BF_SELECTED, false);
-                SetCell(aCells, iCell, BF_GRID, (object)null);
+                SetCell(aCells, iCell, BF_GRID, XSharp.__Usual._NIL);
             }
 
             void ClearGroupRowCells()

@@ -67,7 +67,7 @@ namespace solreTor.bBrowser
 				ASize(aoColumnOpen, (uint)iColumnOpenCount);
 				for (int i = 1; i <= iColumnVariableHeightCount; i++)
 				{
-					if (__Usual.__InexactEquals(aoColumnVariableHeight[i - 1], oColumn))
+					if (__Usual.__InexactEquals(aoColumnVariableHeight[i - 1], new __Usual(oColumn)))
 					{
 						iColumnVariableHeightNo = i;
 						break;
@@ -317,7 +317,7 @@ namespace solreTor.bBrowser
 										(int)VOWin32APILibrary.Functions.MAKEWPARAM((ushort)ControlID, BRC_COLUMNMOVE),
 										Handle(),
 										__Usual._NIL,
-										oColumn,
+										new __Usual(oColumn),
 										iPositionOld,
 										iPositionNew);
 				Send(oCommandOwner, "ColumnMove", oEvent);
@@ -337,7 +337,7 @@ namespace solreTor.bBrowser
 										(int)VOWin32APILibrary.Functions.MAKEWPARAM((ushort)ControlID, BRC_COLUMNRESIZE),
 										Handle(),
 										__Usual._NIL,
-										oColumn,
+										new __Usual(oColumn),
 										iWidthOld,
 										iWidthNew);
 				Send(oCommandOwner, "ColumnResize", oEvent);

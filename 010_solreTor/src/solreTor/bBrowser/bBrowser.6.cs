@@ -85,7 +85,7 @@ namespace solreTor.bBrowser
                 {
                     h = oCurrentRowBackground;
                 }
-                else if (__Usual.__InexactNotEquals(this.Background, (__Usual)(object)null))
+                else if (__Usual.__InexactNotEquals(this.Background, new __Usual((object)null)))
                 {
                     h = (Brush)__Usual.ToObject(this.Background);
                 }
@@ -133,7 +133,7 @@ namespace solreTor.bBrowser
                 {
                     h = oDataView.Background;
                 }
-                else if (__Usual.__InexactNotEquals(this.Background, (__Usual)(object)null))
+                else if (__Usual.__InexactNotEquals(this.Background, new __Usual((object)null)))
                 {
                     h = (Brush)__Usual.ToObject(this.Background);
                 }
@@ -193,7 +193,7 @@ namespace solreTor.bBrowser
                         {
                             h = oDataView.Background;
                         }
-                        else if (__Usual.__InexactNotEquals(this.Background, (__Usual)(object)null))
+                        else if (__Usual.__InexactNotEquals(this.Background, new __Usual((object)null)))
                         {
                             h = (Brush)__Usual.ToObject(this.Background);
                         }
@@ -356,7 +356,7 @@ namespace solreTor.bBrowser
             if (lResult)
             {
                 oColumn = (bBrowserColumn)__Usual.ToObject(aoColumnOpen[iColumn - 1]);
-                aoGrid = (bGrid)GetColumnGrid(Symbols._data, oColumn);
+                aoGrid = (bGrid)__Usual.ToObject(GetColumnGrid(Symbols._data, oColumn));
                 if (aoGrid != null)
                 {
                     if (aoGrid.Style == 9999)

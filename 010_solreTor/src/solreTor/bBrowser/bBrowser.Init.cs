@@ -30,7 +30,6 @@ namespace solreTor.bBrowser
 			aoColor = ArrayCreate(8u);
 			aoSelectorBackground = ArrayCreate(4u);
 			aoSelectorForeground = ArrayCreate(4u);
-			auTheme = new __Array();
 			onaProperty = new bNameArray();
 			oKeyCommand = new bKeyCommandList();
 			oColorCondition = new bColorConditionList();
@@ -60,6 +59,7 @@ namespace solreTor.bBrowser
 			iInfoVisible = 1;
 			uTopRecNo = uBottomRecNo = uEoFRecNo = uRecCount = uRowCount = 0;
 			uFirstRow = uLastRow = uFirstRecNo = uCurrentRow = uCurrentRecNo = 0;
+			CommandOwner = args != null && args.Length >= 1 ? __Usual.ToObject(args[0]) : null;
 			Recalculate();
 		}
 
@@ -83,7 +83,7 @@ namespace solreTor.bBrowser
 				return false;
 			}
 			lInRecalculate = true;
-			Dimension oSize = this.Size;
+			Dimension oSize = __Usual.ToObject(this.Size) as Dimension;
 			int iWidth = oSize == null ? 0 : (int)oSize.Width;
 			int iHeight = oSize == null ? 0 : (int)oSize.Height;
 			int iSelector = (iFlags & welveDor.Functions.BF_SELECTOR) != 0u ? iSelectorWidth : 0;
@@ -184,7 +184,7 @@ namespace solreTor.bBrowser
 			int i = Math.Max(1, iFirst);
 			for (; i <= iColumnOpenCount; i++)
 			{
-				iSpace -= ((bBrowserColumn)__Usual.ToObject(aoColumnOpen[i - 1])).Width;
+				iSpace -= (int)((bBrowserColumn)__Usual.ToObject(aoColumnOpen[i - 1])).Width;
 				if (iSpace <= 0)
 				{
 					break;
@@ -205,7 +205,7 @@ namespace solreTor.bBrowser
 			return 2;
 		}
 
-		public virtual __Usual GetAutoWidthColumn(params __Usual[] args) => uAutoWidthColumn;
+		public virtual __Usual GetAutoWidthColumn(params __Usual[] args) => IsNumeric(uAutoWidthColumn) || IsSymbol(uAutoWidthColumn) || IsString(uAutoWidthColumn) ? GetColumn(uAutoWidthColumn) : uAutoWidthColumn;
 
 		/// <summary>The next selectable (or editable) column from iColumn in the direction symMode (#FIRST, #LAST, #NEXT, #PREVIOUS, #AUTO).</summary>
 		public virtual __Usual GetNewSelectableColumn(params __Usual[] args) => NewColumn(args, false);
@@ -271,8 +271,9 @@ namespace solreTor.bBrowser
 		// ---- selection
 
 		/// <summary>
-		/// Moves the current cell to (iColumn, uRowNo, uRecNo). Flag 1 clears the selection, 2 removes the row from it,
-		/// 4 adds the row (in single mode instead of the old selection).
+		/// Moves the current cell to (iColumn, uRowNo, uRecNo) and changes the selection as the flags of SelectionFlags
+		/// ask: 1 clears it, 2 removes the row, 4 adds the row (in #SINGLE mode instead of the old selection),
+		/// 0x10 toggles the row (control key, #PERMANENT mode); other flags only move.
 		/// </summary>
 		public virtual bool SelectionChange(uint iSelectFlags, int iColumn, __Usual uRowNo, __Usual uRecNo)
 		{
@@ -290,7 +291,7 @@ namespace solreTor.bBrowser
 				if (__Usual.__InexactEquals(aiSelect[i - 1, 1], uRecNo))
 				{
 					lSelected = true;
-					if ((iSelectFlags & 2u) != 0u)
+					if ((iSelectFlags & 0x12u) != 0u)
 					{
 						ADel(aiSelect, (uint)i);
 						ASize(aiSelect, (uint)--iSelectCount);
@@ -298,7 +299,7 @@ namespace solreTor.bBrowser
 					break;
 				}
 			}
-			if ((iSelectFlags & 4u) != 0u && !lSelected && !IsNil(uRecNo) && __Usual.__InexactNotEquals(uRecNo, 0) && __Usual.__InexactNotEquals(uRecNo, uEoFRecNo))
+			if ((iSelectFlags & 0x14u) != 0u && !lSelected && !IsNil(uRecNo) && __Usual.__InexactNotEquals(uRecNo, 0) && __Usual.__InexactNotEquals(uRecNo, uEoFRecNo))
 			{
 				AAdd(aiSelect, new __Array(new __Usual[] { uRowNo, uRecNo, uRowNo, uRecNo, XSharp.Core.Functions.SetDeleted(), new __Array() }));
 				iSelectCount++;
@@ -323,6 +324,54 @@ namespace solreTor.bBrowser
 				uSelectQueryNextRecNo = aiSelect[0, 1];
 			}
 			return SelectionNextRow(args);
+		}
+
+		// ---- notifications of the server
+
+		/// <summary>The server moved to another record: the grid follows it (a record outside the rows shown scrolls it there).</summary>
+		public virtual __Usual NotifyRecordChange(params __Usual[] args)
+		{
+			__Usual uRecNo = IVarGet(oServer, "RecNo");
+			__Usual uRowNo = GetRowNo();
+			if (!IsRowVisible(uRowNo, uRecNo))
+			{
+				Refresh();
+			}
+			SelectionChange(5u, iCurrentColumn, uRowNo, uRecNo);
+			return true;
+		}
+
+		/// <summary>A field of the current record changed: its row is read again.</summary>
+		public virtual __Usual NotifyFieldChange(params __Usual[] args)
+		{
+			CacheUpdate();
+			Redraw(Symbols._data);
+			return true;
+		}
+
+		/// <summary>The current record was deleted or recalled: the rows are read again.</summary>
+		public virtual __Usual NotifyDelete(params __Usual[] args)
+		{
+			Refresh();
+			return true;
+		}
+
+		/// <summary>Scrolls the data area by iScroll pixels (#HORIZONTAL or #VERTICAL): the area is painted again.</summary>
+		public virtual bool ScrollData(__Symbol symDirection, int iScroll)
+		{
+			return Redraw(Symbols._dynamicarea);
+		}
+
+		private bool IsRowVisible(__Usual uRowNo, __Usual uRecNo)
+		{
+			for (int i = 1; i <= (int)ALen(auRecord); i++)
+			{
+				if (__Usual.__InexactEquals(auRecord[i - 1, 0], uRecNo))
+				{
+					return true;
+				}
+			}
+			return false;
 		}
 
 		// ---- settings asked for by users of the grid
@@ -354,38 +403,62 @@ namespace solreTor.bBrowser
 				return false;
 			}
 			int iLen = AsString(oColumn.Caption).Length;
-			oColumn.Width = Math.Max(20, iLen * 8 + 8);
+			oColumn.Width = (uint)Math.Max(20, iLen * 8 + 8);
 			return true;
 		}
 
-		/// <summary>The rows of the grid as text: a caption line, then one line per record in the scope.</summary>
-		public override string ToString()
+		/// <summary>
+		/// The grid as the console screen shows it: the caption line of the open columns, then one line per record
+		/// (at most 20 from the top), marked "&gt;" for the current record and "*" for a selected one.
+		/// </summary>
+		public virtual System.Collections.Generic.IEnumerable<string> ScreenRows()
 		{
-			var sb = new System.Text.StringBuilder();
+			var aRows = new System.Collections.Generic.List<string>();
+			var sb = new System.Text.StringBuilder(" ");
 			for (int i = 1; i <= iColumnOpenCount; i++)
 			{
 				sb.Append(i > 1 ? " | " : "").Append(AsString(((bBrowserColumn)__Usual.ToObject(aoColumnOpen[i - 1])).Caption));
 			}
-			if (oServer == null || !(bool)IVarGet(oServer, "Used"))
+			aRows.Add(sb.ToString());
+			if (oServer == null || IsAccess(oServer, "Used") && !(bool)IVarGet(oServer, "Used"))
 			{
-				return sb.ToString();
+				return aRows;
 			}
+			__Usual uCurrent = uCurrentRecNo;
 			__Usual uRecNo = IVarGet(oServer, "RecNo");
-			__InternalSend(oServer, "GoTop");
-			while (!(bool)IVarGet(oServer, "EoF"))
+			Send(oServer, "SuspendNotification");
+			try
 			{
-				sb.AppendLine();
-				bool lSel = IsRowSelected(IVarGet(oServer, "RecNo"), IVarGet(oServer, "RecNo"));
-				sb.Append(__Usual.__InexactEquals(IVarGet(oServer, "RecNo"), uCurrentRecNo) ? ">" : lSel ? "*" : " ");
-				for (int i = 1; i <= iColumnOpenCount; i++)
+				Send(oServer, "GoTop");
+				while (!(bool)IVarGet(oServer, "EoF") && aRows.Count <= 20)
 				{
-					bDataColumn oColumn = __Usual.ToObject(aoColumnOpen[i - 1]) as bDataColumn;
-					sb.Append(i > 1 ? " | " : "").Append(oColumn == null ? "" : oColumn.Transform(oColumn.Value));
+					__Usual uRow = IVarGet(oServer, "RecNo");
+					sb.Clear().Append(__Usual.__InexactEquals(uRow, uCurrent) ? ">" : IsRowSelected(uRow, uRow) ? "*" : " ");
+					for (int i = 1; i <= iColumnOpenCount; i++)
+					{
+						bDataColumn oColumn = __Usual.ToObject(aoColumnOpen[i - 1]) as bDataColumn;
+						sb.Append(i > 1 ? " | " : "").Append(oColumn == null ? "" : oColumn.Transform(oColumn.Value));
+					}
+					aRows.Add(sb.ToString());
+					Send(oServer, "Skip", 1);
 				}
-				__InternalSend(oServer, "Skip", 1);
+				if (!(bool)IVarGet(oServer, "EoF"))
+				{
+					aRows.Add(" ...");
+				}
+				Send(oServer, "Goto", uRecNo);
 			}
-			__InternalSend(oServer, "Goto", uRecNo);
-			return sb.ToString();
+			finally
+			{
+				Send(oServer, "ResetNotification");
+			}
+			return aRows;
 		}
+
+		/// <summary>The caption line and the rows, one per line (see ScreenRows).</summary>
+		public override string ToString() => string.Join(Environment.NewLine, ScreenRows());
+
+		internal override string __ScreenValue => iColumnOpenCount + " columns, current record " + XSharp.Core.Functions.AllTrim(AsString(uCurrentRecNo));
+		internal override System.Collections.Generic.IEnumerable<string> __ScreenRows() => ScreenRows();
 	}
 }

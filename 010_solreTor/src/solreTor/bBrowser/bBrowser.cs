@@ -715,7 +715,7 @@ namespace solreTor.bBrowser
                 }
                 if (IsMethod(oCommandOwner, _controlfocuschange))
                 {
-                    if (IsInstanceOf(oCommandOwner, _splitwindow))
+                    if (IsInstanceOf(oCommandOwner, (string)_splitwindow))
                     {
                         iCallbackMethods += 8192u;
                     }

@@ -51,7 +51,7 @@ namespace solreTor.bBrowser
                 {
                     dwFixedWidth = 0;
                     iWidthSubtract = 0;
-                    iWidthMin = y.Min;
+                    iWidthMin = (int)y.Min;
                     iWidthRemain = (int)oColumn.Width;
 
                     aColumns = (__Array)__Usual.ToObject(oColumn.GetColumnList((__Usual)Globals._opendatacolumn));
@@ -74,7 +74,7 @@ namespace solreTor.bBrowser
                             else
                             {
                                 range = (VO.Range)cb.GetMinMaxWidth();
-                                iWidthRemain -= range.Min;
+                                iWidthRemain -= (int)range.Min;
                             }
                         }
                     }

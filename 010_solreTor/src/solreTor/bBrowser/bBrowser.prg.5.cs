@@ -89,7 +89,7 @@ namespace solreTor.bBrowser
 			// Only modes 1 to 6 are stored. Mode 1 goes to slot 0.
 			if (XSharp.RT.Functions.Between((XSharp.__Usual)iMode, (XSharp.__Usual)1, (XSharp.__Usual)6))
 			{
-				aoSelectorBackground[iMode - 1] = (XSharp.__Usual)(object)oBrush;
+				aoSelectorBackground[iMode - 1] = new XSharp.__Usual((object)oBrush);
 				lOk = true;
 			}
 
@@ -102,7 +102,7 @@ namespace solreTor.bBrowser
 
 			if (XSharp.RT.Functions.Between((XSharp.__Usual)iMode, (XSharp.__Usual)1, (XSharp.__Usual)6))
 			{
-				aoSelectorForeground[iMode - 1] = (XSharp.__Usual)(object)oColor;
+				aoSelectorForeground[iMode - 1] = new XSharp.__Usual((object)oColor);
 				lOk = true;
 			}
 
@@ -138,7 +138,7 @@ namespace solreTor.bBrowser
 				return false;
 			}
 			else if (InEdit() && !EditClose() ||
-				!(bool)XSharp.RT.Functions.__InternalSend((XSharp.__Usual)(object)oServer, "Notify", new XSharp.__Usual[] { (XSharp.__Usual)2 })) // skip 2: before skip
+				!(bool)XSharp.RT.Functions.__InternalSend(new XSharp.__Usual((object)oServer), "Notify", new XSharp.__Usual[] { (XSharp.__Usual)2 })) // skip 2: before skip
 			{
 				return false;
 			}
@@ -333,7 +333,7 @@ namespace solreTor.bBrowser
 						// Counts the buffer rows 1 to iRowVisible-1 whose record number is above
 						// zero, so group header rows are not counted. If none are counted, one
 						// line is skipped.
-						XSharp.RT.Functions.AEval(auRecord, (XSharp.ICodeblock)new BreakCodeblock(new Transformer<XSharp.__Usual, XSharp.__Usual>(skip.CountRecord), " {|x| iSkip += iif(x[BRI_RECNO] > 0, 1, 0)}"), (XSharp.__Usual)1, (XSharp.__Usual)(iRowVisible - 1));
+						XSharp.RT.Functions.AEval(auRecord, (XSharp.ICodeblock)new BreakCodeblock(new Transformer<XSharp.__Usual, XSharp.__Usual>(skip.CountSkip), " {|x| iSkip += iif(x[BRI_RECNO] > 0, 1, 0)}"), (XSharp.__Usual)1, (XSharp.__Usual)(iRowVisible - 1));
 						if (skip.iSkip == 0)
 						{
 							skip.iSkip = 1;
@@ -384,7 +384,7 @@ namespace solreTor.bBrowser
 					// the server back on the original record.
 					if (XSharp.__Usual.__InexactNotEquals((XSharp.__Usual)lEndOfFile, XSharp.RT.Functions.IVarGet((object)oServer, "EoF")))
 					{
-						XSharp.RT.Functions.__InternalSend((XSharp.__Usual)(object)oServer, "Goto", new XSharp.__Usual[] { uRecNo });
+						XSharp.RT.Functions.__InternalSend(new XSharp.__Usual((object)oServer), "Goto", new XSharp.__Usual[] { uRecNo });
 					}
 				}
 				EndSequence();
@@ -436,7 +436,7 @@ namespace solreTor.bBrowser
 				if ((iFlags & 4096u) != 0u)
 				{
 					EndSequence();
-					XSharp.RT.Functions.__InternalSend((XSharp.__Usual)(object)oServer, "Notify", new XSharp.__Usual[] { (XSharp.__Usual)3, (XSharp.__Usual)skip.iSkip });
+					XSharp.RT.Functions.__InternalSend(new XSharp.__Usual((object)oServer), "Notify", new XSharp.__Usual[] { (XSharp.__Usual)3, (XSharp.__Usual)skip.iSkip });
 
 					if (skip.iSkip == 1 && (iFlags & 2048u) > 0u && (iFlags & 8192u) != 0u)
 					{
@@ -447,7 +447,7 @@ namespace solreTor.bBrowser
 				{
 					if (XSharp.RT.Functions.Empty(symServerType) || symServerType == Globals._dbase)
 					{
-						XSharp.RT.Functions.__InternalSend((XSharp.__Usual)(object)oServer, "Goto", new XSharp.__Usual[] { uRecNo });
+						XSharp.RT.Functions.__InternalSend(new XSharp.__Usual((object)oServer), "Goto", new XSharp.__Usual[] { uRecNo });
 						__GoBottom();
 					}
 					else
@@ -472,7 +472,7 @@ namespace solreTor.bBrowser
 					else if (XSharp.__Usual.__InexactNotEquals(uRecNo, XSharp.RT.Functions.IVarGet((object)oServer, "Recno")))
 					{
 						EndSequence();
-						XSharp.RT.Functions.__InternalSend((XSharp.__Usual)(object)oServer, "Notify", new XSharp.__Usual[] { (XSharp.__Usual)4 });
+						XSharp.RT.Functions.__InternalSend(new XSharp.__Usual((object)oServer), "Notify", new XSharp.__Usual[] { (XSharp.__Usual)4 });
 					}
 					else
 					{
@@ -502,12 +502,12 @@ namespace solreTor.bBrowser
 						if (skip.iSkip >= 1)
 						{
 							++skip.iSkip;
-							lPosOk = (bool)XSharp.RT.Functions.__InternalSend((XSharp.__Usual)(object)oServer, "Skip", new XSharp.__Usual[] { (XSharp.__Usual)1 });
+							lPosOk = (bool)XSharp.RT.Functions.__InternalSend(new XSharp.__Usual((object)oServer), "Skip", new XSharp.__Usual[] { (XSharp.__Usual)1 });
 						}
 						else
 						{
 							--skip.iSkip;
-							lPosOk = (bool)XSharp.RT.Functions.__InternalSend((XSharp.__Usual)(object)oServer, "Skip", new XSharp.__Usual[] { (XSharp.__Usual)(-1) });
+							lPosOk = (bool)XSharp.RT.Functions.__InternalSend(new XSharp.__Usual((object)oServer), "Skip", new XSharp.__Usual[] { (XSharp.__Usual)(-1) });
 						}
 						lSelectable = IsCellSelectable(iCurrentColumn, (XSharp.__Usual)0, XSharp.RT.Functions.IVarGet((object)oServer, "RecNo"));
 					}
@@ -539,7 +539,7 @@ namespace solreTor.bBrowser
 					}
 				}
 
-				XSharp.RT.Functions.__InternalSend((XSharp.__Usual)(object)oServer, "Notify", new XSharp.__Usual[] { (XSharp.__Usual)3, (XSharp.__Usual)skip.iSkip });
+				XSharp.RT.Functions.__InternalSend(new XSharp.__Usual((object)oServer), "Notify", new XSharp.__Usual[] { (XSharp.__Usual)3, (XSharp.__Usual)skip.iSkip });
 			}
 
 			if (XSharp.RT.Functions.IsNumeric(iSelectFlags) && !XSharp.RT.Functions.Empty(iSelectFlags))

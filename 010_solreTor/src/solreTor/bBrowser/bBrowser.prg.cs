@@ -217,9 +217,9 @@ namespace solreTor.bBrowser
                 aResult[1] = "";
                 aResult[2] = false;
                 aResult[3] = (__Array)null;
-                aResult[4] = (__Usual)(object)null;
+                aResult[4] = new __Usual((object)null);
                 aResult[5] = false;
-                aResult[6] = (__Usual)(object)null;
+                aResult[6] = new __Usual((object)null);
             }
             else if ((iOptions & 2u) != 0u) // CRIC_RECORDROW
             {
@@ -228,13 +228,13 @@ namespace solreTor.bBrowser
                 aResult[0] = 0;                       // record
                 aResult[4] = 0;
                 aResult[1] = (__Array)null;
-                aResult[3] = (__Usual)(object)null;
+                aResult[3] = new __Usual((object)null);
                 aResult[2] = 0;                       // row height
                 aResult[5] = (__Array)null;
-                aResult[6] = (__Usual)(object)null;   // bound item
+                aResult[6] = new __Usual((object)null);   // bound item
                 aResult[7] = __Usual._NIL;
                 aResult[8] = __Usual._NIL;
-                aResult[9] = (__Usual)(object)null;
+                aResult[9] = new __Usual((object)null);
                 aResult[10] = 0;                      // flags
             }
             return aResult;

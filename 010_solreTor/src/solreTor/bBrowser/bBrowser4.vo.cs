@@ -70,7 +70,7 @@ namespace solreTor.bBrowser
 				{
 					__Array row = (__Array)record;
 					// BRI_ROWHEIGHT is a 1-based index into the record array, hence the -1.
-					row[BRI_ROWHEIGHT - 1] = iHeight;
+					row[welveDor.Functions.BRI_ROWHEIGHT - 1] = iHeight;
 					return iHeight;
 				}), " {|auRecord| auRecord[BRI_ROWHEIGHT] := iHeight}"));
 

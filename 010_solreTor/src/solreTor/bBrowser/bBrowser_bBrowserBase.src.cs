@@ -474,7 +474,7 @@ namespace solreTor.bBrowser
         {
             bool lOk = false;
 
-            if (GetColumn(new __Usual(oColumn)) == null)
+            if (IsNil(GetColumn(new __Usual(oColumn))))
             {
                 AAdd(aoColumn, new __Usual(oColumn));
                 iColumnCount = iColumnCount + 1;
@@ -504,7 +504,7 @@ namespace solreTor.bBrowser
 
             lInAdjustAutoWidthColumn = true;
 
-            oAutoColumn = (bBrowserColumn)GetAutoWidthColumn();
+            oAutoColumn = (bBrowserColumn)__Usual.ToObject(GetAutoWidthColumn());
             if (oAutoColumn != null)
             {
                 iWidthOthers = 0;

@@ -94,7 +94,7 @@ namespace solreTor.bBrowser
 			else
 				this.uValue = uValue;
 
-			this.oItemList = new bCellGroupList((__Usual)(object)this);
+			this.oItemList = new bCellGroupList(new __Usual((object)this));
 			this.oStartCell = (bCell)__Usual.ToObject(uStartCell);
 			this.oEndCell   = (bCell)__Usual.ToObject(uEndCell);
 
@@ -133,7 +133,7 @@ namespace solreTor.bBrowser
 					if ((oCell.ColumnPercentage != 0) ||
 						(oCell.RowPercentage != 0))
 					{
-						oCell = new bCell((__Usual)(object)oCell);
+						oCell = new bCell(new __Usual((object)oCell));
 						oCell.ColumnPercentage = 0.0;
 						oCell.RowPercentage = 0.0;
 					}
@@ -156,7 +156,7 @@ namespace solreTor.bBrowser
 					if ((oCell.ColumnPercentage != 0) ||
 						(oCell.RowPercentage != 0))
 					{
-						oCell = new bCell((__Usual)(object)oCell);
+						oCell = new bCell(new __Usual((object)oCell));
 						oCell.ColumnPercentage = 0.0;
 						oCell.RowPercentage = 0.0;
 					}
@@ -173,7 +173,7 @@ namespace solreTor.bBrowser
 
 		public virtual bCell GetEndCell(uint iOptions)
 		{
-			bCell oCell = new bCell((__Usual)(object)this.oEndCell);
+			bCell oCell = new bCell(new __Usual((object)this.oEndCell));
 
 			if (((iOptions & 1u) > 0) && ((this.iOptions & 32u) == 0))
 			{
@@ -191,7 +191,7 @@ namespace solreTor.bBrowser
 
 		public virtual bCell GetStartCell(uint iOptions)
 		{
-			bCell oCell = new bCell((__Usual)(object)this.oStartCell);
+			bCell oCell = new bCell(new __Usual((object)this.oStartCell));
 
 			if (((iOptions & 1u) > 0) && ((this.iOptions & 32u) == 0))
 			{
@@ -233,7 +233,7 @@ namespace solreTor.bBrowser
 				if ((oCell.ColumnPercentage != 0) ||
 					(oCell.RowPercentage != 0))
 				{
-					oCell = new bCell((__Usual)(object)oCell);
+					oCell = new bCell(new __Usual((object)oCell));
 					oCell.RowPercentage = 0.0;
 					oCell.ColumnPercentage = 0.0;
 				}
@@ -290,7 +290,7 @@ namespace solreTor.bBrowser
 					else
 						dwOptions = 1u;
 
-					lFound = ocgiItem.ItemList.Exist((__Usual)(object)this, (__Usual)dwOptions);
+					lFound = ocgiItem.ItemList.Exist(new __Usual((object)this), (__Usual)dwOptions);
 				}
 			}
 
@@ -310,7 +310,7 @@ namespace solreTor.bBrowser
 				else
 					dwOptions = 1u;
 
-				lFound = this.ItemList.Exist((__Usual)(object)ocgiItem, (__Usual)dwOptions);
+				lFound = this.ItemList.Exist(new __Usual((object)ocgiItem), (__Usual)dwOptions);
 			}
 
 			return (lFound);
@@ -351,7 +351,7 @@ namespace solreTor.bBrowser
 			}
 			else
 			{
-				oCellSource = new bCell((__Usual)(object)oCell);
+				oCellSource = new bCell(new __Usual((object)oCell));
 				if (oCellSource.ColumnPercentage == -999.0)
 				{
 					oCellSource.ColumnPercentage = 0.0;
@@ -506,8 +506,8 @@ namespace solreTor.bBrowser
 				}
 			}
 
-			this.oStartCell = new bCell((__Usual)(object)oStartCell);
-			this.oEndCell = new bCell((__Usual)(object)oEndCell);
+			this.oStartCell = new bCell(new __Usual((object)oStartCell));
+			this.oEndCell = new bCell(new __Usual((object)oEndCell));
 
 			return (lSetPosition);
 		}

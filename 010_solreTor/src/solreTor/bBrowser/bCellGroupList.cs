@@ -6,7 +6,7 @@ using Core = XSharp.Core.Functions;
 
 namespace solreTor.bBrowser
 {
-	public class bCellGroupList : bItemList
+	public partial class bCellGroupList : bItemList
 	{
 		private const uint bCGLOpt_BetaFind = 1u;
 		private const uint bCGIOpt_DataGroupItem = 32u;

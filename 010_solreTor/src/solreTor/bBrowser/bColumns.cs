@@ -7,10 +7,10 @@ using static XSharp.RT.Functions;
 namespace solreTor.bBrowser
 {
 	/// <summary>A column of a bBrowser: caption, width and look.</summary>
-	public class bBrowserColumn
+	public class bBrowserColumn : XSharp.VObject
 	{
 		protected object oOwner;
-		protected int iWidth = 80;
+		protected uint iWidth = 80;
 
 		public virtual __Usual Caption { get; set; } = "";
 		public virtual bViewStyle DataView { get; set; }
@@ -21,24 +21,34 @@ namespace solreTor.bBrowser
 		public virtual bool CaptionHighlighted { get; set; }
 		public virtual bool Resizable { get; set; } = true;
 		public virtual object Owner => oOwner;
+		public virtual bool Visible { get; set; }
 
-		public virtual int Width
+		/// <summary>Sets the width (in pixels); true when it changed.</summary>
+		public virtual bool SetWidth(uint iNewWidth, uint iOptions)
+		{
+			bool lChanged = iWidth != iNewWidth;
+			iWidth = iNewWidth;
+			return lChanged;
+		}
+
+		public virtual uint Width
 		{
 			get => iWidth;
-			set => iWidth = Math.Max(0, value);
+			set => iWidth = value;
 		}
 
 		/// <summary>The width of the column; the flags ask for parts of it (here the whole column).</summary>
-		public virtual int GetWidth(uint iFlags) => iWidth;
+		public virtual int GetWidth(uint iFlags) => (int)iWidth;
 
 		public virtual int GetGridSize(__Symbol symArea, uint iFlags) => DataView?.Grid?.Width ?? 0;
 
 		public virtual Range GetMinMaxWidth() => new Range(0, int.MaxValue);
 
-		public virtual bool AdjustWidth(int iNewWidth)
+		/// <summary>The width the column takes when offered iNewWidth (within its minimum and maximum).</summary>
+		public virtual int AdjustWidth(int iNewWidth)
 		{
-			Width = iNewWidth;
-			return true;
+			Range r = GetMinMaxWidth();
+			return Math.Max((int)r.Min, Math.Min((int)r.Max, iNewWidth));
 		}
 
 		public virtual bool Destroy()
@@ -90,7 +100,7 @@ namespace solreTor.bBrowser
 				{
 					__Array aField = (__Array)__Usual.ToObject(aStruct[(int)iFieldNo - 1]);
 					ValType = (string)aField[1];
-					iWidth = Math.Max(40, Math.Min(300, (int)aField[2] * 8));
+					iWidth = (uint)Math.Max(40, Math.Min(300, (int)aField[2] * 8));
 					Alignment = ValType == "N" ? 1 : 0;
 				}
 			}
@@ -216,7 +226,7 @@ namespace solreTor.bBrowser
 	}
 
 	/// <summary>A value made of parts, each drawn at its own place: {value, origin, size, ..., font}.</summary>
-	public class bCompoundValue
+	public class bCompoundValue : XSharp.VObject
 	{
 		protected __Array auValue = new __Array();
 		protected __Usual[] auPart;

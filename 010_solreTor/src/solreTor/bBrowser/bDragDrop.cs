@@ -217,7 +217,7 @@ namespace solreTor.bBrowser
 	/// <var name="DragMode">Returns the drag mode the drop is called for.</var>
 	/// <var name="CellList">Returns a 2-dimensional array with all cells that are in the drag area.</var>
 	/// <var name="DragOwner">The DragOwner object.</var>
-	public class bCellDragEvent : ControlEvent
+	public partial class bCellDragEvent : ControlEvent
 	{
 		protected uint iDragMode;
 		protected unsafe void* hDragOwner;
@@ -328,7 +328,7 @@ namespace solreTor.bBrowser
 	}
 
 	/// <summary>bCellGroupEvent is a abstract object for events that deal with bCellgroups.</summary>
-	public class bCellGroupEvent : ControlEvent
+	public partial class bCellGroupEvent : ControlEvent
 	{
 		protected bCellGroupItem ocgiItem;
 		public virtual bCellGroupItem CellGroupItem => ocgiItem;
@@ -391,7 +391,7 @@ namespace solreTor.bBrowser
 	/// <var name="Cell">bCell-Object identifing the cell that is about to be selected.</var>
 	/// <var name="BlockStart">Start of currently selected cell area</var>
 	/// <var name="BlockEnd">End of currently selected cell area</var>
-	public class bCellSelectEvent : ControlEvent
+	public partial class bCellSelectEvent : ControlEvent
 	{
 		protected uint iOptions;
 		protected bCell oCell;
@@ -411,7 +411,7 @@ namespace solreTor.bBrowser
 	/// <var name="Position">Position the mouse is hovering</var>
 	/// <var name="RecordGroupLevel">RecordGroup the mouse is hovering</var>
 	/// <var name="ToolTipText">Text that will be shown in Tooltip. Content can be changed to a different string.</var>
-	public class bCellToolTipEvent : ControlEvent
+	public partial class bCellToolTipEvent : ControlEvent
 	{
 		protected __Symbol symArea;
 		protected bCell oCell;
@@ -433,7 +433,7 @@ namespace solreTor.bBrowser
 	}
 
 	/// <summary>This is the base event object for column events.</summary>
-	public class bColumnEvent : ControlEvent
+	public partial class bColumnEvent : ControlEvent
 	{
 		protected object oColumn;
 
@@ -443,7 +443,7 @@ namespace solreTor.bBrowser
 	/// <summary>Is the event object for the ColumnMove event.</summary>
 	/// <var name="PositionOld">Previous position of the column.</var>
 	/// <var name="PositionNew">New position of the column.</var>
-	public class bColumnMoveEvent : bColumnEvent
+	public partial class bColumnMoveEvent : bColumnEvent
 	{
 		protected int iPositionOld;
 		protected int iPositionNew;
@@ -454,7 +454,7 @@ namespace solreTor.bBrowser
 	/// <summary>Is the event object for the ColumnResize event.</summary>
 	/// <var name="WidthOld">Previous width of the column.</var>
 	/// <var name="WidthNew">New width of the column.</var>
-	public class bColumnResizeEvent : bColumnEvent
+	public partial class bColumnResizeEvent : bColumnEvent
 	{
 		protected int iWidthOld;
 		protected int iWidthNew;
@@ -527,7 +527,7 @@ namespace solreTor.bBrowser
 				}
 				else if (IsAccess((object)Control, "Server"))
 				{
-					oReturn = __Usual.ToObject(Control.Server);
+					oReturn = __Usual.ToObject(IVarGet(Control, "Server"));
 				}
 				return new __Usual(oReturn);
 			}
@@ -535,14 +535,14 @@ namespace solreTor.bBrowser
 	}
 
 	/// <summary>The abstract event class for any solreTor Browser RecordGroup event.</summary>
-	public class bRecordGroupEvent : ControlEvent
+	public partial class bRecordGroupEvent : ControlEvent
 	{
 		protected __Usual uRecNo;
 		public virtual __Usual RecNo => uRecNo;
 	}
 
 	/// <summary>The abstract event class for any solreTor Browser Row event.</summary>
-	public class bRowEvent : ControlEvent
+	public partial class bRowEvent : ControlEvent
 	{
 		protected __Usual uRowNo;
 		protected __Usual uRecNo;
@@ -554,7 +554,7 @@ namespace solreTor.bBrowser
 	/// <summary>RowResize-Event.</summary>
 	/// <var name="HeightOld">Existing Row height in pixels.</var>
 	/// <var name="HeightNew">New Row height in pixels.</var>
-	public class bRowResizeEvent : bRowEvent
+	public partial class bRowResizeEvent : bRowEvent
 	{
 		protected int iHeightOld;
 		protected int iHeightNew;
@@ -563,7 +563,7 @@ namespace solreTor.bBrowser
 	}
 
 	/// <summary>solreTor Browser Brush class.</summary>
-	public class bBrush : Brush
+	public partial class bBrush : Brush
 	{
 		protected bool lSystem;
 

@@ -8,15 +8,22 @@ namespace solreTor.bBrowser
 	/// <summary>
 	/// Codeblock used as temporary error block; it breaks out of the current sequence.
 	/// </summary>
-	internal sealed class BreakCodeblock : Codeblock
+	internal sealed class BreakCodeblock : CodeBlock
 	{
-		public BreakCodeblock() : base(0)
+		private readonly bool lBody;
+
+		public BreakCodeblock() : base((Delegate)null, "{|| _Break(NIL)}")
 		{
+		}
+
+		public BreakCodeblock(Delegate body, string source) : base(body, source)
+		{
+			lBody = body != null;
 		}
 
 		public override __Usual Eval(params __Usual[] args)
 		{
-			return Functions._Break(__Usual._NIL);
+			return lBody ? base.Eval(args) : Functions._Break(__Usual._NIL);
 		}
 	}
 

@@ -20,6 +20,11 @@ namespace solreTor.bBrowser
 			oServer = args != null && args.Length >= 1 ? __Usual.ToObject(args[0]) : null;
 		}
 
+		public bRecordGroup(object oServer, bool lRead)
+		{
+			this.oServer = oServer;
+		}
+
 		public virtual bool Use(params __Usual[] args)
 		{
 			oServer = args != null && args.Length >= 1 ? __Usual.ToObject(args[0]) : null;
@@ -47,7 +52,7 @@ namespace solreTor.bBrowser
 	{
 		public virtual uint Options { get; set; }
 		public virtual int GroupRowHeight { get; set; }
-		public virtual __Usual GroupHeader { get; set; }
+		public virtual bRecordGroupHeader GroupHeader { get; set; }
 		public virtual bRecordGroupInfo GroupInfo { get; set; }
 		public virtual __Usual GroupValue { get; set; }
 		public virtual bViewStyle GroupView { get; set; }
@@ -55,20 +60,20 @@ namespace solreTor.bBrowser
 		public virtual bViewStyle SubGroupView { get; set; }
 		public virtual __Usual SubRootValue { get; set; }
 
-		public virtual __Usual GetGroupHeader() => GroupHeader;
+		public virtual bRecordGroupHeader GetGroupHeader() => GroupHeader;
 		public virtual __Usual Info(int iInfo, __Usual uValue) => false;
 	}
 
 	/// <summary>The edit controls of the cell being edited.</summary>
-	public class bCellEditSpec
+	public class bCellEditSpec : XSharp.VObject
 	{
 		public virtual object Edit { get; set; }
-		public virtual object EditCell { get; set; }
-		public virtual __Usual EditBox { get; set; }
+		public virtual bCell EditCell { get; set; }
+		public virtual object EditBox { get; set; }
 	}
 
 	/// <summary>A window registered for drag and drop of cells.</summary>
-	public class bDragDropClient
+	public class bDragDropClient : XSharp.VObject
 	{
 		public virtual object Window { get; set; }
 		public virtual uint DragDropMode { get; set; }
@@ -102,4 +107,27 @@ namespace solreTor.bBrowser
 internal sealed class ColumnSortBlock : XSharp.CodeBlock
 {
 	public ColumnSortBlock(Delegate body, string source) : base(body, source) { }
+}
+
+/// <summary>Error handler delegate of a codeblock built by the compiler (error blocks).</summary>
+internal delegate TResult ErrorHandler<T1, TResult>(T1 p0);
+
+namespace solreTor.bBrowser
+{
+	public partial class bBrowser
+	{
+		private sealed partial class RowTopTracker
+		{
+			public int iTop;
+		}
+	}
+
+	public partial class bCellGroupList
+	{
+		[ClipperCallingConvention(new string[] { "oOwner" })]
+		public bCellGroupList(params __Usual[] args) : base()
+		{
+			oOwner = args != null && args.Length >= 1 ? __Usual.ToObject(args[0]) as bCellGroupItem : null;
+		}
+	}
 }

@@ -156,12 +156,12 @@ namespace solreTor.bBrowser
 				aFont.dwEffects = aFont.dwEffects ^ 4u;
 			}
 
-			aFont.bCharSet = (byte)(oFont.__FontCharSet & 0xFF);
-			aFont.bPitchAndFamily = (byte)(oFont.__FontPitchAndFamily & 0xFF);
+			aFont.bCharSet = (byte)((int)oFont.__FontCharSet & 0xFF);
+			aFont.bPitchAndFamily = (byte)((int)oFont.__FontPitchAndFamily & 0xFF);
 
-			aFont.yHeight = (uint)(oFont.__PointSize * 20);
+			aFont.yHeight = (int)oFont.__PointSize * 20;
 
-			cName = oFont.__FontFaceName;
+			cName = (string)oFont.__FontFaceName;
 
 			if (!string.IsNullOrEmpty(cName))
 			{
@@ -281,7 +281,7 @@ namespace solreTor.bBrowser
 					__SetValue(hDest, cValue);
 				}
 
-				Functions.SetRect(&aRect, 0, 0, oSize.Width + Functions.GetSystemMetrics(2), 0);
+				Functions.SetRect(&aRect, 0, 0, (int)oSize.Width + Functions.GetSystemMetrics(2), 0);
 			}
 			else
 			{
@@ -298,10 +298,10 @@ namespace solreTor.bBrowser
 			hMem = Functions.CreateCompatibleDC(hDC);
 			Functions.SetMapMode(hMem, Functions.GetMapMode(hDC));
 
-			hBmp = Functions.CreateCompatibleBitmap(hDC, oSize.Width, oSize.Height);
+			hBmp = Functions.CreateCompatibleBitmap(hDC, (int)oSize.Width, (int)oSize.Height);
 			Functions.SelectObject(hMem, hBmp);
 
-			Functions.SetRect(&aRect, 0, 0, oSize.Width, oSize.Height);
+			Functions.SetRect(&aRect, 0, 0, (int)oSize.Width, (int)oSize.Height);
 			Functions.FillRect(hMem, &aRect, oBackground == null ? Functions.GetSysColorBrush(5) : oBackground.Handle());
 
 			aRange.hdc = hMem;
@@ -318,7 +318,7 @@ namespace solreTor.bBrowser
 
 			if (lWordBreak == true)
 			{
-				aRange.rcPage.right = aRange.rcPage.left + Functions.MulDiv(oSize.Width - 1, 1440, iLogPixelsX);
+				aRange.rcPage.right = aRange.rcPage.left + Functions.MulDiv((int)oSize.Width - 1, 1440, iLogPixelsX);
 			}
 			else
 			{
@@ -401,7 +401,7 @@ namespace solreTor.bBrowser
 				dwTxtClr = uint.MaxValue;
 			}
 
-			bbmpDraw(hDC, hBmp, oOrigin.X, oOrigin.Y, oSize.Width, oSize.Height, dwTxtClr);
+			bbmpDraw(hDC, hBmp, (int)oOrigin.X, (int)oOrigin.Y, (int)oSize.Width, (int)oSize.Height, dwTxtClr);
 
 			Functions.DeleteObject(hBmp);
 			return true;

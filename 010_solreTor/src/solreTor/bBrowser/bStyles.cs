@@ -13,7 +13,7 @@ namespace solreTor.bBrowser
 		public virtual bGrid Grid { get; set; }
 		public virtual uint Options { get; set; }
 		public virtual int Alignment { get; set; }
-		public virtual int AlphaBlendRatio { get; set; }
+		public virtual uint AlphaBlendRatio { get; set; } = uint.MaxValue;
 
 		[ClipperCallingConvention(new string[] { "oForeground", "oBackground", "oFont", "iAlignment", "oGrid", "iOptions" })]
 		public bViewStyle(params __Usual[] args)
@@ -40,8 +40,8 @@ namespace solreTor.bBrowser
 	{
 		public virtual int Style { get; set; }
 		public virtual Color Foreground { get; set; }
-		public virtual int InnerSpace { get; set; }
-		public virtual int OuterSpace { get; set; }
+		public virtual bSpacing InnerSpace { get; set; } = new bSpacing();
+		public virtual bSpacing OuterSpace { get; set; } = new bSpacing();
 		public virtual bItemList BackgroundList { get; } = new bItemList();
 
 		[ClipperCallingConvention(new string[] { "iStyle", "oForeground" })]
@@ -55,20 +55,29 @@ namespace solreTor.bBrowser
 		public virtual int Width => GetWidthOfStyle(Style);
 
 		// Style 0 draws no line; every other style takes one pixel plus the spaces around it.
-		public virtual int GetHeightOfStyle(int iStyle) => iStyle == 0 ? 0 : 1 + InnerSpace + OuterSpace;
-		public virtual int GetWidthOfStyle(int iStyle) => iStyle == 0 ? 0 : 1 + InnerSpace + OuterSpace;
+		public virtual int GetHeightOfStyle(int iStyle) => iStyle == 0 ? 0 : 1;
+		public virtual int GetWidthOfStyle(int iStyle) => iStyle == 0 ? 0 : 1;
 	}
 
 	/// <summary>A frame around an area.</summary>
-	public class bBorderStyle
+	public class bBorderStyle : XSharp.VObject
 	{
 		public virtual int Style { get; set; } = -1;
-		public virtual __Usual Thickness { get; set; }
+		public virtual bSpacing Thickness { get; set; }
 		public virtual Color Foreground { get; set; }
 	}
 
+	/// <summary>Space in pixels on the four sides of an area.</summary>
+	public class bSpacing : XSharp.VObject
+	{
+		public virtual int Left { get; set; }
+		public virtual int Top { get; set; }
+		public virtual int Right { get; set; }
+		public virtual int Bottom { get; set; }
+	}
+
 	/// <summary>How the focused cell or row is marked.</summary>
-	public class bFocusStyle
+	public class bFocusStyle : XSharp.VObject
 	{
 		public virtual Color Foreground { get; set; }
 		public virtual Brush Background { get; set; }

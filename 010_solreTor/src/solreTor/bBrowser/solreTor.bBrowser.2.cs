@@ -304,15 +304,15 @@ namespace welveDor
 	{
 		internal static XSharp.__Array _bGetASCIITable()
 		{
-			if (Functions.fk is null)
+			if (welveDor.Functions.fk is null)
 			{
-				Functions.fk = XSharp.RT.Functions.ArrayCreate(256u);
+				welveDor.Functions.fk = XSharp.RT.Functions.ArrayCreate(256u);
 				int asciiIndex = 0;
-				XSharp.RT.Functions.AEvalA(Functions.fk, (XSharp.ICodeblock)new CodeBlock(new Transformer<XSharp.__Usual, XSharp.__Usual>(x => asciiIndex++), " {|x| iASCII++}"));
+				XSharp.RT.Functions.AEvalA(welveDor.Functions.fk, (XSharp.ICodeblock)new XSharp.CodeBlock(new Transformer<XSharp.__Usual, XSharp.__Usual>(x => asciiIndex++), " {|x| iASCII++}"));
 				XSharp.__Usual sortBlock = new ColumnSortBlock(new BinaryOperation<XSharp.__Usual, XSharp.__Usual, XSharp.__Usual>((x, y) => XSharp.RT.Functions.__StringCompare(XSharp.Core.Functions.Chr((uint)x), XSharp.Core.Functions.Chr((uint)y)) <= 0), " {|x,y| Chr(x)<=Chr(y)}");
-				XSharp.RT.Functions.ASort(Functions.fk, XSharp.__Usual._NIL, XSharp.__Usual._NIL, sortBlock);
+				XSharp.RT.Functions.ASort(welveDor.Functions.fk, XSharp.__Usual._NIL, XSharp.__Usual._NIL, sortBlock);
 			}
-			return Functions.fk;
+			return welveDor.Functions.fk;
 		}
 	}
 

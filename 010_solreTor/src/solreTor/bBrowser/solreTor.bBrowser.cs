@@ -23,7 +23,7 @@ namespace solreTor.bBrowser {
 			internal __Usual MatchesOriginal(__Usual x) {
 				// Uses the runtime's inexact (=) comparison, not exact (==), between element 6 and
 				// the group item held in orgiTemp.
-				return (__Usual)__Usual.__InexactEquals(((IIndexer)x)[6], __Usual.op_Implicit((object)orgiTemp));
+				return (__Usual)__Usual.__InexactEquals(((IIndexer)x)[6], new __Usual((object)orgiTemp));
 			}
 		}
 

@@ -8,7 +8,7 @@ using VO;                                 // for Dialog
 namespace galmeto.biblio                 // namespace galmeto.biblio
 {
     // ============================================================ from galmeto.biblio
-    public class dlgBenutzerInaktiv : dlgKalender
+    public partial class dlgBenutzerInaktiv : dlgKalender
     {
         // ============================================================ CLASS dlgBenutzerInaktiv
         public override __Usual pshAbbrechen( params __Usual[] args )

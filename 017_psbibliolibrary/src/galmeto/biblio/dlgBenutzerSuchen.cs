@@ -9,13 +9,13 @@ using VO;                                 // for Dialog
 namespace galmeto.biblio                 // namespace galmeto.biblio
 {
     // ============================================================ from galmeto.biblio
-    public class dlgBenutzerSuchen : dlgBenutzerSuchen_vo
+    public partial class dlgBenutzerSuchen : dlgBenutzerSuchen_vo
     {
         protected dbBenutzer oBenutzerServer;
 
         protected string _result;
 
-        public override __Usual result
+        public override __Usual Result
         {
             get
             {

@@ -8,7 +8,7 @@ using VO;                                 // for Dialog
 namespace galmeto.biblio                 // namespace galmeto.biblio
 {
     // ============================================================ from galmeto.biblio
-    public class dlgKalender : dlgKalender_vo
+    public partial class dlgKalender : dlgKalender_vo
     {
         protected __Date _dSelectedDate;
 

@@ -1,0 +1,258 @@
+-- ps-biblio database schema (MariaDB, sql_mode MSSQL): the tables, columns and views that netOPAC reads and writes.
+-- Read by createDatabase and checkForDatabaseUpdates (c/Start.cs). Layout the code relies on: one statement per block,
+-- ending with ";" at the end of a line; in CREATE TABLE one column per line; a missing column is added with its line.
+
+CREATE TABLE medien (
+  MNUMMER varchar(20) NOT NULL,
+  SIG varchar(40),
+  AUTOR varchar(120),
+  TITEL varchar(250),
+  UTITEL varchar(250),
+  BAND varchar(120),
+  VERLAG varchar(120),
+  EJAHR varchar(10),
+  SZAHL varchar(30),
+  ISBN varchar(20),
+  ISBN13 varchar(20),
+  ZWST int,
+  STANDORT varchar(60),
+  ZUDATUM date,
+  PREIS decimal(10,2),
+  LDATUM date,
+  GRUPPE1 int,
+  GRUPPE2 int,
+  LALTER int,
+  SPRACHE int,
+  ZUSTAND int,
+  ZULETZT varchar(20),
+  MCODE int,
+  KCODE int,
+  LSTAT int DEFAULT 0,
+  LFREQ int DEFAULT 0,
+  LFREQ2 int DEFAULT 0,
+  SWORT bit DEFAULT 0,
+  ETATNR int,
+  AUFLAGE varchar(30),
+  EXEMPLAR int,
+  BEMERKUNG varchar(250),
+  BANDNR varchar(20),
+  FSK int,
+  PRAESENZ bit DEFAULT 0,
+  NONETOPAC bit DEFAULT 0,
+  NOWEBOPAC bit DEFAULT 0,
+  GEAE_AM datetime,
+  GEAE_DURCH varchar(30),
+  RECID int AUTO_INCREMENT PRIMARY KEY
+);
+
+CREATE TABLE mediendbt (
+  MNUMMER varchar(20) NOT NULL,
+  KURZBESCHR text,
+  INHALT text,
+  RECID int AUTO_INCREMENT PRIMARY KEY
+);
+
+CREATE TABLE swort (
+  INVNUM varchar(20) NOT NULL,
+  WORT varchar(80) NOT NULL,
+  RECID int AUTO_INCREMENT PRIMARY KEY
+);
+
+CREATE TABLE wortstop (
+  STOPWORT varchar(60) NOT NULL,
+  RECID int AUTO_INCREMENT PRIMARY KEY
+);
+
+CREATE TABLE synonyme (
+  SYNONYME varchar(250) NOT NULL,
+  RECID int AUTO_INCREMENT PRIMARY KEY
+);
+
+CREATE TABLE mcode (
+  MCODE int NOT NULL,
+  ART char(2) NOT NULL,
+  MTEXT varchar(60),
+  FRIST int DEFAULT 0,
+  VERLFRIST int DEFAULT 0,
+  MAXVERL int DEFAULT 0,
+  TARIF decimal(10,2) DEFAULT 0,
+  RDATUM date,
+  VERLDATUM date,
+  MAHNGEBWOCHE decimal(10,2) DEFAULT 0,
+  MAHNGEBTAG decimal(10,2) DEFAULT 0,
+  MAXANZAHL int DEFAULT 0,
+  NOCHMAL bit DEFAULT 1,
+  VORMERKGEB decimal(10,2) DEFAULT 0,
+  RECID int AUTO_INCREMENT PRIMARY KEY
+);
+
+CREATE TABLE sachgru (
+  GRUPPE int NOT NULL,
+  GRUPPETEXT varchar(80),
+  RECID int AUTO_INCREMENT PRIMARY KEY
+);
+
+CREATE TABLE statgru (
+  GRUPPE int NOT NULL,
+  GRUPPETEXT varchar(80),
+  RECID int AUTO_INCREMENT PRIMARY KEY
+);
+
+CREATE TABLE lesealter (
+  LALTER int NOT NULL,
+  BESCHREIB varchar(60),
+  RECID int AUTO_INCREMENT PRIMARY KEY
+);
+
+CREATE TABLE zweigstellen (
+  ID int NOT NULL,
+  ZWSTNAME varchar(80),
+  RECID int AUTO_INCREMENT PRIMARY KEY
+);
+
+CREATE TABLE sprachen (
+  ID int NOT NULL,
+  SPRACHE varchar(60),
+  RECID int AUTO_INCREMENT PRIMARY KEY
+);
+
+CREATE TABLE zustand (
+  ID int NOT NULL,
+  ZUSTAND varchar(60),
+  RECID int AUTO_INCREMENT PRIMARY KEY
+);
+
+CREATE TABLE liefer (
+  LIEFNUM int NOT NULL,
+  LIEFNAME varchar(120),
+  RECID int AUTO_INCREMENT PRIMARY KEY
+);
+
+CREATE TABLE etat (
+  ETATNR int NOT NULL,
+  KSTELLE varchar(60),
+  ABT varchar(60),
+  JAHR int,
+  RECID int AUTO_INCREMENT PRIMARY KEY
+);
+
+CREATE TABLE benutzer (
+  BNUMMER varchar(20) NOT NULL,
+  NACHNAME varchar(80),
+  VORNAME varchar(80),
+  KLASSE varchar(20),
+  RECID int AUTO_INCREMENT PRIMARY KEY
+);
+
+CREATE TABLE ausleih (
+  MNUM varchar(20) NOT NULL,
+  BNUM varchar(20) NOT NULL,
+  ADATUM date,
+  RDATUM date,
+  ASTATUS int DEFAULT 1,
+  ISTDAUER bit DEFAULT 0,
+  MAHNSTUFE int DEFAULT 0,
+  MAHNDAT1 date,
+  MAHNDAT2 date,
+  MAHNDAT3 date,
+  GEPL_MAHNDAT1 date,
+  GEPL_MAHNDAT2 date,
+  GEPL_MAHNDAT3 date,
+  GEPL_SPERRDAT date,
+  RECID int AUTO_INCREMENT PRIMARY KEY
+);
+
+CREATE TABLE lizenz (
+  LIZENZNEHMER varchar(120),
+  LIZENZART varchar(2),
+  FREISCHALTCODE varchar(60),
+  RECID int AUTO_INCREMENT PRIMARY KEY
+);
+
+-- The search's source (netOPAC's result list): every medium with the texts of its codes, its keywords (SWOERTER)
+-- and the return date of a current loan, shaped after dbMedien.getRecordSetWithAllInformation.
+CREATE OR REPLACE VIEW medien_meta AS
+SELECT m.MNUMMER, m.SIG, m.AUTOR, m.TITEL, m.UTITEL, m.BAND, m.VERLAG, m.EJAHR, m.SZAHL, m.ISBN, m.ISBN13,
+  m.ZWST, m.STANDORT, m.ZUDATUM, m.PREIS, m.LDATUM, m.GRUPPE1, m.GRUPPE2, m.LALTER, m.SPRACHE, m.ZUSTAND,
+  m.ZULETZT, m.MCODE, m.KCODE, m.LSTAT, m.LFREQ, m.SWORT, m.ETATNR, m.LFREQ2, m.AUFLAGE, m.EXEMPLAR,
+  m.BEMERKUNG, m.BANDNR, m.FSK, m.PRAESENZ, m.NONETOPAC, m.NOWEBOPAC,
+  z.ZWSTNAME, sag.GRUPPETEXT AS SACHGRUPPE, stg.GRUPPETEXT AS STATGRUPPE, l.BESCHREIB AS LESEALTER,
+  mc.MTEXT AS MEDIENART, kc.MTEXT AS KNTRLCODE, zst.ZUSTAND AS ZSTBESCHR, spr.SPRACHE AS SPRBESCHR,
+  mdbt.KURZBESCHR, mdbt.INHALT,
+  (SELECT GROUP_CONCAT(DISTINCT s.WORT ORDER BY s.WORT SEPARATOR ', ') FROM swort s WHERE s.INVNUM = m.MNUMMER) AS SWOERTER,
+  (SELECT MIN(a.RDATUM) FROM ausleih a WHERE a.MNUM = m.MNUMMER AND a.ASTATUS IN (1, 3)) AS RDATUM,
+  m.RECID
+FROM medien m
+  LEFT JOIN zweigstellen z ON m.ZWST = z.ID
+  LEFT JOIN sachgru sag ON m.GRUPPE1 = sag.GRUPPE
+  LEFT JOIN statgru stg ON m.GRUPPE2 = stg.GRUPPE
+  LEFT JOIN lesealter l ON m.LALTER = l.LALTER
+  LEFT JOIN mcode mc ON m.MCODE = mc.MCODE AND mc.ART = 'MC'
+  LEFT JOIN mcode kc ON m.KCODE = kc.MCODE AND kc.ART = 'KC'
+  LEFT JOIN zustand zst ON m.ZUSTAND = zst.ID
+  LEFT JOIN sprachen spr ON m.SPRACHE = spr.ID
+  LEFT JOIN mediendbt mdbt ON m.MNUMMER = mdbt.MNUMMER;
+
+-- ---------------------------------------------------------------- Druck (J7 Detailansicht, J8, L36 Leihlisten)
+-- Leihlisten (llLeihliste.DruckeLeihliste) und Umlauflisten (DruckeUmlaufliste). MAHNHAERTE wie in
+-- dbMedien.getRecordSetWithAllInformation: 4 Sperre, 3..1 fällige Mahnstufe, 0 nicht fällig.
+
+CREATE TABLE abonnement (
+  ABOID int NOT NULL,
+  ABONAME varchar(120),
+  VERLAG varchar(120),
+  BEMERKUNG varchar(250),
+  RECID int AUTO_INCREMENT PRIMARY KEY
+);
+
+CREATE TABLE zeitschriftenumlauf (
+  ABOID int NOT NULL,
+  BNUMMER varchar(20) NOT NULL,
+  ORDERID int DEFAULT 0
+);
+
+-- Medien mit laufender Ausleihe (ASTATUS 1/3), je Ausleihe eine Zeile
+CREATE OR REPLACE VIEW medien_meta_ausleih AS
+SELECT mm.*, a.BNUM, a.ADATUM, a.ASTATUS, a.ISTDAUER, a.MAHNSTUFE, a.MAHNDAT1, a.MAHNDAT2, a.MAHNDAT3,
+  a.GEPL_MAHNDAT1, a.GEPL_MAHNDAT2, a.GEPL_MAHNDAT3, a.GEPL_SPERRDAT,
+  CASE WHEN a.GEPL_SPERRDAT <= NOW() AND a.MAHNDAT3 IS NOT NULL THEN 4
+    WHEN a.GEPL_MAHNDAT3 <= NOW() AND a.MAHNDAT3 IS NULL THEN 3
+    WHEN a.GEPL_MAHNDAT2 <= NOW() AND a.MAHNDAT2 IS NULL THEN 2
+    WHEN a.GEPL_MAHNDAT1 <= NOW() AND a.MAHNDAT1 IS NULL THEN 1 ELSE 0 END AS MAHNHAERTE_MEDIUM
+FROM medien_meta mm
+  JOIN ausleih a ON a.MNUM = mm.MNUMMER AND a.ASTATUS IN (1, 3);
+
+-- dasselbe mit den Grunddaten des Lesers
+CREATE OR REPLACE VIEW medien_meta_ausleih_benutzer_basics AS
+SELECT mma.*, b.BNUMMER, b.NACHNAME, b.VORNAME, b.KLASSE
+FROM medien_meta_ausleih mma
+  JOIN benutzer b ON b.BNUMMER = mma.BNUM;
+
+-- Leser mit ihrer höchsten fälligen Mahnstufe (ohne Dauerausleihen)
+CREATE OR REPLACE VIEW benutzer_mahnstufen AS
+SELECT b.*,
+  COALESCE((SELECT MAX(mma.MAHNHAERTE_MEDIUM) FROM medien_meta_ausleih mma WHERE mma.BNUM = b.BNUMMER AND mma.ISTDAUER = 0), 0) AS MAHNHAERTE_BENUTZER,
+  (SELECT COUNT(*) FROM ausleih a WHERE a.BNUM = b.BNUMMER AND a.ASTATUS IN (1, 3)) AS ANZAHL_AUSGELIEHEN
+FROM benutzer b;
+
+-- ---- e-mail explorer (009_App, issue 11): the mail queue of dbEmails. MODUS 0 outbox, 1 sent, 2 deleted, 3 drafts;
+-- FORMAT "0" text / "1" HTML; ZIPPED "1" = attachments packed; EINFUEGEN = attachment files, comma separated.
+CREATE TABLE emails (
+  AN varchar(1000),
+  CC varchar(1000),
+  BCC varchar(1000),
+  BETREFF varchar(250),
+  BODY longtext,
+  EINFUEGEN varchar(2000),
+  FORMAT varchar(1) DEFAULT '0',
+  ZIPPED varchar(1) DEFAULT '0',
+  USERNAME varchar(60),
+  MODUS varchar(1) DEFAULT '0',
+  CREATED_AM date,
+  CREATED_UM varchar(8),
+  CHANGED_AM date,
+  CHANGED_UM varchar(8),
+  SEND_AM date,
+  SEND_UM varchar(8),
+  RECID int AUTO_INCREMENT PRIMARY KEY
+);

@@ -1,0 +1,128 @@
+using XSharp;
+using XSharp.Internal;
+using static XSharp.RT.Functions;
+
+// Init of the media data windows: dtaGeneral (browser class, toolbar), dtaMedien_vo (buttons of the form),
+// dtaMedien (its media server and keyword server) and dtaMedien_Recherche (the result pane of the search window).
+namespace ps_biblio_library
+{
+	public abstract partial class dtaGeneral
+	{
+		// VO's browser and view of a data window, on the stand-in's Browser and view symbol
+		protected VO.Control oGBrowse
+		{
+			get { return __Usual.ToObject(Browser) as VO.Control; }
+			set { Browser = new __Usual((object)value); }
+		}
+
+		protected __Symbol sCurrentView
+		{
+			get { return symView; }
+			set { symView = value; }
+		}
+
+		[ClipperCallingConvention(new string[] { "oWindow", "iCtlID", "oServer", "uExtra" })]
+		protected dtaGeneral(params __Usual[] args) : base(Arg(args, 0), Arg(args, 1))
+		{
+			__Usual oServer = Arg(args, 2);
+			__Usual uExtra = Arg(args, 3);
+
+			_lShowToolbar = IsLogic(uExtra) ? (bool)uExtra : true;
+			if (benutzteBrowserKlasse == default(__Symbol))
+			{
+				benutzteBrowserKlasse = String2Symbol("PSBBROWSER");
+			}
+			aToolbarControls = new __Array();
+			aListBox = new __Array();
+			CreateToolbar();
+			if (!_lShowToolbar && !IsNil(ToolBar))
+			{
+				Send(ToolBar, "Hide");
+			}
+			if (!IsNil(oServer))
+			{
+				this.Use(oServer);
+			}
+		}
+
+		protected static __Usual Arg(__Usual[] args, int n)
+		{
+			return args != null && args.Length > n ? args[n] : __Usual._NIL;
+		}
+	}
+}
+
+public partial class dtaMedien_vo
+{
+	[ClipperCallingConvention(new string[] { "oWindow", "iCtlID", "oServer", "uExtra" })]
+	public dtaMedien_vo(params __Usual[] args) : base(args)
+	{
+		oDCtabControl = new VO.TabControl(this, 2000, new VO.Point(8, 40), new VO.Dimension(760, 480));
+		oDCtabControl.HyperLabel = new VO.HyperLabel(new __Symbol("tabControl"), "", "", "");
+		oCCpshBearbeiten = new VO.PushButton(this, 2001, new VO.Point(8, 528), new VO.Dimension(100, 26), "&Bearbeiten");
+		oCCpshBearbeiten.HyperLabel = new VO.HyperLabel(new __Symbol("pshBearbeiten"), "&Bearbeiten", "", "");
+		oCCpshAbbrechen = new VO.PushButton(this, 2002, new VO.Point(116, 528), new VO.Dimension(100, 26), "&Abbrechen");
+		oCCpshAbbrechen.HyperLabel = new VO.HyperLabel(new __Symbol("pshAbbrechen"), "&Abbrechen", "", "");
+		oCCpshNeu = new VO.PushButton(this, 2003, new VO.Point(224, 528), new VO.Dimension(100, 26), "&Neu");
+		oCCpshNeu.HyperLabel = new VO.HyperLabel(new __Symbol("pshNeu"), "&Neu", "", "");
+		oCCpshLoeschen = new VO.PushButton(this, 2004, new VO.Point(332, 528), new VO.Dimension(100, 26), "&Löschen");
+		oCCpshLoeschen.HyperLabel = new VO.HyperLabel(new __Symbol("pshLoeschen"), "&Löschen", "", "");
+		oCCpshSchliessen = new VO.PushButton(this, 2005, new VO.Point(668, 528), new VO.Dimension(100, 26), "S&chließen");
+		oCCpshSchliessen.HyperLabel = new VO.HyperLabel(new __Symbol("pshSchliessen"), "S&chließen", "", "");
+		oDCfixWarnung = new VO.FixedText(this, 2006, new VO.Point(440, 532), new VO.Dimension(220, 20), "");
+		oDCfixWarnung.HyperLabel = new VO.HyperLabel(new __Symbol("fixWarnung"), "", "", "");
+	}
+}
+
+namespace ps_biblio_library
+{
+	public partial class dtaMedien
+	{
+		// ohne Server öffnet das Medienfenster den ganzen Medienbestand
+		[ClipperCallingConvention(new string[] { "oWindow", "iCtlID", "oServer", "uExtra" })]
+		public dtaMedien(params __Usual[] args) : base(MitMedienServer(args))
+		{
+			this.Caption = "Medien";
+			__Usual oOwner = Arg(args, 0);
+			if (IsAccess(__Usual.ToObject(oOwner), "oSWortServer") && !IsNil(IVarGet(__Usual.ToObject(oOwner), "oSWortServer")))
+			{
+				_oSWortServer = (dbSWort)__Usual.ToObject(IVarGet(__Usual.ToObject(oOwner), "oSWortServer"));
+			}
+			else
+			{
+				_oSWortServer = new dbSWort();
+			}
+		}
+
+		private static __Usual[] MitMedienServer(__Usual[] args)
+		{
+			__Usual[] aRet = new __Usual[4];
+			for (int i = 0; i < 4; i++)
+			{
+				aRet[i] = args != null && args.Length > i ? args[i] : __Usual._NIL;
+			}
+			if (IsNil(aRet[2]))
+			{
+				aRet[2] = new __Usual((object)new dbMedien());
+			}
+			return aRet;
+		}
+	}
+
+	public partial class dtaMedien_Recherche
+	{
+		// Ergebnisbereich der Recherche: zeigt im Raster (bDataBrowser_Recherche) den Medienserver des Recherchefensters
+		[ClipperCallingConvention(new string[] { "oOwner", "lShowToolbar" })]
+		public dtaMedien_Recherche(params __Usual[] args) : base(Arg(args, 0), __Usual._NIL, MedienServerDesBesitzers(Arg(args, 0)), Arg(args, 1))
+		{
+			this.Caption = "Treffer";
+			benutzteBrowserKlasse = String2Symbol("BDATABROWSER_RECHERCHE");
+		}
+
+		private static __Usual MedienServerDesBesitzers(__Usual oOwner)
+		{
+			object o = __Usual.ToObject(oOwner);
+			return o != null && IsAccess(o, "oMedienServer") ? IVarGet(o, "oMedienServer") : __Usual._NIL;
+		}
+	}
+}

@@ -1,0 +1,124 @@
+using System;
+using System.IO;
+using VO;
+using XSharp;
+using XSharp.Internal;
+using static XSharp.RT.Functions;
+using static XSharp.Core.Functions;
+
+/// <summary>Controls of the print dialog: the templates (list box), lists or labels, preview, the template buttons.</summary>
+public partial class dlgDrucken_vo
+{
+	[ClipperCallingConvention(new string[] { "oOwner", "xResourceID", "lModal" })]
+	public dlgDrucken_vo(params __Usual[] args) : base(args)
+	{
+		oDCfixHeadline = Text("fixHeadline", 100, 8, 8, 600, 22, "Drucken");
+		oDCfixBeschreibung = Text("fixBeschreibung", 101, 8, 32, 600, 36, "Wählen Sie eine Listen- oder Etikettenvorlage und klicken Sie auf \"Drucken\".");
+		oDCfrm1 = new GroupBox(this, 102, new Point(8, 76), new Dimension(600, 52), "Art der Vorlage");
+		oDCfrm1.HyperLabel = new HyperLabel(new __Symbol("frm1"), "Art der Vorlage", "", "");
+		oCCrdbListen = new RadioButton(this, 103, new Point(20, 96), new Dimension(120, 22), "&Listen");
+		oCCrdbListen.HyperLabel = new HyperLabel(new __Symbol("rdbListen"), "&Listen", "", "");
+		oCCrdbEtiketten = new RadioButton(this, 104, new Point(160, 96), new Dimension(120, 22), "&Etiketten");
+		oCCrdbEtiketten.HyperLabel = new HyperLabel(new __Symbol("rdbEtiketten"), "&Etiketten", "", "");
+		oDCtxt1 = Text("txt1", 105, 8, 136, 300, 20, "Vorlagen:");
+		oDClstVorlagen = new ListBox(this, 106, new Point(8, 158), new Dimension(300, 260));
+		oDClstVorlagen.HyperLabel = new HyperLabel(new __Symbol("lstVorlagen"), "", "", "");
+		oDCcusPreview = new ccImage(this, 107, new Point(320, 136), new Dimension(288, 282));
+		oDCcusPreview.HyperLabel = new HyperLabel(new __Symbol("cusPreview"), "", "", "");
+		oDCfixFilter = Text("fixFilter", 108, 8, 426, 600, 20, "");
+		oCCpshNeu = Button("pshNeu", 109, 8, 454, "&Neu");
+		oCCpshBearbeiten = Button("pshBearbeiten", 110, 112, 454, "&Bearbeiten");
+		oCCpshLoeschen = Button("pshLoeschen", 111, 216, 454, "&Löschen");
+		oCCpshDrucken = Button("pshDrucken", 112, 408, 454, "&Drucken");
+		oCCpshAbbrechen = Button("pshAbbrechen", 113, 512, 454, "&Abbrechen");
+		this.Caption = "Listen und Etiketten drucken";
+		this.Size = new Dimension(624, 520);
+	}
+
+	private FixedText Text(string cName, int nId, int x, int y, int nBreite, int nHoehe, string cText)
+	{
+		FixedText oFT = new FixedText(this, nId, new Point(x, y), new Dimension(nBreite, nHoehe), cText);
+		oFT.HyperLabel = new HyperLabel(new __Symbol(cName), cText, "", "");
+		return oFT;
+	}
+
+	private PushButton Button(string cName, int nId, int x, int y, string cText)
+	{
+		PushButton oPB = new PushButton(this, nId, new Point(x, y), new Dimension(96, 26), cText);
+		oPB.HyperLabel = new HyperLabel(new __Symbol(cName), cText, "", "");
+		return oPB;
+	}
+}
+
+namespace ps_biblio_library2
+{
+	/// <summary>
+	/// dlgDrucken{oOwner, oServer, cUnterPfad, lModal}: prints the rows of oServer (its aSelection when rows are marked)
+	/// with a template from the template folder (setting DIR_DRUCKVORLAGEN) plus cUnterPfad, e.g. "netOPAC\".
+	/// </summary>
+	public partial class dlgDrucken
+	{
+		private static readonly __Symbol DIR_DRUCKVORLAGEN = new __Symbol("DIR_DRUCKVORLAGEN");
+
+		[ClipperCallingConvention(new string[] { "oOwner", "oServer", "cUnterPfad", "lModal" })]
+		public dlgDrucken(params __Usual[] args) : base(Arg(args, 0), "dlgDrucken", IsLogic(Arg(args, 3)) ? Arg(args, 3) : (__Usual)true)
+		{
+			__Usual cUnter = Arg(args, 2);
+			oServer = __Usual.ToObject(Arg(args, 1)) as DataServer;
+			cUnterPfad = Vorlagenordner() + (IsString(cUnter) ? Pfad((string)cUnter) : "");
+			if (cUnterPfad.Length > 0 && !cUnterPfad.EndsWith(Path.DirectorySeparatorChar.ToString()))
+			{
+				cUnterPfad += Path.DirectorySeparatorChar;
+			}
+			aSelection = oServer != null && IsAccess(oServer, "aSelection") ? __Usual.ToObject(IVarGet(oServer, "aSelection")) as __Array : null;
+
+			if (oServer != null)
+			{
+				int nAnzahl = aSelection != null && aSelection.Length > 0 ? (int)aSelection.Length : (int)oServer.RecCount;
+				oDCfixFilter.Caption = aSelection != null && aSelection.Length > 0
+					? "Es werden die " + NTrim(nAnzahl) + " markierten Datensätze gedruckt."
+					: "Es werden alle " + NTrim(nAnzahl) + " Datensätze gedruckt.";
+			}
+			AktualisiereAnzeige();
+		}
+
+		// Ordner der Druckvorlagen: globale Einstellung DIR_DRUCKVORLAGEN (bzw. gleichnamiger INI-Eintrag), sonst
+		// "Druckvorlagen" neben dem Programm
+		private static string Vorlagenordner()
+		{
+			__Usual uDir = brirevex.Functions.GetGlobal(DIR_DRUCKVORLAGEN);
+			string cDir = IsString(uDir) ? AllTrim((string)uDir) : "";
+			if (cDir.Length == 0)
+			{
+				__Usual uIni = c.Functions.psQueryRTRegString("DIR_DRUCKVORLAGEN");
+				cDir = IsString(uIni) ? AllTrim((string)uIni) : "";
+			}
+			if (cDir.Length == 0)
+			{
+				cDir = Path.Combine(WorkDir(), "Druckvorlagen");
+			}
+			cDir = Pfad(cDir);
+			return cDir.EndsWith(Path.DirectorySeparatorChar.ToString()) ? cDir : cDir + Path.DirectorySeparatorChar;
+		}
+
+		// Pfadtrenner des Systems statt "\"
+		private static string Pfad(string cPfad)
+		{
+			return cPfad.Replace('\\', Path.DirectorySeparatorChar);
+		}
+
+		// Das Datenfenster, dessen Filter (filterGesetzt) und Server pshDrucken abfragt: der Besitzer (ps-biblio: ein
+		// dtaGeneral) oder, im netOPAC, der Ergebnisbereich (oDisplayPane) des Recherchefensters.
+		protected virtual object DatenFenster()
+		{
+			object oOwner = __Usual.ToObject(Owner);
+			if (!IsInstanceOf(oOwner, "dtaGeneral") && IsAccess(oOwner, "oDisplayPane"))
+			{
+				return __Usual.ToObject(IVarGet(oOwner, "oDisplayPane"));
+			}
+			return oOwner;
+		}
+
+		private static __Usual Arg(__Usual[] args, int i) => args != null && args.Length > i ? args[i] : __Usual._NIL;
+	}
+}
