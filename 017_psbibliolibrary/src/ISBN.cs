@@ -260,7 +260,7 @@ public ISBN(params __Usual[] args) {
 	}
 	string cInput = "";
 	if (!IsNil(cAnyISBN)) {
-		cInput = StrReplace(cAnyISBN,"-","",true);
+		cInput = StrReplace((string)cAnyISBN,"-","",true);
 		cInput = StrReplace(cInput," ","",true);
 		if (Len(cInput) == 13) {
 			if (isISBN13Valid(cInput)) {
@@ -289,7 +289,7 @@ public virtual string ISBN10toISBN13(__Usual cISBN) {
 	string cPruefziffer; 
 	string cHisbn; 
 	cISBN = AllTrim((string)cISBN);
-	cISBN = StrReplace(cISBN,"-","");
+	cISBN = StrReplace((string)cISBN,"-","");
 	if (Len(cISBN) != 10) {
 		_cLastError = "Keine gültige ISBN10";
 		return "";

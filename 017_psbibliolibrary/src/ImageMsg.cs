@@ -11,7 +11,7 @@ using static m;
 
 #pragma warning disable 219
 
-public class ImageMsg : ImageMsg_vo
+public partial class ImageMsg : ImageMsg_vo
 {
     [XSharp.Internal.ClipperCallingConvention(new string[] { "oEvent", "bmp" })]
     public override __Usual Expose([System.Runtime.CompilerServices.CompilerGenerated] params __Usual[] args)

@@ -3,7 +3,7 @@ using VO;
 
 #pragma warning disable 219
 
-public class ImageMsg_vo : dlgWindow
+public partial class ImageMsg_vo : dlgWindow
 {
     protected CustomControl oDCcusBmp;
 

@@ -1,6 +1,6 @@
 using XSharp;
 
-public class JsonArray {
+public class JsonArray : XSharp.VObject {
 	public virtual uint Size {
 		get {
 			return checked((uint)(XSharp.RT.Functions.ALen(this.aJsonValues)));

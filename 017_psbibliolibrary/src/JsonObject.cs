@@ -1,6 +1,6 @@
 using XSharp;
 
-public class JsonObject {
+public class JsonObject : XSharp.VObject {
 	protected __Array aStrKeys;
 	public virtual __Array AllKeys {
 		get {

@@ -905,7 +905,7 @@ public unsafe class JsonParser
 
 }
 
-public class JsonValue
+public class JsonValue : XSharp.VObject
 {
    internal const uint JSON_TYPESTRING      = 0;
    internal const uint JSON_TYPEINT         = 1;

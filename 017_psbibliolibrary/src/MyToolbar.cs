@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using XSharp;
+using MELVENOR;
 using XSharp.Internal;
 using static VOWin32APILibrary.Functions;
 

@@ -27,7 +27,7 @@ public class Window_external_class : Window
 				void* oBitmap = VOGUIClasses.Functions.DIBCreateFromFile(new __Psz(XSharp.Internal.CompilerServices.String2Psz((string)cBitmap, unmanagedPointers)));
 				if ((IntPtr)oBitmap != IntPtr.Zero)
 				{
-					VO._WINBITMAPINFO* pbm = VOGUIClasses.Functions.DIBGetInfo(oBitmap);
+					VO._WINBITMAPINFO* pbm = (VO._WINBITMAPINFO*)VOGUIClasses.Functions.DIBGetInfo(oBitmap);
 					int iWidth = (*pbm).bmiHeader.biWidth;
 					int iHeight = (*pbm).bmiHeader.biHeight;
 					int x = 80;

@@ -213,7 +213,7 @@ public class Z3950Pool : Pool
     }
 }
 
-public class z3950Server
+public class z3950Server : XSharp.VObject
 {
     protected __Array aArray;
     public bool lISBN_hyphernated;

@@ -101,7 +101,7 @@ public class ccImage2 : CustomControl
 		SelectObject(hDC, hOldBrush);
 		DeleteObject(hNullBrush);
 
-		BitBlt(hDC, iLeft, iTop, oDim.Width, oDim.Height, hDCBitmap, 0, 0, SRCCOPY);
+		BitBlt(hDC, iLeft, iTop, (int)oDim.Width, (int)oDim.Height, hDCBitmap, 0, 0, SRCCOPY);
 
 		// DC deselektieren
 		SelectObject(hDCBitmap, hOldBitmap);

@@ -9,7 +9,6 @@ using Lib = c.Functions;
 public class dbBenutzer : psAdoServer
 {
 	protected __Array aVormerkungenZurAbholung;
-	protected string cTableName;
 
 	public virtual __Usual historySpeichern
 	{

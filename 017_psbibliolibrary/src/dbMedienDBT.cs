@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
 using XSharp;
+using RT = XSharp.RT;
+using Core = XSharp.Core;
 using Microsoft.Win32;
 using Xs2Ado;
 

@@ -1,4 +1,5 @@
 using XSharp;
+using Core = XSharp.Core;
 using Microsoft.Win32;
 using Xs2Ado;
 

@@ -112,6 +112,7 @@ public partial class dlgNLeihverkehr
 	[ClipperCallingConvention(new string[] { "oOwner", "uExtra" })]
 	public override Usual PostInit(params Usual[] args)
 	{
+		aktualisiereFristen();
 		ladeMCODEs();
 		aZurueckgegebeneMedien = new __Array();
 		aPreviousStack = new __Array();
@@ -123,6 +124,31 @@ public partial class dlgNLeihverkehr
 		_oControlPane.oCCpshAusleihe.Disable();
 		SetEingabeModus(1);
 		return Usual._NIL;
+	}
+
+	// Rückgabe- und Verlängerungsdatum der Medientypen (MCODE.RDATUM/VERLDATUM) für heute: heute + FRIST bzw. VERLFRIST,
+	// wenn das gespeicherte Datum fehlt oder vergangen ist
+	public static void aktualisiereFristen()
+	{
+		Xs2Ado.AdoRecordSet oRS = dbAusleih.Abfrage("SELECT MCODE, FRIST, VERLFRIST, RDATUM, VERLDATUM FROM mcode WHERE ART='MC'");
+		var aAenderungen = new System.Collections.Generic.List<object[]>();
+		while (!oRS.EOF)
+		{
+			int nFrist = IsNumeric(oRS.FieldGet("FRIST")) ? (int)oRS.FieldGet("FRIST") : 0;
+			int nVerl = IsNumeric(oRS.FieldGet("VERLFRIST")) ? (int)oRS.FieldGet("VERLFRIST") : 0;
+			__Date dR = dbAusleih.AlsDatum(oRS.FieldGet("RDATUM")), dV = dbAusleih.AlsDatum(oRS.FieldGet("VERLDATUM"));
+			if ((nFrist > 0 && (dR.IsEmpty || dR < Today())) || (nVerl > 0 && (dV.IsEmpty || dV < Today())))
+			{
+				aAenderungen.Add(new object[] { nFrist > 0 && (dR.IsEmpty || dR < Today()) ? Today() + nFrist : dR,
+					nVerl > 0 && (dV.IsEmpty || dV < Today()) ? Today() + nVerl : dV, (int)oRS.FieldGet("MCODE") });
+			}
+			oRS.MoveNext();
+		}
+		oRS.Close();
+		foreach (object[] a in aAenderungen)
+		{
+			dbAusleih.Ausfuehren("UPDATE mcode SET RDATUM=?, VERLDATUM=? WHERE ART='MC' AND MCODE=?", a);
+		}
 	}
 
 	// die Liste der Medien des Ausleihers (Spalten wie AddMediumToListView sie füllt, Reihenfolge/Breiten aus der Registry)

@@ -3,7 +3,7 @@ using XSharp;
 using static XSharp.RT.Functions;
 using Functions = c.Functions;
 
-public class dlgNewHyperlink_vo : dlgWindow
+public unsafe partial class dlgNewHyperlink_vo : dlgWindow
 {
 	public sleSelnovio oDCsleHyperlink;
 	public VO.PushButton oCCpshSelectFile;

@@ -295,7 +295,7 @@ public class dlgRestore_vo : DialogWindow
     }
 }
 
-public class dlgWiederherstellenSelect_vo : dlgWindow
+public partial class dlgWiederherstellenSelect_vo : dlgWindow
 {
     protected ListBox oDC_libSicherungen;
     protected PushButton oCCpshOK;

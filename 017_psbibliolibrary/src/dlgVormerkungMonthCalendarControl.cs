@@ -1,5 +1,6 @@
 using VO;
 using XSharp;
+using Internal = XSharp.Internal;
 using static c.Functions;
 using static XSharp.RT.Functions;
 

@@ -14,6 +14,9 @@ using Functions = c.Functions;
 
 public class livMedienHistory : livStandard
 {
+    [ClipperCallingConvention(new string[] { "oOwner", "xID", "oPoint", "oDimension", "kStyle" })]
+    public livMedienHistory(params __Usual[] args) : base(args) { }
+
     [ClipperCallingConvention(new string[] { "oEvent" })]
     public override __Usual Dispatch(params __Usual[] args)
     {
@@ -76,6 +79,9 @@ public class livMedienHistory : livStandard
 
 public class livVormerkungen : livStandard
 {
+    [ClipperCallingConvention(new string[] { "oOwner", "xID", "oPoint", "oDimension", "kStyle" })]
+    public livVormerkungen(params __Usual[] args) : base(args) { }
+
     [ClipperCallingConvention(new string[] { "oEvent" })]
     public override __Usual Dispatch(params __Usual[] args)
     {
@@ -271,7 +277,7 @@ public class tabLeihhistorieMedium : tabWindow
 
 }
 
-public class dlgMedien_Duplizieren_vo : dlgStandard
+public unsafe class dlgMedien_Duplizieren_vo : dlgStandard
 {
 
     protected sleSelnovio oDCsleAnzahl;

@@ -1,5 +1,6 @@
 using VO;
 using XSharp;
+using Internal = XSharp.Internal;
 
 public class menShell : menShell_vo
 {

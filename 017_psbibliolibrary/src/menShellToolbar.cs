@@ -2,9 +2,10 @@ using brirevex;
 using VO;
 using VOWin32APILibrary;
 using XSharp;
+using MELVENOR;
 using XSharp.RT;
 
-public class menShellToolbar : MyToolbar
+public unsafe class menShellToolbar : MyToolbar
 {
 	public menShell _oMenu;
 

@@ -189,7 +189,7 @@ public class myCHttp : CHttp
 
         fixed (byte* pData = &aData[0])
         {
-            if (c.Functions.InternetQueryDataAvailable(this.hRequest, &nLen, 0u, 0u))
+            if (VOWin32APILibrary.Functions.InternetQueryDataAvailable(this.hRequest, &nLen, 0u, 0u))
             {
                 VOGUIClasses.Functions.ApplicationExec(1);
                 if (nLen > checked(this.dwBlocks * 2500u) && XSharp.RT.Functions.IsAssign(this.oOwner, "DOWNLOADSIZE"))

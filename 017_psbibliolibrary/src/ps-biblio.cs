@@ -8,7 +8,7 @@ using XSharp.Internal;
 using VO;
 
 
-public partial class dlgFehlerAnBelbevelSenden : dlgWindow
+public unsafe partial class dlgFehlerAnBelbevelSenden : dlgWindow
 {
     protected PushButton oCCpshSenden;
 
@@ -77,7 +77,7 @@ public partial class dlgFehlerAnBelbevelSenden : dlgWindow
 }
 
 
-public class dlgSchutzengel : dlgWindow
+public partial class dlgSchutzengel : dlgWindow
 {
     protected PushButton oCCpshOK;
 
@@ -292,7 +292,7 @@ public class FixedTextHyperlink : VO.FixedText
 }
 
 
-public class dlgMedienDownload_vo : dlgWindow
+public partial class dlgMedienDownload_vo : dlgWindow
 {
     protected FixedText oDC_fixFeedback;
 
@@ -456,7 +456,7 @@ public class InternetPool : Pool
 }
 
 
-public class Pool
+public unsafe class Pool
 {
     protected unsafe void* ptrMabFile;
 

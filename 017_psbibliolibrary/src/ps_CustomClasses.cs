@@ -106,8 +106,8 @@ public class cmbExSelnovio : VO.ComboBoxEx
             {
                 int hEdit = VOWin32APILibrary.Functions.SendMessage(hWnd, 1030u, 0u, 0);
                 VO._winRECT aRect;
-                VOWin32APILibrary.Functions.GetClientRect(hEdit, &aRect);
-                VOWin32APILibrary.Functions.SetWindowPos(hEdit, null, 0, 0, aRect.right, (int)value, 22u);
+                VOWin32APILibrary.Functions.GetClientRect((void*)hEdit, &aRect);
+                VOWin32APILibrary.Functions.SetWindowPos((void*)hEdit, (void*)null, 0, 0, aRect.right, (int)value, 22u);
             }
             else
             {

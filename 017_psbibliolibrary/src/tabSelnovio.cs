@@ -2,7 +2,7 @@ using System;
 using XSharp;
 using Functions = brirevex.Functions;
 
-public partial class tabSelnovio : VO.TabControl
+public unsafe partial class tabSelnovio : VO.TabControl
 {
 	/// <summary>
 	/// Only the caption field of a tab item is read or written.
@@ -175,7 +175,7 @@ public partial class tabSelnovio : VO.TabControl
 			// A NIL caption leaves the text unchanged and returns false.
 			if (!XSharp.RT.Functions.IsNil(cCaption) && __Usual.__InexactNotEquals((__Usual)"", cCaption))
 			{
-				Caption = XSharp.RT.Functions.StringAlloc((string)cCaption);
+				Caption = new XSharp.__Psz(XSharp.RT.Functions.StringAlloc((string)cCaption));
 				r.mask = TCIF_TEXT;
 				r.cchTextMax = 128;
 				r.pszText = Caption;
@@ -406,7 +406,7 @@ public partial class tabSelnovio : VO.TabControl
 		{
 			// The buffer holds 128 characters, so longer captions come back cut short. An unknown
 			// symbol returns "".
-			Caption = XSharp.RT.Functions.StringAlloc(XSharp.Core.Functions.Space(128u));
+			Caption = new XSharp.__Psz(XSharp.RT.Functions.StringAlloc(XSharp.Core.Functions.Space(128u)));
 			r.mask = TCIF_TEXT;
 			r.cchTextMax = 128;
 			r.pszText = Caption;

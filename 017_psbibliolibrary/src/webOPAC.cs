@@ -1,5 +1,6 @@
 using System;
 using XSharp;
+using Internal = XSharp.Internal;
 using static brirevex.Functions;
 using static XSharp.Core.Functions;
 using static XSharp.RT.Functions;

@@ -222,6 +222,7 @@ namespace VO
 						foreach (var f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
 						{
 							object v;
+							if (f.FieldType.IsPointer || !(f.FieldType.IsClass || f.FieldType.IsInterface || f.FieldType == typeof(__Usual))) continue; // Mono crashes reading pointer fields by reflection
 							try { v = f.GetValue(oParent); } catch { continue; }
 							if (v is __Usual u) v = __Usual.ToObject(u);
 							if (ReferenceEquals(v, this))

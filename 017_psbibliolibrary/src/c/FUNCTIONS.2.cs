@@ -20,7 +20,7 @@ namespace c
 			}
 		}
 
-		private static XSharp.__Usual ToSymbol(string name)
+		private static XSharp.__Symbol ToSymbol(string name)
 		{
 			return new XSharp.__Symbol(name);
 		}
@@ -210,7 +210,10 @@ namespace c
 
 			oBnumber = new dbBenutzer();
 			oBnumber.SetOrder("BNUMMER");
-			oBnumber.Seek(cBNummer);
+			if ((bool)oBnumber.Seek(XSharp.Core.Functions.AllTrim(cBNummer ?? "")) && XSharp.Core.Functions.AllTrim((string)oBnumber.FIELDGET("BNUMMER")) == XSharp.Core.Functions.AllTrim(cBNummer ?? ""))
+			{
+				cName = (string)oBnumber.getName();
+			}
 			oBnumber.Close();
 			return cName;
 		}

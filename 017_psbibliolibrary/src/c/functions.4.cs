@@ -4,7 +4,6 @@ using System.Linq;
 using VO;
 using XSharp;
 using XSharp.Internal;
-using XSharp.RDD.Support;
 using static XSharp.RT.Functions;
 using static XSharp.Core.Functions;
 
@@ -18,7 +17,7 @@ namespace c
     /// Implements the <see cref="System.Object" />
     /// </summary>
     /// <seealso cref="System.Object" />
-    public static partial class Functions
+    public static unsafe partial class Functions
     {
         /// <summary>
         /// Psnew error handler.

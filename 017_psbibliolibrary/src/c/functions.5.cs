@@ -224,10 +224,10 @@ namespace c
             shB.hWnd = oWindow.Handle();
             shB.wFunc = VOWin32APILibrary.Functions.FO_COPY;
             cBuff = cSrc + "\0";
-            shB.pFrom = XSharp.RT.Functions.StringAlloc(cBuff);
+            shB.pFrom = new XSharp.__Psz(XSharp.RT.Functions.StringAlloc(cBuff));
             cBuff = cDest + "\0";
-            shB.pTo = XSharp.RT.Functions.StringAlloc(cBuff);
-            shB.lpszProgressTitle = XSharp.RT.Functions.StringAlloc("Kopiere...");
+            shB.pTo = new XSharp.__Psz(XSharp.RT.Functions.StringAlloc(cBuff));
+            shB.lpszProgressTitle = new XSharp.__Psz(XSharp.RT.Functions.StringAlloc("Kopiere..."));
             if (VOWin32APILibrary.Functions.SHFileOperation(&shB) != 0)
             {
                 isOK = false;

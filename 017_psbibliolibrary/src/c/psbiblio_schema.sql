@@ -141,6 +141,30 @@ CREATE TABLE benutzer (
   NACHNAME varchar(80),
   VORNAME varchar(80),
   KLASSE varchar(20),
+  -- issue 12 (loan desk, reader records): the reader's columns the loan desk and dbBenutzer use
+  DTITEL varchar(30),
+  STRASSE varchar(80),
+  PLZ varchar(10),
+  ORT varchar(60),
+  GEBDAT date,
+  GENUS char(1),
+  BEMERKUNG varchar(250),
+  KONTO decimal(10,2) DEFAULT 0,
+  SPERRUNG int DEFAULT 0,
+  SPRDATUM date,
+  HISTORY bit DEFAULT 0,
+  NOLEIHGEB bit DEFAULT 0,
+  NOMAHNGEB bit DEFAULT 0,
+  NOMAHNUNG bit DEFAULT 0,
+  NOJGEB bit DEFAULT 0,
+  JGBEZAHLT bit DEFAULT 0,
+  ERMAESSIGT bit DEFAULT 0,
+  AUS_FREQ int DEFAULT 0,
+  AUS_FREQ2 int DEFAULT 0,
+  LDATUM date,
+  ANMDATUM date,
+  GEAE_AM datetime,
+  GEAE_DURCH varchar(30),
   RECID int AUTO_INCREMENT PRIMARY KEY
 );
 
@@ -159,6 +183,9 @@ CREATE TABLE ausleih (
   GEPL_MAHNDAT2 date,
   GEPL_MAHNDAT3 date,
   GEPL_SPERRDAT date,
+  -- issue 12 (loan desk): media code of the loan, number of renewals
+  MEDCODE int,
+  ANZ_VERL int DEFAULT 0,
   RECID int AUTO_INCREMENT PRIMARY KEY
 );
 
@@ -254,5 +281,41 @@ CREATE TABLE emails (
   CHANGED_UM varchar(8),
   SEND_AM date,
   SEND_UM varchar(8),
+  RECID int AUTO_INCREMENT PRIMARY KEY
+);
+
+-- ---------------------------------------------------------------- issue 12: loan desk, reader accounts, history
+-- Fees and payments of a reader (VORGANG 1 loan fee, 3 reservation fee, 4 renewal, 5 deposit, 6 charge, 7 overdue fee,
+-- 11 annual fee; GEBUEHR is negative for a charge), the loan history, the day counters and the age ratings (FSK).
+CREATE TABLE gebuehren (
+  BNUMMER varchar(20) NOT NULL,
+  DATUM datetime,
+  VORGANG int,
+  GEBUEHR decimal(10,2) DEFAULT 0,
+  MNUMMER varchar(20),
+  KONTONEU decimal(10,2) DEFAULT 0,
+  KOMMENTAR varchar(250),
+  RECID int AUTO_INCREMENT PRIMARY KEY
+);
+
+CREATE TABLE history (
+  BNUMMER varchar(20) NOT NULL,
+  MNUMMER varchar(20) NOT NULL,
+  ADATUM date,
+  RDATUM datetime,
+  RECID int AUTO_INCREMENT PRIMARY KEY
+);
+
+CREATE TABLE statist (
+  ATAG date NOT NULL,
+  MAUS int DEFAULT 0,
+  BAUS int DEFAULT 0,
+  RECID int AUTO_INCREMENT PRIMARY KEY
+);
+
+CREATE TABLE fsk (
+  ID int NOT NULL,
+  MINALTER int DEFAULT 0,
+  BESCHREIB varchar(60),
   RECID int AUTO_INCREMENT PRIMARY KEY
 );

@@ -1062,7 +1062,8 @@ namespace solreTor.bBrowser
 
 		~bBrowser()
 		{
-			this.Destruct();
+			// an error on the finalizer thread would end the process
+			try { this.Destruct(); } catch (System.Exception) { }
 		}
 
 	}

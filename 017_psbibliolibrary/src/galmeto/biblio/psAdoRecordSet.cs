@@ -278,7 +278,7 @@ namespace galmeto.biblio                 // namespace galmeto.biblio
             }
 
             if ( !lNoData )
-                value = this.get_Collect( cField );
+                value = this[cField];
 
             if ( !IsNil( value ) )                       // not NIL
             {
