@@ -66,6 +66,7 @@ namespace Tests
 			var owner = new Owner { Size = new VO.Dimension(400, 300) };
 			void* h = owner.Handle();
 			VO._winMSG msg;
+			while (W32.PeekMessage(&msg, null, 0, 0, 1)) { }   // what other windows left in the queue
 
 			W32.PostMouseMessage(h, WM_LBUTTONDOWN, 80, 60);
 			W32.PostMouseMessage(h, WM_MOUSEMOVE, 50, 40);

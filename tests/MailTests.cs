@@ -1,3 +1,4 @@
+extern alias app009;
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -6,6 +7,12 @@ using MailKit.Net.Pop3;
 using MimeKit;
 using PS_BIBLIO_Library_C_Sharp;
 using Xunit;
+using dlgEMail = app009::dlgEMail;
+using Email_Kunde = app009::Email_Kunde;
+using rtfEmail = app009::rtfEmail;
+using winRichEdit = app009::winRichEdit;
+using htmlFile = app009::htmlFile;
+using AppMail = app009::App.Mail.Functions;
 
 namespace Tests
 {
@@ -85,7 +92,8 @@ namespace Tests
 		{
 			Servers();
 			string subject = Subject("Ohne Anmeldung");
-			psMail.SendMail("127.0.0.1", SmtpPort, 0, "", "", "bibliothek@example.org", "", new[] { "leser@example.org" }, new string[0], new string[0], subject, "Text");
+			string[] none = c.Functions.XSStringArray2CSStringArray(null);	// what 009 SendMailDirekt passes for an empty CC/BCC
+			psMail.SendMail("127.0.0.1", SmtpPort, 0, "", "", "bibliothek@example.org", "", new[] { "leser@example.org" }, none, none, subject, "Text");
 			MimeMessage m = Fetch(subject);
 			Assert.NotNull(m);
 			Assert.Empty(m.Cc);
@@ -141,6 +149,163 @@ namespace Tests
 				Environment.SetEnvironmentVariable("PATH", path);
 				Environment.SetEnvironmentVariable("THUNDERBIRD_OUTBOX", null);
 			}
+		}
+	}
+
+	// Issue 11, the e-mail explorer (009_App): L18 compose/queue/send through each transport that runs here, group mail with
+	// placeholders, L19 text blocks and autocorrect (belvevik.ini), L20 HTML report, L21 helpers. Working folder and database
+	// are the test's own; the mail setup INI points at the local servers.
+	public class MailExplorerTests : IDisposable
+	{
+		static readonly string Db = "mail_t" + Guid.NewGuid().ToString("N").Substring(0, 8);
+		static bool dbMade;
+		readonly string dir = Path.Combine(Path.GetTempPath(), "mail-explorer-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+		readonly string oldDir = Environment.CurrentDirectory;
+
+		public MailExplorerTests()
+		{
+			Directory.CreateDirectory(Path.Combine(dir, "ZIP\\"));	// the setup's ZipPath "ZIP" (GetPath adds a backslash)
+			Environment.CurrentDirectory = dir;
+			VO.Screen.Reset();
+			VO.Screen.Input = new StringReader("");
+			VO.Screen.Output = new StringWriter();
+			brirevex.Functions.AddGlobal(new XSharp.__Symbol("DBDIR"), dir + "/");
+			brirevex.Functions.AddGlobal(new XSharp.__Symbol("PSBIBLIO_E_MAIL_GLOBAL_INI"), Path.Combine(dir, "mail.ini"));
+		}
+
+		public void Dispose()
+		{
+			Environment.CurrentDirectory = oldDir;
+			VO.Screen.Input = null;
+			VO.Screen.Output = null;
+		}
+
+		// database (created once) and mail setup; server "127.0.0.1[:port]", Mode, Pop3 as the INI holds them
+		void Setup(string server, int mode = 0, string pop3 = "", bool mapi = false)
+		{
+			string lokal = "[LOCAL_MACHINE]\r\nSQL_DATENBANKSERVER=127.0.0.1\r\nSQL_AUTH_MODUS=1\r\nSQL_VerwendeServer=1\r\nSQL_DATENBANKNAME=";
+			if (!dbMade)
+			{
+				File.WriteAllText("psbiblio_lokal.ini", lokal + "\r\n");
+				c.Functions.GetIniGlobals();
+				Assert.True(c.Functions.createDatabase(Db));
+				dbMade = true;
+			}
+			File.WriteAllText("psbiblio_lokal.ini", lokal + Db + "\r\n");
+			c.Functions.GetIniGlobals();
+			Assert.False(c.Functions.getAdoConnection().IsNil);
+			File.WriteAllText("mail.ini", "[Setup]\r\nZipPath=ZIP\r\nUseMAPI=" + (mapi ? 1 : 0) + "\r\n[User]\r\nName=Stadtbuecherei\r\nAddress=bibliothek@example.org\r\n"
+				+ "[Server]\r\nServerName=" + server + "\r\n[Authentication]\r\nLogSmtp=1\r\nMode=" + mode + "\r\nPort=" + MailTests.SmtpPort + "\r\nPop3=" + pop3
+				+ "\r\nUser=" + MailTests.User + "\r\nPassword=" + c.Functions.PSCrypt(MailTests.Password) + "\r\n");
+		}
+
+		static string Modus(dlgEMail d, XSharp.__Usual rec) { d.DbEmails.BookMark = rec; return ((string)d.DbEmails.FIELDGET(new XSharp.__Symbol("MODUS"))).Trim(); }
+
+		[Fact]
+		public void L18_ComposeQueueSend_MailKitWithZippedAttachment_MovesToSent()
+		{
+			MailTests.Servers();
+			Setup("127.0.0.1");
+			File.WriteAllText("Mahnliste.txt", "Meier, 3 Bücher");
+			var d = new dlgEMail();
+			string subject = "Mahnliste " + Guid.NewGuid().ToString("N").Substring(0, 8);
+			Assert.True((bool)d.CreateEmail("leser1@example.org, leser2@example.org", "", "", subject, "Anbei die Liste.", "Mahnliste.txt", true));
+			XSharp.__Usual rec = d.DbEmails.BookMark;
+			Assert.Equal("0", Modus(d, rec));
+
+			Assert.True((bool)d.Send(new XSharp.__Array(new XSharp.__Usual[] { rec })));
+			MimeMessage m = MailTests.Fetch(subject);
+			Assert.NotNull(m);
+			Assert.Equal(2, m.To.Count);
+			Assert.Contains("Anbei die Liste.", m.TextBody);
+			Assert.EndsWith(".ZIP", m.Attachments.OfType<MimePart>().Single().FileName);
+			Assert.Equal("1", Modus(d, rec));
+		}
+
+		[Fact]
+		public void L18_GroupMail_VoSmtpWithAuthLoginAfterPop_FillsPlaceholders()
+		{
+			MailTests.Servers();
+			Setup("127.0.0.1:" + MailTests.SmtpPort, 1, "127.0.0.1:" + MailTests.Pop3Port);
+			var d = new dlgEMail();
+			string subject = "Rundschreiben " + Guid.NewGuid().ToString("N").Substring(0, 8);
+			d.CreateEmail("", "", "", subject, "&Kopf\r\n&SGAnrede &Name,\r\nIhre Bücherei in &Ort. (&NurAnrede)", "", false);
+			var kunde = new Email_Kunde { EMail = "meier@example.org",
+				Variables = new XSharp.__Array(new XSharp.__Usual[] { "Stadtbücherei Musterstadt", "Sehr geehrte Frau", "Sehr geehrte", "Frau", "Musterstadt", "Meier" }) };
+
+			Assert.True(d.SendMailToGroup(kunde));
+			MimeMessage m = MailTests.Fetch(subject);
+			Assert.NotNull(m);
+			Assert.Equal("meier@example.org", m.To.Mailboxes.Single().Address);
+			Assert.Contains("Sehr geehrte Frau Meier,", m.TextBody);
+			Assert.Contains("Ihre Bücherei in Musterstadt. (Frau)", m.TextBody);
+			string log = File.ReadAllText(Path.Combine(dir, "SMTPTransaction.log"));
+			Assert.Contains("[tx] AUTH LOGIN", log);
+			Assert.Contains("[rx] 235", log);
+			Assert.Single((XSharp.__Array)kunde.Emails);
+		}
+
+		[Fact]
+		public void L18_SendThroughOutlook_WhenTheSetupSaysMapi()
+		{
+			Setup("127.0.0.1", mapi: true);
+			string outbox = Path.Combine(dir, "outlook");
+			Environment.SetEnvironmentVariable("OUTLOOK_OUTBOX", outbox);
+			try
+			{
+				var d = new dlgEMail();
+				d.CreateEmail("leser@example.org", "kopie@example.org", "", "Über Outlook", "Text", "", false);
+				XSharp.__Usual rec = d.DbEmails.BookMark;
+				Assert.True((bool)d.Send(new XSharp.__Array(new XSharp.__Usual[] { rec })));
+				string eml = File.ReadAllText(Directory.GetFiles(outbox, "*.eml").Single());
+				Assert.Contains("To: leser@example.org", eml);
+				Assert.Contains("CC: kopie@example.org", eml);
+				Assert.Equal("1", Modus(d, rec));
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("OUTLOOK_OUTBOX", null);
+			}
+		}
+
+		[Fact]
+		public void L19_Editor_TextBlocksAndAutocorrectFromBelvevikIni()
+		{
+			var owner = new VO.DialogWindow(XSharp.__Usual._NIL, "dlgTest", false);
+			var rtf = new rtfEmail(owner, 1, new VO.Point(0, 0), new VO.Dimension(200, 100));
+			var bar = new winRichEdit(XSharp.__Usual._NIL, rtf);
+			Assert.True(File.Exists(Path.Combine(VOWin32APILibrary.Functions.WindowsDirectory, "belvevik.ini")));	// defaults, written on first use
+			XSharp.__Array ac = bar.ACItems;
+			Assert.Equal("MFG", (string)((XSharp.__Array)ac[0])[0]);
+			bar.paste_wcr("MfG", ((XSharp.__Array)ac[0])[1], false);
+			Assert.Contains("Mit freundlichen Grüßen", (string)rtf.TextValue);
+		}
+
+		[Fact]
+		public void L20_HtmlReport_IsWrittenToItsFile()
+		{
+			var h = new htmlFile(Path.Combine(dir, "bericht.htm"));
+			h.WriteHeader("Ausleihen");
+			h.WriteTitle("Heute");
+			h.WriteTableHeader();
+			h.WriteTableRow(new XSharp.__Array(new XSharp.__Usual[] { new XSharp.__Array(new XSharp.__Usual[] { "Meier", 100 }) }), false);
+			h.WriteTableFooter();
+			h.WriteFooter();
+			Assert.True(h.Close());
+			string html = File.ReadAllText(Path.Combine(dir, "bericht.htm"));
+			Assert.StartsWith("<html>", html);
+			Assert.Contains("<td width=100><p>Meier</p>", html);
+			Assert.EndsWith("</html>\r\n", html);
+		}
+
+		[Fact]
+		public void L21_Helpers_DbfTableAndValidFileName()
+		{
+			Assert.True(AppMail.CreateDatei(dir + "/", "PRIO"));
+			var db = new VO.DbServer(Path.Combine(dir, "prio.dbf"));
+			Assert.Equal(4, (int)db.FCount);
+			db.Close();
+			Assert.Equal("Liste_2024_01_.txt", AppMail.CreateValidFilename("Liste:2024/01?.txt"));
 		}
 	}
 }

@@ -1,6 +1,3 @@
-// Compiled once tests/Tests.csproj references 002_Exe and 017_psbibliolibrary (they do not build yet): define NETOPAC_START_TESTS
-// or drop this #if then.
-#if NETOPAC_START_TESTS
 using System;
 using System.IO;
 using VO;
@@ -199,7 +196,7 @@ namespace Tests
 			string screen;
 			try
 			{
-				screen = Run("windows\nactivate 1\nshow\ntimer\nquit\n", () => netOpac.Exe.Functions.Start());
+				screen = Run("windows\nactivate netOPAC 1.0h\nshow\ntimer\nquit\n", () => netOpac.Exe.Functions.Start());
 			}
 			finally
 			{
@@ -221,4 +218,3 @@ namespace Tests
 		}
 	}
 }
-#endif

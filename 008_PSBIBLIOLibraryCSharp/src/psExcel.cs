@@ -2,6 +2,7 @@ using ADODB;
 using ClosedXML.Excel;
 using System.Data;
 using System.Data.OleDb;
+using System.Linq;
 
 namespace PS_BIBLIO_Library_C_Sharp
 {
@@ -30,8 +31,9 @@ namespace PS_BIBLIO_Library_C_Sharp
 
             if (recordset != null)
             {
-                OleDbDataAdapter adapter = new OleDbDataAdapter();
-                adapter.Fill(dataTable, recordset);
+                // The ADO stand-in's recordset is no COM object, which OleDbDataAdapter.Fill needs: copy its columns and remaining rows as Fill does.
+                foreach (Xs2Ado.Ado.Field f in recordset.Fields) dataTable.Columns.Add(f.Name, typeof(object));
+                for (; !recordset.EOF; recordset.MoveNext()) dataTable.Rows.Add(recordset.Fields.Cast<Xs2Ado.Ado.Field>().Select(f => f.Value).ToArray());
             }
 
             return dataTable;

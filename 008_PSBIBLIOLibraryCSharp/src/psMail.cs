@@ -12,7 +12,7 @@ namespace PS_BIBLIO_Library_C_Sharp
                                     string username, string password,
                                     string fromEmail, string fromName,
                                     string[] toEmail, string[] ccEmail, string[] bccEmail,
-                                    string subject, string body)
+                                    string subject, string body, string[] attachments = null)
         {
             // see https://stackoverflow.com/questions/21998598/sending-email-using-mailkit
             var message = new MimeMessage();
@@ -26,6 +26,13 @@ namespace PS_BIBLIO_Library_C_Sharp
             message.Subject = subject;
 
             message.Body = new TextPart("plain") { Text = body };
+            if (attachments != null && attachments.Length > 0) // the files go along as MIME attachments
+            {
+                var builder = new BodyBuilder { TextBody = body };
+                foreach (var file in attachments)
+                    builder.Attachments.Add(file);
+                message.Body = builder.ToMessageBody();
+            }
 
             using (var client = new SmtpClient())
             {
@@ -41,7 +48,8 @@ namespace PS_BIBLIO_Library_C_Sharp
                 {
                     client.Connect(smtpServer, nPort, MailKit.Security.SecureSocketOptions.None);
                 }
-                client.Authenticate(username, password);
+                if (!string.IsNullOrEmpty(username)) // a relay without authentication gets no AUTH
+                    client.Authenticate(username, password);
                 client.Send(message);
                 client.Disconnect(true);
             }

@@ -4,7 +4,7 @@ using VO;
 using RT = XSharp.RT.Functions;
 using Core = XSharp.Core.Functions;
 
-public class CSmtpStandard : CSMTPAuthentication
+public partial class CSmtpStandard : CSMTPAuthentication
 {
     protected dlgEMail _oDlg;
     protected uint _nBytes;

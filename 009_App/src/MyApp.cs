@@ -11,6 +11,7 @@ public class MyApp : VO.App
         SetDeleted(true);
         SetExclusive(false);
         brirevex.Functions.AddGlobal(ResourceSymbols._dbdir,@"C:\TEMP\BIBTEST8\DATENBANKEN\");
+        brirevex.Functions.AddGlobal(ResourceSymbols._psbiblio_e_mail_global_ini, brirevex.Functions.GetGlobal(ResourceSymbols._dbdir) + "psbiblio_e_mail_global.ini");
 
         XSharp.RT.Functions.Set(XSharp.Set.Epoch, 1925);
         SetDateCountry( 5);

@@ -142,6 +142,8 @@ public class dlgSizeableTabMain : dlgSizeable
         __Symbol oSymTab;
         string cCaptionTemp = "";
         uint dwID;
+        VO.HyperLabel oHyperLabel;      // locals of the method (not the window's caption and HyperLabel)
+        string cCaption;
 
 
         nStartLine = (uint)_oTabControl.TabCount;
@@ -162,22 +164,22 @@ public class dlgSizeableTabMain : dlgSizeable
                 oSymTab = _oTabControl.__GetSymbolFromIndex((int)(nLine - 1));
                 cCaptionTemp = (string)_oTabControl.GetTabText(oSymTab);
 
-                this.oHyperLabel = (VO.HyperLabel)__Usual.ToObject(RT.Send(this.Menu, "hyperLabel", dwID));
+                oHyperLabel = (VO.HyperLabel)__Usual.ToObject(RT.Send(this.Menu, "hyperLabel", dwID));
                 RT.Send(this.Menu, "unregisterItem", dwID);
                 if (nLine == 10)
                 {
-                    this.cCaption = "\tALT+0";
+                    cCaption = "\tALT+0";
                 }
                 else if (nLine < 10)
                 {
-                    this.cCaption = "\tALT+" + RT.NTrim(nLine);
+                    cCaption = "\tALT+" + RT.NTrim(nLine);
                 }
                 else
                 {
-                    this.cCaption = "";
+                    cCaption = "";
                 }
-                RT.Send(this.Menu, "registerItem", dwID, new __Usual((object)new VO.HyperLabel(this.oHyperLabel.NameSym, "Lasche &" + RT.NTrim(nLine) + ": " +
-                    Core.AllTrim(Core.SubStr2(cCaptionTemp, Core.At(":", cCaptionTemp) + 1)) + this.cCaption,
+                RT.Send(this.Menu, "registerItem", dwID, new __Usual((object)new VO.HyperLabel(oHyperLabel.NameSym, "Lasche &" + RT.NTrim(nLine) + ": " +
+                    Core.AllTrim(Core.SubStr2(cCaptionTemp, Core.At(":", cCaptionTemp) + 1)) + cCaption,
                     _oTabControl.GetTipText(oSymTab))));
             }
         }

@@ -4,7 +4,7 @@ using VO;
 using RT = XSharp.RT.Functions;
 using Core = XSharp.Core.Functions;
 
-public class dlgEMail_EMail : dlgEMail_EMail_vo
+public partial class dlgEMail_EMail : dlgEMail_EMail_vo
 {
     [ClipperCallingConvention(new string[] { "oEvent" })]
     public override __Usual ButtonClick(params __Usual[] args)
@@ -181,7 +181,7 @@ public class dlgEMail_EMail : dlgEMail_EMail_vo
     {
         if (Write())
         {
-            RT.Send(this.Owner, "Send", (__Usual)new __Array(new __Usual[] { RT.IVarGet(__Usual.ToObject(RT.IVarGet(__Usual.ToObject(this.Owner), "DbEmails")), "recno") }));
+            RT.Send(this.Owner, "Send", (__Usual)new __Array(new __Usual[] { RT.IVarGet(__Usual.ToObject(RT.IVarGet(__Usual.ToObject(this.Owner), "DbEmails")), "bookmark") }));
             Empty();
         }
     }
@@ -317,7 +317,7 @@ public class dlgEMail_EMail : dlgEMail_EMail_vo
     }
 }
 
-public class dlgEMail_Postausgang : dlgEMail_ListRtf
+public partial class dlgEMail_Postausgang : dlgEMail_ListRtf
 {
     public virtual void SendMarkedItems()
     {
@@ -362,7 +362,7 @@ public class dlgEMail_Postausgang : dlgEMail_ListRtf
     }
 }
 
-public class dlgEMail_Gesendet : dlgEMail_ListRtf
+public partial class dlgEMail_Gesendet : dlgEMail_ListRtf
 {
     public virtual void MoveToOutbox()
     {
@@ -380,7 +380,7 @@ public class dlgEMail_Gesendet : dlgEMail_ListRtf
     }
 }
 
-public class dlgEMail_Geloescht : dlgEMail_ListRtf
+public partial class dlgEMail_Geloescht : dlgEMail_ListRtf
 {
     public virtual void Delete()
     {
@@ -439,7 +439,7 @@ public class dlgEMail_Geloescht : dlgEMail_ListRtf
     }
 }
 
-public class dlgEMail_Entwuerfe : dlgEMail_ListRtf
+public partial class dlgEMail_Entwuerfe : dlgEMail_ListRtf
 {
     public virtual void MoveToOutbox()
     {
@@ -452,7 +452,7 @@ public class dlgEMail_Entwuerfe : dlgEMail_ListRtf
     }
 }
 
-public class dlgEMail_Uebersicht : dlgEMail_ListRtf
+public partial class dlgEMail_Uebersicht : dlgEMail_ListRtf
 {
     [ClipperCallingConvention(new string[] { "oOwner" })]
     public dlgEMail_Uebersicht(params __Usual[] args) : base(args)

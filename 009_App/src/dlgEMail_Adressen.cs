@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using XSharp;
 using VO;
 
-public class dlgEMail_Adressen : dlgEMail_Adressen_vo
+public partial class dlgEMail_Adressen : dlgEMail_Adressen_vo
 {
     public virtual __Array AllItems
     {

@@ -1,4 +1,4 @@
-public class dlgEMail_Adressen_vo : dlgSizeableTab {
+public partial class dlgEMail_Adressen_vo : dlgSizeableTab {
 	protected livStandard oDClivItems ;
 	protected chkStandard oDCchkBody ;
 }

@@ -5,7 +5,7 @@ using VO;
 /// Compose dialog controls. AN, CC, BCC and EINFUEGEN each pair a label and an edit field with a
 /// push button.
 /// </summary>
-public class dlgEMail_EMail_vo : dlgSizeableTab
+public partial class dlgEMail_EMail_vo : dlgSizeableTab
 {
     protected txtStandard oDCtxtAn;
     protected sleStandard oDCAN;

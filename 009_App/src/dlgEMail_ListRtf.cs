@@ -6,7 +6,7 @@ using Xs2Ado;
 using RT = XSharp.RT.Functions;
 using Win32 = VOWin32APILibrary.Functions;
 
-public class dlgEMail_ListRtf : dlgEMail_ListRtf_vo
+public partial class dlgEMail_ListRtf : dlgEMail_ListRtf_vo
 {
 	private const uint SWP_NOMOVE = 0x0002;
 	private const uint SWP_NOZORDER = 0x0004;
@@ -351,7 +351,7 @@ public class dlgEMail_ListRtf : dlgEMail_ListRtf_vo
 		{
 			for (i = nEntries; i >= 1; i--)
 			{
-				oDb.RecNo = RT.Send(oAll[(int)i - 1], "getValue", ResourceSymbols.To);
+				oDb.BookMark = RT.Send(oAll[(int)i - 1], "getValue", ResourceSymbols.To);
 
 				if (!(bool)oDb.EoF && (bool)oDb.NetRLock())
 				{

@@ -4,7 +4,7 @@ using VO;
 /// <summary>
 /// Mail list dialog with a list view, a count text, a progress bar and a rich edit control.
 /// </summary>
-public class dlgEMail_ListRtf_vo : dlgSizeableTab
+public partial class dlgEMail_ListRtf_vo : dlgSizeableTab
 {
     protected livEMail oDClivEmails;
     protected txtStandard oDCtxtEmails;

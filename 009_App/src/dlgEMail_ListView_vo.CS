@@ -1,3 +1,3 @@
-public class dlgEMail_ListView_vo : dlgSizeableTab {
+public partial class dlgEMail_ListView_vo : dlgSizeableTab {
 	protected livStandard oDClivItems ;
 }

@@ -2,7 +2,7 @@ using System.Windows.Forms;
 using XSharp;
 using VO;
 
-public class dlgEMail_Setup : dlgEMail_Setup_vo
+public partial class dlgEMail_Setup : dlgEMail_Setup_vo
 {
     #region Access
 

@@ -5,7 +5,7 @@ using VO;
 /// Mail setup dialog for the sending method, account, server, port and encryption. Choosing an
 /// encryption radio button rewrites the port field.
 /// </summary>
-public class dlgEMail_Setup_vo : dlgSizeableTab
+public partial class dlgEMail_Setup_vo : dlgSizeableTab
 {
     protected VO.RadioButton oCCrdbMapi;
     protected VO.RadioButton oCCrdbDirekt;

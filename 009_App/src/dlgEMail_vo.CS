@@ -1,6 +1,6 @@
 using VO;
 
-public class dlgEMail_vo : dlgSizeableTabMain {
+public partial class dlgEMail_vo : dlgSizeableTabMain {
 	protected tabStandard oDCtabControl ;
 	protected txtStandard oDCtxtSending ;
 	protected PushButton oCCpsh1 ;

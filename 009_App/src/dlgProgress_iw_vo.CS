@@ -1,6 +1,6 @@
 using VO;
 
-public class dlgProgress_iw_vo : dlgWindow {
+public partial class dlgProgress_iw_vo : dlgWindow {
 
 	protected FixedText oDCtxtAVI ;
 	protected FixedText oDCtxtFeedback ;

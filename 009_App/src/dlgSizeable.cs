@@ -3,7 +3,7 @@ using VO;
 using Rt = XSharp.RT.Functions;
 using Win32 = VOWin32APILibrary.Functions;
 
-public class dlgSizeable : dlgWindow
+public partial class dlgSizeable : dlgWindow
 {
     private const int WM_SIZING = 0x0214;
     private const int WMSZ_RIGHT = 2;
@@ -53,22 +53,22 @@ public class dlgSizeable : dlgWindow
             {
                 if (Rt.InList(dwCode, WMSZ_BOTTOMRIGHT, WMSZ_RIGHT, WMSZ_TOPRIGHT))
                 {
-                    pRect->right = checked(pRect->left + _oMinSize.Width);
+                    pRect->right = checked(pRect->left + (int)_oMinSize.Width);
                 }
                 else
                 {
-                    pRect->left = checked(pRect->right - _oMinSize.Width);
+                    pRect->left = checked(pRect->right - (int)_oMinSize.Width);
                 }
             }
             if (checked(pRect->bottom - pRect->top) < _oMinSize.Height)
             {
                 if (Rt.InList(dwCode, WMSZ_TOP, WMSZ_TOPLEFT, WMSZ_TOPRIGHT))
                 {
-                    pRect->top = checked(pRect->bottom - _oMinSize.Height);
+                    pRect->top = checked(pRect->bottom - (int)_oMinSize.Height);
                 }
                 else
                 {
-                    pRect->bottom = checked(pRect->top + _oMinSize.Height);
+                    pRect->bottom = checked(pRect->top + (int)_oMinSize.Height);
                 }
             }
             Rt.MemFree((System.IntPtr)pRect);

@@ -7,7 +7,7 @@ using Win32 = VOWin32APILibrary.Functions;
 using Cavo = brirevex.Functions;
 using InetFn = VOInternetClasses.Functions;
 
-public class dlgEMail : dlgEMail_vo
+public partial class dlgEMail : dlgEMail_vo
 {
     private const uint idMnTop = 4711u;
     private const uint WM_SYSCOMMAND = 0x0112u;
@@ -217,8 +217,9 @@ public class dlgEMail : dlgEMail_vo
         string csTemp;
 
         csTemp = XsCore.Space(144u);									// Mindestgröße
-        Win32.GetTempFileName(new __Psz(_oSetup.ZipPath), MapiStrings.TempFilePrefix, 0u, new __Psz(csTemp));
-        csTemp = XsCore.Trim(csTemp);
+        __Psz pszTemp = new __Psz(csTemp);                          // der Puffer, in den der Name geschrieben wird
+        Win32.GetTempFileName(new __Psz(_oSetup.ZipPath), MapiStrings.TempFilePrefix, 0u, pszTemp);
+        csTemp = XsCore.Trim(pszTemp.ToString());
 
         return csTemp;
     }
@@ -245,6 +246,14 @@ public class dlgEMail : dlgEMail_vo
                 if (XsCore.File(cZipFile))
                 {
                     Win32.DeleteFile(new __Psz(cZipFile));
+                }
+                // die Dateien in die Zip-Datei packen
+                using (var oZip = System.IO.Compression.ZipFile.Open(cZipFile, System.IO.Compression.ZipArchiveMode.Create))
+                {
+                    foreach (__Usual cFile in InetFn.__StrList2Array(cFiles, ", "))
+                    {
+                        System.IO.Compression.ZipFileExtensions.CreateEntryFromFile(oZip, (string)cFile, System.IO.Path.GetFileName((string)cFile));
+                    }
                 }
             }
         }
@@ -613,7 +622,7 @@ public class dlgEMail : dlgEMail_vo
         try
         {
             psMail.SendMail(_oSetup.ServerName, _oSetup.Port, (int)_oSetup.AuthMode, _oSetup.AuthUser, _oSetup.AuthPassword, _oSetup.UserAddress, _oSetup.UserName,
-                aAnList, aCCList, aBCCList, cBetreff, cBody);
+                aAnList, aCCList, aBCCList, cBetreff, cBody, Logging.Functions.XSStringArray2CSStringArray(aAdds));
         }
         catch (Exception e)
         {

@@ -6,7 +6,7 @@ using XSharp;
 /// WriteHeader opens html and body, and WriteFooter closes them, so call them first and last, then
 /// Close.
 /// </summary>
-public class htmlFile : VO.FileSpec {
+public partial class htmlFile : VO.FileSpec {
     protected unsafe void* _hFile;
     protected string _cBackground;
 
@@ -43,7 +43,7 @@ public class htmlFile : VO.FileSpec {
         cWrite = "";
         for (i = 1; i <= nL; i = i + 1) {
             // An entry of "_" still links to its own file but is shown as "?".
-            cWrite = cWrite + ("<a href=\"" + cFile) + aRef[(int)(i) - 1] + cExt + "\">" + (aRef[(int)(i) - 1] == "_" ? "?" : (string)aRef[(int)(i) - 1]) + "</a>&nbsp;&nbsp;";
+            cWrite = (string)(cWrite + ("<a href=\"" + cFile) + aRef[(int)(i) - 1] + cExt + "\">" + (aRef[(int)(i) - 1] == "_" ? "?" : (string)aRef[(int)(i) - 1]) + "</a>&nbsp;&nbsp;");
         }
         XSharp.Core.Functions.FWrite((IntPtr)this._hFile, "<p>" + cWrite + "</p>\r\n");
     }
@@ -97,7 +97,7 @@ public class htmlFile : VO.FileSpec {
         for (i = 1; i <= nL; i = i + 1) {
             // Each aCol element is a pair: index 0 is the cell text and index 1 is the numeric
             // width.
-            cWrite = cWrite + ("<td width=" + XSharp.RT.Functions.NTrim(aCol[(int)(i) - 1, 1]) + "><p>") + aCol[(int)(i) - 1, 0] + "</p>" + "\r\n";
+            cWrite = (string)(cWrite + ("<td width=" + XSharp.RT.Functions.NTrim(aCol[(int)(i) - 1, 1]) + "><p>") + aCol[(int)(i) - 1, 0] + "</p>" + "\r\n");
         }
         cWrite = cWrite + "</tr>\r\n";
         XSharp.Core.Functions.FWrite((IntPtr)this._hFile, cWrite);
@@ -108,7 +108,7 @@ public class htmlFile : VO.FileSpec {
         uint nL = XSharp.RT.Functions.ALen(aCol);
         cWrite = "<tr" + (lEven ? "" : " bgcolor=" + this._cBackground) + ">\r\n";
         for (i = 1; i <= nL; i = i + 1) {
-            cWrite = cWrite + ("<td width=" + XSharp.RT.Functions.NTrim(aCol[(int)(i) - 1, 1]) + "><b><p>") + aCol[(int)(i) - 1, 0] + "</b></p>" + "\r\n";
+            cWrite = (string)(cWrite + ("<td width=" + XSharp.RT.Functions.NTrim(aCol[(int)(i) - 1, 1]) + "><b><p>") + aCol[(int)(i) - 1, 0] + "</b></p>" + "\r\n");
         }
         cWrite = cWrite + "</tr>\r\n";
         XSharp.Core.Functions.FWrite((IntPtr)this._hFile, cWrite);

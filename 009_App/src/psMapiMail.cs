@@ -101,8 +101,8 @@ public class psMapiMail
                             // Class 1 is MAPI_TO, so every recipient is sent as To.
                             pMapiRecip[wi - 1].ulRecipClass = 1u;
                             // The same string serves as both display name and address.
-                            pMapiRecip[wi - 1].lpszName = XSharp.RT.Functions.StringAlloc((string)aRecipient[(int)wi - 1]);
-                            pMapiRecip[wi - 1].lpszAddress = XSharp.RT.Functions.StringAlloc((string)aRecipient[(int)wi - 1]);
+                            pMapiRecip[wi - 1].lpszName = (XSharp.__Psz)XSharp.RT.Functions.StringAlloc((string)aRecipient[(int)wi - 1]);
+                            pMapiRecip[wi - 1].lpszAddress = (XSharp.__Psz)XSharp.RT.Functions.StringAlloc((string)aRecipient[(int)wi - 1]);
                             pMapiRecip[wi - 1].ulEIDSize = 0u;
                             pMapiRecip[wi - 1].lpEntryID = null;
                         }
@@ -115,14 +115,14 @@ public class psMapiMail
                             // text. A null file name makes MAPI take the name from the path.
                             pMapiFileda[wi - 1].nPosition = 0xffffffffu;
 
-                            pMapiFileda[wi - 1].lpszPathName = XSharp.RT.Functions.StringAlloc((string)aFileIn[(int)wi - 1]);
+                            pMapiFileda[wi - 1].lpszPathName = (XSharp.__Psz)XSharp.RT.Functions.StringAlloc((string)aFileIn[(int)wi - 1]);
                             pMapiFileda[wi - 1].lpszFileName = default(XSharp.__Psz);
                             pMapiFileda[wi - 1].lpFileType = null;
                         }
                         pcMsg = (MapiMessage*)(void*)XSharp.RT.Functions.MemAlloc((uint)sizeof(MapiMessage));
                         pcMsg->ulReserved = 0u;
-                        pcMsg->lpszSubject = XSharp.RT.Functions.StringAlloc(cSubject);
-                        pcMsg->lpszNoteText = XSharp.RT.Functions.StringAlloc(cText);
+                        pcMsg->lpszSubject = (XSharp.__Psz)XSharp.RT.Functions.StringAlloc(cSubject);
+                        pcMsg->lpszNoteText = (XSharp.__Psz)XSharp.RT.Functions.StringAlloc(cText);
                         pcMsg->lpszMessageType = default(XSharp.__Psz);
                         pcMsg->lpszDateReceived = default(XSharp.__Psz);
                         pcMsg->lpszConversationID = default(XSharp.__Psz);

@@ -13,7 +13,7 @@ using Core = XSharp.Core.Functions;
 using Win32 = VOWin32APILibrary.Functions;
 using ClipperCallingConvention = XSharp.Internal.ClipperCallingConventionAttribute;
 
-public class winRichEdit : VO.SplitWindow
+public partial class winRichEdit : VO.SplitWindow
 {
 	// Menü- und Toolbar-IDs
 	private const int fe_SelectFont        = 13515;
@@ -721,7 +721,7 @@ public class winRichEdit : VO.SplitWindow
 	public virtual unsafe void paste_wcr(string cText, __Usual bVar, bool lTimer)
 	{
 		__Usual oErrorBlock = RT.ErrorBlock(new CodeBlock(
-			new ParamResultFunc<__Usual, __Usual>(oErr => Mapi.RichEditMenuIds.FloskelError(oErr)),
+			new ParamResultFunc<__Usual, __Usual>(oErr => App.Mail.RichEditMenuIds.FloskelError(oErr)),
 			"{ | oError | FloskelError (oError) }"));
 		__Usual oError = __Usual._NIL;
 

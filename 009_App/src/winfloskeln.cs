@@ -18,7 +18,7 @@ public class winFloskeln : SplitWindow
 
 	private static __Usual ToUsual(object oValue)
 	{
-		return __Usual.op_Implicit(oValue);
+		return new __Usual(oValue);
 	}
 
 	private static __Usual EventVar(__Usual oEvent, string cName)

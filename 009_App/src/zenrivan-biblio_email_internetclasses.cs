@@ -4,7 +4,7 @@ using XSharp.Internal;
 using RT = XSharp.RT.Functions;
 using Core = XSharp.Core.Functions;
 
-public class CSMTPAuthentication : VO.CSmtp
+public partial class CSMTPAuthentication : VO.CSmtp
 {
     protected IntPtr _hFile;
     protected int _nMethod;
@@ -72,6 +72,7 @@ public class CSMTPAuthentication : VO.CSmtp
             return false;
         }
         c = Logging.Functions.Base64Enc(_oCredentials.cUserID);
+        c = Core.Left(c, Core.SLen(c) - (Core.Right(c, 2) == "\r\n" ? 2u : 0u)) + "\r\n";   // one line, ended
         if (!(bool)SendRemote(c))
         {
             return false;
@@ -85,6 +86,7 @@ public class CSMTPAuthentication : VO.CSmtp
             return false;
         }
         c = Logging.Functions.Base64Enc(_oCredentials.cPassword);
+        c = Core.Left(c, Core.SLen(c) - (Core.Right(c, 2) == "\r\n" ? 2u : 0u)) + "\r\n";   // one line, ended
         if (!(bool)base.SendRemote(c))
         {
             return false;

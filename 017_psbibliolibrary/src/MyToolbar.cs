@@ -22,6 +22,11 @@ public class MyToolbar : SEToolbarXP
 
 	protected __Array _aDropDownMenus = new __Array();
 
+	[ClipperCallingConvention(new string[] { "oOwner", "xID", "oPoint", "oDimension", "lEnableBands" })]
+	public MyToolbar(params __Usual[] a) : base(a)
+	{
+	}
+
 	[ClipperCallingConvention(new string[] { })]
 	public override __Usual Destroy(params __Usual[] a)
 	{

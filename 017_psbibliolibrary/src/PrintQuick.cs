@@ -34,7 +34,7 @@ public class PrintQuick
 			return false;
 		}
 		LastFile = Path.IsPathRooted(cPort) ? cPort : Path.Combine(Path.GetTempPath(), cPort.TrimEnd(':') + ".txt");
-		File.AppendAllText(LastFile, oZeilen.ToString(), Encoding.UTF8);
+		File.AppendAllText(LastFile, oZeilen.ToString(), new UTF8Encoding(false));
 		return true;
 	}
 

@@ -88,7 +88,7 @@ public class tabInhalt_vo : tabWindow
 }
 
 
-public class TABINTERNEBEMERKUNGEN_VO : tabWindow
+public partial class TABINTERNEBEMERKUNGEN_VO : tabWindow
 {
     public cmbStandard oDCcmbVorlage;
     public VO.FixedText oDCFixedText1;

@@ -9,7 +9,7 @@ using static brirevex.Functions;
 using static c.Functions;
 using static m;
 
-public class Z3950Pool : Pool
+public partial class Z3950Pool : Pool
 {
     protected string cYazClient;
     protected string cTempYazPath;
@@ -92,7 +92,7 @@ public class Z3950Pool : Pool
 
             logWrite("Datenabruf mit yaz: " + oServer.cServerName);
 
-            cDaten = AllTrim(System.IO.File.ReadAllText(cTempYazPath + "yaz-daten.marc", Encoding.UTF8));
+            cDaten = AllTrim(System.IO.File.Exists(cTempYazPath + "yaz-daten.marc") ? System.IO.File.ReadAllText(cTempYazPath + "yaz-daten.marc", Encoding.UTF8).Replace("\r\n", "\n").Replace("\n", "\r\n") : "");
             if (!Empty(cDaten))
             {
                 if (mabtyp_getFormat(cDaten) == 3)
@@ -106,7 +106,7 @@ public class Z3950Pool : Pool
                     }
                     if (nVarPos != 0)
                     {
-                        cEntry = SubStr(cDaten, nVarPos, checked((uint)(At3("\r\n", cDaten, (uint)(nVarPos + 1)) - 1u - nVarPos)));
+                        cEntry = SubStr(cDaten, nVarPos, checked((uint)(At3("\n", cDaten, (uint)(nVarPos + 1)) - 1u - nVarPos)));
                         this.cAutor = getMarcToken("a", cEntry);
                     }
                     else
@@ -116,7 +116,7 @@ public class Z3950Pool : Pool
                     nVarPos = (int)At("\n" + "245", cDaten);
                     if (nVarPos != 0)
                     {
-                        cEntry = SubStr(cDaten, nVarPos, checked((uint)(At3("\r\n", cDaten, (uint)(nVarPos + 1)) - 1u - nVarPos)));
+                        cEntry = SubStr(cDaten, nVarPos, checked((uint)(At3("\n", cDaten, (uint)(nVarPos + 1)) - 1u - nVarPos)));
                         this.cTitel = getMarcToken("a", cEntry);
                     }
                     else
@@ -131,7 +131,7 @@ public class Z3950Pool : Pool
                     nVarPos = (int)At("\n" + "100", cDaten);
                     if (nVarPos != 0)
                     {
-                        cEntry = SubStr(cDaten, nVarPos, checked((uint)(At3("\r\n", cDaten, (uint)(nVarPos + 1)) - 1u - nVarPos)));
+                        cEntry = SubStr(cDaten, nVarPos, checked((uint)(At3("\n", cDaten, (uint)(nVarPos + 1)) - 1u - nVarPos)));
                         this.cAutor = cEntry;
                     }
                     else
@@ -141,7 +141,7 @@ public class Z3950Pool : Pool
                     nVarPos = (int)At("\n" + "331", cDaten);
                     if (nVarPos != 0)
                     {
-                        cEntry = SubStr(cDaten, nVarPos, checked((uint)(At3("\r\n", cDaten, (uint)(nVarPos + 1)) - 1u - nVarPos)));
+                        cEntry = SubStr(cDaten, nVarPos, checked((uint)(At3("\n", cDaten, (uint)(nVarPos + 1)) - 1u - nVarPos)));
                         this.cTitel = cEntry;
                     }
                     else
@@ -183,6 +183,8 @@ public class Z3950Pool : Pool
 
         cTempYazPath = PathCorrect(GetGlobal(_dir_temp)) + "\\";
         cYazPath = PathCorrect(GetProgramPath()) + "\\";
+        cYazPath = System.IO.File.Exists(cYazPath + "yaz-client.exe") || System.IO.File.Exists(cYazPath + "yaz-client") ? cYazPath : "";
+        oServer = new z3950Server(aZ3950Server);
         logWrite("cTempYazPath: " + cTempYazPath);
         logWrite("cYazPath: " + cYazPath);
 
@@ -208,6 +210,7 @@ public class Z3950Pool : Pool
             + " < " + "\"" + cTempYazPath + "yaz-script.txt" + "\"");
 
         MemoWrit(cTempYazPath + "yaz-batch.bat", cYazClient);
+        MemoWrit(cTempYazPath + "yaz-convert.bat", "\"" + cYazPath + "yaz-marcdump\" -o line \"" + cTempYazPath + "yaz-daten.raw\" > \"" + cTempYazPath + "yaz-daten.marc\"");
         cServer = cServer;
         return __Usual._NIL;
     }

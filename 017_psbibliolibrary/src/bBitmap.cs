@@ -2,7 +2,7 @@ using System;
 using XSharp;
 using XSharp.Internal;
 
-public class bBitmap : VO.Bitmap
+public partial class bBitmap : VO.Bitmap
 {
     [ClipperCallingConvention(new string[] { "hBitmap" })]
     public virtual unsafe __Usual SetHandle(params __Usual[] args)

@@ -8,7 +8,7 @@ using Xs2Ado;
 
 
 
-public class dbMedienDBT : psAdoServer
+public partial class dbMedienDBT : psAdoServer
 {
 
 

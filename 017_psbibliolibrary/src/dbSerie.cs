@@ -314,7 +314,7 @@ public class dbVerlag : psAdoServer
     }
 }
 
-public class dbZ3950 : psAdoServer
+public partial class dbZ3950 : psAdoServer
 {
     [XSharp.Internal.ClipperCallingConvention(new string[] { })]
     public virtual __Usual getUsedServerArray(params __Usual[] args)

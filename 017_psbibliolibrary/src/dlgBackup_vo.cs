@@ -10,7 +10,7 @@ using Core = XSharp.Core.Functions;
 /// <summary>
 /// The dlgBackup_vo WorkClass
 /// </summary>
-public class dlgBackup_vo : DialogWindow
+public partial class dlgBackup_vo : DialogWindow
 {
     private const uint BLOCKSIZ = 32000;
     private const uint ERROR_GEN_FAILURE = 31;

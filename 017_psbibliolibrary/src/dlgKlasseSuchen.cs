@@ -14,7 +14,7 @@ public class dlgKlasseSuchen : dlgStandard
 
     protected string _result;
 
-    public override __Usual result
+    public virtual __Usual result
     {
         get
         {

@@ -218,7 +218,7 @@ namespace galmeto.biblio
 			oDCSingleLineEdit1 = new SingleLineEdit(this, 563, new Point(90, 58), new Dimension(100, 20));
 			oDCSingleLineEdit1.HyperLabel = new HyperLabel(new __Symbol("SingleLineEdit1"), "", "", "");
 			oDCSingleLineEdit1.CurrentText = DToC(Today());
-			oDCCalendarControl = new CalendarControl();
+			oDCCalendarControl = new CalendarControl(this, 567, new Point(8, 130), new Dimension(210, 180));
 			oCCpshUebernehmen = Dlg.Knopf(this, 564, 200, 58, "pshUebernehmen", "Übernehmen");
 			oCCpshSchliessen = Dlg.Knopf(this, 565, 120, 90, "pshSchliessen", "OK");
 			oCCpshAbbrechen = Dlg.Knopf(this, 566, 220, 90, "pshAbbrechen", "Abbrechen");

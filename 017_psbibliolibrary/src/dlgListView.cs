@@ -11,7 +11,7 @@ using static m;
 
 #pragma warning disable 219
 
-public class dlgListView : dlgListView_vo
+public partial class dlgListView : dlgListView_vo
 {
     protected VO.ListViewItem _ResultListViewItem;
 
@@ -31,6 +31,7 @@ public class dlgListView : dlgListView_vo
         {
             return _resultString;
         }
+        set { _resultString = (string)value; }
     }
 
     [XSharp.Internal.ClipperCallingConvention(new string[] { })]

@@ -63,6 +63,7 @@ public partial class dlgNLeihverkehr
 		lBelegRueckgabe = BelegOption("BELEG_RUECKGABE");
 		lBelegVerlaengerung = BelegOption("BELEG_VERLAENGERUNG");
 		lBelegVormerkung = BelegOption("BELEG_VORMERKUNG");
+		QuittungsVorlagen();
 
 		_oMedienServer = new ps_biblio_library.dbMedien();
 		_oBenutzerServer = new dbBenutzer();
@@ -103,6 +104,19 @@ public partial class dlgNLeihverkehr
 	}
 
 	private static Usual Arg(Usual[] args, int i) => args != null && args.Length > i ? args[i] : Usual._NIL;
+
+	// Quittungsvorlagen (DIR_DRUCKVORLAGEN\Quittungen\...): Einstellung QUITTUNGSVORLAGE_<Art>, sonst Quittung_<Art>.lst
+	private static unsafe void QuittungsVorlagen()
+	{
+		foreach (string cArt in new[] { "AUSLEIHE", "RUECKGABE", "VERLAENGERUNG", "VORMERKUNG" })
+		{
+			if (!IsString(brirevex.Functions.GetGlobal(new __Symbol("QUITTUNGSVORLAGE" + cArt))))
+			{
+				string cVorlage = AllTrim(AsString(psQueryRTRegString("QUITTUNGSVORLAGE_" + cArt, (Usual)VOWin32APILibrary.Functions.HKEY_LOCAL_MACHINE)));
+				brirevex.Functions.AddGlobal(new __Symbol("QUITTUNGSVORLAGE" + cArt), cVorlage != "" ? cVorlage : "Quittung_" + Proper(cArt) + ".lst");
+			}
+		}
+	}
 
 	private static unsafe bool BelegOption(string cName)
 	{
@@ -197,6 +211,35 @@ public partial class dlgNLeihverkehr
 	public virtual Usual GetBenutzerServer(params Usual[] args) => new Usual((object)_oBenutzerServer);
 	[ClipperCallingConvention(new string[] { })]
 	public virtual Usual GetMedienServer(params Usual[] args) => new Usual((object)_oMedienServer);
+
+	// OK im Ausleihmodus (pshBOk): im Eingabemodus 1 ist die Eingabe ein Ausweis, sonst ein Medium für den aktuellen Ausleiher
+	[ClipperCallingConvention(new string[] { })]
+	public virtual Usual AusleiheOK(params Usual[] args)
+	{
+		if (_nEingabeModus == 1)
+		{
+			VerbucheAusweis();
+		}
+		else
+		{
+			AusleiheMedium();
+		}
+		_oControlPane.oDCsleBNummer.CurrentText = "";
+		_oControlPane.oDCsleBNummer.SetFocus();
+		return Usual._NIL;
+	}
+
+	// Kontextmenü "Auf Dauerausleihe setzen": schaltet das markierte Medium zwischen Ausleihe und Dauerausleihe um
+	[ClipperCallingConvention(new string[] { })]
+	public virtual Usual AufDauerausleiheSetzen(params Usual[] args)
+	{
+		Usual uItem = _oListPane.GetSelectedItem();
+		if (IsObject(uItem) && __Usual.ToObject(uItem) is VO.ListViewItem oLVI)
+		{
+			ToggleDauerAusleiheMedium(oLVI.GetText(new __Symbol("LVCMNUMMER")), uItem);
+		}
+		return Usual._NIL;
+	}
 
 	// ---------------------------------------------------------------- Regeln
 

@@ -2,7 +2,7 @@ using XSharp;
 using XSharp.Internal;
 using VO;
 
-public class dlgRFIDInterface : VO.DialogWindow
+public partial class dlgRFIDInterface : VO.DialogWindow
 {
 	public PushButton oCCpshWasLiegt;
 	public PushButton oCCpshWievielLiegt;

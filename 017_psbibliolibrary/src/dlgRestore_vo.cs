@@ -2,7 +2,7 @@ using System;
 using XSharp;
 using VO;
 
-public class dlgRestore_vo : DialogWindow
+public partial class dlgRestore_vo : DialogWindow
 {
     protected FixedText oDCWork;
     protected FixedText oDCFileText;

@@ -4,7 +4,7 @@ using static XSharp.RT.Functions;
 /// <summary>
 /// The dlgSachgruppe class.
 /// </summary>
-public class dlgSachgruppe : dlgListView
+public partial class dlgSachgruppe : dlgListView
 {
 	public override __Usual pshOK(params __Usual[] args)
 	{

@@ -4,7 +4,7 @@ using static XSharp.RT.Functions;
 /// <summary>
 /// The dlgStatistikGruppe class.
 /// </summary>
-public class dlgStatistikGruppe : dlgListView
+public partial class dlgStatistikGruppe : dlgListView
 {
 	public override __Usual pshOK(params __Usual[] args)
 	{

@@ -186,7 +186,7 @@ public class sleISBN : sleSelnovio
 
 }
 
-public class tabVormerkungenMedium : DataWindow
+public partial class tabVormerkungenMedium : DataWindow
 {
     public PushButton oCCpshVormerkungLoeschen;
     public FixedText oDCFixedText2;
@@ -240,7 +240,7 @@ public class tabVormerkungenMedium : DataWindow
     }
 }
 
-public class tabLeihhistorieMedium : tabWindow
+public partial class tabLeihhistorieMedium : tabWindow
 {
     public FixedText oDCFixedText1;
     public psBBrowser oDCbrwJahreszahlen;
@@ -305,7 +305,7 @@ public unsafe class dlgMedien_Duplizieren_vo : dlgStandard
 }
 
 
-public class dlgMedienErgaenzung : DataDialog
+public partial class dlgMedienErgaenzung : DataDialog
 {
 
     public sleSelnovio oDCDatum;

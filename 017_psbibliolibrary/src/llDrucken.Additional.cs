@@ -34,6 +34,17 @@ public partial class llDrucken
 		return __Usual._NIL;
 	}
 
+	// Zahl bzw. Datum (List & Label: Julianischer Tag, 11.12.1998 = 2451158, unabhängig vom Datumsformat) eines Feldes; NULL (NIL) und ein leeres Datum ergeben einen leeren Wert
+	private static string LlZahl(__Usual u)
+	{
+		return IsNil(u) ? "" : Str(u);
+	}
+
+	private static string LlDatum(__Usual u)
+	{
+		return IsNil(u) || IsDate(u) && Empty(u) ? "" : Str((__Usual)2451158 + (u - (__Usual)ConDate(1998, 12, 11)));
+	}
+
 	private static string Text(__Usual u)
 	{
 		return IsString(u) ? AllTrim((string)u) : "";

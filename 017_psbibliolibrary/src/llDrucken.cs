@@ -562,12 +562,12 @@ public partial class llDrucken
 				if (XSharp.__Usual.__InexactEquals((XSharp.__Usual)(aType[i-1]), (XSharp.__Usual)("N")))
 				{
 					type = 134217728;
-					content = XSharp.RT.Functions.Str(XSharp.RT.Functions.__InternalSend(oServer, "FIELDGET", new XSharp.__Usual[]{i}));
+					content = LlZahl(XSharp.RT.Functions.__InternalSend(oServer, "FIELDGET", new XSharp.__Usual[]{i}));
 				}
 				else if (XSharp.__Usual.__InexactEquals((XSharp.__Usual)(aType[i-1]), (XSharp.__Usual)("D")))
 				{
 					type = 67108864;
-					content = XSharp.RT.Functions.Str((XSharp.__Usual)2451158 + (XSharp.RT.Functions.__InternalSend(oServer, "FIELDGET", new XSharp.__Usual[]{i}) - (XSharp.__Usual)XSharp.RT.Functions.CToD("11.12.98")));
+					content = LlDatum(XSharp.RT.Functions.__InternalSend(oServer, "FIELDGET", new XSharp.__Usual[]{i}));
 				}
 				else if (XSharp.__Usual.__InexactEquals((XSharp.__Usual)(aType[i-1]), (XSharp.__Usual)("L")))
 				{
@@ -724,13 +724,13 @@ public partial class llDrucken
 					case "N":
 					{
 						type = 134217728;
-						content = XSharp.RT.Functions.Str(XSharp.RT.Functions.__InternalSend(oRecordSet, "FIELDGET", new XSharp.__Usual[]{i}));
+						content = LlZahl(XSharp.RT.Functions.__InternalSend(oRecordSet, "FIELDGET", new XSharp.__Usual[]{i}));
 						break;
 					}
 					case "D":
 					{
 						type = 67108864;
-						content = XSharp.RT.Functions.Str((XSharp.__Usual)2451158 + (XSharp.RT.Functions.__InternalSend(oRecordSet, "FIELDGET", new XSharp.__Usual[]{i}) - (XSharp.__Usual)XSharp.RT.Functions.CToD("11.12.98")));
+						content = LlDatum(XSharp.RT.Functions.__InternalSend(oRecordSet, "FIELDGET", new XSharp.__Usual[]{i}));
 						break;
 					}
 					case "L":

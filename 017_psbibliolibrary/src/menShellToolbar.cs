@@ -104,13 +104,13 @@ public unsafe class menShellToolbar : MyToolbar
 		_oConfig.AddButton(51, 24235, "Über…", "Über das Programm...");
 		_oConfig.Default = new __Array(new __Usual[] { 25, 19, 0, 11, 12, 13, 14, 15, 0, 16, 40, 17 });
 		_oConfig.ButtonWidth = 64;
-		string text = c.Functions.psQueryRTRegString("TOOLBAR_DEFINITION", "", VOWin32APILibrary.Functions.HKEY_LOCAL_MACHINE);
+		string text = (string)c.Functions.psQueryRTRegString("TOOLBAR_DEFINITION", "", VOWin32APILibrary.Functions.HKEY_LOCAL_MACHINE);
 		if (!XSharp.RT.Functions.Empty(text))
 		{
 			__Array definition = c.Functions.GenericString2Array(text, ",");
 			_oConfig.Definition = definition;
 		}
-		SetConfiguration(m._maintoolbar, _oConfig);
+		SetConfiguration(m._maintoolbar, new __Usual((object)_oConfig));
 		EnableChevron();
 		_oContext = new menPopup_ToolbarConfig();
 		SetDropDown(new menPopUp_MedienkarteiButton(), 0);

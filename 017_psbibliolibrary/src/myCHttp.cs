@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using XSharp;
 using VO;
 
-public class myCHttp : CHttp
+public partial class myCHttp : CHttp
 {
     protected uint nFileSize;
     protected uint nDownloadFileSize;
@@ -180,6 +180,8 @@ public class myCHttp : CHttp
 
     public override unsafe __Usual GetResponse(params __Usual[] args)
     {
+        __Usual cNewFile = args != null && args.Length >= 1 ? args[0] : __Usual._NIL;
+        System.IO.MemoryStream oDatei = new System.IO.MemoryStream();
         uint nLen;
         byte[] aData = new byte[2500];
         string cBlock;
@@ -205,6 +207,7 @@ public class myCHttp : CHttp
                     }
                     cBlock = XSharp.RT.Functions.Mem2String((IntPtr)pData, nLen);
                     cr += cBlock;
+                    oDatei.Write(aData, 0, (int)nLen);
 
                     VOGUIClasses.Functions.ApplicationExec(1);
                     if (XSharp.RT.Functions.IsMethod(this.oOwner, "ADVANCE") && !(bool)((dlgUpDownload)this.oOwner).advance())
@@ -214,6 +217,11 @@ public class myCHttp : CHttp
                     }
                 }
             }
+        }
+        // GetFileByURL(cURL, cNewFile): die Antwort wird in cNewFile gespeichert
+        if (XSharp.RT.Functions.IsString(cNewFile) && !XSharp.RT.Functions.Empty(cNewFile) && cr != "")
+        {
+            System.IO.File.WriteAllBytes((string)cNewFile, oDatei.ToArray());
         }
 
         return cr;

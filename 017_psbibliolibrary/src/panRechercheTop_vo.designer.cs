@@ -28,11 +28,11 @@ public class panRechercheTop_vo : dlgWindow {
 	protected VO.FixedText oDCfixHeadline;
 	protected VO.FixedText oDCFixedText3;
 	protected VO.FixedText oDCAnimationAlias;
-	protected ps_biblio_library2.fixStandard oDCfixTreffer;
+	protected global::fixStandard oDCfixTreffer;
 	protected VO.FixedText oDCfixSuchstatus;
 	protected VO.GroupBox oDCGroupBox1;
 	protected VO.GroupBox oDCGroupBox2;
-	protected ps_biblio_library2.fixStandard oDCfixHinweis;
+	protected global::fixStandard oDCfixHinweis;
 	protected VO.GroupBox oDCGroupBox4;
 	protected VO.GroupBox oDCGroupBox5;
 }

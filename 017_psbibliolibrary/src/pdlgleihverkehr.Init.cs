@@ -107,5 +107,6 @@ public partial class menLeihverkehr
 		this.RegisterItem(24300, new VO.HyperLabel(new __Symbol("RueckgabeAusListView"), "&Rückgabe", "Markierte Medien zurückgeben", ""));
 		this.RegisterItem(24301, new VO.HyperLabel(new __Symbol("VerlaengernBis"), "&Verlängern bis...", "Markierte Medien bis zu einem Datum verlängern", ""));
 		this.RegisterItem(24302, new VO.HyperLabel(new __Symbol("VormerkungLoeschen"), "Vormerkung &löschen", "Markierte Vormerkung löschen", ""));
+		this.RegisterItem(15004, new VO.HyperLabel(new __Symbol("AufDauerausleiheSetzen"), "Auf &Dauerausleihe setzen", "Markiertes Medium auf Dauerausleihe setzen bzw. zurück", ""));
 	}
 }

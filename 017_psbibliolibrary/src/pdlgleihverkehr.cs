@@ -82,7 +82,7 @@ public partial class panLeihverkehrRight : dlgStandard
 
 			return true;
 		}
-		ErrorBlock((Codeblock)brirevex.Functions.GetGlobal(new __Symbol("_errorblock")));
+		ErrorBlock((Codeblock)brirevex.Functions.GetGlobal(new __Symbol("ERRORBLOCK")));
 
 		if (IVarGet(__Usual.ToObject(Owner), "nLeihModus") == 1)
 		{
@@ -175,7 +175,7 @@ public partial class panLeihverkehrTop : dlgWindow
 	public virtual __Usual setNeuerKontoStand(params __Usual[] args)
 	{
 		__Usual nKontostand = args != null && args.Length >= 1 ? args[0] : __Usual._NIL;
-		__Usual cKonto = (__Usual)((nKontostand < 0 ? "-" + XSharp.Core.Functions.AllTrim(Str(nKontostand * -1, 6, 2)) : XSharp.Core.Functions.AllTrim(Str(nKontostand, 6, 2))) + " ") + brirevex.Functions.GetGlobal(new __Symbol("_Waehrung"));
+		__Usual cKonto = (__Usual)((nKontostand < 0 ? "-" + XSharp.Core.Functions.AllTrim(Str(nKontostand * -1, 6, 2)) : XSharp.Core.Functions.AllTrim(Str(nKontostand, 6, 2))) + " ") + brirevex.Functions.GetGlobal(new __Symbol("WAEHRUNG"));
 		oDCfixKonto.CurrentText = cKonto;
 		return __Usual._NIL;
 	}
@@ -186,7 +186,7 @@ public partial class SLEBNUMMER : sleEndeNachPictureVoll
 	public override __Usual Dispatch(params __Usual[] args)
 	{
 		__Usual oEvent = args != null && args.Length >= 1 ? args[0] : __Usual._NIL;
-		if (IVarGet(__Usual.ToObject(oEvent), "message") == 257 && __CurPos == Len(Picture) + 1 && !(bool)brirevex.Functions.GetGlobal(new __Symbol("_ScannerSendetEnter")))
+		if (IVarGet(__Usual.ToObject(oEvent), "message") == 257 && __CurPos == Len(Picture) + 1 && !(bool)brirevex.Functions.GetGlobal(new __Symbol("SCANNERSENDETENTER")))
 		{
 			__InternalSend(Owner, "pshBOk");
 			CurrentText = "";

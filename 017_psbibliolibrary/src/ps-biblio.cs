@@ -62,7 +62,7 @@ public unsafe partial class dlgFehlerAnBelbevelSenden : dlgWindow
     {
         string text = "";
         string text2 = "";
-        string cURL = "https://support.example/tools/sendErrorMail.php";
+        string cURL = c.Functions.SettingOr("SCHUTZENGEL_URL", "https://support.example/tools/sendErrorMail.php");
         text2 = XSharp.Core.Functions.AllTrim((string)oDCsleEmail.CurrentText);
         c.Functions.psSetRTRegString("SCHUTZENGEL_MAIL", text2, VOWin32APILibrary.Functions.HKEY_LOCAL_MACHINE);
         text = (string)(oDCmleDetails.CurrentText + "\r\n" + "\r\n" + "Antwortmail: " + text2);
@@ -329,7 +329,7 @@ public partial class dlgMedienDownload_vo : dlgWindow
 }
 
 
-public class InternetPool : Pool
+public partial class InternetPool : Pool
 {
     protected myCHttp2 oHTTP;
 
@@ -569,7 +569,7 @@ public unsafe class Pool
     {
         int num = ((a != null) ? a.Length : 0);
         __Usual cText = ((num >= 1) ? a[0]: __Usual._NIL);
-        if (!XSharp.RT.Functions.IsNil(_oOwner) && XSharp.RT.Functions.IsAccess(_oOwner, "oDCfixFeedback"))
+        if (!XSharp.RT.Functions.IsNil(new __Usual(_oOwner)) && XSharp.RT.Functions.IsAccess(_oOwner, "oDCfixFeedback"))
         {
             XSharp.RT.Functions.IVarPut(__Usual.ToObject(XSharp.RT.Functions.IVarGet(_oOwner, "oDCfixFeedback")), "CurrentText", cText);
             VOGUIClasses.Functions.GetAppObject().Exec(1);

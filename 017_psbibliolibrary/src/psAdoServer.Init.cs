@@ -50,7 +50,7 @@ public partial class psAdoServer
 		for (int i = 1; i <= aServer.Length; i++)
 		{
 			__Array aEintrag = (__Array)aServer[i - 1];
-			if (string.Equals(aEintrag[0].ToString(), cKlasse, StringComparison.OrdinalIgnoreCase))
+			if (string.Equals(aEintrag[0].ToString().TrimStart('#'), cKlasse, StringComparison.OrdinalIgnoreCase))
 			{
 				return (string)aEintrag[2];
 			}

@@ -71,9 +71,9 @@ public unsafe partial class psBBrowser : solreTor.bBrowser.bBrowser
         solreTor.bBrowser.bColorCondition oColor1 = new solreTor.bBrowser.bColorCondition(new __Usual[] { "Server:RecNo%2>0", Server, __Usual._NIL, new VO.Brush(new __Usual[] { new VO.Color(new __Usual[] { 235, 235, 255 }) }) });
         solreTor.bBrowser.bColorCondition oColor2 = new solreTor.bBrowser.bColorCondition(new __Usual[] { "Server:RecNo%2==0", Server, __Usual._NIL, new VO.Brush(new __Usual[] { new VO.Color(new __Usual[] { 221, 221, 255 }) }) });
         solreTor.bBrowser.bColorCondition oColor3 = new solreTor.bBrowser.bColorCondition(new __Usual[] { false, Server, __Usual._NIL, new VO.Brush(new __Usual[] { new VO.Color(new __Usual[] { 0, 0, 255 }) }) });
-        xsx.__InternalSend(ColorCondition, "Add", oColor1);
-        xsx.__InternalSend(ColorCondition, "Add", oColor2);
-        xsx.__InternalSend(ColorCondition, "Add", oColor3);
+        xsx.__InternalSend(ColorCondition, "Add", new __Usual((object)oColor1));
+        xsx.__InternalSend(ColorCondition, "Add", new __Usual((object)oColor2));
+        xsx.__InternalSend(ColorCondition, "Add", new __Usual((object)oColor3));
         return default(__Usual);
     }
 

@@ -10,7 +10,7 @@ using static XSharp.RT.Functions;
 /// selection within the text without trailing blanks, and runs optional codeblocks for when, valid,
 /// Enter, registered keys and right-click.
 /// </summary>
-public unsafe class sleSelnovio : SingleLineEdit
+public unsafe partial class sleSelnovio : SingleLineEdit
 {
     private const uint WM_SETFOCUS = 7;
     private const uint WM_KILLFOCUS = 8;
@@ -18,7 +18,7 @@ public unsafe class sleSelnovio : SingleLineEdit
     private const uint WM_GETDLGCODE = 135;
     private const uint EM_SETSEL = 177;
     private const uint WM_KEYDOWN = 256;
-    private const uint WM_KEYUP = 257;
+    protected const uint WM_KEYUP = 257;
     private const uint WM_CHAR = 258;
     private const uint WM_LBUTTONDOWN = 513;
     private const uint WM_CUT = 768;

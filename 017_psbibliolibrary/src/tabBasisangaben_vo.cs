@@ -121,7 +121,7 @@ public class tabBasisangaben_vo : tabWindow
         XSharp.__Usual uOriginaleMediennummer, uAktuelleMediennummer;
         string cMeldung = "";
 
-        oControlMeldung = (VO.Control)XSharp.__Usual.ToObject(oControlEvent == null ? XSharp.__Usual._NIL : XSharp.RT.Functions.IVarGet(XSharp.__Usual.ToObject(oControlEvent), "Control"));
+        oControlMeldung = (VO.Control)XSharp.__Usual.ToObject(XSharp.RT.Functions.IsNil(oControlEvent) ? XSharp.__Usual._NIL : XSharp.RT.Functions.IVarGet(XSharp.__Usual.ToObject(oControlEvent), "Control"));
         uAktuelleMediennummer = oControlMeldung.Value;
 
         base.ListBoxSelect(oControlEvent);
@@ -203,7 +203,7 @@ public class tabBasisangaben_vo : tabWindow
                     cISBTemp += cAmazonISBN;
                 }
             }
-            cURLString = "https://images-na.ssl-images-amazon.com/images/P/" + cISBTemp + ".03.LZZZZZZZ.jpg";
+            cURLString = c.Functions.SettingOr("COVER_URL", "https://images-na.ssl-images-amazon.com/images/P/") + cISBTemp + ".03.LZZZZZZZ.jpg";
 
             VO.Clipboard uClipboardItems = new VO.Clipboard();
             uClipboardItems.Clear();
@@ -213,7 +213,7 @@ public class tabBasisangaben_vo : tabWindow
 
             if (!XSharp.Core.Functions.File(cFilename))
             {
-                uWWW.ConnectRemote("https://images-na.ssl-images-amazon.com/images/P/");
+                uWWW.ConnectRemote(c.Functions.SettingOr("COVER_URL", "https://images-na.ssl-images-amazon.com/images/P/"));
                 uWWW.GetDocumentByURL(cURLString);
                 uWWW.GetFile(cISBTemp + ".03.LZZZZZZZ.jpg", cFilename);
 

@@ -2,7 +2,7 @@ using XSharp;
 using XSharp.Internal;
 using Functions = c.Functions;
 
-public class tabRechnungen : tabWindow
+public partial class tabRechnungen : tabWindow
 {
 
     public psBBrowser_Rechnungen oDCbrwRechnungen;

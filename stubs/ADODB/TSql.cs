@@ -8,6 +8,7 @@ namespace Xs2Ado.Ado
 {
     /// <summary>
     /// TOP (n) → LIMIT n; CONVERT(type, x [, style 104/108]) → CAST/STR_TO_DATE/DATE_FORMAT; DATEDIFF(unit, a, b) → TIMESTAMPDIFF;
+    /// IF [NOT] EXISTS (q) BEGIN s END → BEGIN NOT ATOMIC IF … THEN s; END IF; END; xDATUM ± n → DATE_ADD(xDATUM, INTERVAL ±n DAY);
     /// GETDATE() → NOW(); NEWID() → UUID(); IIF → IF; CHARINDEX → LOCATE; FORMAT(d, 'dd.MM.yyyy') → DATE_FORMAT;
     /// SERVERPROPERTY('ProductVersion') → VERSION(); SUBSTRING(x, 0, n) → LEFT(x, n-1);
     /// STUFF(x, start, len, s) → INSERT, where x may be (SELECT [DISTINCT] a + b FROM … FOR XML PATH('')[, TYPE])[.value(…)]
@@ -17,9 +18,23 @@ namespace Xs2Ado.Ado
     {
         private static readonly Regex Top = new Regex(@"^(\s*SELECT\s+(?:DISTINCT\s+)?)TOP\s*(?:\(\s*(\d+)\s*\)|(\d+))\s*", RegexOptions.IgnoreCase);
 
+        private static readonly Regex IfExists = new Regex(@"^\s*IF\s+(NOT\s+)?EXISTS\s*\(", RegexOptions.IgnoreCase);
+        private static readonly Regex BeginEnd = new Regex(@"^\s*BEGIN\s+(.*?);?\s*END\s*;?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+        private static readonly Regex DayOffset = new Regex(@"\G\s*([-+])\s*(\d+)(?![\w.])");
+
         internal static string Translate(string sql)
         {
             if (string.IsNullOrEmpty(sql)) return sql;
+            // IF [NOT] EXISTS (q) BEGIN stmt END → a compound statement (MariaDB runs IF only inside BEGIN NOT ATOMIC … END)
+            var m = IfExists.Match(sql);
+            if (m.Success)
+            {
+                int close = Close(sql, m.Length - 1);
+                var b = BeginEnd.Match(sql.Substring(close + 1));
+                if (b.Success)
+                    return "BEGIN NOT ATOMIC IF " + m.Groups[1].Value.ToUpperInvariant() + "EXISTS (" + Seq(sql.Substring(m.Length, close - m.Length)) + ") THEN "
+                        + Seq(b.Groups[1].Value) + "; END IF; END";
+            }
             return Seq(sql);
         }
 
@@ -59,6 +74,9 @@ namespace Xs2Ado.Ado
                         string rep = Function(word, args);
                         if (rep != null) { sb.Append(rep); i = q + 1; continue; }
                     }
+                    // <…DATUM> ± n: days added to a date column (T-SQL date arithmetic)
+                    var d = word.EndsWith("DATUM", StringComparison.OrdinalIgnoreCase) && !qualified ? DayOffset.Match(s, e) : null;
+                    if (d != null && d.Success) { sb.Append("DATE_ADD(" + word + ", INTERVAL " + (d.Groups[1].Value == "-" ? "-" : "") + d.Groups[2].Value + " DAY)"); i = e + d.Length; continue; }
                     sb.Append(word); i = e; continue;
                 }
                 sb.Append(c); i++;

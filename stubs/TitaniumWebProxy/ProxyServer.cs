@@ -87,6 +87,7 @@ namespace Titanium.Web.Proxy
 			}
 			catch (SocketException) { }
 			catch (ObjectDisposedException) { }
+			catch (InvalidOperationException) { }
 		}
 
 		// Reads one request "METHOD absolute-URI HTTP/x", sends it on to the target and copies the answer back.

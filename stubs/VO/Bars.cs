@@ -147,7 +147,7 @@ namespace VO
 	}
 
 	/// <summary>A tool bar: buttons tied to menu item ids; a click acts like the menu command.</summary>
-	public unsafe class ToolBar : Control
+	public unsafe partial class ToolBar : Control
 	{
 		protected __Array aUpdates = new __Array();
 		protected __Array aChildren = new __Array();

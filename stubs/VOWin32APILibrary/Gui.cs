@@ -178,7 +178,7 @@ namespace VOWin32APILibrary
 		public static void* GetFocus() => null;
 		public static void* SetFocus(void* hWnd) => null;
 		public static void* GetParent(void* hWnd) => null;
-		public static void* GetWindow(void* hWnd, uint uCmd) => null;
+		public static void* GetWindow(void* hWnd, uint uCmd) => (void*)(WindowRelation?.Invoke((IntPtr)hWnd, uCmd) ?? IntPtr.Zero);
 		public static void* GetDlgItem(void* hDlg, int nIDDlgItem) => null;
 		public static void* GetNextDlgTabItem(void* hDlg, void* hCtl, bool bPrevious) => null;
 		public static bool IsWindow(void* hWnd) => hWnd != null;

@@ -1,4 +1,4 @@
-// Stand-in for the X# runtime: members 017 calls (GetTickCountLow for the search pane, Unformat for the calendar dialog, TypeString, IsInstanceOf by symbol, AScan with a lambda).
+// Stand-in for the X# runtime: members 017 calls (GetTickCountLow for the search pane, Unformat for the calendar dialog, TypeString, IsInstanceOf by symbol, AScan with a lambda, MCompile, FRead into a buffer, ErrorBlock of a usual).
 namespace XSharp.RT
 {
 	public static partial class Functions
@@ -61,5 +61,13 @@ namespace XSharp.RT
 				if (cond(a[i - 1])) return (uint)i;
 			return 0;
 		}
+		/// <summary>Compiles a macro expression into a codeblock (as Evaluate does with a codeblock text).</summary>
+		public static Codeblock MCompile(string cExpression) => __Usual.ToObject(Evaluate(cExpression)) as Codeblock;
+
+		/// <summary>Reads up to nCount bytes of a file into a buffer; returns the bytes read.</summary>
+		public static uint FRead(System.IntPtr hFile, System.IntPtr pBuffer, uint nCount) => FRead3(hFile, pBuffer, nCount);
+
+		/// <summary>Installs the error block held in a usual (NIL removes it); returns the old one.</summary>
+		public static __Usual ErrorBlock(__Usual uBlock) => ErrorBlock(__Usual.ToObject(uBlock) as Codeblock);
 	}
 }

@@ -10,7 +10,7 @@ maildir, port, user, password = sys.argv[1], int(sys.argv[2]), sys.argv[3], sys.
 
 def authenticator(server, session, envelope, mechanism, auth_data):
     ok = isinstance(auth_data, LoginPassword) and auth_data.login.decode() == user and auth_data.password.decode() == password
-    return AuthResult(success=ok)
+    return AuthResult(success=ok, handled=False)
 
 os.umask(0o007)
 controller = Controller(Mailbox(maildir), hostname="127.0.0.1", port=port, authenticator=authenticator,

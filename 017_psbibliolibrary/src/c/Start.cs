@@ -94,9 +94,11 @@ public static partial class Functions
 		string cTempDir = IniVerzeichnis("DIR_TEMP", Path.GetTempPath());
 		brirevex.Functions.AddGlobal(StartSym.DATADIR, cDataDir);
 		brirevex.Functions.AddGlobal(StartSym.DIR_MEDIA_PRG, cPrgDir);
+		brirevex.Functions.AddGlobal(new __Symbol("PRGDIR"), cPrgDir);
 		brirevex.Functions.AddGlobal(StartSym.DIR_MCODEPICS, IniVerzeichnis("DIR_MCODEPICS", Path.Combine(cPrgDir, "pics", "mcode")));
 		brirevex.Functions.AddGlobal(StartSym.DIR_MEDIENFOTOS, IniVerzeichnis("DIR_MEDIENFOTOS", Path.Combine(cDataDir, "medienfotos")));
 		brirevex.Functions.AddGlobal(StartSym.DIR_TEMP, cTempDir);
+		brirevex.Functions.AddGlobal(new __Symbol("DIR_DRUCKVORLAGEN"), IniVerzeichnis("DIR_DRUCKVORLAGEN", Path.Combine(cPrgDir, "Druckvorlagen")).TrimEnd('\\', '/'));	// ohne Trenner: die Aufrufer hängen "\Leihlisten\…" an
 		brirevex.Functions.AddGlobal(StartSym.ADOERRORLOGFILE, cTempDir + "adoerror.log");
 		brirevex.Functions.AddGlobal(StartSym.USEFOTOINMBROWSER, (int)psQueryRTRegInt("USEFOTOINMBROWSER") == 1);
 
@@ -286,7 +288,7 @@ public static partial class Functions
 			else if (oAktuell.cTabelle != null && !cZeile.EndsWith(";"))
 			{
 				string cSpalte = cZeile.Trim().TrimEnd(',');
-				string cSpaltenName = cSpalte.Split(' ')[0];
+				string cSpaltenName = cSpalte.Split(' ')[0].Trim('[', ']');
 				if (!Regex.IsMatch(cSpaltenName, "^(PRIMARY|KEY|INDEX|UNIQUE|CONSTRAINT)$", RegexOptions.IgnoreCase))
 				{
 					oAktuell.aSpalten.Add(new KeyValuePair<string, string>(cSpaltenName, cSpalte));

@@ -130,7 +130,7 @@ namespace c
                 {
                     if (IVarGet(oError, "Subcode") == 3704)
                     {
-                        logWrite(new __Usual[] { "Fehler 3704 im Schutzengel abgeblockt.\r\n" + cWarning });
+                        logWrite("Fehler 3704 im Schutzengel abgeblockt.\r\n" + cWarning);
                     }
 
 
@@ -153,8 +153,8 @@ namespace c
                                 setDetails = cError
                             };
 
-                            logWrite(new __Usual[] { "Schutzengel: " + cError });
-                            ds.Show(new __Usual[] { 3 });
+                            logWrite("Schutzengel: " + cError);
+                            ds.Show(3);
                         }
                     }
                 }
@@ -234,7 +234,7 @@ namespace c
                 /// aus dem alten CD-Versionsprogramm busitems.prg herauskopiert
 
                 oMedienDownload = new dlgMedienDownload_vo(new __Usual[] { oOwner });
-                oMedienDownload.Show(new __Usual[] { 3 });
+                oMedienDownload.Show(3);
 
                 VOGUIClasses.Functions.GetAppObject().Exec(new __Usual[] { 1 });
 
@@ -325,7 +325,7 @@ namespace c
 
                 cExePath = (string)SubStr(cFullExePath, (uint)checked(RAt("\\", cFullExePath) + (uint)Convert.ToInt64(1)));
                 if (VOWin32APILibrary.Functions.CreateProcess(new __Psz(IntPtr.Zero),
-                    new __Psz(XSharp.Internal.CompilerServices.String2Psz(cFullExePath + " " + cParams, pszList)),
+                    new __Psz(XSharp.Internal.CompilerServices.String2Psz(BatchAufruf(cFullExePath) + " " + cParams, pszList)),
                     null, null, false, 0U, null, new __Psz(IntPtr.Zero), &startInfo, &proc))
                 {
                     nMax = checked(2 * nSeconds);

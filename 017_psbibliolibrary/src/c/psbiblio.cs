@@ -395,7 +395,6 @@ public unsafe struct DEVMODEA
     public int dmDisplayFrequency;
 }
 
-[XSharp.Internal.ClipperCallingConvention(new string[] { })]
 public delegate bool ExitCAPaint_delegate(params XSharp.__Usual[] args);
 
 public delegate int ListView_CompareColumnValues_delegate(int lParam1, int lParam2, int lHandle);
@@ -596,7 +595,7 @@ public class dlgKonto_vo : dlgStandard
     protected VO.FixedText oDCfixBeschreibung;
 }
 
-public class dlgListView_vo : dlgWindow
+public partial class dlgListView_vo : dlgWindow
 {
     protected VO.PushButton oCCpshOK;
     protected VO.PushButton oCCpshAbbrechen;

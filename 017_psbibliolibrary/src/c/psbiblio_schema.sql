@@ -138,17 +138,17 @@ CREATE TABLE etat (
 
 CREATE TABLE benutzer (
   BNUMMER varchar(20) NOT NULL,
-  NACHNAME varchar(80),
-  VORNAME varchar(80),
-  KLASSE varchar(20),
+  NACHNAME varchar(80) DEFAULT '',
+  VORNAME varchar(80) DEFAULT '',
+  KLASSE varchar(20) DEFAULT '',
   -- issue 12 (loan desk, reader records): the reader's columns the loan desk and dbBenutzer use
-  DTITEL varchar(30),
-  STRASSE varchar(80),
-  PLZ varchar(10),
-  ORT varchar(60),
+  DTITEL varchar(30) DEFAULT '',
+  STRASSE varchar(80) DEFAULT '',
+  PLZ varchar(10) DEFAULT '',
+  ORT varchar(60) DEFAULT '',
   GEBDAT date,
-  GENUS char(1),
-  BEMERKUNG varchar(250),
+  GENUS char(1) DEFAULT '',
+  BEMERKUNG varchar(250) DEFAULT '',
   KONTO decimal(10,2) DEFAULT 0,
   SPERRUNG int DEFAULT 0,
   SPRDATUM date,
@@ -317,5 +317,29 @@ CREATE TABLE fsk (
   ID int NOT NULL,
   MINALTER int DEFAULT 0,
   BESCHREIB varchar(60),
+  RECID int AUTO_INCREMENT PRIMARY KEY
+);
+
+-- ---- issue 13 (Z39.50 sources: Z3950Pool.loadZ3950Server, dbZ3950.getUsedServerArray, dlgErweitert, dtaZ3950_Edit_vo) ----
+CREATE TABLE z3950 (
+  PROVIDER varchar(80),
+  ADDRESS varchar(250),
+  ISBNPREFIX varchar(10),
+  HYPHER tinyint(1) DEFAULT 0,
+  USERNAME varchar(60),
+  PASSWORT varchar(60),
+  [ORDER] int DEFAULT 0,
+  AKTIV tinyint(1) DEFAULT 1,
+  PRIORITAET int,
+  ISGOOGLE tinyint(1),
+  ISAMAZON tinyint(1),
+  VERWENDEN tinyint(1),
+  RECID int AUTO_INCREMENT PRIMARY KEY
+);
+
+-- ---- issue 14 (calendar: CalendarControl greys the days of nulltag; dbNulltag.neuerSchliesstag/aendernSchliesstag) ----
+CREATE TABLE nulltag (
+  DATUM date,
+  ANLASS varchar(60),
   RECID int AUTO_INCREMENT PRIMARY KEY
 );

@@ -43,7 +43,7 @@ namespace ps_biblio_library
 		}
 	}
 
-	public class dlgSWort_vo : dlgWindow
+	public partial class dlgSWort_vo : dlgWindow
 	{
 		protected sleSWort oDC_sleSWort;
 
@@ -171,7 +171,7 @@ namespace ps_biblio_library
 		}
 	}
 
-	public class dlgVerlag : dlgListView
+	public partial class dlgVerlag : dlgListView
 	{
 		public override __Usual resultString
 		{
@@ -217,7 +217,7 @@ namespace ps_biblio_library
 		}
 	}
 
-	public class dlgRechnung : VO.DataDialog
+	public partial class dlgRechnung : VO.DataDialog
 	{
 		public sleSelnovio oDCRENR;
 		public sleSelnovio oDCRedatum;

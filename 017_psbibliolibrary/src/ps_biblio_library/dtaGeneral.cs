@@ -136,6 +136,7 @@ namespace ps_biblio_library
         }
         public override __Usual ToolBar
         {
+            get { return base.ToolBar; }
             set
             {
                 var temp = value;

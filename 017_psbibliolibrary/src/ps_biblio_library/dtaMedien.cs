@@ -801,7 +801,7 @@ public partial class dtaMedien : dtaMedien_vo
             return ((Array)aMedienArtBilder[nPos - 1])[1];
         }
 
-        return ((Array)aMedienArtBilder[0])[1];
+        return ALen(aMedienArtBilder) > 0 ? ((Array)aMedienArtBilder[0])[1] : __Usual._NIL;	// ohne Bilder: leerer Platzhalter
     }
 
     [XSharp.Internal.ClipperCallingConvention(new string[] { "MNummer" })]

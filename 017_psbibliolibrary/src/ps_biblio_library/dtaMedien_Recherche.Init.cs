@@ -21,6 +21,20 @@ namespace ps_biblio_library
 			set { symView = value; }
 		}
 
+		// VO's DataWindow:ViewAs(#BROWSEVIEW) creates the browser through __AutoCreateBrowser() when there is none yet
+		// (the stand-in's ViewAs only keeps the view)
+		[ClipperCallingConvention(new string[] { "symViewAs" })]
+		public override __Usual ViewAs(params __Usual[] args)
+		{
+			__Usual symNeu = Arg(args, 0);
+			if (IsSymbol(symNeu) && (__Symbol)symNeu == String2Symbol("BROWSEVIEW") && IsNil(Browser))
+			{
+				sCurrentView = (__Symbol)symNeu;
+				this.__AutoCreateBrowser();
+			}
+			return base.ViewAs(args);
+		}
+
 		[ClipperCallingConvention(new string[] { "oWindow", "iCtlID", "oServer", "uExtra" })]
 		protected dtaGeneral(params __Usual[] args) : base(Arg(args, 0), Arg(args, 1))
 		{

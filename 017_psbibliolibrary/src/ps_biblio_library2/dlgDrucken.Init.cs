@@ -107,7 +107,7 @@ namespace ps_biblio_library2
 			return cPfad.Replace('\\', Path.DirectorySeparatorChar);
 		}
 
-		// Das Datenfenster, dessen Filter (filterGesetzt) und Server pshDrucken abfragt: der Besitzer (ps-biblio: ein
+		// Das Datenfenster, dessen Filter (filterGesetzt) pshDrucken abfragt: der Besitzer (ps-biblio: ein
 		// dtaGeneral) oder, im netOPAC, der Ergebnisbereich (oDisplayPane) des Recherchefensters.
 		protected virtual object DatenFenster()
 		{

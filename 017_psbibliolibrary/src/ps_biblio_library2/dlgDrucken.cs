@@ -318,7 +318,7 @@ namespace ps_biblio_library2
 
                 if (!((bool)IVarGet(DatenFenster(), "filterGesetzt") || !Empty(IVarGet(oServer, "aSelection"))))
                 {
-                    lSelected = (int)IVarGet(__Usual.ToObject(IVarGet(DatenFenster(), "server")), "Reccount");
+                    lSelected = (int)IVarGet(oServer, "Reccount");	// die Zeilen, die gedruckt werden (netOPAC: die Treffer, nicht der Server des Fensters)
                     ccMessage = "Achtung, es ist kein Filterausdruck oder anderweitige Auswahl der Datensätze über Markierung gesetzt.\r\n\r\n" +
                                       "Es werden " + AllTrim(Str(lSelected))
                                     + " Datensätze gedruckt.\r\n\r\nMit dem Drucken fortfahren?";

@@ -132,5 +132,4 @@ public struct SimpleMAPIVtbl {
 	public unsafe void* pDetails ;
 }
 
-[ClipperCallingConvention(new string[] { })]
 public delegate void _MAPIExit_delegate( params __Usual[] args ) ;

@@ -193,7 +193,7 @@ namespace App.Mail
 		{
 			Boolean bExit = false;
 
-			if (RT.Functions.FloatFormat(Math.Abs(fDiskSpace - fLizenzZahl), 15, 0) == 0.0)
+			if (RT.Functions.Val(RT.Functions.FloatFormat(Math.Abs(fDiskSpace - fLizenzZahl), 15, 0)) == 0.0)
 			{
 				bExit = true;
 			}
@@ -628,8 +628,8 @@ namespace App.Mail
 							{
 								recips[i - 1].ulReserved = 0;
 								recips[i - 1].ulRecipClass = MAPI_TO;
-								recips[i - 1].lpszName = RT.Functions.StringAlloc((string)aTo[(int)i - 1]);
-								recips[i - 1].lpszAddress = RT.Functions.StringAlloc((string)aTo[(int)i - 1]); //  email address
+								recips[i - 1].lpszName = (XSharp.__Psz)RT.Functions.StringAlloc((string)aTo[(int)i - 1]);
+								recips[i - 1].lpszAddress = (XSharp.__Psz)RT.Functions.StringAlloc((string)aTo[(int)i - 1]); //  email address
 								recips[i - 1].ulEIDSize = 0;
 								recips[i - 1].lpEntryID = (void*)System.IntPtr.Zero;
 							}
@@ -639,7 +639,7 @@ namespace App.Mail
 								files[i - 1].ulReserved = 0;
 								files[i - 1].flFlags = 0;
 								files[i - 1].nPosition = uint.MaxValue;
-								files[i - 1].lpszPathName = RT.Functions.StringAlloc((string)aAttachment[(int)i - 1]);
+								files[i - 1].lpszPathName = (XSharp.__Psz)RT.Functions.StringAlloc((string)aAttachment[(int)i - 1]);
 								files[i - 1].lpszFileName = new __Psz(System.IntPtr.Zero);
 								files[i - 1].lpFileType = (void*)System.IntPtr.Zero;
 							}
@@ -648,8 +648,8 @@ namespace App.Mail
 							MapiMessage* pStru;
 							pStru = (MapiMessage*)(void*)RT.Functions.MemAlloc(48);
 							(*pStru).ulReserved = 0;
-							(*pStru).lpszSubject = RT.Functions.StringAlloc(cText);
-							(*pStru).lpszNoteText = RT.Functions.StringAlloc(cBODY);
+							(*pStru).lpszSubject = (XSharp.__Psz)RT.Functions.StringAlloc(cText);
+							(*pStru).lpszNoteText = (XSharp.__Psz)RT.Functions.StringAlloc(cBODY);
 							(*pStru).lpszMessageType = new __Psz(System.IntPtr.Zero);
 							(*pStru).lpszDateReceived = new __Psz(System.IntPtr.Zero);
 							(*pStru).lpszConversationID = new __Psz(System.IntPtr.Zero);

@@ -11,6 +11,11 @@ namespace DocumentManagement.Controls
 	{
 		protected bool _lTopMost;
 
+		[XSharp.Internal.ClipperCallingConvention(new string[] { "oOwner", "cCaption", "cText", "kType" })]
+		public TextBoxEx(params XSharp.__Usual[] args) : base(args)
+		{
+		}
+
 		/// <summary>
 		/// Windows owner.
 		/// </summary>
@@ -18,14 +23,14 @@ namespace DocumentManagement.Controls
 		{
 			get
 			{
-				return (object)this.oParent;
+				return new XSharp.__Usual((object)this.oParent);
 			}
 		}
 
 		/// <summary>
 		/// Restore Top Most flag.
 		/// </summary>
-		public virtual void RestoreTopMostFlag()
+		public virtual unsafe void RestoreTopMostFlag()
 		{
 			if (this._lTopMost)
 			{

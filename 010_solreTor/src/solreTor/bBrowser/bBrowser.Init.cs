@@ -26,6 +26,7 @@ namespace solreTor.bBrowser
 			auInfo = new __Array(new __Usual[] { "", "", "", "" });
 			aiRecordGroupLevel = new __Array();
 			auContextMenu = new __Array();
+			for (int i = 0; i < 6; i++) auContextMenu.Add(new __Array(new __Usual[] { __Usual._NIL, true }));	// caption, data, footer, selector, title, record group: {oMenu, lEnabled}
 			aoBrush = ArrayCreate(8u);
 			aoColor = ArrayCreate(8u);
 			aoSelectorBackground = ArrayCreate(4u);

@@ -31,7 +31,7 @@ namespace solreTor.bBrowser
 	/// The bKeyCommand class.  This class implements a function wrapper which can
 	/// be used in conjunction with the keyboard hot key logic.
 	/// </summary>
-	public class bKeyCommand : VO.HotKey
+	public partial class bKeyCommand : VO.HotKey
 	{
 		// Fields
 		protected object oOwner;

@@ -1,0 +1,44 @@
+using XSharp;
+using static XSharp.RT.Functions;
+
+// The shell class WINSHELL (that brirevex.GetShell finds): the shell commands the data windows send.
+// dtaGeneral.pshMarkierteExportieren sends SystemExportieren(), dtaGeneral.pshMarkierteDrucken SystemEtikettenDrucken(FALSE),
+// tabBasisangaben_vo.pshDruckeBarcode SystemEtikettenDrucken(TRUE); each caller has put the marked record numbers into its
+// browser server's aSelection first and empties it afterwards. Both open the print/export dialog (dlgDrucken, whose templates
+// can print or export) on that server; for labels with the label templates chosen.
+public partial class winShell
+{
+	[XSharp.Internal.ClipperCallingConvention(new string[] { })]
+	public virtual __Usual SystemExportieren(params __Usual[] args)
+	{
+		return MarkierteDrucken(false);
+	}
+
+	[XSharp.Internal.ClipperCallingConvention(new string[] { "lEinzeln" })]
+	public virtual __Usual SystemEtikettenDrucken(params __Usual[] args)
+	{
+		return MarkierteDrucken(true);
+	}
+
+	private __Usual MarkierteDrucken(bool lEtiketten)
+	{
+		object oChild = __Usual.ToObject(GetActiveChild());
+		if (oChild == null)
+		{
+			oChild = __Usual.ToObject(CurrentChild);
+		}
+		if (oChild == null || !IsAccess(oChild, "Browser"))
+		{
+			return false;
+		}
+		__Usual oServer = IVarGet(__Usual.ToObject(IVarGet(oChild, "Browser")), "server");
+		var oDlg = new ps_biblio_library2.dlgDrucken(new __Usual((object)this), oServer, "", true);
+		if (lEtiketten)
+		{
+			oDlg.oCCrdbEtiketten.Pressed = true;
+			oDlg.ButtonClick();
+		}
+		oDlg.Show();
+		return true;
+	}
+}

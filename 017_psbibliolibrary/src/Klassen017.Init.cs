@@ -1,0 +1,477 @@
+using System;
+using XSharp;
+using XSharp.Internal;
+using static XSharp.RT.Functions;
+using static XSharp.Core.Functions;
+using Usual = XSharp.__Usual;
+
+// Missing classes and constructors of 017 that its callers need (list dialogs, the reader window's designer class, tab pages,
+// progress and download dialogs, small controls and pictures), written from what the callers use.
+
+internal static class K017
+{
+	internal static Usual A(Usual[] a, int i) => a != null && a.Length > i ? a[i] : Usual._NIL;
+
+	internal static T Ctl<T>(T oControl, string cName, string cCaption = "") where T : VO.Control
+	{
+		oControl.HyperLabel = new VO.HyperLabel(new __Symbol(cName), cCaption, "", "");
+		return oControl;
+	}
+
+	// die Zeilen einer Abfrage als Array von Arrays (Felder 1..nFelder)
+	internal static __Array Zeilen(string cSQL, int nFelder)
+	{
+		__Array aRet = new __Array();
+		Xs2Ado.AdoRecordSet oRs = Usual.ToObject(c.Functions.getRecordset(cSQL)) as Xs2Ado.AdoRecordSet;
+		while (oRs != null && !oRs.EOF)
+		{
+			__Array aZeile = new __Array();
+			for (int i = 0; i < nFelder; i++)
+			{
+				aZeile.Add(oRs.FieldGet(i + 1));
+			}
+			aRet.Add(aZeile);
+			oRs.MoveNext();
+		}
+		return aRet;
+	}
+
+	internal static VO.Point P(int x, int y) => new VO.Point(x, y);
+	internal static VO.Dimension D(int w, int h) => new VO.Dimension(w, h);
+}
+
+// ---------------------------------------------------------------------------------------------------------------------
+// List dialogs: (oOwner, cCaption, oServer, aColumns {{cCaption, nWidth}, ...}); the grid shows the server, OK takes field 1.
+public partial class dlgListView_vo
+{
+	[ClipperCallingConvention(new string[] { "oOwner", "cCaption", "oServer", "aColumns" })]
+	public dlgListView_vo(params Usual[] args) : base(K017.A(args, 0), "dlgListView", true)
+	{
+		oDCfixCaption = K017.Ctl(new VO.FixedText(this, 100, K017.P(8, 8), K017.D(480, 20), ""), "fixCaption");
+		oDCfixBeschreibung = K017.Ctl(new VO.FixedText(this, 101, K017.P(8, 30), K017.D(480, 20), ""), "fixBeschreibung");
+		oDCFixedText1 = K017.Ctl(new VO.FixedText(this, 102, K017.P(8, 52), K017.D(480, 2), ""), "FixedText1");
+		oDCbBrowser = K017.Ctl(new psBBrowser(this, 103, K017.P(8, 60), K017.D(480, 300)), "bBrowser");
+		oCCpshOK = K017.Ctl(new VO.PushButton(this, 104, K017.P(300, 370), K017.D(90, 24), "OK"), "pshOK", "OK");
+		oCCpshAbbrechen = K017.Ctl(new VO.PushButton(this, 105, K017.P(398, 370), K017.D(90, 24), "Abbrechen"), "pshAbbrechen", "Abbrechen");
+		Usual cCaption = K017.A(args, 1);
+		if (IsString(cCaption))
+		{
+			oDCfixCaption.CurrentText = (string)cCaption;
+			this.Caption = (string)cCaption;
+		}
+		Usual oServer = K017.A(args, 2);
+		if (IsObject(oServer))
+		{
+			oDCbBrowser.Use(oServer);
+			Usual aColumns = K017.A(args, 3);
+			if (IsArray(aColumns))
+			{
+				__Array aCol = (__Array)aColumns;
+				for (int i = 1; i <= aCol.Length; i++)
+				{
+					Usual oColumn = oDCbBrowser.GetColumn(i);
+					if (IsObject(oColumn) && IsArray(aCol[i - 1]))
+					{
+						IVarPut(Usual.ToObject(oColumn), "Caption", ((__Array)aCol[i - 1])[0]);
+					}
+				}
+			}
+		}
+		this.PostInit(K017.A(args, 0), K017.A(args, 1));
+	}
+}
+
+public partial class dlgListView
+{
+	[ClipperCallingConvention(new string[] { "oOwner", "cCaption", "oServer", "aColumns" })]
+	public dlgListView(params Usual[] args) : base(args) { }
+}
+
+public partial class dlgSachgruppe
+{
+	[ClipperCallingConvention(new string[] { "oOwner", "cCaption", "oServer", "aColumns" })]
+	public dlgSachgruppe(params Usual[] args) : base(args) { }
+}
+
+public partial class dlgStatistikGruppe
+{
+	[ClipperCallingConvention(new string[] { "oOwner", "cCaption", "oServer", "aColumns" })]
+	public dlgStatistikGruppe(params Usual[] args) : base(args) { }
+}
+
+namespace ps_biblio_library
+{
+	public partial class dlgVerlag
+	{
+		// die Verlage des Medienbestands
+		[ClipperCallingConvention(new string[] { "oOwner" })]
+		public dlgVerlag(params Usual[] args) : base(K017.A(args, 0), "Bitte Verlag auswählen",
+			new Usual((object)new psAdoServer("SELECT DISTINCT VERLAG FROM medien WHERE VERLAG <> '' ORDER BY VERLAG", c.Functions.getAdoConnection())),
+			new __Array(new Usual[] { new __Array(new Usual[] { "Verlag", 40 }) }))
+		{
+		}
+	}
+
+	public partial class dlgRechnung
+	{
+		// (oWindow, iCtlID, oServer, lNeu): eine Rechnung des Servers bearbeiten
+		[ClipperCallingConvention(new string[] { "oWindow", "iCtlID", "oServer", "uExtra" })]
+		public dlgRechnung(params Usual[] args) : base(K017.A(args, 0), Usual._NIL, "dlgRechnung")
+		{
+			int y = 8;
+			oDCfixCaption = K017.Ctl(new VO.FixedText(this, 100, K017.P(8, y), K017.D(400, 20), "Rechnung"), "fixCaption");
+			oDCRENR = K017.Ctl(new sleSelnovio(this, 101, K017.P(160, y += 28), K017.D(200, 22)), "RENR", "Rechnungsnummer");
+			oDCRedatum = K017.Ctl(new sleSelnovio(this, 102, K017.P(160, y += 28), K017.D(200, 22)), "REDATUM", "Rechnungsdatum");
+			oDCREEINGANG = K017.Ctl(new sleSelnovio(this, 103, K017.P(160, y += 28), K017.D(200, 22)), "REEINGANG", "Eingang");
+			oDCETATNR = K017.Ctl(new cmbSelnovio(this, 104, K017.P(160, y += 28), K017.D(200, 22)), "ETATNR", "Etat");
+			oDCReBetrag = K017.Ctl(new sleSelnovio(this, 105, K017.P(160, y += 28), K017.D(200, 22)), "REBETRAG", "Betrag");
+			oDCReTeilbetrag = K017.Ctl(new sleSelnovio(this, 106, K017.P(160, y += 28), K017.D(200, 22)), "RETEILBETRAG", "Teilbetrag");
+			oDCBemerkung = K017.Ctl(new sleSelnovio(this, 107, K017.P(160, y += 28), K017.D(300, 22)), "BEMERKUNG", "Bemerkung");
+			oCCpshOK = K017.Ctl(new VO.PushButton(this, 108, K017.P(270, y += 36), K017.D(90, 24), "OK"), "pshOK", "OK");
+			oCCpshAbbrechen = K017.Ctl(new VO.PushButton(this, 109, K017.P(370, y), K017.D(90, 24), "Abbrechen"), "pshAbbrechen", "Abbrechen");
+			if (IsObject(K017.A(args, 2)))
+			{
+				this.Use(K017.A(args, 2));
+			}
+			this.PostInit(K017.A(args, 0), K017.A(args, 1), K017.A(args, 2), K017.A(args, 3));
+		}
+	}
+}
+
+public partial class dlgMedienErgaenzung
+{
+	// (oWindow, iCtlID, oServer, lNeu): eine Ergänzung (Datum, Umfang, Bemerkung) des Servers bearbeiten
+	[ClipperCallingConvention(new string[] { "oWindow", "iCtlID", "oServer", "uExtra" })]
+	public dlgMedienErgaenzung(params Usual[] args) : base(K017.A(args, 0), Usual._NIL, "dlgMedienErgaenzung")
+	{
+		oDCfixCaption = K017.Ctl(new VO.FixedText(this, 100, K017.P(8, 8), K017.D(400, 20), "Ergänzung"), "fixCaption");
+		oDCDatum = K017.Ctl(new sleSelnovio(this, 101, K017.P(160, 36), K017.D(200, 22)), "DATUM", "Datum");
+		oDCUmfang = K017.Ctl(new sleSelnovio(this, 102, K017.P(160, 64), K017.D(200, 22)), "UMFANG", "Umfang");
+		oDCBemerkung = K017.Ctl(new sleSelnovio(this, 103, K017.P(160, 92), K017.D(300, 22)), "BEMERKUNG", "Bemerkung");
+		oCCpshOK = K017.Ctl(new VO.PushButton(this, 104, K017.P(270, 128), K017.D(90, 24), "OK"), "pshOK", "OK");
+		oCCpshAbbrechen = K017.Ctl(new VO.PushButton(this, 105, K017.P(370, 128), K017.D(90, 24), "Abbrechen"), "pshAbbrechen", "Abbrechen");
+		if (IsObject(K017.A(args, 2)))
+		{
+			this.Use(K017.A(args, 2));
+		}
+		this.PostInit(K017.A(args, 0), K017.A(args, 1), K017.A(args, 2), K017.A(args, 3));
+	}
+}
+
+// ---------------------------------------------------------------------------------------------------------------------
+// Progress dialog of 017: 012's dlgProgress (Caption, Cancel, Count, Show, Update(n, cText) -> logic, EndDialog).
+public class dlgPSProgress : dlgProgress
+{
+	[ClipperCallingConvention(new string[] { "oOwner" })]
+	public dlgPSProgress(params Usual[] args) : base(args) { }
+}
+
+// Download progress (myCHttp): DownloadSize in bytes, advance() moves on one block and answers FALSE after Abbrechen.
+public class dlgUpDownload : dlgWindow
+{
+	public VO.ProgressBar oDCprgDownload;
+	public VO.FixedText oDCfixStatus;
+	public VO.PushButton oCCpshAbbrechen;
+	protected uint nDownloadSize;
+	protected uint nBlocks;
+	protected bool lAbbruch;
+
+	[ClipperCallingConvention(new string[] { "oOwner" })]
+	public dlgUpDownload(params Usual[] args) : base(K017.A(args, 0), "dlgUpDownload", false)
+	{
+		oDCfixStatus = K017.Ctl(new VO.FixedText(this, 100, K017.P(8, 8), K017.D(300, 20), "Download..."), "fixStatus");
+		oDCprgDownload = K017.Ctl(new VO.ProgressBar(this, 101, K017.P(8, 32), K017.D(300, 18)), "prgDownload");
+		oCCpshAbbrechen = K017.Ctl(new VO.PushButton(this, 102, K017.P(218, 58), K017.D(90, 24), "Abbrechen"), "pshAbbrechen", "Abbrechen");
+		this.Caption = "Download";
+	}
+
+	public virtual Usual DownloadSize
+	{
+		get => nDownloadSize;
+		set
+		{
+			nDownloadSize = IsNumeric(value) ? (uint)value : 0;
+			oDCprgDownload.Range = new VO.Range(0, (int)Math.Max(1, nDownloadSize / 2500 + 1));
+		}
+	}
+
+	// ein Block (2500 Bytes) weiter; FALSE, wenn der Benutzer abgebrochen hat
+	[ClipperCallingConvention(new string[] { })]
+	public virtual Usual advance(params Usual[] args)
+	{
+		nBlocks++;
+		oDCprgDownload.Position = (int)nBlocks;
+		oDCfixStatus.CurrentText = NTrim(nBlocks * 2500 / 1024) + " KB";
+		return !lAbbruch;
+	}
+
+	[ClipperCallingConvention(new string[] { })]
+	public virtual Usual pshAbbrechen(params Usual[] args)
+	{
+		lAbbruch = true;
+		return Usual._NIL;
+	}
+}
+
+// ---------------------------------------------------------------------------------------------------------------------
+// Small controls and pictures
+/// <summary>Picture control with a tool tip (reader photo, licence dialog).</summary>
+public class ccImageDeluxe : ccImage
+{
+	[ClipperCallingConvention(new string[] { "oOwner", "xID", "oPoint", "oDimension", "kStyle", "lDataAware" })]
+	public ccImageDeluxe(params Usual[] args) : base(args) { }
+}
+
+/// <summary>The Antolin button of the media form (reading promotion); shown only for media with an Antolin entry.</summary>
+public class pushAntolin : VO.PushButton
+{
+	[ClipperCallingConvention(new string[] { "oOwner", "xID", "oPoint", "oDimension", "cText", "kStyle" })]
+	public pushAntolin(params Usual[] args) : base(args) { }
+}
+
+/// <summary>The tool bar's pictures of the data windows (RIBTOOLBAR2 resource) and the background of its bands.</summary>
+public class RIBTOOLBAR2 : VO.Bitmap
+{
+	public RIBTOOLBAR2(params Usual[] args) : base("RIBTOOLBAR2") { }
+}
+
+public class TBBackground : VO.Bitmap
+{
+	public TBBackground(params Usual[] args) : base("TBBACKGROUND") { }
+}
+
+namespace ps_biblio_library
+{
+	/// <summary>The search field in a data window's tool bar: RETURN looks the text up in the window's server under its current order.</summary>
+	public class sleSuche : VO.SingleLineEdit
+	{
+		[ClipperCallingConvention(new string[] { "oOwner", "xID", "oPoint", "oDimension", "kStyle" })]
+		public sleSuche(params Usual[] args) : base(args) { }
+
+		[ClipperCallingConvention(new string[] { "oEvent" })]
+		public override Usual Dispatch(params Usual[] args)
+		{
+			object oEvent = Usual.ToObject(K017.A(args, 0));
+			if (oEvent is VO.KeyEvent oKey && (uint)oKey.uMsg == 0x0101 && (int)oKey.KeyCode == 13) // WM_KEYUP, RETURN
+			{
+				this.Suchen();
+			}
+			return base.Dispatch(args);
+		}
+
+		// Seek des Textes im Server des Datenfensters (der Besitzer der Werkzeugleiste)
+		public virtual Usual Suchen()
+		{
+			object oWindow = Usual.ToObject(this.Owner);
+			if (oWindow is VO.ToolBar)
+			{
+				oWindow = Usual.ToObject(((VO.ToolBar)oWindow).Owner);
+			}
+			string cText = AllTrim((string)this.CurrentText);
+			if (oWindow == null || cText == "" || !IsAccess(oWindow, "Server"))
+			{
+				return false;
+			}
+			Usual oServer = IVarGet(oWindow, "Server");
+			Usual lGefunden = Send(oServer, "Seek", cText, true);
+			Send(oServer, "Notify", 3);
+			return lGefunden;
+		}
+	}
+}
+
+/// <summary>Context menu of the calendar: a plain popup menu of the owner's commands.</summary>
+public class menKalenderPopUp_vo : VO.Menu
+{
+	public menKalenderPopUp_vo(params Usual[] args) : base(args)
+	{
+		this.AppendItem(c.Functions.IDM_menKalenderPopUp_vo_PopUp_Uebernehmen_ID, "&Übernehmen");
+		this.AppendItem(c.Functions.IDM_menKalenderPopUp_vo_PopUp_Als_Schliesstag_uebernehmen_ID, "Als &Schließtag übernehmen");
+	}
+}
+
+// ---------------------------------------------------------------------------------------------------------------------
+// Keyword dialogs
+/// <summary>The keywords of a medium (table SWORT): list, add the word in sleSWort, delete the marked one.</summary>
+public class dlgSWort : ps_biblio_library.dlgSWort_vo
+{
+	protected string cMNummer = "";
+	protected psAdoServer oSWortServer;
+
+	[ClipperCallingConvention(new string[] { "oOwner" })]
+	public dlgSWort(params Usual[] args) : base(K017.A(args, 0), "dlgSWort", true)
+	{
+		oDCfixCaption = K017.Ctl(new VO.FixedText(this, 100, K017.P(8, 8), K017.D(400, 20), "Schlagwörter"), "fixCaption");
+		oDCfixBeschreibung = K017.Ctl(new VO.FixedText(this, 101, K017.P(8, 30), K017.D(400, 20), "Schlagwörter des Mediums"), "fixBeschreibung");
+		oDC_sleSWort = K017.Ctl(new ps_biblio_library.sleSWort(this, 102, K017.P(8, 58), K017.D(300, 22)), "sleSWort", "Schlagwort");
+		oCCpshHinzufuegen = K017.Ctl(new VO.PushButton(this, 103, K017.P(316, 58), K017.D(90, 24), "Hinzufügen"), "pshHinzufuegen", "Hinzufügen");
+		oDCbrwSWort = K017.Ctl(new ps_biblio_library.psBBrowser_SWORT(this, 104, K017.P(8, 90), K017.D(300, 200)), "brwSWort");
+		oCCpshLoeschen = K017.Ctl(new VO.PushButton(this, 105, K017.P(316, 90), K017.D(90, 24), "Löschen"), "pshLoeschen", "Löschen");
+		oCCpshSchliessen = K017.Ctl(new VO.PushButton(this, 106, K017.P(316, 266), K017.D(90, 24), "Schließen"), "pshSchliessen", "Schließen");
+		object oOwner = Usual.ToObject(K017.A(args, 0));
+		Usual oServer = oOwner != null && IsAccess(oOwner, "Server") ? IVarGet(oOwner, "Server") : Usual._NIL;
+		if (IsObject(oServer))
+		{
+			cMNummer = AllTrim(AsString(Send(oServer, "FIELDGET", new __Symbol("MNUMMER"))));
+		}
+		oSWortServer = new psAdoServer("SELECT * FROM swort WHERE MNUMMER='" + c.Functions.sqlEscape(cMNummer) + "' ORDER BY WORT", c.Functions.getAdoConnection());
+		oDCbrwSWort.Use(new Usual((object)oSWortServer));
+	}
+
+	[ClipperCallingConvention(new string[] { })]
+	public virtual Usual pshHinzufuegen(params Usual[] args)
+	{
+		string cWort = AllTrim((string)oDC_sleSWort.CurrentText);
+		if (cWort != "" && cMNummer != "")
+		{
+			c.Functions.adoExec("INSERT INTO swort (MNUMMER, WORT) VALUES ('" + c.Functions.sqlEscape(cMNummer) + "', '" + c.Functions.sqlEscape(cWort) + "')");
+			oDC_sleSWort.CurrentText = "";
+			oSWortServer.Requery();
+			oDCbrwSWort.Refresh();
+		}
+		return Usual._NIL;
+	}
+
+	[ClipperCallingConvention(new string[] { })]
+	public virtual Usual pshLoeschen(params Usual[] args)
+	{
+		if (!(bool)oSWortServer.EoF)
+		{
+			c.Functions.adoExec("DELETE FROM swort WHERE MNUMMER='" + c.Functions.sqlEscape(cMNummer) + "' AND WORT='" + c.Functions.sqlEscape(AllTrim(AsString(oSWortServer.FIELDGET(new __Symbol("WORT"))))) + "'");
+			oSWortServer.Requery();
+			oDCbrwSWort.Refresh();
+		}
+		return Usual._NIL;
+	}
+
+	[ClipperCallingConvention(new string[] { })]
+	public virtual Usual pshSchliessen(params Usual[] args)
+	{
+		this.EndDialog();
+		return Usual._NIL;
+	}
+}
+
+namespace ps_biblio_library
+{
+	public partial class dlgSWort_vo
+	{
+		[ClipperCallingConvention(new string[] { "oOwner", "xResourceID", "lModal" })]
+		public dlgSWort_vo(params Usual[] args) : base(args) { }
+	}
+
+	/// <summary>The drop-down list of the keyword field (sleSWort): the keywords that begin with the typed text.</summary>
+	public class dlgSWort_Choice : dlgWindow
+	{
+		public psBBrowser oDCdbbCity;
+
+		[ClipperCallingConvention(new string[] { "oOwner" })]
+		public dlgSWort_Choice(params Usual[] args) : base(K017.A(args, 0), "dlgSWort_Choice", false)
+		{
+			oDCdbbCity = K017.Ctl(new psBBrowser(this, 100, K017.P(0, 0), K017.D(300, 160)), "dbbCity");
+		}
+	}
+}
+
+/// <summary>The series of the media (table SERIE): a list to look them up.</summary>
+public class dlgSerie : dlgListView
+{
+	[ClipperCallingConvention(new string[] { "oOwner" })]
+	public dlgSerie(params Usual[] args) : base(K017.A(args, 0), "Serien", new Usual((object)new dbSerie()),
+		new __Array(new Usual[] { new __Array(new Usual[] { "Serie", 40 }) }))
+	{
+	}
+}
+
+// ---------------------------------------------------------------------------------------------------------------------
+// Tab pages of the media and subscription windows
+public partial class tabRechnungen
+{
+	[ClipperCallingConvention(new string[] { "oWindow", "iCtlID", "oServer", "uExtra" })]
+	public tabRechnungen(params Usual[] args) : base(args)
+	{
+		oDCbrwRechnungen = K017.Ctl(new ps_biblio_library.psBBrowser_Rechnungen(this, 100, K017.P(8, 8), K017.D(600, 260)), "brwRechnungen");
+		oCCpshNeu = K017.Ctl(new VO.PushButton(this, 101, K017.P(8, 276), K017.D(90, 24), "Neu"), "pshNeu", "Neu");
+		oCCpshBearbeiten = K017.Ctl(new VO.PushButton(this, 102, K017.P(106, 276), K017.D(90, 24), "Bearbeiten"), "pshBearbeiten", "Bearbeiten");
+		oCCpshLoeschen = K017.Ctl(new VO.PushButton(this, 103, K017.P(204, 276), K017.D(90, 24), "Löschen"), "pshLoeschen", "Löschen");
+	}
+}
+
+public class TABMEDIENRECHNUNGEN : tabRechnungen
+{
+	[ClipperCallingConvention(new string[] { "oWindow", "iCtlID", "oServer", "uExtra" })]
+	public TABMEDIENRECHNUNGEN(params Usual[] args) : base(args) { }
+}
+
+public class TABMEDIENERGAENZUNGEN : tabRechnungen
+{
+	[ClipperCallingConvention(new string[] { "oWindow", "iCtlID", "oServer", "uExtra" })]
+	public TABMEDIENERGAENZUNGEN(params Usual[] args) : base(args) { }
+}
+
+public class tabAboRechnungen : tabRechnungen
+{
+	[ClipperCallingConvention(new string[] { "oWindow", "iCtlID", "oServer", "uExtra" })]
+	public tabAboRechnungen(params Usual[] args) : base(args) { }
+}
+
+/// <summary>Basic data of a subscription: valid from/to and the supplier.</summary>
+public class TABABOBASISDATEN : tabWindow
+{
+	public sleSelnovio oDCGUELTIGVON;
+	public sleSelnovio oDCGUELTIGBIS;
+	public cmbSelnovio oDCLIEFERANT;
+
+	[ClipperCallingConvention(new string[] { "oWindow", "iCtlID", "oServer", "uExtra" })]
+	public TABABOBASISDATEN(params Usual[] args) : base(args)
+	{
+		oDCGUELTIGVON = K017.Ctl(new sleSelnovio(this, 100, K017.P(160, 8), K017.D(120, 22)), "GUELTIGVON", "Gültig von");
+		oDCGUELTIGBIS = K017.Ctl(new sleSelnovio(this, 101, K017.P(160, 36), K017.D(120, 22)), "GUELTIGBIS", "Gültig bis");
+		oDCLIEFERANT = K017.Ctl(new cmbSelnovio(this, 102, K017.P(160, 64), K017.D(240, 22)), "LIEFERANT", "Lieferant");
+	}
+
+	public virtual __Date GUELTIGVON => Datum(oDCGUELTIGVON);
+	public virtual __Date GUELTIGBIS => Datum(oDCGUELTIGBIS);
+
+	private static __Date Datum(VO.Control o)
+	{
+		Usual u = o.Value;
+		return IsDate(u) ? (__Date)u : IsString(u) ? CToD((string)u) : __Date.NullDate();
+	}
+
+	// die Lieferantenliste neu aus Tabelle LIEFER
+	[ClipperCallingConvention(new string[] { })]
+	public virtual Usual refreshLieferant(params Usual[] args)
+	{
+		oDCLIEFERANT.FillUsing(K017.Zeilen("SELECT NAME, LIEFERNR FROM liefer ORDER BY NAME", 2));
+		return Usual._NIL;
+	}
+}
+
+/// <summary>The circulation list of a subscription (readers it goes to).</summary>
+public class TABABOUMLAUF : tabWindow
+{
+	public VO.ListBox oDClbUmlauf;
+
+	[ClipperCallingConvention(new string[] { "oWindow", "iCtlID", "oServer", "uExtra" })]
+	public TABABOUMLAUF(params Usual[] args) : base(args)
+	{
+		oDClbUmlauf = K017.Ctl(new VO.ListBox(this, 100, K017.P(8, 8), K017.D(400, 200)), "lbUmlauf");
+	}
+
+	[ClipperCallingConvention(new string[] { })]
+	public virtual Usual listBoxRefresh(params Usual[] args)
+	{
+		oDClbUmlauf.Clear();
+		Usual uAboID = IsObject(this.Server) ? Send(this.Server, "FIELDGET", new __Symbol("RECID")) : Usual._NIL;
+		if (IsNumeric(uAboID))
+		{
+			__Array aZeilen = K017.Zeilen("SELECT BNUMMER FROM aboumlauf WHERE ABOID=" + NTrim(uAboID) + " ORDER BY REIHENFOLGE", 1);
+			for (int i = 1; i <= aZeilen.Length; i++)
+			{
+				oDClbUmlauf.AddItem(AsString(((__Array)aZeilen[i - 1])[0]));
+			}
+		}
+		return Usual._NIL;
+	}
+}

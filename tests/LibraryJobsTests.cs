@@ -1,0 +1,172 @@
+using System;
+using System.IO;
+using System.Linq;
+using VO;
+using XSharp;
+using Xunit;
+using RT = XSharp.RT.Functions;
+using G = brirevex.Functions;
+
+namespace Tests
+{
+	// Issue 14: library jobs of 017 (L40 backup/restore, L41 web-OPAC journal, L42 calendar, L44 record pictures, L46 building blocks).
+	// Message boxes are answered by the VO console script (no answer = cancel/no).
+	[Collection("VO console")]
+	public class LibraryJobsTests : IDisposable
+	{
+		readonly string dir = Path.Combine(Path.GetTempPath(), "jobs14-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+
+		public LibraryJobsTests()
+		{
+			Directory.CreateDirectory(dir);
+			G.AddGlobal(new __Symbol("ERRORBLOCK"), RT.ErrorBlock());
+			if (VOGUIClasses.Functions.GetAppObject() == null) new App();
+			Screen.Reset();
+			Screen.Input = new StringReader("");
+		}
+
+		public void Dispose()
+		{
+			Screen.Input = null;
+			Directory.Delete(dir, true);
+		}
+
+		[Fact]
+		public void L41_LoanIsAppendedToTheSyncJournal()
+		{
+			G.AddGlobal(new __Symbol("DATADIR"), dir + Path.DirectorySeparatorChar);
+			string snc = Path.Combine(dir, "webopac.snc");
+			File.WriteAllText(snc, "BEGIN\r\n");
+			new webOPAC().setAusgeliehen("M'1");
+			Assert.Equal("BEGIN\r\nUPDATE dbmedien SET lstat=0 WHERE mnummer='M''1'\r\n", File.ReadAllText(snc));
+		}
+
+		[Fact]
+		public void L42_CalendarMovesWithinItsLimitsAndFillsTheDialogsDate()
+		{
+			string cOldFormat = XSharp.Core.Functions.SetDateFormat("DD.MM.YYYY");   // as XApp.Start sets it
+			bool lOldCentury = XSharp.Core.Functions.SetCentury(true);
+			try { Kalender(); }
+			finally { XSharp.Core.Functions.SetDateFormat(cOldFormat); XSharp.Core.Functions.SetCentury(lOldCentury); }
+		}
+
+		static void Kalender()
+		{
+			var dlg = new galmeto.biblio.dlgKalender(__Usual._NIL);
+			CalendarControl cal = dlg.oDCCalendarControl;
+			cal.CurrentDate = RT.ConDate(2026, 12, 24);
+			Assert.Equal("20261224", RT.DToS(RT.CToD(dlg.oDCSingleLineEdit1.CurrentText)));   // DateChanged of the owner
+			cal.MoveDays(8);
+			cal.MoveMonths(1);
+			Assert.Equal("20270201", RT.DToS((__Date)cal.CurrentDate));    // 1 Jan + 1 month
+			cal.dmaxdate = RT.ConDate(2027, 2, 10);
+			cal.MoveDays(14);
+			Assert.Equal("20270201", RT.DToS((__Date)cal.CurrentDate));    // past the last date: stays
+			cal.Expose(new ExposeEvent(cal));                                  // draws month, weekdays, days, current day
+			dlg.pshHeute();
+			Assert.Equal(RT.DToS(RT.Today()), RT.DToS((__Date)cal.CurrentDate));
+			Assert.False(cal.IstSchliesstag(RT.ConDate(2027, 2, 1)));
+		}
+
+		[Fact]
+		public void L40_BackupZipsTheListedDatabaseAndRestoreExtractsIt()
+		{
+			// DATADIR\datenbanken\<db>: under Mono the backslashes are part of the folder's name
+			string data = Path.Combine(dir, "daten");
+			string db = Path.Combine(dir, "daten\\datenbanken\\PSBIB5");
+			string ziel = Path.Combine(dir, "ziel"), zurueck = Path.Combine(dir, "zurueck");
+			foreach (string d in new[] { db, ziel, zurueck }) Directory.CreateDirectory(d);
+			File.WriteAllBytes(Path.Combine(db, "medien.dbf"), Enumerable.Range(0, 70000).Select(i => (byte)(i * 7)).ToArray());
+			File.WriteAllText(Path.Combine(db, "mcode.dbf"), "Buch");
+			G.AddGlobal(new __Symbol("DATADIR"), data);
+			G.AddGlobal(new __Symbol("_DIR_TEMP"), zurueck + "/");
+
+			var owner = new dlgSicherung(__Usual._NIL);
+			Assert.Equal(1, (int)owner.oTPdlgSicherungTab1_vo.odcLivSaveDatenbanken.ItemCount);
+			var backup = new dlgBackup_vo(owner);
+			backup.Files = "";                       // a string: take the owner's list
+			backup.Drive = ziel + "/";
+			backup.TargetPath = ziel;
+			backup.Target = Path.Combine(ziel, backup.Target);
+			backup.Show();                           // no input: the window is shown and closed
+			backup.Expose(new ExposeEvent(backup));  // its first paint runs the backup
+			Assert.Equal(1, (int)backup.Result);
+			string zip = Path.Combine(ziel, "SHERLOCK" + RT.DToS(RT.Today()) + ".zip");
+			Assert.True(File.Exists(zip));
+
+			var restore = new dlgRestore_vo(__Usual._NIL, "SHERLOCK*.zip");
+			restore.Drive = ziel + "/";
+			restore.Show();
+			restore.Expose(new ExposeEvent(restore));
+			Assert.Equal(1, (int)restore.Result);
+			string medien = Directory.GetFiles(zurueck, "medien.dbf", SearchOption.AllDirectories).Single();
+			Assert.Equal(File.ReadAllBytes(Path.Combine(db, "medien.dbf")), File.ReadAllBytes(medien));
+			Assert.Equal("Buch", File.ReadAllText(Path.Combine(Path.GetDirectoryName(medien), "mcode.dbf")));
+		}
+
+		// a record card of the library: the data window base with its picture commands
+		public class Karte : ps_biblio_library.dtaGeneral
+		{
+			public Karte(object oOwner) : base(new __Usual(oOwner), __Usual._NIL, __Usual._NIL, false) { }
+			public override PushButton getPshBearbeiten => null;
+			public override PushButton getPshAbbrechen => null;
+			public override PushButton getPshNeu => null;
+			public override PushButton getPshSchliessen => null;
+			public override PushButton getPshLoeschen => null;
+			public override TabControl getTabControl => null;
+		}
+
+		[Fact]
+		public void L44_RecordPictureFromFileNameToClipboardAndRemoved()
+		{
+			var c = new Xs2Ado.AdoConnection();
+			c.Open(ExportTests.ConnStr, "", "", -1);
+			string t = "k" + Guid.NewGuid().ToString("N").Substring(0, 10);
+			c.Execute("CREATE TABLE " + t + " (MNUMMER varchar(10))", out int _);
+			c.Execute("INSERT INTO " + t + " VALUES ('M0001')", out int _);
+			try { Bilder(new psAdoServer("SELECT * FROM " + t, new __Usual((object)c))); }
+			finally { c.Execute("DROP TABLE " + t, out int _); c.Close(); }
+		}
+
+		void Bilder(psAdoServer oServer)
+		{
+			string png = Path.Combine(dir, "scan.png");
+			using (var bmp = new System.Drawing.Bitmap(40, 30))
+				bmp.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+			var karte = new Karte(new ShellWindow()) { cBilddatei = Path.Combine(dir, "M0001.jpg"), cBilddateiThumb = Path.Combine(dir, "M0001_t.jpg") };
+			karte.Use(oServer);
+			karte.BildEinfuegenAusDatei(png);
+			byte[] jpg = File.ReadAllBytes(karte.cBilddatei);
+			Assert.Equal(new byte[] { 0xFF, 0xD8 }, jpg.Take(2));          // saved as JPEG under the record's name
+			karte.BildDateinameInZwischenablage();
+			Assert.Equal(karte.cBilddatei, (string)new Clipboard().RetrieveString());
+			karte.BildEinfuegenAusDatei(png);                               // exists: "overwrite?" not answered = no
+			Assert.Equal(jpg, File.ReadAllBytes(karte.cBilddatei));
+			Screen.Reset();
+			Screen.Input = new StringReader("yes\n");
+			karte.BildEntfernen();
+			Assert.False(File.Exists(karte.cBilddatei));
+			karte.BildMitWebcamAufnehmen();                                 // no camera here: nothing taken
+			Assert.False(File.Exists(karte.cBilddatei));
+		}
+
+		public class Leiste : menShellToolbar
+		{
+			public Leiste(object oOwner) : base(new __Usual(oOwner)) { }
+			public menShell Menue => _oMenu;
+		}
+
+		[Fact]
+		public void L46_ShellToolbarGivesTheMenuItsButtonImages()
+		{
+			var leiste = new Leiste(new ShellWindow());
+			leiste.PreCreate();
+			leiste.PostCreate();
+			Assert.Equal(25, leiste.Menue.__GetImage(24161));               // Medienkartei
+			Assert.Equal(11, leiste.Menue.__GetImage(24127));               // Ausleihe
+			Assert.Equal(-1, leiste.Menue.__GetImage(24215));               // "Text anzeigen" has no button
+			Assert.False((bool)leiste.Menue.IsChecked(24215));              // DISPLAY_TOOLBAR_TEXT not set
+			Assert.Same(leiste, __Usual.ToObject(G.GetGlobal(new __Symbol("TOOLBAROBJECT"))));
+		}
+	}
+}

@@ -1,0 +1,250 @@
+using System;
+using System.IO;
+using VO;
+using XSharp;
+using Xunit;
+using F = c.Functions;
+using G = brirevex.Functions;
+
+namespace Tests
+{
+	// Issue 12, loan desk (L31-L35) against the running MariaDB (stubs/mariadb/start.sh); yes/no boxes are answered by the VO console script
+	// (no answer = "no"). The desk runs without an owner, so its red messages come as error boxes.
+	public class LoanDeskTests : IDisposable
+	{
+		static readonly string Db = "loan_t" + Guid.NewGuid().ToString("N").Substring(0, 8);
+		static readonly object dbLock = new object();
+		static bool dbMade;
+		readonly string dir = Path.Combine(Path.GetTempPath(), "loan-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+		readonly string oldDir = Environment.CurrentDirectory, oldFormat = XSharp.Core.Functions.SetDateFormat("DD.MM.YYYY");	// as XApp.Start sets it
+		readonly bool oldCentury = XSharp.Core.Functions.SetCentury(true);
+		readonly string b1, b2, m1, m2, m3;	// numbers in the formats below
+
+		public LoanDeskTests()
+		{
+			Directory.CreateDirectory(dir);
+			Environment.CurrentDirectory = dir;
+			G.AddGlobal(new __Symbol("ERRORBLOCK"), XSharp.RT.Functions.ErrorBlock());
+			string ini = "[LOCAL_MACHINE]\r\nSQL_DATENBANKSERVER=127.0.0.1\r\nSQL_DATENBANKNAME={0}\r\nSQL_AUTH_MODUS=1\r\nSQL_VerwendeServer=1\r\n";
+			lock (dbLock)
+			{
+				if (!dbMade)
+				{
+					File.WriteAllText(Path.Combine(dir, "psbiblio_lokal.ini"), string.Format(ini, ""));
+					F.GetIniGlobals();
+					Assert.True(F.createDatabase(Db));
+					dbMade = true;
+				}
+				File.WriteAllText(Path.Combine(dir, "psbiblio_lokal.ini"), string.Format(ini, Db));
+				F.GetIniGlobals();
+				foreach (string t in new[] { "ausleih", "benutzer", "medien", "mcode", "fsk", "gebuehren", "history", "statist" }) Exec("DELETE FROM " + t);
+			}
+			foreach (var g in new (string, __Usual)[] { ("USERFID", false), ("PRUEFZIFFER", false), ("SAVELASTUSER", false), ("VERWENDE_VORMERKUNG_ZUKUNFT", false),
+				("PRUEFE_OB_MEDIUM_SCHON_AUSGELIEHEN_WAR", false), ("HISTORYTAGE", 30), ("NKONTOAUTOMATIK", 0), ("WAEHRUNG", "EUR"), ("USEKCODE", false),
+				("BNUMMERFORMAT", "9999999"), ("MNUMMERFORMAT", "99999999"), ("PSBIBLIO_GLOBAL_INI", Path.Combine(dir, "global.ini")) })
+				G.AddGlobal(new __Symbol(g.Item1), g.Item2);
+			(b1, b2, m1, m2, m3) = ((string)F.bgen("1"), (string)F.bgen("2"), (string)F.mgen("1"), (string)F.mgen("2"), (string)F.mgen("3"));
+			Exec("INSERT INTO mcode (MCODE, ART, MTEXT, FRIST, VERLFRIST, MAXVERL, TARIF, MAXANZAHL, MAHNGEBTAG, MAHNGEBWOCHE, VORMERKGEB, NOCHMAL) VALUES (1,'MC','Buch',28,14,2,0.50,5,0.10,0,0.30,1)");
+			Exec("INSERT INTO fsk (ID, MINALTER, BESCHREIB) VALUES (16, 16, 'FSK 16')");
+			Exec("INSERT INTO benutzer (BNUMMER, NACHNAME, VORNAME, GEBDAT, KONTO, HISTORY) VALUES ('" + b1 + "','Kind','Karl',DATE_SUB(CURDATE(), INTERVAL 10 YEAR),5.00,1), ('" + b2 + "','Alt','Anna','1970-01-01',0,0)");
+			Exec("INSERT INTO medien (MNUMMER, TITEL, AUTOR, MCODE, FSK, LSTAT) VALUES ('" + m1 + "','Eins','A',1,NULL,0), ('" + m2 + "','Zwei','B',1,NULL,0), ('" + m3 + "','Film','C',1,16,0)");
+		}
+
+		public void Dispose()
+		{
+			Environment.CurrentDirectory = oldDir;
+			XSharp.Core.Functions.SetDateFormat(oldFormat);
+			XSharp.Core.Functions.SetCentury(oldCentury);
+			Screen.Input = null;
+			Screen.Output = null;
+		}
+
+		static void Exec(string sql) => ((Xs2Ado.AdoConnection)__Usual.ToObject(F.getAdoConnection())).Execute(sql, out int _);
+		static __Usual Value(string sql) => ((Xs2Ado.AdoRecordSet)dbAusleih.Abfrage(sql)).FieldGet(1);
+
+		static string Run(string script, Action action)
+		{
+			Screen.Reset();
+			var output = new StringWriter();
+			Screen.Input = new StringReader(script);
+			Screen.Output = output;
+			action();
+			return output.ToString();
+		}
+
+		// a desk in lending mode with reader bnr on it
+		static dlgNLeihverkehr Desk(string bnr, int modus = 1)
+		{
+			var d = new dlgNLeihverkehr(__Usual._NIL);
+			if (modus == 2) d.setzeAufRueckgabe(); else d.setzeAufAusleihe();
+			if (bnr != null) { Input(d, bnr); d.VerbucheAusweis(); }
+			return d;
+		}
+
+		static void Input(dlgNLeihverkehr d, string text) => ((panLeihverkehrRight)__Usual.ToObject(d.oControlPane)).oDCsleBNummer.CurrentText = text;
+
+		[Fact]
+		public void L31_LendThenReturn_ThroughTheDeskWindow_BooksFeeDayCounterAndHistory()
+		{
+			string screen = Run("set sleBNummer " + b1 + "\nclick pshBOk\nset sleBNummer " + m1 + "\nclick pshBOk\nshow\n"
+				+ "click pshRueckgabe\nset sleBNummer " + m1 + "\nclick pshBOk\nclick pshSchliessen\n", () =>
+			{
+				new dlgNLeihverkehr(__Usual._NIL).Show();
+				new App().Exec();
+			});
+			Assert.Contains("FIXBENNAME fixStandard: Kind, Karl", screen);
+			Assert.Contains("| Eins |", screen);
+			Assert.Contains("FIXFAELLIGAM fixStandard: Fällig am: " + XSharp.RT.Functions.DToC(XSharp.RT.Functions.Today() + 28), screen);
+			Assert.Contains("FIXKONTO fixStandard: 4.50 EUR", screen);
+			Assert.Equal(-0.50, (double)Value("SELECT GEBUEHR FROM gebuehren WHERE VORGANG=1"), 2);
+			Assert.Equal(1, (int)Value("SELECT MAUS FROM statist"));
+			Assert.Equal(0, (int)Value("SELECT COUNT(*) FROM ausleih"));
+			Assert.Equal(0, (int)Value("SELECT LSTAT FROM medien WHERE MNUMMER='" + m1 + "'"));
+			Assert.Equal(b1, (string)Value("SELECT BNUMMER FROM history WHERE MNUMMER='" + m1 + "'"));
+		}
+
+		[Fact]
+		public void L31_ReserveLendToReserverRenewAndPermanentLoan()
+		{
+			string shown = Run("", () =>
+			{
+				Assert.Equal(1, (int)Desk(b1).AusleiheMedium(m1));
+				var v = new dlgNLeihverkehr(__Usual._NIL);
+				v.setzeAufVormerkung();
+				Input(v, b2);
+				v.VerbucheAusweis();
+				Assert.Equal(1, (int)v.AusleiheMedium(m1));									// reserved for b2, fee 0.30
+				Desk(null, 2).RueckgabeMedium(m1);												// back: waits for b2 (4)
+				Assert.Equal(4, (int)Value("SELECT ASTATUS FROM ausleih WHERE MNUM='" + m1 + "'"));
+				Assert.Equal(1, (int)Desk(b2).AusleiheMedium(m1));							// IF NOT EXISTS … BEGIN … END
+				Assert.Equal("1 1", (string)Value("SELECT CONCAT(COUNT(*), ' ', MAX(ASTATUS)) FROM ausleih WHERE MNUM='" + m1 + "'"));
+				Assert.Equal(-0.80, (double)Value("SELECT KONTO FROM benutzer WHERE BNUMMER='" + b2 + "'"), 2);
+
+				Exec("UPDATE ausleih SET ADATUM=DATE_SUB(CURDATE(), INTERVAL 20 DAY)");
+				var r = Desk(b2);
+				r.setzeAufVerlaengerung();
+				r.VerlaengerungMedium(m1);
+				Assert.Equal(1, (int)Value("SELECT ANZ_VERL FROM ausleih WHERE MNUM='" + m1 + "'"));
+				r.ToggleDauerAusleiheMedium(m1);
+				Assert.True((bool)Value("SELECT ISTDAUER FROM ausleih WHERE MNUM='" + m1 + "'"));
+
+				// a reservation from a future date (RDATUM-1): the loan ends the day before
+				Exec("INSERT INTO ausleih (MNUM, BNUM, ADATUM, RDATUM, ASTATUS) VALUES ('" + m2 + "','" + b2 + "',CURDATE(),DATE_ADD(CURDATE(), INTERVAL 10 DAY),2)");
+				Assert.Equal(1, (int)Desk(b1).AusleiheMedium(m2));
+				Assert.Equal(XSharp.RT.Functions.Today() + 9, (__Date)Value("SELECT RDATUM FROM ausleih WHERE MNUM='" + m2 + "' AND ASTATUS=1"));
+			});
+			Assert.Contains("vorzeitig fällig", shown);
+		}
+
+		[Fact]
+		public void Rules_MaxCountAgeCheckAndReservationByAnotherReaderRefuse()
+		{
+			Exec("UPDATE mcode SET MAXANZAHL=1");
+			string shown = Run("", () =>
+			{
+				var d = Desk(b1);
+				Assert.Equal(1, (int)d.AusleiheMedium(m1));
+				Assert.False((bool)d.AusleiheMedium(m2));			// max count of code 1 reached, "no"
+				Exec("UPDATE mcode SET MAXANZAHL=5");
+				F.ladeMCODEs();
+				Assert.False((bool)d.AusleiheMedium(m3));			// FSK 16, reader is 10, "no"
+			});
+			Assert.Contains("Leihgrenze erreicht", shown);
+			Assert.Contains("FSK", shown);
+			Run("yes\n", () => Assert.Equal(1, (int)Desk(b1).AusleiheMedium(m3)));	// "yes" lends anyway
+
+			Exec("INSERT INTO ausleih (MNUM, BNUM, ADATUM, ASTATUS) VALUES ('" + m2 + "','" + b2 + "',CURDATE(),4)");
+			Exec("UPDATE medien SET LSTAT=2 WHERE MNUMMER='" + m2 + "'");
+			shown = Run("", () => Assert.False((bool)Desk(b1).AusleiheMedium(m2)));
+			Assert.Contains("reserviert für " + b2, shown);
+			Assert.Equal(0, (int)Value("SELECT COUNT(*) FROM ausleih WHERE MNUM='" + m2 + "' AND BNUM='" + b1 + "'"));
+		}
+
+		[Fact]
+		public void Rules_OverdueFeeOnReturnAndBlockDate()
+		{
+			Exec("INSERT INTO ausleih (MNUM, BNUM, ADATUM, RDATUM, ASTATUS) VALUES ('" + m1 + "','" + b1 + "',DATE_SUB(CURDATE(), INTERVAL 40 DAY),DATE_SUB(CURDATE(), INTERVAL 10 DAY),1)");
+			Exec("UPDATE medien SET LSTAT=1 WHERE MNUMMER='" + m1 + "'");
+			Run("", () => Desk(null, 2).RueckgabeMedium(m1));
+			Assert.Equal(-1.00, (double)Value("SELECT GEBUEHR FROM gebuehren WHERE VORGANG=7"), 2);
+			Assert.Equal(4.00, (double)Value("SELECT KONTO FROM benutzer WHERE BNUMMER='" + b1 + "'"), 2);
+
+			// blocked from a date (9): the loan ends on that date; blocked until a date (1): no reader on the desk
+			Exec("UPDATE benutzer SET SPERRUNG=9, SPRDATUM=DATE_ADD(CURDATE(), INTERVAL 5 DAY) WHERE BNUMMER='" + b1 + "'");
+			string shown = Run("", () => Desk(b1).AusleiheMedium(m2));
+			Assert.Contains("vorzeitig fällig am " + XSharp.RT.Functions.DToC(XSharp.RT.Functions.Today() + 5) + " (Sperrung)", shown);
+			Exec("UPDATE benutzer SET SPERRUNG=1 WHERE BNUMMER='" + b1 + "'");
+			shown = Run("", () => Assert.Equal(1, (int)Desk(b1).nEingabeModus));
+			Assert.Contains("gesperrt", shown);
+		}
+
+		[Fact]
+		public void L32_AccountDepositIsBookedAndLargeOnesRefused()
+		{
+			Run("", () =>
+			{
+				var k = new dlgKonto(__Usual._NIL, b1);
+				XSharp.RT.Functions.IVarPut(__Usual.ToObject(XSharp.RT.Functions.IVarGet(k, "oDCsleEinzahlung")), "CurrentText", "60");
+				k.pshOK();
+				XSharp.RT.Functions.IVarPut(__Usual.ToObject(XSharp.RT.Functions.IVarGet(k, "oDCsleEinzahlung")), "CurrentText", "10");
+				k.pshOK();
+			});
+			Assert.Equal(15.00, (double)Value("SELECT KONTO FROM benutzer WHERE BNUMMER='" + b1 + "'"), 2);
+			Assert.Equal(1, (int)Value("SELECT COUNT(*) FROM gebuehren WHERE VORGANG=5"));
+		}
+
+		[Fact]
+		public void L33_NewReaderNumberDeleteRefusedWhileLentAndName()
+		{
+			G.AddGlobal(new __Symbol("PRUEFZIFFER"), true);
+			var b = new dbBenutzer();
+			string neu = (string)b.GetNewBNUM();
+			Assert.True((bool)F.bpruef(neu));
+			Assert.Equal(neu, (string)new IniFile(Path.Combine(dir, "global.ini")).GetString("Schalter", "LastBNUM"));
+			Assert.Equal("Kind, Karl", F.getAusleiherName(b1));
+			Exec("INSERT INTO ausleih (MNUM, BNUM, ADATUM, ASTATUS) VALUES ('" + m1 + "','" + b1 + "',CURDATE(),1)");
+			b.SetOrder("BNUMMER");
+			b.Seek(b1);
+			Assert.False((bool)b.DeleteSQL());
+			Assert.Contains("noch Medien ausgeliehen", (string)b.lastError);
+		}
+
+		[Fact]
+		public void L34_HistoryAndReservationListsOfAMedium()
+		{
+			Exec("INSERT INTO history (BNUMMER, MNUMMER, ADATUM, RDATUM) VALUES ('" + b1 + "','" + m1 + "','2024-01-01','2024-01-20')");
+			Exec("INSERT INTO ausleih (MNUM, BNUM, ADATUM, ASTATUS) VALUES ('" + m1 + "','" + b2 + "',CURDATE(),2)");
+			var h = new livMedienHistory(__Usual._NIL, 1, new Point(), new Dimension(200, 100), 0);
+			h.UpdateListView(m1);
+			Assert.Equal(1, (int)h.ItemCount);
+			var v = new livVormerkungen(__Usual._NIL, 2, new Point(), new Dimension(200, 100), 0);
+			v.UpdateListView(m1);
+			Assert.Equal(b2, (string)((ListViewItem)__Usual.ToObject(v.GetNextItem(0, __Usual._NIL, __Usual._NIL, __Usual._NIL, __Usual._NIL, 0))).GetText(new __Symbol("LVC_BNUMMER")));
+		}
+
+		[Fact]
+		public void L35_RfidStackIsReadAndAMediumCheckedOut()
+		{
+			string tags = Path.Combine(dir, "tags.txt");
+			File.WriteAllText(tags, m1 + ";0;0;1;DE;EI;U1\n" + b1 + ";1;0;0;DE;EI;U2\n");
+			Environment.SetEnvironmentVariable("EASYCHECK_INPUT", tags);
+			var r = new rfidReader();
+			Assert.True((bool)r.oeffneLeser());
+			r.aktualisiereStack();
+			Assert.Equal(1, r.nMNummern);
+			Assert.Equal(1, r.nBNummern);
+			Assert.True((int)r.checkOutItem(r.getTrpNrFromMNummer(m1)) >= 0);
+			Assert.StartsWith(m1 + ";0;1;", File.ReadAllLines(tags)[0]);
+			Assert.Equal(-1, (int)r.getTrpNrFromMNummer("fehlt"));
+			var t = new dlgRFIDInterface(__Usual._NIL);											// the test dialog reads the same stack
+			t.pshWievielLiegt();
+			Assert.Contains("1 Medien", (string)t.oDCmleCommands.CurrentText);
+
+			// licence type 7 with RFID switched on: the stand-in licence is refused, the desk runs without RFID
+			G.AddGlobal(new __Symbol("USERFID"), true);
+			G.AddGlobal(new __Symbol("LIZENZART"), "7");
+			Run("", () => Assert.Null(new dlgNLeihverkehr(__Usual._NIL).oRFIDInfoPane));
+			Assert.False((bool)G.GetGlobal(new __Symbol("USERFID")));
+		}
+	}
+}

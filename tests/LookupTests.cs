@@ -1,0 +1,257 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using PS_BIBLIO_Library_C_Sharp;
+using Xunit;
+
+namespace Tests
+{
+	// Issue 13, catalogue lookups and downloads (L12, L27-L30, L39) against the local servers of stubs/servers/start.sh
+	// (HTTP with proxy and POST store, FTP, Z39.50 on 127.0.0.1); the tests start them once when they are not running.
+	public class LookupTests
+	{
+		internal static readonly string Dir = Environment.GetEnvironmentVariable("SERVERS_DIR") ?? "/tmp/netopac-servers";
+		internal static int HttpPort => Port("HTTP_PORT", 18080);
+		internal static int FtpPort => Port("FTP_PORT", 2121);
+		internal static int Z3950Port => Port("Z3950_PORT", 2100);
+		internal static string Http => "http://127.0.0.1:" + HttpPort + "/";
+
+		static int Port(string name, int def) => int.TryParse(Environment.GetEnvironmentVariable(name), out int p) ? p : def;
+
+		static readonly Lazy<bool> started = new Lazy<bool>(() =>
+		{
+			var p = Process.Start(new ProcessStartInfo("sh", "\"" + Path.Combine(MailTests.Root, "stubs", "servers", "start.sh") + "\"") { UseShellExecute = false });
+			p.WaitForExit();
+			Assert.Equal(0, p.ExitCode);
+			return true;
+		});
+
+		/// <summary>Starts the local servers once; puts a document under the HTTP root and returns its name.</summary>
+		internal static string Serve(string name, string content)
+		{
+			Assert.True(started.Value);
+			string file = Path.Combine(Dir, "www", name);
+			Directory.CreateDirectory(Path.GetDirectoryName(file));
+			File.WriteAllText(file, content);
+			return name;
+		}
+
+		/// <summary>The HTTP server's log lines ("METHOD direct|proxy PATH") for this path.</summary>
+		internal static string[] Requests(string path) => File.ReadAllLines(Path.Combine(Dir, "http.log")).Where(l => l.EndsWith(" " + path)).ToArray();
+
+		/// <summary>A port on 127.0.0.1 where nothing listens.</summary>
+		internal static int DeadPort()
+		{
+			var l = new TcpListener(IPAddress.Loopback, 0);
+			l.Start();
+			int port = ((IPEndPoint)l.LocalEndpoint).Port;
+			l.Stop();
+			return port;
+		}
+
+		static string Unique(string what) => what + "-" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".txt";
+
+		[Fact]
+		public void L12_GetDocumentByURL_DirectAndThroughHttpProxy()
+		{
+			string name = Serve(Unique("l12"), "Katalog 12");
+			Assert.Equal("Katalog 12", new MyCHttp2_CS().GetDocumentByURL(Http + name));
+			// through the local proxy; the document's host is a name only the proxy answers for (a loopback URL bypasses any proxy)
+			var viaProxy = new MyCHttp2_CS("http", "127.0.0.1", HttpPort);
+			Assert.Equal("Katalog 12", viaProxy.GetDocumentByURL("http://katalog.example/" + name));
+			Assert.Contains("ProxyType: http, ProxyHost: 127.0.0.1:" + HttpPort, viaProxy.GetLastError());
+			Assert.Equal(new[] { "GET direct /" + name, "GET proxy /" + name }, Requests("/" + name));
+		}
+
+		[Fact]
+		public void L12_Socks_StartsTheLocalProxyButFetchesDirect_AsTheCodeHasIt()
+		{
+			string name = Serve(Unique("socks"), "direkt");
+			int port = DeadPort();
+			var http = new MyCHttp2_CS("socks5", "127.0.0.1", port);
+			Assert.Contains("Titanium Proxy erfolgreich gestartet", http.GetLastError());
+			try
+			{
+				Assert.Equal("direkt", http.GetDocumentByURL(Http + name));
+				Assert.Equal(new[] { "GET direct /" + name }, Requests("/" + name));
+				using (var c = new TcpClient("127.0.0.1", port)) Assert.True(c.Connected);	// the local proxy listens
+			}
+			finally
+			{
+				http.StopProxy();
+			}
+		}
+
+		[Fact]
+		public void L12_ServerDoesNotAnswer_EmptyDocumentAndError()
+		{
+			var http = new MyCHttp2_CS();
+			Assert.Equal("", http.GetDocumentByURL("http://127.0.0.1:" + DeadPort() + "/x.txt"));
+			Assert.Contains("Fehler:", http.GetLastError());
+			var bad = new MyCHttp2_CS("ftp", "127.0.0.1", HttpPort);
+			Assert.Equal("", bad.GetDocumentByURL(Http + "x.txt"));
+			Assert.Contains("Ungültiger Proxy-Typ: ftp", bad.GetLastError());
+		}
+	}
+
+	// The 017 jobs against the same servers and a test database with table z3950 (the schema file's issue-13 section);
+	// settings in psbiblio_lokal.ini of a test folder, read by GetIniGlobals. Needs the running MariaDB (tools/test.sh).
+	public class Lookup017Tests : IDisposable, IClassFixture<Lookup017Tests.DropDb>
+	{
+		public sealed class DropDb : IDisposable
+		{
+			public void Dispose()
+			{
+				if (!dbMade.IsValueCreated) return;
+				var c = new Xs2Ado.AdoConnection();
+				c.Open("Provider=sqloledb.1;Trusted_Connection=yes;Data Source=127.0.0.1", "", "", -1);
+				c.Execute("DROP DATABASE IF EXISTS " + Db, out int _);
+				c.Close();
+			}
+		}
+
+		static readonly string Db = "netopac_l" + Guid.NewGuid().ToString("N").Substring(0, 8);
+		static readonly Lazy<bool> dbMade = new Lazy<bool>(() =>
+		{
+			string schema = File.ReadAllText(Path.Combine(MailTests.Root, "017_psbibliolibrary", "src", "c", "psbiblio_schema.sql"));
+			string z = schema.Substring(schema.IndexOf("CREATE TABLE z3950"));
+			var c = new Xs2Ado.AdoConnection();
+			c.Open("Provider=sqloledb.1;Trusted_Connection=yes;Data Source=127.0.0.1", "", "", -1);
+			c.Execute("CREATE DATABASE " + Db, out int _);
+			c.Execute("USE " + Db, out int _);
+			c.Execute(z.Substring(0, z.IndexOf(");") + 1), out int _);
+			c.Close();
+			return true;
+		});
+		readonly string dir = Path.Combine(Path.GetTempPath(), "netopac-l13-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+		readonly string oldDir = Environment.CurrentDirectory;
+
+		public Lookup017Tests()
+		{
+			Assert.True(dbMade.Value);
+			LookupTests.Serve("leer.txt", "");
+			Directory.CreateDirectory(Path.Combine(dir, "fotos"));
+			Environment.CurrentDirectory = dir;
+			File.WriteAllText(Path.Combine(dir, "psbiblio_lokal.ini"), "[LOCAL_MACHINE]\r\nSQL_DATENBANKSERVER=127.0.0.1\r\nSQL_DATENBANKNAME=" + Db
+				+ "\r\nSQL_AUTH_MODUS=1\r\nSQL_VerwendeServer=1\r\nDIR_TEMP=" + dir + "\r\nDIR_MEDIENFOTOS=" + Path.Combine(dir, "fotos")
+				+ "\r\nONLINE_KAT_URL=" + LookupTests.Http + "kat/\r\nSCHUTZENGEL_URL=" + LookupTests.Http + "tools/sendErrorMail.php\r\n");
+			c.Functions.GetIniGlobals();
+			Sql("DELETE FROM z3950");
+		}
+
+		public void Dispose()
+		{
+			Environment.CurrentDirectory = oldDir;
+			try { Directory.Delete(dir, true); } catch (IOException) { }
+		}
+
+		static void Sql(string sql) => ((Xs2Ado.AdoConnection)XSharp.__Usual.ToObject(c.Functions.getAdoConnection())).Execute(sql, out int _);
+
+		static void Server(string name, string address, int order, int aktiv = 1) =>
+			Sql("INSERT INTO z3950 (PROVIDER, ADDRESS, ISBNPREFIX, HYPHER, [ORDER], AKTIV) VALUES ('" + name + "', '" + address + "', '', 0, " + order + ", " + aktiv + ")");
+
+		[Fact]
+		public void L27_Z3950_GetsAuthorAndTitleFromTheLocalServer()
+		{
+			Server("Lokal", "127.0.0.1:" + LookupTests.Z3950Port + "/Default", 1);
+			var pool = new Z3950Pool(XSharp.__Usual._NIL, XSharp.__Usual._NIL);
+			Assert.True(pool.getDataByIsbn("3826612345"));
+			Assert.Equal("Jack Collins", (string)pool.cAutor);
+			Assert.Equal("How to program a computer", (string)pool.cTitel);
+			Assert.StartsWith("### MARC-Datensatz", File.ReadAllText((string)pool.cTargetFile));
+		}
+
+		[Fact]
+		public void L27_Z3950_ServerDoesNotAnswer_NextServerThenFalse()
+		{
+			Server("Tot", "127.0.0.1:" + LookupTests.DeadPort(), 1);
+			var pool = new Z3950Pool(XSharp.__Usual._NIL, XSharp.__Usual._NIL);
+			Assert.False(pool.getDataByIsbn("3826612345"));
+		}
+
+		[Fact]
+		public void L28_UsedServers_OnlyActiveSortedByOrder()
+		{
+			Server("Zweiter", "b:210/x", 5);
+			Server("Aus", "c:210/x", 1, 0);
+			Server("Erster", "a:210/x", 2);
+			var db = new dbZ3950(true, true);
+			var a = (XSharp.__Array)db.getUsedServerArray();
+			db.Close();
+			Assert.Equal(2, (int)a.Length);
+			Assert.Equal("Erster", (string)((XSharp.__Array)a[0])[0]);
+			Assert.Equal("b:210/x", (string)((XSharp.__Array)a[1])[1]);
+		}
+
+		[Fact]
+		public void L29_InternetPool_ReadsTheRecordOverHttp()
+		{
+			LookupTests.Serve("kat/yaz.php?v5&isbn=9783826612345", "100 1  $a Muster, Erika\r\n245 10 $a Bibliotheken heute $b ein Handbuch\r\n");
+			var pool = new InternetPool(XSharp.__Usual._NIL, XSharp.__Usual._NIL);
+			Assert.True(pool.getDataByIsbn("9783826612345"));
+			Assert.Equal("Muster, Erika", (string)pool.cAutor);
+			Assert.Equal("Bibliotheken heute", (string)pool.cTitel);
+			LookupTests.Serve("kat/yaz.php?v5&isbn=0000000000", "FALSE");	// the service's answer when it finds nothing
+			Assert.False(new InternetPool(XSharp.__Usual._NIL, XSharp.__Usual._NIL).getDataByIsbn("0000000000"));
+			Assert.Contains("überlastet", (string)brirevex.Functions.GetGlobal(new XSharp.__Symbol("LASTERROR")));
+		}
+
+		[Fact]
+		public void L30_CoverDownload_AndDocumentFromTheConnectedHost()
+		{
+			byte[] jpg = new byte[3000];
+			for (int i = 0; i < jpg.Length; i++) jpg[i] = (byte)(i * 7);
+			LookupTests.Serve("images/P/x", "");
+			File.WriteAllBytes(Path.Combine(LookupTests.Dir, "www", "images", "P", "3826612345.03.LZZZZZZZ.jpg"), jpg);
+			string target = Path.Combine(dir, "fotos", "M0001.jpg");
+			var http = new myCHttp("Test");
+			http.ConnectRemote(LookupTests.Http + "images/P/");
+			Assert.True((bool)http.GetFile("3826612345.03.LZZZZZZZ.jpg", target));
+			Assert.Equal(jpg, File.ReadAllBytes(target));
+			string name = LookupTests.Serve("l30.txt", "Dokument 30");
+			Assert.Equal("Dokument 30", http.getDocumentByProxyServer("127.0.0.1", "/" + name, "", "", "GET", (uint)LookupTests.HttpPort, 0, null));
+			Assert.False((bool)http.GetFile("fehlt.jpg", Path.Combine(dir, "fehlt.jpg")) && File.Exists(Path.Combine(dir, "fehlt.jpg")) && new FileInfo(Path.Combine(dir, "fehlt.jpg")).Length > 100);
+		}
+
+		[Fact]
+		public void L30_Ftp_PassiveThenActive_AndNoServer()
+		{
+			var ftp = new psFTP("Test");
+			ftp.Port = LookupTests.FtpPort;
+			Assert.True((bool)ftp.ConnectRemote("127.0.0.1", "anonymous", "bib@example.org"));
+			brirevex.Functions.AddGlobal(new XSharp.__Symbol("FTP_SKIP_PASSIVE_MODE"), true);
+			try
+			{
+				Assert.True((bool)new psFTP("Test") { Port = LookupTests.FtpPort }.ConnectRemote("127.0.0.1", "anonymous", "x"));
+				var dead = new psFTP("Test") { Port = LookupTests.DeadPort() };
+				Assert.False((bool)dead.ConnectRemote("127.0.0.1", "anonymous", "x"));
+				Assert.NotEqual(0, (int)dead.Error);
+				string log = File.ReadAllText(Path.Combine(dir, "psbiblio.log"));
+				Assert.True(log.IndexOf("Verwende Passive-Mode") < log.IndexOf("Vermeide Passive-Mode"));
+				Assert.Contains("METHOd3 failed", log);
+			}
+			finally
+			{
+				brirevex.Functions.AddGlobal(new XSharp.__Symbol("FTP_SKIP_PASSIVE_MODE"), false);
+			}
+		}
+
+		[Fact]
+		public void L39_ErrorReport_IsPostedToTheReportAddress()
+		{
+			var dlg = new dlgFehlerAnBelbevelSenden(XSharp.__Usual._NIL, "Fehler 4711 beim Drucken");
+			string before = string.Join("|", Directory.GetFiles(Path.Combine(LookupTests.Dir, "posts")));
+			((VO.SingleLineEdit)typeof(dlgFehlerAnBelbevelSenden).GetField("oDCsleEmail", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(dlg)).CurrentText = "leser@example.org";
+			dlg.pshSenden();
+			string post = Directory.GetFiles(Path.Combine(LookupTests.Dir, "posts")).Where(f => !before.Contains(f)).Select(File.ReadAllText).Single();
+			Assert.StartsWith("POST /tools/sendErrorMail.php", post);
+			string body = Uri.UnescapeDataString(post.Substring(post.LastIndexOf("\r\n\r\n") + 4).Replace('+', ' '));
+			Assert.Contains("Fehler 4711 beim Drucken", body);
+			Assert.Contains("Antwortmail: leser@example.org", body);
+			Assert.Equal("leser@example.org", (string)c.Functions.psQueryRTRegString("SCHUTZENGEL_MAIL"));
+		}
+	}
+}
