@@ -107,7 +107,8 @@ namespace Tests
 			Assert.Equal("Detektivgeschichte in Berlin", (string)kurz.oDCmleText.CurrentText);
 
 			grid.Skip(1);
-			var w2 = Details(r);
+			grid.CellDoubleClick();		// the grid's own path (double click, Enter): Owner:owner = dtaMedien_Recherche:ShowDetails
+			var w2 = (ps_biblio_library.dlgRecherche_Detailansicht_vo)System.Linq.Enumerable.Last(VO.Screen.OpenWindows, x => x is ps_biblio_library.dlgRecherche_Detailansicht_vo);
 			Assert.Equal("Momo", Feld(w2, "oDCfixTitel"));
 			Assert.Equal("verfügbar", Feld(w2, "oDCfixStatus"));
 			Assert.Contains("Medium ist derzeit nicht verliehen.", WerHat(w2));

@@ -22,7 +22,9 @@ namespace VO
 		private static bool anyOpened;
 
 		/// <summary>Where the commands come from (standard input unless set) and where the screen goes.</summary>
-		public static TextReader Input { get; set; }
+		public static TextReader Input { get => input; set { input = value; inputSet = true; } }
+		private static TextReader input;
+		private static bool inputSet;
 		public static TextWriter Output { get; set; }
 		public static bool EndOfInput { get; private set; }
 		public static bool QuitRequested { get; set; }
@@ -46,7 +48,7 @@ namespace VO
 			}
 		}
 
-		private static bool IsPageOrPane(Window w) => w.__OwnerObject is Window o && !(o is ShellWindow) && open.Contains(o);
+		private static bool IsPageOrPane(Window w) => !(w is DialogWindow d && d.__OwnDialog) && w.__OwnerObject is Window o && !(o is ShellWindow) && open.Contains(o);
 
 		internal static void Open(Window w) { open.Remove(w); open.Add(w); anyOpened = true; }
 		internal static void Closed(Window w) { open.Remove(w); }
@@ -82,6 +84,13 @@ namespace VO
 		/// <summary>Runs a modal window's loop; at the end of input it closes as cancelled.</summary>
 		internal static void RunModal(Window w, Func<bool> done)
 		{
+			// the program's standard input has ended (no test feeds Input): nothing can answer the dialog, so the program ends
+			if (EndOfInput && !inputSet && System.Reflection.Assembly.GetEntryAssembly() != null)
+			{
+				Out.WriteLine("=== " + G.Str(w.Caption) + ": input has ended, nothing can answer it; the program ends");
+				Out.Flush();
+				Environment.Exit(0);
+			}
 			modal.Push(w);
 			w.lModalRunning = true;
 			try
@@ -202,6 +211,7 @@ namespace VO
 					{
 						kc.Dispatch(new KeyEvent(kc, __GuiObject.WM_KEYDOWN, code));
 						kc.Dispatch(new KeyEvent(kc, __GuiObject.WM_KEYUP, code));
+						if (code == 13) CellDoubleClick(kc);
 					}
 					else
 					{
@@ -221,7 +231,7 @@ namespace VO
 					case "pick": ok = c.__UserPick(l); break;
 					case "check": ok = c.__UserCheck(!(l.Trim().ToLowerInvariant() is string s && (s == "off" || s == "0" || s == "no" || s == "false"))); break;
 					case "click": ok = c.__UserClick(); break;
-					case "dblclick": ok = c is ListView lv ? lv.__UserDoubleClick() : c is TreeView tv ? tv.__UserDoubleClick() : c.__UserClick(); break;
+					case "dblclick": ok = c is ListView lv ? lv.__UserDoubleClick() : c is TreeView tv ? tv.__UserDoubleClick() : CellDoubleClick(c) || c.__UserClick(); break;
 					case "column": ok = c is ListView lc && lc.__UserColumnClick(l.Trim()); break;
 					case "focus":
 						{
@@ -241,6 +251,14 @@ namespace VO
 				Out.WriteLine("!! " + e.GetType().Name + ": " + e.Message);
 				if (Environment.GetEnvironmentVariable("VO_SCREEN_TRACE") != null) Out.WriteLine(e.StackTrace);
 			}
+		}
+
+		// a grid (bBrowser) answers a double click on a cell and Enter with its own CellDoubleClick
+		private static bool CellDoubleClick(Control c)
+		{
+			if (!RT.IsMethod(c, "CellDoubleClick")) return false;
+			RT.Send(c, "CellDoubleClick");
+			return true;
 		}
 
 		private static __GuiObject OwnerOf(Control c) => c.__OwnerObject as __GuiObject ?? (__GuiObject)Active;

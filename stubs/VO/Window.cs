@@ -419,10 +419,13 @@ namespace VO
 		}
 
 		public virtual __Usual IsModal => lModal;
+		/// <summary>Shown as a modeless dialog of its own (SHOW_MODELESS = 3), not as a page or pane of its owner.</summary>
+		internal bool __OwnDialog;
 
 		[ClipperCallingConvention(new string[] { "kShowState" })]
 		public override __Usual Show(params __Usual[] args)
 		{
+			if (G.Int(G.Arg(args, 0)) == 3) __OwnDialog = true;
 			base.Show(args);
 			if (!lModal) return __Usual._NIL;
 			Screen.RunModal(this, () => lEnded || lDestroyed);
@@ -455,6 +458,14 @@ namespace VO
 		public override __Usual SetStyle(params __Usual[] args) => true;
 	}
 
+	/// <summary>The form surface of a data window (the browser's owner); its area and events are the data window's.</summary>
+	public class __FormDialogWindow : Window
+	{
+		public __FormDialogWindow(DataWindow oOwner) : base(new __Usual(oOwner)) { }
+		public override __Usual CanvasArea => ((Window)oParent).CanvasArea;
+		public override __Usual Dispatch(params __Usual[] args) => ((Window)oParent).Dispatch(args);
+	}
+
 	/// <summary>A window showing a data server's record (form view) or its rows (browse view).</summary>
 	public class DataWindow : ChildAppWindow
 	{
@@ -475,7 +486,10 @@ namespace VO
 		}
 
 		public override __Usual Server => G.U(oAttachedServer);
-		public virtual __Usual Browser { get => G.U(oBrowser); set => oBrowser = G.Obj(value); }
+		// as in VO, the browser sits in the window's form surface (its Owner), whose Owner is the data window
+		public virtual __Usual Browser { get => G.U(oBrowser); set { oBrowser = G.Obj(value); if (oBrowser is Control c && ReferenceEquals(c.oParent, this)) c.oParent = __FormWindow; } }
+		private Window oFormWindow;
+		public virtual Window __FormWindow => oFormWindow ?? (oFormWindow = new __FormDialogWindow(this));
 		public virtual __Usual CurrentView => symView;
 		public virtual __Usual ViewAs(params __Usual[] args) { symView = G.Sym(G.Arg(args, 0)); return true; }
 		public virtual __Usual ViewForm(params __Usual[] args) { symView = new __Symbol("FORM"); return true; }
