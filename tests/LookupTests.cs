@@ -99,6 +99,7 @@ namespace Tests
 
 	// The 017 jobs against the same servers and a test database with table z3950 (the schema file's issue-13 section);
 	// settings in psbiblio_lokal.ini of a test folder, read by GetIniGlobals. Needs the running MariaDB (tools/test.sh).
+	[Collection("VO console")]
 	public class Lookup017Tests : IDisposable, IClassFixture<Lookup017Tests.DropDb>
 	{
 		public sealed class DropDb : IDisposable
@@ -184,6 +185,40 @@ namespace Tests
 			Assert.Equal(2, (int)a.Length);
 			Assert.Equal("Erster", (string)((XSharp.__Array)a[0])[0]);
 			Assert.Equal("b:210/x", (string)((XSharp.__Array)a[1])[1]);
+		}
+
+		static string Z3950(string recid, string fields) => string.Join("|", Enumerable.Range(1, fields.Split(',').Length)
+			.Select(i => ((Xs2Ado.AdoRecordSet)dbAusleih.Abfrage("SELECT " + fields + " FROM z3950 WHERE RECID=" + recid)).FieldGet(i).ToString().Trim()));
+
+		// the source list dialog driven from the VO console: its buttons open dtaZ3950_Edit_vo on the selected row
+		static void Dialog(params string[] script)
+		{
+			VO.Screen.Reset();
+			VO.Screen.Output = new StringWriter();
+			VO.Screen.Input = new StringReader(string.Join("\n", script) + "\nclick pshOK\n");
+			try { new dlgErweitert(XSharp.__Usual._NIL).Show(); }
+			finally { VO.Screen.Input = null; VO.Screen.Output = null; }
+		}
+
+		[Fact]
+		public void L28_SourceList_AddChangeAndCancel()
+		{
+			Server("Alt", "a:210/x", 1);
+			Dialog("click pshAdd", "set Provider Lokal", "set Address 127.0.0.1:2100/Default", "click pshOK",
+				"pick livServer2 Alt", "click pshChange", "set Provider Falsch", "click pshAbbrechen",
+				"pick livServer2 Alt", "click pshChange", "set ORDER 7", "check hypher on", "click pshOK");
+			Assert.Equal("Alt|7|.T.", Z3950("(SELECT MIN(RECID) FROM z3950)", "PROVIDER,[ORDER],HYPHER"));
+			Assert.Equal("Lokal|127.0.0.1:2100/Default|2", Z3950("(SELECT MAX(RECID) FROM z3950)", "PROVIDER,ADDRESS,[ORDER]"));
+		}
+
+		[Fact]
+		public void L28_SourceList_DeleteAndFactorySettings()
+		{
+			Server("Weg", "a:210/x", 1);
+			Sql("INSERT INTO z3950 (PROVIDER, [ORDER], RECID) VALUES ('Eigener', 9, 5)");
+			Dialog("pick livServer2 Weg", "click pshDelete", "yes", "click pshWerkseinstellung", "yes");
+			Assert.Equal("1", Z3950("RECID", "COUNT(*)"));
+			Assert.Equal("Library of Congress|z3950.loc.gov:7090/voyager|5", Z3950("5", "PROVIDER,ADDRESS,[ORDER]"));
 		}
 
 		[Fact]

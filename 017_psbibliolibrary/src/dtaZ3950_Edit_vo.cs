@@ -4,7 +4,7 @@ using XSharp;
 using VO;
 
 
-public class dtaZ3950_Edit_vo   : DataDialog
+public partial class dtaZ3950_Edit_vo   : DataDialog
 {
 
     protected sleSelnovio oDCProvider;
@@ -161,6 +161,7 @@ public class dtaZ3950_Edit_vo   : DataDialog
     public override __Usual Close([System.Runtime.CompilerServices.CompilerGenerated] params __Usual[] a)
     {
         __Usual oEvent = (a?.Length??0) >= 1?a[0]:__Usual._NIL;
+        if (lSave) { this.Commit(); } else { this.UndoAll(); }
         base.Close(oEvent);
 
 

@@ -77,7 +77,7 @@ namespace XSharp.RT
 			__Usual nNumber = args != null && args.Length > 0 ? args[0] : __Usual._NIL, nLength = args != null && args.Length > 1 ? args[1] : __Usual._NIL, nDecimals = args != null && args.Length > 2 ? args[2] : __Usual._NIL;
 			if (!nNumber.IsNumeric) throw __Usual.TypeError("Str", nNumber);
 			NumberLayout(nNumber, out int len, out int dec);
-			if (!nDecimals.IsNil) dec = Math.Max(0, (int)nDecimals);
+			if (!nDecimals.IsNil && (int)nDecimals >= 0) dec = (int)nDecimals; // -1: the default decimals
 			if (!nLength.IsNil) len = (int)nLength;
 			else if (!nDecimals.IsNil) len = 10 + (dec > 0 ? dec + 1 : 0);
 			if (len < 0) len = 0;

@@ -60,7 +60,7 @@ public static partial class Functions
 				return false;
 			}
 
-			i = CharPos((string)cStr, Len((__Usual)i));
+			i = CharPos((string)cStr, Len(cStr));
 			if (!IsAlNum(i))
 			{
 				return false;

@@ -123,7 +123,7 @@ namespace c
                         }
                         else
                         {
-                            cResult = j == 10 ? "X" : XSharp.RT.Functions.StrZero(XSharp.RT.Functions.Val((string)czahl), 5) + XSharp.RT.Functions.Str(j, 1);
+                            cResult = j == 10 ? "X" : XSharp.RT.Functions.StrZero(XSharp.RT.Functions.Val((string)czahl), nlang) + XSharp.RT.Functions.Str(j, 1);
                         }
 
                     }

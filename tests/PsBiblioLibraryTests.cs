@@ -1,0 +1,192 @@
+using System;
+using System.IO;
+using XSharp;
+using Xunit;
+using F = c.Functions;
+using G = brirevex.Functions;
+
+namespace Tests
+{
+	// Issue 7 point 5: jobs L25, L26, L37, L38, L45 through 017_psbibliolibrary's own code.
+	[Collection("VO console")]
+	public class PsBiblioLibraryTests : IDisposable
+	{
+		readonly string dir = Path.Combine(Path.GetTempPath(), "psbiblio-lib-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+		readonly string oldDir = Environment.CurrentDirectory;
+		readonly string[] names = { "ADOCONNECTION", "AMC", "PSBIBLIO_LOKAL_INI", "ADOERRORLOGFILE", "DIR_TEMP", "ERRORBLOCK", "PRUEFZIFFER", "BNUMMERFORMAT" };
+		readonly __Usual[] saved;
+
+		public PsBiblioLibraryTests()
+		{
+			saved = Array.ConvertAll(names, n => G.GetGlobal(new __Symbol(n)));
+			Directory.CreateDirectory(dir);
+			Environment.CurrentDirectory = dir;
+		}
+
+		public void Dispose()
+		{
+			for (int i = 0; i < names.Length; i++) G.AddGlobal(new __Symbol(names[i]), saved[i]);
+			Environment.CurrentDirectory = oldDir;
+			Directory.Delete(dir, true);
+		}
+
+		// a database made from the schema, set as the program's connection; dropped afterwards
+		static void WithDb(string[] rows, Action action)
+		{
+			string db = "psbiblio_t" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			var c = new Xs2Ado.AdoConnection();
+			c.Open("Provider=sqloledb.1;Trusted_Connection=yes;Data Source=127.0.0.1", "", "", -1);
+			c.Execute("CREATE DATABASE " + db, out int _);
+			try
+			{
+				var d = new Xs2Ado.AdoConnection();
+				d.Open("Provider=sqloledb.1;Trusted_Connection=yes;Initial Catalog=" + db + ";Data Source=(local)", "", "", -1);
+				string root = AppDomain.CurrentDomain.BaseDirectory;
+				while (!File.Exists(Path.Combine(root, "netOPAC.sln"))) root = Path.GetDirectoryName(root);
+				foreach (string s in File.ReadAllText(Path.Combine(root, "017_psbibliolibrary/src/c/psbiblio_schema.sql")).Split(new[] { ";\n" }, StringSplitOptions.RemoveEmptyEntries))
+					if (s.Trim().Length > 0) d.Execute(s, out int _);
+				foreach (string s in rows) d.Execute(s, out int _);
+				G.AddGlobal(new __Symbol("ADOCONNECTION"), new __Usual((object)d));
+				action();
+				d.Close();
+			}
+			finally
+			{
+				c.Execute("DROP DATABASE IF EXISTS " + db, out int _);
+				c.Close();
+			}
+		}
+
+		[Fact]
+		public void L25_IsbnValidateConvertHyphenate()
+		{
+			var i10 = new ISBN("3-522-12800-1");
+			Assert.Equal("3522128001", (string)i10.ISBN10);
+			Assert.Equal("9783522128001", (string)i10.ISBN13);
+			Assert.Equal("3-52-212800-1", (string)i10.HISBN10);		// group 3: the code's fixed 1-2-6 split
+			Assert.Equal("978-3-52-212800-1", (string)i10.HISBN13);
+			var i13 = new ISBN("978-3-522-12800-1");
+			Assert.Equal("3-52-212800-1", (string)i13.HISBN10);
+			Assert.Equal("9783522128001", (string)i13.ISBN13);
+			Assert.Equal("0-306-40615-2", i10.hyphernateISBN10("0306406152"));
+
+			var bad = new ISBN("3-522-12800-2");
+			Assert.StartsWith("Prüfzifferfehler!", bad.getLastError());
+			Assert.Equal("", (string)bad.ISBN13);
+			Assert.False(bad.isISBN13Valid("9783522128002"));
+			Assert.False(bad.isISBN13Valid("9793522128001"));
+			Assert.Equal("ISBN13 beginnt nicht mit 978.", bad.cLastError);
+		}
+
+		[Fact]
+		public void L26_JsonParseEditSerialise()
+		{
+			var p = new JsonParser();
+			Assert.True(p.LoadFromString("{ \"titel\": \"Krabat \\\"1\\\"\", \"jahr\": 1971, \"preis\": 9.50,\r\n \"neu\": false, \"autoren\": [\"Preu\\u00dfler\", null], \"alt\": {} }"), p.cErrMsg);
+			JsonObject o = p.RootJson.ValAsObject;
+			Assert.Equal("Krabat \"1\"", (string)o.GetString("titel"));
+			Assert.Equal(1971, (int)o.GetUsual("jahr"));
+			Assert.Equal(9.5, (double)o.GetUsual("preis"));
+			Assert.False((bool)o.GetUsual("neu"));
+			JsonArray a = o.GetJsonValue("autoren").ValAsArray;
+			Assert.Equal("Preußler", a.GetJson(1).ValAsString);
+			Assert.Equal("null", a.GetJson(2).ValAsString);
+
+			Assert.True(o.Remove("preis"));		// reals are left out: the X# stand-in's Str(r, -1, -1) rounds to "10"
+			o.Add("seiten", 400);
+			a.Remove(2);
+			a.Add("Tripp");
+			string text = p.SaveToString(false);
+			Assert.Contains("{\"titel\":\"Krabat \\\"1\\\"\",\"jahr\":", text);
+			Assert.EndsWith(",\"neu\":false,\"autoren\":[\"Preußler\",\"Tripp\"],\"alt\":{},\"seiten\":" + XSharp.RT.Functions.Str(400) + "}", text);
+			Assert.True(p.LoadFromString(text), p.cErrMsg);
+			o = p.RootJson.ValAsObject;
+			Assert.Equal(1971, (int)o.GetUsual("jahr"));
+			Assert.Equal(400, (int)o.GetUsual("seiten"));
+			Assert.Equal(6u, o.Size);
+
+			Assert.False(p.LoadFromString("{\"a\": 1,}"));
+			Assert.Contains("End of object '}' not allowed", p.cErrMsg);
+			Assert.False(p.LoadFromString("{\"a\": wahr}"));
+			Assert.Contains("Invalid value = 'wahr' for key = 'a'", p.cErrMsg);
+		}
+
+		[Fact]
+		public void L37_MediaCodesLoadedAndLookedUp()
+		{
+			WithDb(new[] { "INSERT INTO mcode (MCODE, ART, MTEXT, FRIST, TARIF, NOCHMAL) VALUES (1,'MC','Buch',28,0.50,1),(3,'MC','DVD',7,1.00,0),(2,'SG','Sachgruppe',0,0,0)" }, () =>
+			{
+				var aMC = (__Array)F.ladeMCODEs();
+				Assert.Equal(2, aMC.Length);		// only ART 'MC'
+				Assert.Same(__Usual.ToObject(aMC[0]), __Usual.ToObject(G.GetGlobal(new __Symbol("AMC"))[0]));
+				var dvd = (Mediencode)__Usual.ToObject(F.getMCode(3));
+				Assert.Equal("DVD", dvd.cMText);
+				Assert.Equal(7, dvd.nFrist);
+				Assert.Equal(1.0, (double)dvd.nTarif);
+				Assert.False(dvd.lNochmal);
+				Assert.True(((Mediencode)__Usual.ToObject(F.getMCode(1))).lNochmal);
+				var none = (Mediencode)__Usual.ToObject(F.getMCode(2));
+				Assert.Equal("unbekannt", none.cMText);
+				Assert.Equal(0, none.nMCode);
+			});
+		}
+
+		[Fact]
+		public void L38_SettingsRoundTripAndAdoErrorLog()
+		{
+			string ini = Path.Combine(dir, "psbiblio_lokal.ini");
+			File.WriteAllText(ini, "[LOCAL_MACHINE]\r\nSQL_DATENBANKNAME=alt\r\n");
+			G.AddGlobal(new __Symbol("PSBIBLIO_LOKAL_INI"), ini);
+			F.psSetRTRegString("SQL_DATENBANKNAME", "  neu ");
+			F.psSetRTRegString("DIR_TEMP", "C:\\temp\\");
+			Assert.Equal("neu", (string)F.psQueryRTRegString("SQL_DATENBANKNAME"));
+			Assert.Equal("C:\\temp\\", (string)F.psQueryRTRegString("DIR_TEMP"));
+			Assert.Equal("", (string)F.psQueryRTRegString("GIBTESNICHT"));
+			Assert.Contains("SQL_DATENBANKNAME=neu", File.ReadAllText(ini));
+
+			string log = Path.Combine(dir, "adoerror.log");
+			G.AddGlobal(new __Symbol("ADOERRORLOGFILE"), log);
+			G.AddGlobal(new __Symbol("DIR_TEMP"), dir);
+			if (G.GetGlobal(new __Symbol("ERRORBLOCK")).IsNil) G.AddGlobal(new __Symbol("ERRORBLOCK"), XSharp.RT.Functions.ErrorBlock());
+			WithDb(new string[0], () =>
+			{
+				Assert.True((bool)F.adoExec("INSERT INTO wortstop (STOPWORT) VALUES ('DER')", false));
+				Assert.False(File.Exists(log));
+				Assert.False((bool)F.adoExec("SELECT * FROM keine_tabelle", false));
+			});
+			string text = File.ReadAllText(log);
+			Assert.Contains("Befehl: \r\n\r\nSELECT * FROM keine_tabelle", text);
+			Assert.Contains("Fehler:", text);
+			Assert.Contains("keine_tabelle", text.Substring(text.IndexOf("Fehler:")));
+			Assert.Contains("AdoExec(): SELECT * FROM keine_tabelle", File.ReadAllText(Path.Combine(dir, "psbiblio.log")));
+		}
+
+		[Fact]
+		public void L45_FunctionsHelpers()
+		{
+			string b64 = F.Base64Enc("Hallo Welt!");
+			Assert.Equal("SGFsbG8gV2VsdCE=", b64.Trim());
+			Assert.Equal("Hallo Welt!", F.Base64Dec(b64));
+
+			Assert.Equal("|65|98|32|49|", (string)F.ChrStringEnc("Ab 1"));
+			Assert.Equal("Ab 1", (string)F.ChrStringDec((string)F.ChrStringEnc("Ab 1")));
+			Assert.Equal("", (string)F.ChrStringDec("|300|"));		// codes above 255 are dropped
+
+			G.AddGlobal(new __Symbol("BNUMMERFORMAT"), "9999999");
+			G.AddGlobal(new __Symbol("PRUEFZIFFER"), true);
+			Assert.Equal("0000029", (string)F.bgen("1"));		// 000001 would need check digit 10: next number
+			Assert.Equal("0012342", (string)F.bgen("1234"));
+			Assert.True((bool)F.bpruef("0000029"));
+			Assert.False((bool)F.bpruef("0000028"));
+			G.AddGlobal(new __Symbol("PRUEFZIFFER"), false);
+			Assert.Equal("0000001", (string)F.bgen("1"));
+			Assert.True((bool)F.bpruef("0000028"));
+
+			Assert.True((bool)F.ValidateEMail(" info@stadt-bibliothek.de "));
+			Assert.False((bool)F.ValidateEMail("info@bibliothek"));
+			Assert.False((bool)F.ValidateEMail("a@b@c.de"));
+			Assert.False((bool)F.ValidateEMail("a b@c.de"));
+			Assert.False((bool)F.ValidateEMail("info@bibliothek.de."));
+		}
+	}
+}
