@@ -150,6 +150,109 @@ namespace Tests
 			Assert.False(File.Exists(karte.cBilddatei));
 		}
 
+		static string Run(string script, Action action)
+		{
+			Screen.Reset();
+			var output = new StringWriter();
+			Screen.Input = new StringReader(script);
+			Screen.Output = output;
+			try { action(); } finally { Screen.Output = null; }
+			return output.ToString();
+		}
+
+		static __Array Zeilen(params string[][] a) => new __Array(a.Select(z => (__Usual)new __Array(z.Select(x => (__Usual)x).ToArray())).ToArray());
+
+		[Fact]
+		public void L46_MultiMatchReturnsThePickedRowOrMinusOne()
+		{
+			var d = new dlgMultiMatch(new ShellWindow(), Zeilen(new[] { "Kind, Karl", "1" }, new[] { "Kind, Kai", "2" }));
+			Run("pick lstFoundMedien 2\nclick pshOK\n", () => d.Show(3));
+			Assert.Equal(2, (int)d.nErgebnis);
+			d = new dlgMultiMatch(new ShellWindow(), Zeilen(new[] { "Kind, Karl", "1" }, new[] { "Kind, Kai", "2" }));
+			Run("click pshAbbrechen\n", () => d.Show(3));
+			Assert.Equal(-1, (int)d.nErgebnis);
+		}
+
+		[Fact]
+		public void L46_ListViewShowsTheServersRowsAndReturnsThePickedOne()
+		{
+			var c = new Xs2Ado.AdoConnection();
+			c.Open(ExportTests.ConnStr, "", "", -1);
+			string t = "v" + Guid.NewGuid().ToString("N").Substring(0, 10);
+			c.Execute("CREATE TABLE " + t + " (VERLAG varchar(40))", out int _);
+			c.Execute("INSERT INTO " + t + " VALUES ('Arena'), ('Beltz'), ('Carlsen')", out int _);
+			try
+			{
+				var srv = new psAdoServer("SELECT VERLAG FROM " + t, new __Usual((object)c));
+				srv.SetOrder("VERLAG");
+				var d = new dlgListView(new ShellWindow(), "Bitte Verlag auswählen", srv, Zeilen(new[] { "Verlag", "40" }));
+				string screen = Run("show\nkey bBrowser 66\nshow\nclick pshOK\n", () => d.Show(3));     // typing "B" seeks in the grid's order
+				Assert.Contains(">Beltz", screen);
+				Assert.Equal("Beltz", (string)d.resultString);
+			}
+			finally { c.Execute("DROP TABLE " + t, out int _); c.Close(); }
+		}
+
+		// the medium card around the hyperlinks page: its server and the list refresh the page asks for
+		public class Linkkarte : Karte
+		{
+			public dbHyperlinks oHyperlinkServer;
+			public int nRefresh;
+			public Linkkarte(object oOwner) : base(oOwner) { }
+			public __Usual RefreshHyperLinkListView(params __Usual[] a) { nRefresh++; return __Usual._NIL; }
+		}
+
+		[Fact]
+		public void L46_NewHyperlinkIsStoredForTheCardsMedium()
+		{
+			var c = new Xs2Ado.AdoConnection();
+			c.Open(ExportTests.ConnStr, "", "", -1);
+			string t = "h" + Guid.NewGuid().ToString("N").Substring(0, 10), mnr = "H" + t.Substring(1, 8);
+			c.Execute("CREATE TABLE IF NOT EXISTS hyperlinks (MNUMMER varchar(20), HYPERLINK varchar(250), BESCHREIB varchar(250), RECID int AUTO_INCREMENT PRIMARY KEY)", out int _);
+			c.Execute("CREATE TABLE " + t + " (MNUMMER varchar(10))", out int _);
+			c.Execute("INSERT INTO " + t + " VALUES ('" + mnr + "')", out int _);
+			var sym = new __Symbol("ADOCONNECTION");
+			__Usual old = G.GetGlobal(sym);
+			G.AddGlobal(sym, new __Usual((object)c));
+			var oldAdo = Xs2Ado_Runtime.Functions.AdoSetConnection(c);
+			try
+			{
+				var karte = new Linkkarte(new ShellWindow());
+				karte.Use(new psAdoServer("SELECT * FROM " + t, new __Usual((object)c)));
+				var seite = new TABLINKS_VO(karte);
+				Assert.NotNull(karte.oHyperlinkServer);
+				Run("set sleHyperlink  c:\\doc\\Rezension.pdf \nset sleBeschreibung Rezension\nclick pshOK\n", () => seite.pshNewHyperlink());
+				Assert.Equal(1, karte.nRefresh);
+				Run("set sleHyperlink x\n", () => seite.pshNewHyperlink());          // closed without OK: nothing stored
+				var rs = new Xs2Ado.AdoRecordSet();
+				rs.Open("SELECT HYPERLINK, BESCHREIB FROM hyperlinks WHERE MNUMMER='" + mnr + "'", new __Usual((object)c), 1, 3, 1);
+				Assert.Equal(1, (int)rs.RecordCount);
+				Assert.Equal("c:\\doc\\Rezension.pdf|Rezension", (string)rs.FieldGet(1) + "|" + (string)rs.FieldGet(2));
+			}
+			finally
+			{
+				G.AddGlobal(sym, old);
+				Xs2Ado_Runtime.Functions.AdoSetConnection(oldAdo);
+				c.Execute("DELETE FROM hyperlinks WHERE MNUMMER='" + mnr + "'", out int _);
+				c.Execute("DROP TABLE " + t, out int _);
+				c.Close();
+			}
+		}
+
+		[Fact]
+		public void L46_SelnovioEditGreysWhenReadOnlyAndKeepsTheSelectionInsideTheText()
+		{
+			var dlg = new dlgNewHyperlink_vo(new ShellWindow());
+			sleSelnovio sle = dlg.oDCsleHyperlink;
+			sle.CurrentText = "ABC  ";
+			sle.Selection = new Selection(0, 5);
+			Assert.Equal(3, (int)((Selection)__Usual.ToObject(sle.Selection)).Finish);
+			sle.ReadOnly = true;
+			Assert.Equal(0x7A7A7Au, (uint)((Color)__Usual.ToObject(sle.TextColor)).ColorRef);
+			sle.ReadOnly = false;
+			Assert.Equal(0u, (uint)((Color)__Usual.ToObject(sle.TextColor)).ColorRef);
+		}
+
 		public class Leiste : menShellToolbar
 		{
 			public Leiste(object oOwner) : base(new __Usual(oOwner)) { }

@@ -206,7 +206,7 @@ namespace Tests
 			Server("Alt", "a:210/x", 1);
 			Dialog("click pshAdd", "set Provider Lokal", "set Address 127.0.0.1:2100/Default", "click pshOK",
 				"pick livServer2 Alt", "click pshChange", "set Provider Falsch", "click pshAbbrechen",
-				"pick livServer2 Alt", "click pshChange", "set ORDER 7", "check hypher on", "click pshOK");
+				"pick livServer2 Alt", "click pshChange", "set ORDER 7", "check hypher on", "show", "click pshOK");	// show leaves the record
 			Assert.Equal("Alt|7|.T.", Z3950("(SELECT MIN(RECID) FROM z3950)", "PROVIDER,[ORDER],HYPHER"));
 			Assert.Equal("Lokal|127.0.0.1:2100/Default|2", Z3950("(SELECT MAX(RECID) FROM z3950)", "PROVIDER,ADDRESS,[ORDER]"));
 		}
@@ -287,6 +287,50 @@ namespace Tests
 			Assert.Contains("Fehler 4711 beim Drucken", body);
 			Assert.Contains("Antwortmail: leser@example.org", body);
 			Assert.Equal("leser@example.org", (string)c.Functions.psQueryRTRegString("SCHUTZENGEL_MAIL"));
+		}
+
+		// the print path's error handler: the guardian dialog shows the details, its send dialog posts them
+		[Fact]
+		public void L39_ErrorHandler_GuardianDialogPostsTheReport()
+		{
+			string before = string.Join("|", Directory.GetFiles(Path.Combine(LookupTests.Dir, "posts")));
+			VO.Screen.Reset();
+			VO.Screen.Output = new StringWriter();
+			VO.Screen.Input = new StringReader("click pshSendToBelbevel\nset sleEmail hilfe@example.org\nclick pshSenden\nclick pshOK\n");
+			try { c.Functions.psErrorHandler(new XSharp.Error("Druckvorlage fehlt") { SubSystem = "LL17", ArgTypeReq = 7 }); }
+			finally { VO.Screen.Input = null; VO.Screen.Output = null; }
+			string post = Uri.UnescapeDataString(Directory.GetFiles(Path.Combine(LookupTests.Dir, "posts")).Where(f => !before.Contains(f)).Select(File.ReadAllText).Single().Replace('+', ' '));
+			Assert.StartsWith("POST /tools/sendErrorMail.php", post);
+			Assert.Contains("Druckvorlage fehlt", post);
+			Assert.Contains("Subsystem: LL17\r\nArgument-Art: NIL\r\nErwarteter Parameter-Typ: STRING", post);
+			Assert.Contains("Antwortmail: hilfe@example.org", post);
+			Assert.Contains("Schutzengel: Druckvorlage fehlt", File.ReadAllText(Path.Combine(dir, "psbiblio.log")));
+		}
+
+		// retry and ignore end the dialog with 2 and 1; view log opens the program's log with notepad (stubs/servers/notepad)
+		[Fact]
+		public void L39_ErrorDialog_RetryIgnoreAndViewLog()
+		{
+			string log = Path.Combine(dir, "notepad.log"), path = Environment.GetEnvironmentVariable("PATH");
+			Environment.SetEnvironmentVariable("NOTEPAD_LOG", log);
+			Environment.SetEnvironmentVariable("PATH", Path.Combine(MailTests.Root, "stubs", "servers") + Path.PathSeparator + path);
+			VO.Screen.Reset();
+			VO.Screen.Output = new StringWriter();
+			VO.Screen.Input = new StringReader("click pshView\nclick pshRetry\nclick pshIgnore\n");
+			try
+			{
+				var err = new XSharp.Error("Datei gesperrt");
+				Assert.Equal(2, (int)new galmeto.biblio.dlgErrorHandler(XSharp.__Usual._NIL, err).Show());
+				Assert.Equal(1, (int)new galmeto.biblio.dlgErrorHandler(XSharp.__Usual._NIL, err).Show());
+				for (int i = 0; i < 50 && !File.Exists(log); i++) System.Threading.Thread.Sleep(100);
+				Assert.Equal(Path.Combine(dir, "psbiblio.log"), File.ReadAllText(log).Trim());
+			}
+			finally
+			{
+				VO.Screen.Input = null; VO.Screen.Output = null;
+				Environment.SetEnvironmentVariable("PATH", path);
+				Environment.SetEnvironmentVariable("NOTEPAD_LOG", null);
+			}
 		}
 	}
 }

@@ -34,6 +34,25 @@ public partial class dlgNewHyperlink_vo
 	private static __Usual A(__Usual[] a, int i) => a != null && a.Length > i ? a[i] : __Usual._NIL;
 }
 
+// Hyperlinks page of the medium card (dtaMedien.oTPTABLINKS_VO): its list and buttons; PostInit gives the card a dbHyperlinks.
+public partial class TABLINKS_VO
+{
+	[XSharp.Internal.ClipperCallingConvention(new string[] { "oOwner" })]
+	public TABLINKS_VO(params __Usual[] args) : base(args != null && args.Length > 0 ? args[0] : __Usual._NIL)
+	{
+		oDCGroupBox1 = new VO.GroupBox(this, 100, new VO.Point(8, 8), new VO.Dimension(420, 220), "Hyperlinks");
+		oDClivHyperlinks = new VO.ListView(this, 101, new VO.Point(16, 28), new VO.Dimension(300, 190));
+		oDClivHyperlinks.HyperLabel = new VO.HyperLabel(new __Symbol("livHyperlinks"), "", "", "");
+		oCCpshNewHyperlink = new VO.PushButton(this, 102, new VO.Point(324, 28), new VO.Dimension(96, 24), "Neu");
+		oCCpshNewHyperlink.HyperLabel = new VO.HyperLabel(new __Symbol("pshNewHyperlink"), "Neu", "", "");
+		oCCpshBearbeiteLink = new VO.PushButton(this, 103, new VO.Point(324, 56), new VO.Dimension(96, 24), "Bearbeiten");
+		oCCpshBearbeiteLink.HyperLabel = new VO.HyperLabel(new __Symbol("pshBearbeiteLink"), "Bearbeiten", "", "");
+		oCCpshDeleteHyperlink = new VO.PushButton(this, 104, new VO.Point(324, 84), new VO.Dimension(96, 24), "Löschen");
+		oCCpshDeleteHyperlink.HyperLabel = new VO.HyperLabel(new __Symbol("pshDeleteHyperlink"), "Löschen", "", "");
+		this.PostInit();
+	}
+}
+
 public partial class dlgSchutzengel
 {
 	[XSharp.Internal.ClipperCallingConvention(new string[] { "oParent", "uExtra" })]

@@ -160,7 +160,7 @@ public partial class TABINTERNEBEMERKUNGEN_VO : tabWindow
 }
 
 
-public class TABLINKS_VO : tabWindow
+public partial class TABLINKS_VO : tabWindow
 {
     public VO.GroupBox oDCGroupBox1;
     public VO.ListView oDClivHyperlinks;

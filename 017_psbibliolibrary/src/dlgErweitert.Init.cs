@@ -85,15 +85,4 @@ public partial class dtaZ3950_Edit_vo
 		if (!IsNil(dlgErweitert_vo.A(args, 2))) this.Use(dlgErweitert_vo.A(args, 2));
 		this.PostInit(args);
 	}
-
-	// the VO stand-in's DataWindow.Notify re-reads all controls; during Commit (FIELDPUT of one control after the other)
-	// that would drop the edits not yet written, so the window ignores its server's notifications while it commits
-	private bool lCommitting;
-	public override __Usual Notify(params __Usual[] args) => lCommitting ? (__Usual)true : base.Notify(args);
-	public override __Usual Commit(params __Usual[] args)
-	{
-		lCommitting = true;
-		try { return base.Commit(args); }
-		finally { lCommitting = false; }
-	}
 }

@@ -13,6 +13,7 @@ public class dlgKlasseSuchen : dlgStandard
     public cmbSelnovio oDCcmbKlasse;
 
     protected string _result;
+    public dlgKlasseSuchen(params __Usual[] args) : base(args) { }
 
     public virtual __Usual result
     {

@@ -1,13 +1,9 @@
 using System.Windows.Forms;
-using solreTor.bDialog;
 using XSharp;
-using VO = XSharp.VO;
-using Vulcan = XSharp.VO;
+using VO;
+using XSharp.Vulcan;
 using VOWin32APILibrary;
-using VOSystemLibrary;
-using VOConversions;
-using static XSharp.Core.Native;
-using static XSharp.Core.Internal;
+using static XSharp.Vulcan.Functions;
 using static XSharp.Core.Functions;
 using static XSharp.RT.Functions;
 using static VOWin32APILibrary.Functions;
@@ -18,7 +14,7 @@ using ps_biblio_library;
 /// <summary>
 /// The dlgLeihliste_Benutzerdefiniert class.
 /// </summary>
-public class dlgLeihliste_Benutzerdefiniert : dlgWindow
+public unsafe class dlgLeihliste_Benutzerdefiniert : dlgWindow
 {
 	protected VO.PushButton oCCpshAbbrechen;
 	protected VO.PushButton oCCpshDrucken;
@@ -33,7 +29,7 @@ public class dlgLeihliste_Benutzerdefiniert : dlgWindow
 	/// Called after all controls are initialized.
 	/// </summary>
 	[CallingConvention(CallingConvention.Clipper)]
-	public override object PostInit(params object[] a)
+	public override __Usual PostInit(params __Usual[] a)
 	{
 		var vaListe = default(__Array);
 		var cPath = "";
@@ -120,7 +116,7 @@ public class dlgLeihliste_Benutzerdefiniert : dlgWindow
 			aKlasse = new dlgKlasseSuchen(this);
 			((dlgKlasseSuchen)aKlasse).Show(3);
 			
-			cKlasse = (string)((dlgKlasseSuchen)aKlasse).Result;
+			cKlasse = (string)((dlgKlasseSuchen)aKlasse).result;
 			if (cKlasse != "")
 			{
 			new llLeihliste(this).DruckeLeihliste(false,8,cListe,"",nil,cKlasse);

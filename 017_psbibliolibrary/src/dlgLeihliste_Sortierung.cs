@@ -1,13 +1,9 @@
 using System.Windows.Forms;
-using solreTor.bDialog;
 using XSharp;
-using VO = XSharp.VO;
-using Vulcan = XSharp.VO;
+using VO;
+using XSharp.Vulcan;
 using VOWin32APILibrary;
-using VOSystemLibrary;
-using VOConversions;
-using static XSharp.Core.Native;
-using static XSharp.Core.Internal;
+using static XSharp.Vulcan.Functions;
 using static XSharp.Core.Functions;
 using static XSharp.RT.Functions;
 using static VOWin32APILibrary.Functions;
@@ -18,7 +14,7 @@ using solreTor.bServer;
 /// <summary>
 /// The dlgLeihliste_Sortierung class.
 /// </summary>
-public class dlgLeihliste_Sortierung : dlgWindow
+public unsafe class dlgLeihliste_Sortierung : dlgWindow
 {
 	protected VO.ComboBox oDCcmbBenutzer1;
 	protected VO.ComboBox oDCcmbBenutzerASC1;
@@ -44,7 +40,7 @@ public class dlgLeihliste_Sortierung : dlgWindow
 	/// Called after all controls are initialized.
 	/// </summary>
 	[CallingConvention(CallingConvention.Clipper)]
-	public override object PostInit(params object[] a)
+	public override __Usual PostInit(params __Usual[] a)
 	{
 		var oParent = a ?.Length >= 1 ? a[0] : (object)null;         
 		var uExtra = a ?.Length >= 2 ? a[1] : (object)null;

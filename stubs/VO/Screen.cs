@@ -371,6 +371,8 @@ namespace VO
 				for (int i = 1; i <= n; i++) names.Add(G.Str(RT.Send(srv, "FieldName", i)));
 				Out.WriteLine(indent + "server " + srv.GetType().Name + ": " + string.Join(" | ", names));
 				__Usual rec = RT.IVarGet(srv, "RecNo");
+				G.TrySend(srv, "SuspendNotification", out _);	// as bBrowser's printing: its clients see no moves
+				try {
 				RT.Send(srv, "GoTop");
 				int rows = 0;
 				while (!(bool)RT.IVarGet(srv, "EoF") && rows < 20)
@@ -383,6 +385,7 @@ namespace VO
 				}
 				if (!(bool)RT.IVarGet(srv, "EoF")) Out.WriteLine(indent + "  ...");
 				if (G.Int(rec) > 0) RT.Send(srv, "GoTo", rec);
+				} finally { G.TrySend(srv, "ResetNotification", out _); }
 			}
 			catch (Exception e)
 			{

@@ -566,9 +566,10 @@ namespace VO
 		[ClipperCallingConvention(new string[] { "kNotification", "uDescription" })]
 		public override __Usual Notify(params __Usual[] args)
 		{
-			__Scatter();
+			if (!lGathering) __Scatter();	// field changes the window itself writes (__Gather) don't re-read its controls
 			return true;
 		}
+		private bool lGathering;
 
 		/// <summary>Fills the data-aware controls from the server's current record.</summary>
 		[ClipperCallingConvention(new string[] { })]
@@ -578,7 +579,8 @@ namespace VO
 		[ClipperCallingConvention(new string[] { })]
 		public virtual __Usual __Gather(params __Usual[] args)
 		{
-			foreach (Control c in __Controls) c.__Gather();
+			lGathering = true;
+			try { foreach (Control c in __Controls) c.__Gather(); } finally { lGathering = false; }
 			return true;
 		}
 

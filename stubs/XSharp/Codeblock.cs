@@ -83,7 +83,7 @@ namespace XSharp
 
 	/// <summary>Runtime error object (a System.Exception).</summary>
 	[Serializable]
-	public class Error : Exception
+	public partial class Error : Exception
 	{
 		public Error() : base("") { }
 		public Error(string description) : base(description ?? "") { Description = description ?? ""; }

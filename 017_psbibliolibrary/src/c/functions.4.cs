@@ -88,7 +88,7 @@ namespace c
             {
                 cError = cError + "Erlaubter Maximalwert: " + NTrim(IVarGet(oError, "MaxSize")) + "\r\n";
             }
-            if (IVarGet(oError, "MethodSelf") != (__Usual)(object)null)
+            if (IVarGet(oError, "MethodSelf") != __Usual._NIL)
             {
                 cError = cError + "Self-Methode: " + AsString(IVarGet(oError, "MethodSelf")) + "\r\n";
             }

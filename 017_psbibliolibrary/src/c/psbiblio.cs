@@ -492,7 +492,7 @@ public partial class dlgDrucken_vo : dlgStandard
     public VO.FixedText oDCfixFilter;
 }
 
-public class dlgErrorHandler_vo : VO.DialogWindow
+public partial class dlgErrorHandler_vo : VO.DialogWindow
 {
     protected VO.PushButton oCCpshView;
     protected VO.PushButton oCCpshIgnore;

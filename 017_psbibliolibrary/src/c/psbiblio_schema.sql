@@ -343,3 +343,11 @@ CREATE TABLE nulltag (
   ANLASS varchar(60),
   RECID int AUTO_INCREMENT PRIMARY KEY
 );
+
+-- ---- issue 14 (hyperlinks of a medium: dlgNewHyperlink_vo.pshOK, TABLINKS_VO.pshBearbeiteLink/pshDeleteHyperlink, dtaMedien.RefreshHyperLinkListView) ----
+CREATE TABLE hyperlinks (
+  MNUMMER varchar(20),
+  HYPERLINK varchar(250),
+  BESCHREIB varchar(250),
+  RECID int AUTO_INCREMENT PRIMARY KEY
+);

@@ -7,7 +7,7 @@ using VO;                                 // for Dialog
 namespace galmeto.biblio                 // namespace galmeto.biblio
 {
     // ============================================================ from galmeto.biblio
-    public class dlgErrorHandler : dlgErrorHandler_vo
+    public partial class dlgErrorHandler : dlgErrorHandler_vo
     {
         protected short _siDOSError;
 
