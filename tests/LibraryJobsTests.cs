@@ -193,6 +193,30 @@ namespace Tests
 			finally { c.Execute("DROP TABLE " + t, out int _); c.Close(); }
 		}
 
+		[Fact]
+		public void L46_KeywordPickerOfTheSearchSeeksTheTypedWordAndAddsIt()
+		{
+			var c = new Xs2Ado.AdoConnection();
+			c.Open(ExportTests.ConnStr, "", "", -1);
+			string inv = "S" + Guid.NewGuid().ToString("N").Substring(0, 8), w1 = "Zq" + inv + "a", w2 = "Zq" + inv + "b";
+			c.Execute("CREATE TABLE IF NOT EXISTS swort (INVNUM varchar(20) NOT NULL, WORT varchar(80) NOT NULL, RECID int AUTO_INCREMENT PRIMARY KEY)", out int _);
+			c.Execute("INSERT INTO swort (INVNUM, WORT) VALUES ('" + inv + "','" + w1 + "'), ('" + inv + "','" + w2 + "')", out int _);
+			var oldAdo = Xs2Ado_Runtime.Functions.AdoSetConnection(c);
+			try
+			{
+				var seite = new PANRECHERCHETOP_TAB2(new ShellWindow());
+				seite.oDCsleSchlagwort.CurrentText = "Berlin";
+				Run("set sleFilterausdruck " + w2 + "\nkey sleFilterausdruck 66\nclick pshOK\n", () => seite.pshSchlagwoerter());
+				Assert.Equal("Berlin," + w2, (string)seite.oDCsleSchlagwort.CurrentText);
+			}
+			finally
+			{
+				Xs2Ado_Runtime.Functions.AdoSetConnection(oldAdo);
+				c.Execute("DELETE FROM swort WHERE INVNUM='" + inv + "'", out int _);
+				c.Close();
+			}
+		}
+
 		// the medium card around the hyperlinks page: its server and the list refresh the page asks for
 		public class Linkkarte : Karte
 		{

@@ -87,6 +87,55 @@ public partial class dlgListView
 	public dlgListView(params Usual[] args) : base(args) { }
 }
 
+// List dialog with a filter line above the grid: (oOwner, oServer); OK takes field 1 (dlgSwortRechercheAuswahl: WORT).
+public partial class dlgListView_Filterbar_vo
+{
+	[ClipperCallingConvention(new string[] { "oOwner", "oServer" })]
+	public dlgListView_Filterbar_vo(params Usual[] args) : base(K017.A(args, 0), "dlgListView_Filterbar", true)
+	{
+		this.Caption = "Bitte auswählen";
+		oDCfixCaption = K017.Ctl(new VO.FixedText(this, 100, K017.P(8, 8), K017.D(480, 20), "Bitte auswählen"), "fixCaption");
+		oDCfixBeschreibung = K017.Ctl(new VO.FixedText(this, 101, K017.P(8, 30), K017.D(480, 20), ""), "fixBeschreibung");
+		oDCsleFilterausdruck = K017.Ctl(new sleLookup(this, 102, K017.P(8, 52), K017.D(480, 22)), "sleFilterausdruck");
+		oDCFixedText1 = K017.Ctl(new VO.FixedText(this, 103, K017.P(8, 78), K017.D(480, 2), ""), "FixedText1");
+		oDCbBrowser = K017.Ctl(new psBBrowser(this, 104, K017.P(8, 84), K017.D(480, 280)), "bBrowser");
+		oCCpshOK = K017.Ctl(new VO.PushButton(this, 105, K017.P(300, 372), K017.D(90, 24), "OK"), "pshOK", "OK");
+		oCCpshAbbrechen = K017.Ctl(new VO.PushButton(this, 106, K017.P(398, 372), K017.D(90, 24), "Abbrechen"), "pshAbbrechen", "Abbrechen");
+		if (IsObject(K017.A(args, 1)))
+		{
+			oDCbBrowser.Use(K017.A(args, 1));
+		}
+		this.PostInit(K017.A(args, 0), K017.A(args, 1));
+	}
+
+	// called by the filter line (sleLookup) on each key: goes to the first row whose first column starts with the text
+	[ClipperCallingConvention(new string[] { "oSle" })]
+	public virtual Usual Lookup(params Usual[] args)
+	{
+		string cText = AllTrim((string)oDCsleFilterausdruck.CurrentText);
+		Usual oServer = oDCbBrowser.Server;
+		if (cText != "" && IsObject(oServer))
+		{
+			Send(oServer, "SetOrder", AllTrim(AsString(Send(oServer, "FieldName", 1))));
+			Send(oServer, "Seek", cText);
+		}
+		return Usual._NIL;
+	}
+}
+
+// the filter line: a sleSelnovio that calls its owner's Lookup on each key
+public partial class sleLookup
+{
+	[ClipperCallingConvention(new string[] { "oOwner", "xID", "oPoint", "oDimension", "kStyle" })]
+	public sleLookup(params Usual[] args) : base(args) { }
+}
+
+public partial class dlgListView_Filterbar
+{
+	[ClipperCallingConvention(new string[] { "oOwner", "oServer" })]
+	public dlgListView_Filterbar(params Usual[] args) : base(args) { }
+}
+
 public partial class dlgSachgruppe
 {
 	[ClipperCallingConvention(new string[] { "oOwner", "cCaption", "oServer", "aColumns" })]
@@ -110,6 +159,12 @@ namespace ps_biblio_library
 			new __Array(new Usual[] { new __Array(new Usual[] { "Verlag", 40 }) }))
 		{
 		}
+	}
+
+	public partial class dlgSwortRechercheAuswahl
+	{
+		[ClipperCallingConvention(new string[] { "oOwner", "oServer" })]
+		public dlgSwortRechercheAuswahl(params Usual[] args) : base(args) { }
 	}
 
 	public partial class dlgRechnung

@@ -10,7 +10,7 @@ using static m;
 
 #pragma warning disable 219
 
-public class dlgListView_Filterbar : dlgListView_Filterbar_vo
+public partial class dlgListView_Filterbar : dlgListView_Filterbar_vo
 {
     protected VO.ListViewItem ResultListViewItem;
 

@@ -15,7 +15,7 @@ using static m;
 
 
 
-public class dlgListView_Filterbar_vo : dlgWindow
+public partial class dlgListView_Filterbar_vo : dlgWindow
 {
     protected PushButton oCCpshOK;
 

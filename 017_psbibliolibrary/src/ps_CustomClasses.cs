@@ -48,7 +48,7 @@ public class SLEHyperlink : VO.SingleLineEdit
 #endregion
 
 #region selnovio
-public class sleLookup : sleSelnovio
+public partial class sleLookup : sleSelnovio
 {
     protected uint dwTimer;
     protected uint dwInterval;

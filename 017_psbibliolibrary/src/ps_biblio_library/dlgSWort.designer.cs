@@ -153,7 +153,7 @@ namespace ps_biblio_library
 		}
 	}
 
-	public class dlgSwortRechercheAuswahl : dlgListView_Filterbar
+	public partial class dlgSwortRechercheAuswahl : dlgListView_Filterbar
 	{
 		public virtual __Usual resultString
 		{
