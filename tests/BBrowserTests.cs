@@ -119,6 +119,15 @@ namespace Tests
 			string shown = screen.ToString();
 			Assert.Contains("LISTE bBrowser: 2 columns, current record 2", shown);
 			Assert.Contains("       NAME | ALTER\n      *Anna | 30\n      >Bert | 41\n      *Carl | 25", shown.Replace("\r", ""));
+
+			// on the console, pick clicks row N (grid and server move there, the selection is that row), check Ctrl+clicks it
+			Screen.Input = new StringReader("pick LISTE 2\ncheck LISTE 3\n");
+			new App().Exec();
+			selected.Clear();
+			for (__Usual n = grid.SelectionFirstRow(); (int)n != 0; n = grid.SelectionNextRow())
+				selected.Add((int)n);
+			selected.Add((int)srv.RecNo);
+			Assert.Equal(new[] { 2, 3, 3 }, selected);
 		}
 
 		[Fact]

@@ -190,6 +190,7 @@ namespace VO
 		internal virtual bool __UserPick(string c) => false;
 		internal virtual bool __UserClick() { __Raise(NotifyKind.Click); return true; }
 		internal virtual bool __UserCheck(bool on) => false;
+		internal virtual bool __UserCheck(string c, bool on) => __UserCheck(on);
 	}
 
 	/// <summary>A control with a text.</summary>

@@ -229,7 +229,7 @@ namespace VO
 				{
 					case "set": ok = !(bool)c.ReadOnly && c.__UserSet(l); break;
 					case "pick": ok = c.__UserPick(l); break;
-					case "check": ok = c.__UserCheck(!(l.Trim().ToLowerInvariant() is string s && (s == "off" || s == "0" || s == "no" || s == "false"))); break;
+					case "check": ok = c.__UserCheck(l, !(l.Trim().ToLowerInvariant() is string s && (s == "off" || s == "0" || s == "no" || s == "false"))); break;
 					case "click": ok = c.__UserClick(); break;
 					case "dblclick": ok = c is ListView lv ? lv.__UserDoubleClick() : c is TreeView tv ? tv.__UserDoubleClick() : CellDoubleClick(c) || c.__UserClick(); break;
 					case "column": ok = c is ListView lc && lc.__UserColumnClick(l.Trim()); break;
