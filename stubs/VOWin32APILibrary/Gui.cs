@@ -9,13 +9,8 @@ using XSharp;
 namespace VOWin32APILibrary
 {
 	/// <summary>Receives messages sent or dispatched to a window (set by a GUI stand-in that owns windows); returns the message result.</summary>
-	public delegate int WindowMessageHandler(IntPtr hWnd, uint uMsg, uint wParam, int lParam);
-
 	public static unsafe partial class Functions
 	{
-		/// <summary>When set, SendMessage and DispatchMessage hand the message to it; otherwise they return 0.</summary>
-		public static WindowMessageHandler WindowProc;
-
 		private static long nextGdiHandle = 0x20000;
 		private static void* NewHandle() => (void*)Interlocked.Add(ref nextGdiHandle, 4);
 
@@ -106,7 +101,7 @@ namespace VOWin32APILibrary
 		private static _winPOINT cursor;
 
 		/// <summary>Sends a message: to WindowProc when set, else 0.</summary>
-		public static int SendMessage(void* hWnd, uint Msg, uint wParam, int lParam) => WindowProc != null ? WindowProc((IntPtr)hWnd, Msg, wParam, lParam) : 0;
+		public static int SendMessage(void* hWnd, uint Msg, uint wParam, int lParam) => 0;
 		public static int SendMessage(void* hWnd, uint Msg, int wParam, int lParam) => SendMessage(hWnd, Msg, (uint)wParam, lParam);
 		public static int SendMessage(void* hWnd, uint Msg, uint wParam, void* lParam) => SendMessage(hWnd, Msg, wParam, (int)lParam);
 		public static int SendMessage(void* hWnd, uint Msg, void* wParam, int lParam) => SendMessage(hWnd, Msg, (uint)wParam, lParam);
@@ -160,7 +155,7 @@ namespace VOWin32APILibrary
 		public static bool GetMessage(_winMSG* lpMsg, int hWnd, uint wMsgFilterMin, uint wMsgFilterMax) => GetMessage(lpMsg, (void*)hWnd, wMsgFilterMin, wMsgFilterMax);
 
 		public static bool TranslateMessage(_winMSG* lpMsg) => false;
-		public static int DispatchMessage(_winMSG* lpMsg) => lpMsg != null && WindowProc != null ? WindowProc((IntPtr)lpMsg->hwnd, lpMsg->message, lpMsg->wParam, lpMsg->lParam) : 0;
+		public static int DispatchMessage(_winMSG* lpMsg) => 0;
 		public static bool WaitMessage() => true;
 		public static int CallWindowProc(void* lpPrevWndFunc, void* hWnd, uint Msg, uint wParam, int lParam) => 0;
 		public static bool GetCursorPos(_winPOINT* lpPoint) { if (lpPoint == null) return false; *lpPoint = cursor; return true; }
@@ -196,6 +191,9 @@ namespace VOWin32APILibrary
 		public static bool InvalidateRect(void* hWnd, _winRECT* lpRect, bool bErase) => true;
 		/// <summary>Set by the VO GUI stand-in: the client size of the window behind a handle, if it knows it.</summary>
 		public static Func<IntPtr, _winPOINT?> WindowSize;
+
+		/// <summary>Set by the VO GUI stand-in: the window related to a handle (uCmd GW_CHILD 5: the first control, GW_HWNDNEXT 2: the next sibling), or zero.</summary>
+		public static Func<IntPtr, uint, IntPtr> WindowRelation;
 
 		public static bool GetClientRect(void* hWnd, _winRECT* lpRect)
 		{
