@@ -57,7 +57,7 @@ service imap-login {
 }
 pop3_uidl_format = %08Xu%08Xv
 CONF
-	/usr/sbin/dovecot -c "$DIR/dovecot.conf"
+	/usr/sbin/dovecot -c "$DIR/dovecot.conf" </dev/null >>"$DIR/dovecot.out" 2>&1
 fi
 
 for i in $(seq 1 50); do up "$SMTP_PORT" && up "$POP3_PORT" && break; sleep 0.2; done
