@@ -69,6 +69,33 @@ namespace Tests
 		}
 
 		[Fact]
+		public void L42_ClosingDayAddedToTableNulltagIsGreyInTheCalendar()
+		{
+			var c = new Xs2Ado.AdoConnection();
+			c.Open(ExportTests.ConnStr, "", "", -1);
+			c.Execute("CREATE TABLE IF NOT EXISTS nulltag (RECID int AUTO_INCREMENT PRIMARY KEY, DATUM date, ANLASS varchar(60))", out int _);
+			var sym = new __Symbol("ADOCONNECTION");
+			__Usual old = G.GetGlobal(sym);
+			G.AddGlobal(sym, new __Usual((object)c));
+			var oldAdo = Xs2Ado_Runtime.Functions.AdoSetConnection(c);
+			try
+			{
+				var tage = new dbNulltag();
+				Assert.True((bool)tage.neuerSchliesstag(RT.ConDate(2031, 7, 17), " Betriebsausflug "));   // psAdoServer.Append: sp_pkeys, declare @newID
+				CalendarControl cal = new galmeto.biblio.dlgKalender(__Usual._NIL).oDCCalendarControl;
+				Assert.True(cal.IstSchliesstag(RT.ConDate(2031, 7, 17)));
+				Assert.False(cal.IstSchliesstag(RT.ConDate(2031, 7, 18)));
+			}
+			finally
+			{
+				G.AddGlobal(sym, old);
+				Xs2Ado_Runtime.Functions.AdoSetConnection(oldAdo);
+				c.Execute("DELETE FROM nulltag WHERE DATUM='2031-07-17'", out int _);
+				c.Close();
+			}
+		}
+
+		[Fact]
 		public void L40_BackupZipsTheListedDatabaseAndRestoreExtractsIt()
 		{
 			// DATADIR\datenbanken\<db>: under Mono the backslashes are part of the folder's name

@@ -165,6 +165,26 @@ namespace Tests
 		}
 
 		[Fact]
+		public void J2_DialogRejectsDatabaseWithoutTheSchema()
+		{
+			TestDb();
+			string leer = Db + "l";
+			Exec("CREATE DATABASE " + leer);
+			try
+			{
+				Settings("");
+				string screen = Run("set cmbDatenbankName " + leer + "\nclick pshOK\n", () => new dlgEnterConnectionString_vo(__Usual._NIL).Show(3));
+				Assert.Contains("ohne ps-biblio-Struktur", screen);     // tables of the other databases don't count
+				Assert.DoesNotContain("SQL_DATENBANKNAME=" + leer, File.ReadAllText(Path.Combine(dir, "psbiblio_lokal.ini")));
+			}
+			finally
+			{
+				Settings(Db);
+				Exec("DROP DATABASE " + leer);
+			}
+		}
+
+		[Fact]
 		public void J3_NoKeyOrCodePassesTheLicenceCheck()
 		{
 			TestDb();

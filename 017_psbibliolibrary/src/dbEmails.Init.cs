@@ -23,29 +23,4 @@ public partial class dbEmails
 		}
 		return args;
 	}
-
-	/// <summary>A new empty mail (MODUS 0, outbox) as the current record: the same as psAdoServer.Append, with the insert
-	/// written for this table (the generic one asks SQL Server's sp_pkeys for the key).</summary>
-	[ClipperCallingConvention(new string[] { })]
-	public override __Usual Append(params __Usual[] args)
-	{
-		if (!(bool)psFunctions.adoExec("INSERT INTO emails (MODUS) VALUES ('0')"))
-		{
-			ResetNotification();
-			return false;
-		}
-		string cOrder = (string)orderInfo();
-		SetOrder("RECID");
-		Requery();
-		if (RecCount > 0)
-		{
-			GoBottom();
-			__Usual nLastRecNo = BookMark;
-			SetOrder(cOrder);
-			ResetNotification();
-			BookMark = nLastRecNo;
-			Notify(7);
-		}
-		return true;
-	}
 }

@@ -10,7 +10,8 @@ namespace Xs2Ado.Ado
     /// TOP (n) → LIMIT n; CONVERT(type, x [, style 104/108]) → CAST/STR_TO_DATE/DATE_FORMAT; DATEDIFF(unit, a, b) → TIMESTAMPDIFF;
     /// IF [NOT] EXISTS (q) BEGIN s END → BEGIN NOT ATOMIC IF … THEN s; END IF; END; xDATUM ± n → DATE_ADD(xDATUM, INTERVAL ±n DAY);
     /// GETDATE() → NOW(); NEWID() → UUID(); IIF → IF; CHARINDEX → LOCATE; FORMAT(d, 'dd.MM.yyyy') → DATE_FORMAT;
-    /// SERVERPROPERTY('ProductVersion') → VERSION(); SUBSTRING(x, 0, n) → LEFT(x, n-1);
+    /// SERVERPROPERTY('ProductVersion') → VERSION(); SUBSTRING(x, 0, n) → LEFT(x, n-1); sp_pkeys 'table' → its key columns;
+    /// INFORMATION_SCHEMA.TABLES/COLUMNS → those of the current database; declare @v …; SELECT @v = …; if c set @v = e → user variables;
     /// STUFF(x, start, len, s) → INSERT, where x may be (SELECT [DISTINCT] a + b FROM … FOR XML PATH('')[, TYPE])[.value(…)]
     /// → (SELECT GROUP_CONCAT([DISTINCT] CONCAT(a, b) SEPARATOR '') FROM …). String literals are left untouched.
     /// </summary>
@@ -22,9 +23,21 @@ namespace Xs2Ado.Ado
         private static readonly Regex BeginEnd = new Regex(@"^\s*BEGIN\s+(.*?);?\s*END\s*;?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
         private static readonly Regex DayOffset = new Regex(@"\G\s*([-+])\s*(\d+)(?![\w.])");
 
+        private static readonly Regex PKeys = new Regex(@"^\s*(?:EXEC(?:UTE)?\s+)?sp_pkeys\s+('(?:[^']|'')*')\s*;?\s*$", RegexOptions.IgnoreCase);
+        private static readonly Regex Declare = new Regex(@"^\s*DECLARE\s+(@\w+)\s+\w+(\s*\([^)]*\))?\s*$", RegexOptions.IgnoreCase);
+        private static readonly Regex SelectVar = new Regex(@"^(\s*SELECT\s+)(@\w+)\s*=(?!=)", RegexOptions.IgnoreCase);
+        private static readonly Regex IfSet = new Regex(@"^\s*IF\s+(.+?)\s+SET\s+(@\w+)\s*=\s*(.+?)\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+        private static readonly Regex SchemaView = new Regex(@"\G\.(TABLES|COLUMNS)\b", RegexOptions.IgnoreCase);
+        private static readonly Regex AliasNext = new Regex(@"\G\s+(?:AS\s+)?(?!(?:WHERE|ORDER|GROUP|HAVING|UNION|JOIN|INNER|LEFT|RIGHT|CROSS|ON)\b)[A-Za-z_]", RegexOptions.IgnoreCase);
+
         internal static string Translate(string sql)
         {
             if (string.IsNullOrEmpty(sql)) return sql;
+            var pk = PKeys.Match(sql);
+            if (pk.Success)
+                return "SELECT COLUMN_NAME, ORDINAL_POSITION AS KEY_SEQ FROM information_schema.KEY_COLUMN_USAGE WHERE TABLE_SCHEMA = DATABASE() AND TABLE_NAME = "
+                    + pk.Groups[1].Value + " AND CONSTRAINT_NAME = 'PRIMARY' ORDER BY ORDINAL_POSITION";
+            if (Declare.IsMatch(SplitTop(sql, ';')[0].TrimEnd(';'))) return Variables(sql);
             // IF [NOT] EXISTS (q) BEGIN stmt END → a compound statement (MariaDB runs IF only inside BEGIN NOT ATOMIC … END)
             var m = IfExists.Match(sql);
             if (m.Success)
@@ -36,6 +49,25 @@ namespace Xs2Ado.Ado
                         + Seq(b.Groups[1].Value) + "; END IF; END";
             }
             return Seq(sql);
+        }
+
+        /// <summary>A batch with T-SQL variables → MariaDB user variables: declare @v t → SET @v = NULL; SELECT @v = x → SELECT @v := x;
+        /// if c set @v = e → SET @v = IF(c, e, @v).</summary>
+        private static string Variables(string sql)
+        {
+            var sb = new StringBuilder();
+            foreach (string piece in SplitTop(sql, ';'))
+            {
+                string st = piece.Trim();
+                bool semi = st.EndsWith(";");
+                if (semi) st = st.Substring(0, st.Length - 1);
+                Match m;
+                if ((m = Declare.Match(st)).Success) st = "SET " + m.Groups[1].Value + " = NULL";
+                else if ((m = IfSet.Match(st)).Success) st = "SET " + m.Groups[2].Value + " = IF(" + Seq(m.Groups[1].Value) + ", " + Seq(m.Groups[3].Value) + ", " + m.Groups[2].Value + ")";
+                else st = SelectVar.Replace(Seq(st), "$1$2 :=");
+                if (st.Length > 0) sb.Append(st).Append(semi ? "; " : "");
+            }
+            return sb.ToString().TrimEnd();
         }
 
         private static string Seq(string s)
@@ -66,6 +98,14 @@ namespace Xs2Ado.Ado
                     int e = i; while (e < s.Length && (char.IsLetterOrDigit(s[e]) || s[e] == '_' || s[e] == '@' || s[e] == '#' || s[e] == '$')) e++;
                     string word = s.Substring(i, e - i);
                     bool qualified = i > 0 && s[i - 1] == '.';
+                    // INFORMATION_SCHEMA.TABLES/COLUMNS: SQL Server's views show the current database only
+                    var v = !qualified && word.Equals("INFORMATION_SCHEMA", StringComparison.OrdinalIgnoreCase) ? SchemaView.Match(s, e) : null;
+                    if (v != null && v.Success)
+                    {
+                        sb.Append("(SELECT * FROM information_schema." + v.Groups[1].Value + " WHERE TABLE_SCHEMA = DATABASE())"
+                            + (AliasNext.IsMatch(s, e + v.Length) ? "" : " AS " + v.Groups[1].Value));
+                        i = e + v.Length; continue;
+                    }
                     int p = e; while (p < s.Length && char.IsWhiteSpace(s[p])) p++;
                     if (!qualified && p < s.Length && s[p] == '(')
                     {

@@ -264,7 +264,9 @@ FROM benutzer b;
 
 -- ---- e-mail explorer (009_App, issue 11): the mail queue of dbEmails. MODUS 0 outbox, 1 sent, 2 deleted, 3 drafts;
 -- FORMAT "0" text / "1" HTML; ZIPPED "1" = attachments packed; EINFUEGEN = attachment files, comma separated.
+-- The key comes first here and in nulltag: psAdoServer.Append takes the type of the table's first column for its key.
 CREATE TABLE emails (
+  RECID int AUTO_INCREMENT PRIMARY KEY,
   AN varchar(1000),
   CC varchar(1000),
   BCC varchar(1000),
@@ -280,8 +282,7 @@ CREATE TABLE emails (
   CHANGED_AM date,
   CHANGED_UM varchar(8),
   SEND_AM date,
-  SEND_UM varchar(8),
-  RECID int AUTO_INCREMENT PRIMARY KEY
+  SEND_UM varchar(8)
 );
 
 -- ---------------------------------------------------------------- issue 12: loan desk, reader accounts, history
@@ -339,9 +340,9 @@ CREATE TABLE z3950 (
 
 -- ---- issue 14 (calendar: CalendarControl greys the days of nulltag; dbNulltag.neuerSchliesstag/aendernSchliesstag) ----
 CREATE TABLE nulltag (
+  RECID int AUTO_INCREMENT PRIMARY KEY,
   DATUM date,
-  ANLASS varchar(60),
-  RECID int AUTO_INCREMENT PRIMARY KEY
+  ANLASS varchar(60)
 );
 
 -- ---- issue 14 (hyperlinks of a medium: dlgNewHyperlink_vo.pshOK, TABLINKS_VO.pshBearbeiteLink/pshDeleteHyperlink, dtaMedien.RefreshHyperLinkListView) ----
