@@ -191,6 +191,11 @@ namespace Tests
 			});
 			Assert.Equal(15.00, (double)Value("SELECT KONTO FROM benutzer WHERE BNUMMER='" + b1 + "'"), 2);
 			Assert.Equal(1, (int)Value("SELECT COUNT(*) FROM gebuehren WHERE VORGANG=5"));
+			var b = new dbBenutzer();
+			b.SetOrder("BNUMMER");
+			b.Seek(b2);
+			b.zahleEin("-2.50");                                   // a charge, booked through psAdoServer.Append
+			Assert.Equal(-2.50, (double)Value("SELECT KONTONEU FROM gebuehren WHERE VORGANG=6 AND BNUMMER='" + b2 + "'"), 2);
 		}
 
 		[Fact]

@@ -526,6 +526,7 @@ namespace Xs2Ado
 		{
 			if (Used)
 			{
+				Commit();		// as a DbServer's Close: pending changes are written first
 				__Do("CLOSE", () => oRs.Close());
 			}
 			foreach (AdoChapter oChapter in aChapters)

@@ -264,7 +264,7 @@ FROM benutzer b;
 
 -- ---- e-mail explorer (009_App, issue 11): the mail queue of dbEmails. MODUS 0 outbox, 1 sent, 2 deleted, 3 drafts;
 -- FORMAT "0" text / "1" HTML; ZIPPED "1" = attachments packed; EINFUEGEN = attachment files, comma separated.
--- The key comes first here and in nulltag: psAdoServer.Append takes the type of the table's first column for its key.
+-- The key comes first here, in gebuehren and in nulltag: psAdoServer.Append takes the type of the table's first column for its key.
 CREATE TABLE emails (
   RECID int AUTO_INCREMENT PRIMARY KEY,
   AN varchar(1000),
@@ -289,14 +289,14 @@ CREATE TABLE emails (
 -- Fees and payments of a reader (VORGANG 1 loan fee, 3 reservation fee, 4 renewal, 5 deposit, 6 charge, 7 overdue fee,
 -- 11 annual fee; GEBUEHR is negative for a charge), the loan history, the day counters and the age ratings (FSK).
 CREATE TABLE gebuehren (
+  RECID int AUTO_INCREMENT PRIMARY KEY,
   BNUMMER varchar(20) NOT NULL,
   DATUM datetime,
   VORGANG int,
   GEBUEHR decimal(10,2) DEFAULT 0,
   MNUMMER varchar(20),
   KONTONEU decimal(10,2) DEFAULT 0,
-  KOMMENTAR varchar(250),
-  RECID int AUTO_INCREMENT PRIMARY KEY
+  KOMMENTAR varchar(250)
 );
 
 CREATE TABLE history (
