@@ -6,7 +6,7 @@ using static XSharp.RT.Functions;
 public partial class dlgErweitert_vo
 {
 	[XSharp.Internal.ClipperCallingConvention(new string[] { "oWindow", "iCtlID", "oServer", "uExtra" })]
-	public dlgErweitert_vo(params __Usual[] args) : base(A(args, 0), "dlgErweitert_vo")
+	public dlgErweitert_vo(params __Usual[] args) : base(K017.A(args, 0), "dlgErweitert_vo")
 	{
 		this.Caption = "Z39.50-Quellen";
 		oDClivServer2 = new livStandard(this, 100, new VO.Point(8, 8), new VO.Dimension(480, 200));
@@ -29,7 +29,6 @@ public partial class dlgErweitert_vo
 		return o;
 	}
 
-	internal static __Usual A(__Usual[] a, int i) => a != null && a.Length > i ? a[i] : __Usual._NIL;
 }
 
 public partial class dlgErweitert
@@ -63,7 +62,7 @@ public partial class dlgErweitert
 public partial class dtaZ3950_Edit_vo
 {
 	[XSharp.Internal.ClipperCallingConvention(new string[] { "oWindow", "iCtlID", "oServer", "uExtra" })]
-	public dtaZ3950_Edit_vo(params __Usual[] args) : base(dlgErweitert_vo.A(args, 0), "dtaZ3950_Edit_vo")
+	public dtaZ3950_Edit_vo(params __Usual[] args) : base(K017.A(args, 0), "dtaZ3950_Edit_vo")
 	{
 		this.Caption = "Z39.50-Quelle";
 		string[] aFelder = { "Provider", "Address", "Username", "Passwort", "ISBNPrefix", "ORDER" };
@@ -82,7 +81,7 @@ public partial class dtaZ3950_Edit_vo
 		oCCpshAbbrechen.HyperLabel = new VO.HyperLabel(new __Symbol("pshAbbrechen"), "Abbrechen", "", "");
 		oDCfixBeschreibung = new VO.FixedText(this, 109, new VO.Point(8, 240), new VO.Dimension(420, 60), "");
 		oDCfixBeschreibung.HyperLabel = new VO.HyperLabel(new __Symbol("fixBeschreibung"), "", "", "");
-		if (!IsNil(dlgErweitert_vo.A(args, 2))) this.Use(dlgErweitert_vo.A(args, 2));
+		if (!IsNil(K017.A(args, 2))) this.Use(K017.A(args, 2));
 		this.PostInit(args);
 	}
 }

@@ -5,13 +5,12 @@ using VO;
 public partial class dlgNoButtonDialog
 {
 	[XSharp.Internal.ClipperCallingConvention(new string[] { "oParent", "uExtra", "lModal" })]
-	public dlgNoButtonDialog(params __Usual[] args) : base(Arg(args, 0), "dlgNoButtonDialog", Arg(args, 2).IsNil ? (__Usual)true : Arg(args, 2))
+	public dlgNoButtonDialog(params __Usual[] args) : base(K017.A(args, 0), "dlgNoButtonDialog", K017.A(args, 2).IsNil ? (__Usual)true : K017.A(args, 2))
 	{
 		oDCfixBeschreibung = new FixedText(this, 100, new Point(16, 16), new Dimension(320, 40), "");
 		oDCfixBeschreibung.HyperLabel = new HyperLabel(new __Symbol("fixBeschreibung"), "", "", "");
 		this.Size = new Dimension(360, 90);
-		this.PostInit(Arg(args, 0), Arg(args, 1));
+		this.PostInit(K017.A(args, 0), K017.A(args, 1));
 	}
 
-	private static __Usual Arg(__Usual[] args, int i) => args != null && args.Length > i ? args[i] : __Usual._NIL;
 }

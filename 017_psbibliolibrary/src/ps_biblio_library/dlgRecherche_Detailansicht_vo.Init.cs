@@ -14,9 +14,9 @@ namespace ps_biblio_library
 public partial class dlgRecherche_Detailansicht_vo
 {
 	[XSharp.Internal.ClipperCallingConvention(new string[] { "oOwner", "oServer" })]
-	public dlgRecherche_Detailansicht_vo(params __Usual[] args) : base(Arg(args, 0), "dlgRecherche_Detailansicht_vo", false)
+	public dlgRecherche_Detailansicht_vo(params __Usual[] args) : base(K017.A(args, 0), "dlgRecherche_Detailansicht_vo", false)
 	{
-		oServer = __Usual.ToObject(Arg(args, 1)) as psAdoServer;
+		oServer = __Usual.ToObject(K017.A(args, 1)) as psAdoServer;
 
 		oDCfixBlueSpace = Feld("fixBlueSpace", 100, 0, 0, 620, 8, "");
 		oDCfixWhiteSpace = Feld("fixWhiteSpace", 101, 0, 8, 620, 8, "");
@@ -156,6 +156,5 @@ public partial class dlgRecherche_Detailansicht_vo
 		return oPB;
 	}
 
-	private static __Usual Arg(__Usual[] args, int i) => args != null && args.Length > i ? args[i] : __Usual._NIL;
 }
 }

@@ -26,7 +26,7 @@ namespace ps_biblio_library
 		[ClipperCallingConvention(new string[] { "symViewAs" })]
 		public override __Usual ViewAs(params __Usual[] args)
 		{
-			__Usual symNeu = Arg(args, 0);
+			__Usual symNeu = K017.A(args, 0);
 			if (IsSymbol(symNeu) && (__Symbol)symNeu == String2Symbol("BROWSEVIEW") && IsNil(Browser))
 			{
 				sCurrentView = (__Symbol)symNeu;
@@ -36,10 +36,10 @@ namespace ps_biblio_library
 		}
 
 		[ClipperCallingConvention(new string[] { "oWindow", "iCtlID", "oServer", "uExtra" })]
-		protected dtaGeneral(params __Usual[] args) : base(Arg(args, 0), Arg(args, 1))
+		protected dtaGeneral(params __Usual[] args) : base(K017.A(args, 0), K017.A(args, 1))
 		{
-			__Usual oServer = Arg(args, 2);
-			__Usual uExtra = Arg(args, 3);
+			__Usual oServer = K017.A(args, 2);
+			__Usual uExtra = K017.A(args, 3);
 
 			_lShowToolbar = IsLogic(uExtra) ? (bool)uExtra : true;
 			if (benutzteBrowserKlasse == default(__Symbol))
@@ -59,10 +59,6 @@ namespace ps_biblio_library
 			}
 		}
 
-		protected static __Usual Arg(__Usual[] args, int n)
-		{
-			return args != null && args.Length > n ? args[n] : __Usual._NIL;
-		}
 	}
 }
 
@@ -97,7 +93,7 @@ namespace ps_biblio_library
 		public dtaMedien(params __Usual[] args) : base(MitMedienServer(args))
 		{
 			this.Caption = "Medien";
-			__Usual oOwner = Arg(args, 0);
+			__Usual oOwner = K017.A(args, 0);
 			if (IsAccess(__Usual.ToObject(oOwner), "oSWortServer") && !IsNil(IVarGet(__Usual.ToObject(oOwner), "oSWortServer")))
 			{
 				_oSWortServer = (dbSWort)__Usual.ToObject(IVarGet(__Usual.ToObject(oOwner), "oSWortServer"));
@@ -127,7 +123,7 @@ namespace ps_biblio_library
 	{
 		// Ergebnisbereich der Recherche: zeigt im Raster (bDataBrowser_Recherche) den Medienserver des Recherchefensters
 		[ClipperCallingConvention(new string[] { "oOwner", "lShowToolbar" })]
-		public dtaMedien_Recherche(params __Usual[] args) : base(Arg(args, 0), __Usual._NIL, MedienServerDesBesitzers(Arg(args, 0)), Arg(args, 1))
+		public dtaMedien_Recherche(params __Usual[] args) : base(K017.A(args, 0), __Usual._NIL, MedienServerDesBesitzers(K017.A(args, 0)), K017.A(args, 1))
 		{
 			this.Caption = "Treffer";
 			benutzteBrowserKlasse = String2Symbol("BDATABROWSER_RECHERCHE");

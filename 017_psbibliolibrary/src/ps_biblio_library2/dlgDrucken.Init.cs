@@ -61,10 +61,10 @@ namespace ps_biblio_library2
 		private static readonly __Symbol DIR_DRUCKVORLAGEN = new __Symbol("DIR_DRUCKVORLAGEN");
 
 		[ClipperCallingConvention(new string[] { "oOwner", "oServer", "cUnterPfad", "lModal" })]
-		public dlgDrucken(params __Usual[] args) : base(Arg(args, 0), "dlgDrucken", IsLogic(Arg(args, 3)) ? Arg(args, 3) : (__Usual)true)
+		public dlgDrucken(params __Usual[] args) : base(K017.A(args, 0), "dlgDrucken", IsLogic(K017.A(args, 3)) ? K017.A(args, 3) : (__Usual)true)
 		{
-			__Usual cUnter = Arg(args, 2);
-			oServer = __Usual.ToObject(Arg(args, 1)) as DataServer;
+			__Usual cUnter = K017.A(args, 2);
+			oServer = __Usual.ToObject(K017.A(args, 1)) as DataServer;
 			cUnterPfad = Vorlagenordner() + (IsString(cUnter) ? Pfad((string)cUnter) : "");
 			if (cUnterPfad.Length > 0 && !cUnterPfad.EndsWith(Path.DirectorySeparatorChar.ToString()))
 			{
@@ -119,6 +119,5 @@ namespace ps_biblio_library2
 			return oOwner;
 		}
 
-		private static __Usual Arg(__Usual[] args, int i) => args != null && args.Length > i ? args[i] : __Usual._NIL;
 	}
 }

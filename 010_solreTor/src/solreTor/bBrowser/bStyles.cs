@@ -18,15 +18,13 @@ namespace solreTor.bBrowser
 		[ClipperCallingConvention(new string[] { "oForeground", "oBackground", "oFont", "iAlignment", "oGrid", "iOptions" })]
 		public bViewStyle(params __Usual[] args)
 		{
-			Foreground = __Usual.ToObject(Arg(args, 0)) as Color;
-			Background = __Usual.ToObject(Arg(args, 1)) as Brush;
-			Font = __Usual.ToObject(Arg(args, 2)) as Font;
-			Alignment = __Usual.ToObject(Arg(args, 3)) == null ? 0 : (int)Arg(args, 3);
-			Grid = __Usual.ToObject(Arg(args, 4)) as bGrid;
-			Options = __Usual.ToObject(Arg(args, 5)) == null ? 0u : (uint)Arg(args, 5);
+			Foreground = __Usual.ToObject(bEventArgs.Arg(args, 0)) as Color;
+			Background = __Usual.ToObject(bEventArgs.Arg(args, 1)) as Brush;
+			Font = __Usual.ToObject(bEventArgs.Arg(args, 2)) as Font;
+			Alignment = __Usual.ToObject(bEventArgs.Arg(args, 3)) == null ? 0 : (int)bEventArgs.Arg(args, 3);
+			Grid = __Usual.ToObject(bEventArgs.Arg(args, 4)) as bGrid;
+			Options = __Usual.ToObject(bEventArgs.Arg(args, 5)) == null ? 0u : (uint)bEventArgs.Arg(args, 5);
 		}
-
-		internal static __Usual Arg(__Usual[] args, int i) => args != null && args.Length > i ? args[i] : __Usual._NIL;
 	}
 
 	/// <summary>Text alignment of an area.</summary>
@@ -47,8 +45,8 @@ namespace solreTor.bBrowser
 		[ClipperCallingConvention(new string[] { "iStyle", "oForeground" })]
 		public bGrid(params __Usual[] args)
 		{
-			Style = __Usual.ToObject(bViewStyle.Arg(args, 0)) == null ? 0 : (int)bViewStyle.Arg(args, 0);
-			Foreground = __Usual.ToObject(bViewStyle.Arg(args, 1)) as Color;
+			Style = __Usual.ToObject(bEventArgs.Arg(args, 0)) == null ? 0 : (int)bEventArgs.Arg(args, 0);
+			Foreground = __Usual.ToObject(bEventArgs.Arg(args, 1)) as Color;
 		}
 
 		public virtual int Height => GetHeightOfStyle(Style);

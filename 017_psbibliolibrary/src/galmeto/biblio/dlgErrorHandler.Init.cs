@@ -8,7 +8,7 @@ using static XSharp.RT.Functions;
 public partial class dlgErrorHandler_vo
 {
 	[XSharp.Internal.ClipperCallingConvention(new string[] { "oParent", "uExtra" })]
-	public dlgErrorHandler_vo(params __Usual[] args) : base(A(args, 0), "dlgErrorHandler", true)
+	public dlgErrorHandler_vo(params __Usual[] args) : base(K017.A(args, 0), "dlgErrorHandler", true)
 	{
 		oCCpshRetry = Button(100, "pshRetry", "Wiederholen");
 		oCCpshIgnore = Button(101, "pshIgnore", "Ignorieren");
@@ -30,7 +30,6 @@ public partial class dlgErrorHandler_vo
 		return b;
 	}
 
-	protected static __Usual A(__Usual[] a, int i) => a != null && a.Length > i ? a[i] : __Usual._NIL;
 }
 
 namespace galmeto.biblio
@@ -39,11 +38,11 @@ namespace galmeto.biblio
 	{
 		/// <summary>oParent, oError (shown), cLogFile (default: the program's log, psbiblio.log in DIR_TEMP, as logWrite writes it).</summary>
 		[XSharp.Internal.ClipperCallingConvention(new string[] { "oParent", "oError", "cLogFile" })]
-		public dlgErrorHandler(params __Usual[] args) : base(A(args, 0))
+		public dlgErrorHandler(params __Usual[] args) : base(K017.A(args, 0))
 		{
-			oError = __Usual.ToObject(A(args, 1));
+			oError = __Usual.ToObject(K017.A(args, 1));
 			__Usual uDir = brirevex.Functions.GetGlobal(m._dir_temp);
-			sMcpLogFileName = IsString(A(args, 2)) ? (string)A(args, 2) : Path.Combine(IsString(uDir) && !Empty(uDir) ? (string)uDir : Path.GetTempPath(), "psbiblio.log");
+			sMcpLogFileName = IsString(K017.A(args, 2)) ? (string)K017.A(args, 2) : Path.Combine(IsString(uDir) && !Empty(uDir) ? (string)uDir : Path.GetTempPath(), "psbiblio.log");
 			WIDTH = 640; SMALLSIZE = 260; LARGESIZE = 520;
 			if (oError != null) oDCtxtDescription.CurrentText = IVarGet(oError, "Description");
 			oDCtxtLogFile.CurrentText = sMcpLogFileName;
