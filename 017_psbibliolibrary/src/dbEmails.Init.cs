@@ -2,7 +2,6 @@
 // opens the library's database itself when no connection is there yet (settings psbiblio_lokal.ini, schema brought up to date).
 using XSharp;
 using XSharp.Internal;
-using psFunctions = c.Functions;
 
 public partial class dbEmails
 {
