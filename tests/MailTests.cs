@@ -269,6 +269,24 @@ namespace Tests
 		}
 
 		[Fact]
+		public void L18_Setup_OpensWithItsMethodAndEncryptionPressedAndSavesTheChosenMethod()
+		{
+			Setup("127.0.0.1");
+			var d = new dlgEMail(XSharp.__Usual._NIL, new XSharp.__Symbol("DLGEMAIL_SETUP"));
+			d.Show();
+			VO.Screen.Execute("show");
+			string screen = VO.Screen.Output.ToString();
+			Assert.Contains("RDBDIREKT RadioButton: (o) &Direkt (SMTP)" + Environment.NewLine, screen);
+			Assert.Contains("RDBNONE RadioButton: (o) &Keine" + Environment.NewLine, screen);
+			Assert.Contains("SLESERVER sleStandard: 127.0.0.1" + Environment.NewLine, screen);
+			VO.Screen.Execute("check rdbMapi");
+			VO.Screen.Execute("click psh1");	// Speichern
+			string ini = File.ReadAllText("mail.ini");
+			Assert.Contains("UseMAPI=1", ini);
+			Assert.Contains("Mode=0", ini);
+		}
+
+		[Fact]
 		public void L19_Editor_TextBlocksAndAutocorrectFromBelvevikIni()
 		{
 			var owner = new VO.DialogWindow(XSharp.__Usual._NIL, "dlgTest", false);

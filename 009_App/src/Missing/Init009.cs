@@ -311,6 +311,8 @@ public partial class dlgEMail_Setup_vo
 		oCCrdbStartTLS = new RadioButton(this, Init009.HL("rdbStartTLS"), Init009.P(280, 232), Init009.D(120, 20), "S&TARTTLS");
 		oDCchkLogSMTP = new chkStandard(this, Init009.HL("chkLogSMTP"), Init009.P(16, 264), Init009.D(300, 20), "SMTP-&Protokoll schreiben");
 		oDCFixedText12 = new FixedText(this, Init009.HL("FixedText12"), Init009.P(8, 300), Init009.D(620, 20), "Die Einstellungen gelten für alle Arbeitsplätze.");
+		oDCgrpMailMethod.FillUsing(new __Array(new __Array(oCCrdbDirekt, "DIREKT"), new __Array(oCCrdbMapi, "MAPI")));
+		oDCgrpAuthentication.FillUsing(new __Array(new __Array(oCCrdbNone, 0), new __Array(oCCrdbSSL, 2), new __Array(oCCrdbStartTLS, 3)));
 	}
 }
 
