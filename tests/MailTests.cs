@@ -153,8 +153,8 @@ namespace Tests
 	}
 
 	// Issue 11, the e-mail explorer (009_App): L18 compose/queue/send through each transport that runs here, group mail with
-	// placeholders, L19 text blocks and autocorrect (belvevik.ini), L20 HTML report, L21 helpers. Working folder and database
-	// are the test's own; the mail setup INI points at the local servers.
+	// placeholders, the setup; L19 the editor's toolbar (text blocks from belvevik.ini, font); L20 HTML report; L21 helpers.
+	// Working folder and database are the test's own; the mail setup INI points at the local servers.
 	public class MailExplorerTests : IDisposable
 	{
 		static readonly string Db = "mail_t" + Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -287,16 +287,25 @@ namespace Tests
 		}
 
 		[Fact]
-		public void L19_Editor_TextBlocksAndAutocorrectFromBelvevikIni()
+		public void L19_Editor_ToolbarOnFocusWithTextBlocksAndFont()
 		{
 			var owner = new VO.DialogWindow(XSharp.__Usual._NIL, "dlgTest", false);
-			var rtf = new rtfEmail(owner, 1, new VO.Point(0, 0), new VO.Dimension(200, 100));
-			var bar = new winRichEdit(XSharp.__Usual._NIL, rtf);
+			var rtf = new rtfEmail(owner, new VO.HyperLabel(new XSharp.__Symbol("BODY")), new VO.Point(0, 0), new VO.Dimension(200, 100));
+			rtf.Html = true;
+			owner.Show();
+			VO.Screen.Input = new StringReader("Arial 12 bold\n");	// the font dialog's answer
+			VO.Screen.Execute("focus BODY");	// the toolbar (winRichEdit) opens
 			Assert.True(File.Exists(Path.Combine(VOWin32APILibrary.Functions.WindowsDirectory, "belvevik.ini")));	// defaults, written on first use
-			XSharp.__Array ac = bar.ACItems;
-			Assert.Equal("MFG", (string)((XSharp.__Array)ac[0])[0]);
-			bar.paste_wcr("MfG", ((XSharp.__Array)ac[0])[1], false);
+			VO.Screen.Execute("activate Textbausteine");
+			Assert.IsType<winRichEdit>(VO.Screen.Active);
+			VO.Screen.Execute("pick _oTV_Variables FLOSKELN1");
+			VO.Screen.Execute("dblclick _oTV_Variables");
 			Assert.Contains("Mit freundlichen Grüßen", (string)rtf.TextValue);
+			VO.Screen.Execute("menu SetFont");
+			var font = (VO.Font)XSharp.__Usual.ToObject(rtf.Font());
+			Assert.Equal("Arial", (string)font.__FontFaceName);
+			Assert.Equal(12, (int)font.PointSize);
+			Assert.True((bool)font.Bold);
 		}
 
 		[Fact]

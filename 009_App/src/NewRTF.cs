@@ -224,6 +224,9 @@ public partial class NewRTF : VO.RichEdit
 				VOWin32APILibrary.Functions.keybd_event(17, 0, 2, 0);
 				VOWin32APILibrary.Functions.keybd_event(36, 0, 2, 0);
 			}
+
+			// show toolbar
+			XSharp.RT.Functions.Send(new XSharp.__Usual(this), "Open");
 		}
 		// just lost focus
 		else

@@ -1,4 +1,4 @@
-// Stand-in for the VO GUI message boxes, file dialogs, clipboard, printer set-up, App and small helpers (TextBox, WarningBox, InfoBox, ErrorBox, OpenDialog, Clipboard, App).
+// Stand-in for the VO GUI message boxes, file and font dialogs, clipboard, printer set-up, App and small helpers (TextBox, WarningBox, InfoBox, ErrorBox, OpenDialog, Clipboard, App).
 using System;
 using System.Collections.Generic;
 using XSharp;
@@ -102,6 +102,39 @@ namespace VO
 	{
 		[ClipperCallingConvention(new string[] { "oOwner", "cInitPath" })]
 		public SaveAsDialog(params __Usual[] args) : base(args) { }
+	}
+
+	/// <summary>A font dialog: the console asks for a font, e.g. "Arial 12 bold italic underline" (an empty line or the end of input cancels).</summary>
+	public class StandardFontDialog : VObject
+	{
+		protected VO.Font oFont;
+
+		[ClipperCallingConvention(new string[] { "oOwner" })]
+		public StandardFontDialog(params __Usual[] args) { }
+
+		public virtual __Usual Font => G.U(oFont);
+
+		[ClipperCallingConvention(new string[] { })]
+		public virtual __Usual Show(params __Usual[] args)
+		{
+			string line = Screen.AskLine("StandardFontDialog: enter a font (face name, point size, bold, italic, underline)");
+			if (string.IsNullOrEmpty(line)) return false;
+			var faceName = new List<string>();
+			int pointSize = 10;
+			bool bold = false, italic = false, underline = false;
+			foreach (string word in line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+			{
+				switch (word.ToLowerInvariant())
+				{
+					case "bold": bold = true; break;
+					case "italic": italic = true; break;
+					case "underline": underline = true; break;
+					default: if (int.TryParse(word, out int size)) pointSize = size; else faceName.Add(word); break;
+				}
+			}
+			oFont = new VO.Font(0, pointSize, string.Join(" ", faceName)) { Bold = bold, Italic = italic, Underline = underline };
+			return true;
+		}
 	}
 
 	/// <summary>The clipboard (text only, inside this process).</summary>

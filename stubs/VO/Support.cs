@@ -341,6 +341,8 @@ namespace VO
 		}
 
 		public virtual uint Message => uMsg;
+		/// <summary>FocusChangeEvent's GotFocus: the control got the focus (WM_SETFOCUS).</summary>
+		public virtual __Usual GotFocus => uMsg == __GuiObject.WM_SETFOCUS;
 		public virtual __Usual Window => G.U(oWindow);
 		public virtual __Usual Handle => (IntPtr)hWnd;
 	}

@@ -45,11 +45,17 @@ public partial class NewRTF
 		_cACCurText = "";
 	}
 
-	/// <summary>Font of the selection from the font dialog. This machine's console has no font dialog: nothing is chosen.</summary>
+	/// <summary>Strg+S or "Schriftart wählen...": the font chosen in the font dialog becomes the editor's font; FALSE when cancelled.</summary>
 	[ClipperCallingConvention(new string[] { })]
 	public virtual __Usual RTFChangeFont(params __Usual[] args)
 	{
-		return false;
+		var oDlg = new StandardFontDialog(Owner);
+		if (!(bool)oDlg.Show())
+		{
+			return false;
+		}
+		Font(oDlg.Font);
+		return true;
 	}
 }
 
