@@ -153,7 +153,7 @@ namespace Tests
 	}
 
 	// Issue 11, the e-mail explorer (009_App): L18 compose/queue/send through each transport that runs here, group mail with
-	// placeholders, the setup; L19 the editor's toolbar (text blocks from belvevik.ini, font); L20 HTML report; L21 helpers.
+	// placeholders, the setup; L19 the editor's toolbar (text blocks from belvevik.ini, font); L20 HTML report; L21 helpers, MAPI test.
 	// Working folder and database are the test's own; the mail setup INI points at the local servers.
 	public class MailExplorerTests : IDisposable
 	{
@@ -323,6 +323,24 @@ namespace Tests
 			Assert.StartsWith("<html>", html);
 			Assert.Contains("<td width=100><p>Meier</p>", html);
 			Assert.EndsWith("</html>\r\n", html);
+		}
+
+		[Fact]
+		public void L21_MapiTest_HandsItsMessageToMapi()
+		{
+			string outbox = Path.Combine(dir, "mapi");
+			Environment.SetEnvironmentVariable("MAPI_OUTBOX", outbox);
+			try
+			{
+				Assert.True(AppMail.SendMailMapi());
+				Assert.Equal("To: SMTP:test.user@mail.example\nSubject: This a an email test for VO and Mapi\n\nTesting automatic creation of email",
+					File.ReadAllText(Path.Combine(outbox, "message-1.txt")));
+				Assert.Contains("Email IS send", VO.Screen.Output.ToString());
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("MAPI_OUTBOX", null);
+			}
 		}
 
 		[Fact]

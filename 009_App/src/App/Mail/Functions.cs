@@ -564,20 +564,12 @@ namespace App.Mail
                 XSharp.Internal.CompilerServices.String2PszRelease(psz);
             }
         }
-		public static uint MAPILogoff(uint lhSession, uint ulUIParam, uint flFlags, uint ulReserved)
-		{
-			MapiLoader._MAPIInit();
-			return 0;
-		}
-		public static uint MAPILogon(uint ulUIParam, __Psz lpszName, __Psz lpszPassword, uint flFlags, uint ulReserved, ref uint lphSession)
-		{
-			MapiLoader._MAPIInit();
-			return 0;
-		}
-		public unsafe static uint MAPISendMail(uint lhSession, uint ulUIParam, void* lpMessage, uint flFlags, uint ulReserved)
-		{
-			return 0;
-		}
+		[DllImport("MAPI32", ExactSpelling = true)]
+		public static extern uint MAPILogoff(uint lhSession, uint ulUIParam, uint flFlags, uint ulReserved);
+		[DllImport("MAPI32", ExactSpelling = true)]
+		public static extern uint MAPILogon(uint ulUIParam, __Psz lpszName, __Psz lpszPassword, uint flFlags, uint ulReserved, ref uint lphSession);
+		[DllImport("MAPI32", ExactSpelling = true)]
+		public unsafe static extern uint MAPISendMail(uint lhSession, uint ulUIParam, void* lpMessage, uint flFlags, uint ulReserved);
 
 		[ClipperCallingConvention(new string[] {})]
 		public static unsafe bool SendMailMapi([CompilerGenerated()] params __Usual[] a)
@@ -646,7 +638,7 @@ namespace App.Mail
 
 							// create MAPI Struture
 							MapiMessage* pStru;
-							pStru = (MapiMessage*)(void*)RT.Functions.MemAlloc(48);
+							pStru = (MapiMessage*)(void*)RT.Functions.MemAlloc((uint)sizeof(MapiMessage));
 							(*pStru).ulReserved = 0;
 							(*pStru).lpszSubject = (XSharp.__Psz)RT.Functions.StringAlloc(cText);
 							(*pStru).lpszNoteText = (XSharp.__Psz)RT.Functions.StringAlloc(cBODY);
