@@ -15,6 +15,7 @@ namespace Tests
 			Assert.Equal("900150983cd24fb0d6963f7d28e17f72", EasyMD5.Hash("abc"));
 			Assert.True(EasyMD5.Verify("abc", "900150983CD24FB0D6963F7D28E17F72"));
 			Assert.False(EasyMD5.Verify("abd", "900150983cd24fb0d6963f7d28e17f72"));
+			Assert.True(EasyMD5.Verify("Grüße", EasyMD5.Hash("Grüße")));
 			var file = Path.GetTempFileName();
 			File.WriteAllText(file, "abc");
 			using (var fs = File.OpenRead(file))

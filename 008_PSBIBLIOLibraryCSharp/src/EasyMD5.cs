@@ -70,7 +70,7 @@ namespace PS_BIBLIO_Library_C_Sharp
         {
             using (MD5 md5Hash = MD5.Create())
             {
-                byte[] mydata = Encoding.UTF8.GetBytes(data);
+                byte[] mydata = Encoding.GetEncoding("Windows-1252", new EncoderReplacementFallback(), new DecoderReplacementFallback()).GetBytes(data);
                 return VerifyMd5Hash(md5Hash.ComputeHash(mydata), hash);
             }
         }
