@@ -55,6 +55,7 @@ namespace Tests
 			Environment.CurrentDirectory = oldDir;
 			XSharp.Core.Functions.SetDateFormat(oldFormat);
 			XSharp.Core.Functions.SetCentury(oldCentury);
+			Screen.Reset();												// no ended input or open dialog for the next class's test
 			Screen.Input = null;
 			Screen.Output = null;
 		}
@@ -212,6 +213,17 @@ namespace Tests
 			b.Seek(b1);
 			Assert.False((bool)b.DeleteSQL());
 			Assert.Contains("noch Medien ausgeliehen", (string)b.lastError);
+		}
+
+		[Fact]
+		public void L33_BlockAReaderThroughTheDialog()
+		{
+			string bis = XSharp.RT.Functions.DToC(XSharp.RT.Functions.Today() + 7);
+			string screen = Run("set sleBNummer " + b2 + "\nclick pshBOk\npick cmbAbBis bis\nset sleSperrdatum " + bis + "\nclick pshSperren\n"
+				+ "set sleBNummer " + b2 + "\nclick pshBOk\nshow\n", () => new ps_biblio_library.dlgSperren(__Usual._NIL).Show());
+			Assert.Contains("Benutzer gesperrt bis " + bis, screen);
+			Assert.Equal(1, (int)Value("SELECT SPERRUNG FROM benutzer WHERE BNUMMER='" + b2 + "'"));
+			Assert.Contains("CMBABBIS ComboBox: <bis>", screen);										// shown again as blocked until
 		}
 
 		[Fact]

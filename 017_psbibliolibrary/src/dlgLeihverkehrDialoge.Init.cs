@@ -285,8 +285,8 @@ namespace ps_biblio_library
 			oDCtxt4 = new FixedText(this, 590, new Point(16, 134), new Dimension(80, 16), "Gesperrt");
 			oDCcmbAbBis = new ComboBox(this, 591, new Point(100, 132), new Dimension(60, 60));
 			oDCcmbAbBis.HyperLabel = new HyperLabel(new __Symbol("cmbAbBis"), "", "", "");
-			oDCcmbAbBis.AddItem("bis");
-			oDCcmbAbBis.AddItem("ab");
+			oDCcmbAbBis.AddItem("bis", 0, 1);
+			oDCcmbAbBis.AddItem("ab", 0, 9);
 			oDCtxt13 = new FixedText(this, 592, new Point(164, 134), new Dimension(20, 16), "");
 			oDCsleSperrdatum = new sleSelnovio(this, 593, new Point(190, 132), new Dimension(100, 20));
 			oDCsleSperrdatum.HyperLabel = new HyperLabel(new __Symbol("sleSperrdatum"), "", "", "");
