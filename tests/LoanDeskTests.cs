@@ -213,6 +213,13 @@ namespace Tests
 			b.Seek(b1);
 			Assert.False((bool)b.DeleteSQL());
 			Assert.Contains("noch Medien ausgeliehen", (string)b.lastError);
+			Exec("DELETE FROM ausleih");
+			string fotos = Path.Combine(dir, "benutzerfotos");										// DIR_BENUTZERFOTOS beside the data
+			Directory.CreateDirectory(fotos);
+			File.WriteAllText(Path.Combine(fotos, b1 + ".jpg"), "");
+			Assert.True((bool)b.DeleteSQL());
+			Assert.Equal(0, (int)Value("SELECT COUNT(*) FROM benutzer WHERE BNUMMER='" + b1 + "'"));
+			Assert.True(File.Exists(Path.Combine(fotos, "Geloescht_" + b1 + ".jpg")));
 		}
 
 		[Fact]

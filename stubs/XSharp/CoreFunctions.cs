@@ -200,9 +200,10 @@ namespace XSharp.Core
 			catch (Exception e) { lastError = ErrorOf(e); return false; }
 		}
 
+		/// <summary>Renames a file; a backslash in either name is a separator, as on Windows.</summary>
 		public static bool FRename(string oldName, string newName)
 		{
-			try { System.IO.File.Move(oldName, newName); lastError = 0; return true; }
+			try { System.IO.File.Move(oldName.Replace('\\', Path.DirectorySeparatorChar), newName.Replace('\\', Path.DirectorySeparatorChar)); lastError = 0; return true; }
 			catch (Exception e) { lastError = ErrorOf(e); return false; }
 		}
 

@@ -97,6 +97,7 @@ public static partial class Functions
 		brirevex.Functions.AddGlobal(new __Symbol("PRGDIR"), cPrgDir);
 		brirevex.Functions.AddGlobal(StartSym.DIR_MCODEPICS, IniVerzeichnis("DIR_MCODEPICS", Path.Combine(cPrgDir, "pics", "mcode")));
 		brirevex.Functions.AddGlobal(StartSym.DIR_MEDIENFOTOS, IniVerzeichnis("DIR_MEDIENFOTOS", Path.Combine(cDataDir, "medienfotos")));
+		brirevex.Functions.AddGlobal(new __Symbol("DIR_BENUTZERFOTOS"), IniVerzeichnis("DIR_BENUTZERFOTOS", Path.Combine(cDataDir, "benutzerfotos")));
 		brirevex.Functions.AddGlobal(StartSym.DIR_TEMP, cTempDir);
 		brirevex.Functions.AddGlobal(new __Symbol("DIR_DRUCKVORLAGEN"), IniVerzeichnis("DIR_DRUCKVORLAGEN", Path.Combine(cPrgDir, "Druckvorlagen")).TrimEnd('\\', '/'));	// ohne Trenner: die Aufrufer hängen "\Leihlisten\…" an
 		brirevex.Functions.AddGlobal(StartSym.ADOERRORLOGFILE, cTempDir + "adoerror.log");
