@@ -34,7 +34,7 @@ namespace Tests
 				"INSERT INTO zweigstellen (ID, ZWSTNAME) VALUES (1,'Hauptstelle')",
 				"INSERT INTO sachgru (GRUPPE, GRUPPETEXT) VALUES (1,'Kinderbuch')",
 				"INSERT INTO mcode (MCODE, MTEXT, ART) VALUES (1,'Buch','MC')",
-				"INSERT INTO benutzer (BNUMMER, NACHNAME, VORNAME, KLASSE) VALUES ('B100','Muster','Max','5a')",
+				"INSERT INTO benutzer (BNUMMER, NACHNAME, VORNAME, KLASSE) VALUES ('A100','Ohne','Olga','5a'), ('B100','Muster','Max','5a')",
 				"INSERT INTO ausleih (MNUM, BNUM, ADATUM, RDATUM, ASTATUS) VALUES ('2000001','B100','2024-01-05','2024-02-02',1)",
 				"INSERT INTO abonnement (ABOID, ABONAME) VALUES (7,'Geolino')",
 				"INSERT INTO zeitschriftenumlauf (ABOID, BNUMMER, ORDERID) VALUES (7,'B100',1)" })
@@ -146,7 +146,7 @@ namespace Tests
 			Assert.Contains("records=1", markiert);
 		}
 
-		// L36: loan list 3 (per reader): the reader as variables, his loans as rows; a magazine's circulation list.
+		// L36: loan list 3 (per reader): the reader as variables, his loans as rows (a reader without any is left out); a magazine's circulation list.
 		[Fact]
 		public void L36_LeihlisteNachLesernUndUmlaufliste()
 		{
@@ -157,6 +157,7 @@ namespace Tests
 			new llLeihliste(new __Usual((object)owner)).DruckeLeihliste(false, 3, "", "", __Usual._NIL);
 			string liste = File.ReadAllText(datei);
 			Assert.Contains("NACHNAME=Muster", liste);
+			Assert.DoesNotContain("Olga", liste);
 			Assert.Contains("MNUMMER=2000001", liste);
 			Assert.Contains("RDATUM=   2460342\n", liste);		// 02.02.2024 as List & Label's Julian day
 			Assert.Contains("MAHNDAT1=\n", liste);			// NULL date: empty

@@ -238,7 +238,7 @@ CREATE TABLE zeitschriftenumlauf (
   ORDERID int DEFAULT 0
 );
 
--- Medien mit laufender Ausleihe (ASTATUS 1/3), je Ausleihe eine Zeile
+-- Medien mit ihren Zeilen in ausleih, je Zeile eine: Ausleihen (ASTATUS 1/3) und Vormerkungen (2/4, die Vormerkquittung: Leihliste 6)
 CREATE OR REPLACE VIEW medien_meta_ausleih AS
 SELECT mm.*, a.BNUM, a.ADATUM, a.ASTATUS, a.ISTDAUER, a.MAHNSTUFE, a.MAHNDAT1, a.MAHNDAT2, a.MAHNDAT3,
   a.GEPL_MAHNDAT1, a.GEPL_MAHNDAT2, a.GEPL_MAHNDAT3, a.GEPL_SPERRDAT,
@@ -247,7 +247,7 @@ SELECT mm.*, a.BNUM, a.ADATUM, a.ASTATUS, a.ISTDAUER, a.MAHNSTUFE, a.MAHNDAT1, a
     WHEN a.GEPL_MAHNDAT2 <= NOW() AND a.MAHNDAT2 IS NULL THEN 2
     WHEN a.GEPL_MAHNDAT1 <= NOW() AND a.MAHNDAT1 IS NULL THEN 1 ELSE 0 END AS MAHNHAERTE_MEDIUM
 FROM medien_meta mm
-  JOIN ausleih a ON a.MNUM = mm.MNUMMER AND a.ASTATUS IN (1, 3);
+  JOIN ausleih a ON a.MNUM = mm.MNUMMER;
 
 -- dasselbe mit den Grunddaten des Lesers
 CREATE OR REPLACE VIEW medien_meta_ausleih_benutzer_basics AS
@@ -255,12 +255,14 @@ SELECT mma.*, b.BNUMMER, b.NACHNAME, b.VORNAME, b.KLASSE
 FROM medien_meta_ausleih mma
   JOIN benutzer b ON b.BNUMMER = mma.BNUM;
 
--- Leser mit ihrer höchsten fälligen Mahnstufe (ohne Dauerausleihen)
+-- Leser mit ihrer höchsten fälligen Mahnstufe (ohne Dauerausleihen); nur Leser mit Zeilen in medien_meta_ausleih,
+-- denn die Leihlisten 3 und 8 drucken je Leser dessen Zeilen und brechen beim ersten Leser ohne solche ab
 CREATE OR REPLACE VIEW benutzer_mahnstufen AS
 SELECT b.*,
   COALESCE((SELECT MAX(mma.MAHNHAERTE_MEDIUM) FROM medien_meta_ausleih mma WHERE mma.BNUM = b.BNUMMER AND mma.ISTDAUER = 0), 0) AS MAHNHAERTE_BENUTZER,
   (SELECT COUNT(*) FROM ausleih a WHERE a.BNUM = b.BNUMMER AND a.ASTATUS IN (1, 3)) AS ANZAHL_AUSGELIEHEN
-FROM benutzer b;
+FROM benutzer b
+WHERE EXISTS (SELECT 1 FROM medien_meta_ausleih mma WHERE mma.BNUM = b.BNUMMER);
 
 -- ---- e-mail explorer (009_App, issue 11): the mail queue of dbEmails. MODUS 0 outbox, 1 sent, 2 deleted, 3 drafts;
 -- FORMAT "0" text / "1" HTML; ZIPPED "1" = attachments packed; EINFUEGEN = attachment files, comma separated.
