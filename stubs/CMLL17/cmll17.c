@@ -10,7 +10,8 @@
  *   [record N]   label/card projects: the variables at each LlPrint; list projects: the fields at each LlPrintFields
  *   [end]        records=N
  * Line breaks inside values are written as \n. Designer, dialogs and preview calls succeed without a window.
- * Errors as the engine reports them: -1 bad job handle, -4 print call without a started print job, -46 file not writable.
+ * Errors as the engine reports them: -1 bad job handle, -4 print call without a started print job, -22 project file not found
+ * (a backslash in its path is a separator, as on Windows), -46 file not writable.
  */
 #include <stdio.h>
 #include <stdlib.h>
@@ -18,6 +19,7 @@
 #include <strings.h>
 #include <stdint.h>
 #include <unistd.h>
+#include <sys/stat.h>
 
 #define EXPORT __attribute__((visibility("default")))
 #define MAXJOBS 16
@@ -104,13 +106,18 @@ static void closeOut(job *j)
 	if (j->out) { fprintf(j->out, "[end]\nrecords=%d\n", j->records); fclose(j->out); j->out = NULL; }
 }
 
-/* Opens the job's output file named after the project file. */
+/* Opens the job's output file named after the project file, which must exist. */
 static int32_t startPrint(int32_t h, uint32_t objType, const uint16_t *objName)
 {
 	job *j = get(h);
 	if (!j) return -1;
 	closeOut(j);
-	char *project = u8(objName);
+	char *project = u8(objName), *file = strdup(project);
+	for (char *p = file; *p; p++) if (*p == '\\') *p = '/';
+	struct stat st;
+	int found = stat(file, &st) == 0 && S_ISREG(st.st_mode);
+	free(file);
+	if (!found) { free(project); return -22; }
 	const char *base = project;
 	for (const char *p = project; *p; p++) if (*p == '/' || *p == '\\') base = p + 1;
 	const char *dir = getenv("LL_OUTPUT_DIR");
@@ -119,8 +126,7 @@ static int32_t startPrint(int32_t h, uint32_t objType, const uint16_t *objName)
 	size_t len = strlen(dir) + strlen(base) + 32;
 	free(j->outPath);
 	j->outPath = malloc(len);
-	if (*base) snprintf(j->outPath, len, "%s/%s.txt", dir, base);
-	else snprintf(j->outPath, len, "%s/job%d.txt", dir, h);
+	snprintf(j->outPath, len, "%s/%s.txt", dir, base);
 	for (char *p = j->outPath; *p; p++) if (*p == '\\') *p = '/';
 	j->out = fopen(j->outPath, "w");
 	if (!j->out) { free(project); return -46; }
