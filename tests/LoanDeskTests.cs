@@ -233,6 +233,24 @@ namespace Tests
 			Assert.Contains("CMBABBIS ComboBox: <bis>", screen);										// shown again as blocked until
 		}
 
+		// a reader on the desk, then "Benutzer/Medium" back to reader input, another reader reserves the medium and takes the receipt
+		[Fact]
+		public void L31_ReservationReceiptThroughTheDeskWindow()
+		{
+			G.AddGlobal(new __Symbol("DIR_TEMP"), dir + Path.DirectorySeparatorChar);			// the print job's folder
+			Run("set sleBNummer " + b1 + "\nclick pshBOk\nset sleBNummer " + m1 + "\nclick pshBOk\nclick pshBenutzerMedium\nclick pshVormerkung\n"
+				+ "set sleBNummer " + b2 + "\nclick pshBOk\ncheck chkBeleg on\nset sleBNummer " + m1 + "\nclick pshBOk\nset sleBNummer\nclick pshBOk\n", () =>
+			{
+				new dlgNLeihverkehr(__Usual._NIL).Show();
+				new App().Exec();
+			});
+			string quittung = File.ReadAllText(Path.Combine(dir, "Quittung_Vormerkung.lst.txt"));
+			Assert.Contains("NACHNAME=Alt", quittung);
+			Assert.Contains("BNUM=" + b2 + "\nADATUM", quittung);
+			Assert.Contains("ASTATUS=         2", quittung);
+			Assert.Contains("records=1", quittung);
+		}
+
 		[Fact]
 		public void L34_HistoryAndReservationListsOfAMedium()
 		{

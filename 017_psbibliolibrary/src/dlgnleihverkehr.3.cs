@@ -78,6 +78,14 @@ public partial class dlgNLeihverkehr : VO.SplitWindow
         return __Usual._NIL;
     }
 
+    // schaltet die Eingabe zwischen Benutzer- und Mediennummer um; das Bild des Knopfes zeigt die aktuelle
+    [ClipperCallingConvention(new string[] { })]
+    public virtual __Usual pshBenutzerMedium(params __Usual[] args)
+    {
+        this.SetEingabeModus(_nEingabeModus == EINGABEBENUTZER ? EINGABEMEDIEN : EINGABEBENUTZER);
+        return __Usual._NIL;
+    }
+
     [ClipperCallingConvention(new string[] { })]
     public virtual __Usual pshKonto(params __Usual[] args)
     {
