@@ -55,6 +55,7 @@ namespace Tests
 			Environment.CurrentDirectory = oldDir;
 			XSharp.Core.Functions.SetDateFormat(oldFormat);
 			XSharp.Core.Functions.SetCentury(oldCentury);
+			Screen.Reset();												// no ended input or open dialog for the next class's test
 			Screen.Input = null;
 			Screen.Output = null;
 		}
@@ -212,6 +213,42 @@ namespace Tests
 			b.Seek(b1);
 			Assert.False((bool)b.DeleteSQL());
 			Assert.Contains("noch Medien ausgeliehen", (string)b.lastError);
+			Exec("DELETE FROM ausleih");
+			string fotos = Path.Combine(dir, "benutzerfotos");										// DIR_BENUTZERFOTOS beside the data
+			Directory.CreateDirectory(fotos);
+			File.WriteAllText(Path.Combine(fotos, b1 + ".jpg"), "");
+			Assert.True((bool)b.DeleteSQL());
+			Assert.Equal(0, (int)Value("SELECT COUNT(*) FROM benutzer WHERE BNUMMER='" + b1 + "'"));
+			Assert.True(File.Exists(Path.Combine(fotos, "Geloescht_" + b1 + ".jpg")));
+		}
+
+		[Fact]
+		public void L33_BlockAReaderThroughTheDialog()
+		{
+			string bis = XSharp.RT.Functions.DToC(XSharp.RT.Functions.Today() + 7);
+			string screen = Run("set sleBNummer " + b2 + "\nclick pshBOk\npick cmbAbBis bis\nset sleSperrdatum " + bis + "\nclick pshSperren\n"
+				+ "set sleBNummer " + b2 + "\nclick pshBOk\nshow\n", () => new ps_biblio_library.dlgSperren(__Usual._NIL).Show());
+			Assert.Contains("Benutzer gesperrt bis " + bis, screen);
+			Assert.Equal(1, (int)Value("SELECT SPERRUNG FROM benutzer WHERE BNUMMER='" + b2 + "'"));
+			Assert.Contains("CMBABBIS ComboBox: <bis>", screen);										// shown again as blocked until
+		}
+
+		// a reader on the desk, then "Benutzer/Medium" back to reader input, another reader reserves the medium and takes the receipt
+		[Fact]
+		public void L31_ReservationReceiptThroughTheDeskWindow()
+		{
+			G.AddGlobal(new __Symbol("DIR_TEMP"), dir + Path.DirectorySeparatorChar);			// the print job's folder
+			Run("set sleBNummer " + b1 + "\nclick pshBOk\nset sleBNummer " + m1 + "\nclick pshBOk\nclick pshBenutzerMedium\nclick pshVormerkung\n"
+				+ "set sleBNummer " + b2 + "\nclick pshBOk\ncheck chkBeleg on\nset sleBNummer " + m1 + "\nclick pshBOk\nset sleBNummer\nclick pshBOk\n", () =>
+			{
+				new dlgNLeihverkehr(__Usual._NIL).Show();
+				new App().Exec();
+			});
+			string quittung = File.ReadAllText(Path.Combine(dir, "Quittung_Vormerkung.lst.txt"));
+			Assert.Contains("NACHNAME=Alt", quittung);
+			Assert.Contains("BNUM=" + b2 + "\nADATUM", quittung);
+			Assert.Contains("ASTATUS=         2", quittung);
+			Assert.Contains("records=1", quittung);
 		}
 
 		[Fact]
