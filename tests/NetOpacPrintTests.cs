@@ -115,7 +115,7 @@ namespace Tests
 		}
 
 		// J8: "alles drucken" and "markierte drucken" of the search window: dlgDrucken lists the OPAC templates, prints
-		// the chosen list with every field of the rows; the stand-in's output holds one record per printed row.
+		// the chosen list with every field of the rows (after opening it in the designer); the stand-in's output holds one record per printed row.
 		[Fact]
 		public void J8_AllesUndMarkierteTrefferDrucken()
 		{
@@ -126,9 +126,10 @@ namespace Tests
 			VO.Screen.Output = screen;
 
 			File.Delete(datei);
-			VO.Screen.Input = new StringReader("show\nclick pshDrucken\nyes\nclick pshAbbrechen\n");
+			VO.Screen.Input = new StringReader("show\nclick pshBearbeiten\nclick pshDrucken\nyes\nclick pshAbbrechen\n");
 			w.opacDrucken();
 			Assert.Contains("Trefferliste (Titel, Autor, Signatur, Standort)", screen.ToString());
+			Assert.DoesNotContain("!! ", screen.ToString());		// "Bearbeiten" hands the template (a PSZ) to the designer
 			string alles = File.ReadAllText(datei);
 			Assert.Contains("TITEL=Emil und die Detektive", alles);
 			Assert.Contains("TITEL=Momo", alles);

@@ -57,7 +57,7 @@ namespace XSharp
 				case IntPtr p: return new __Usual(__UsualType.Ptr, (long)p, 0, 0, null);
 				case System.Reflection.Pointer rp: unsafe { return new __Usual(__UsualType.Ptr, (long)System.Reflection.Pointer.Unbox(rp), 0, 0, null); }
 				case UIntPtr up: return new __Usual(__UsualType.Ptr, (long)(ulong)up, 0, 0, null);
-				case __Psz psz: return new __Usual(__UsualType.Ptr, (long)psz.Address, 0, 0, null);
+				case __Psz psz: return psz;
 				case __WinBool wb: return new __Usual(__UsualType.Logic, (bool)wb ? 1 : 0, 0, 0, null);
 				case __Array a: return new __Usual(__UsualType.Array, 0, 0, 0, a);
 				case Codeblock cb: return new __Usual(__UsualType.Codeblock, 0, 0, 0, cb);
@@ -177,7 +177,8 @@ namespace XSharp
 		public static implicit operator __Usual(DateTime v) => (__Date)v;
 		public static implicit operator __Usual(IntPtr v) => new __Usual(__UsualType.Ptr, (long)v, 0, 0, null);
 		public static implicit operator __Usual(void* v) => new __Usual(__UsualType.Ptr, (long)v, 0, 0, null);
-		public static implicit operator __Usual(__Psz v) => new __Usual(__UsualType.Ptr, (long)v.Address, 0, 0, null);
+		// As in X#: a usual keeps a PSZ's text as a string (a null PSZ stays a null pointer).
+		public static implicit operator __Usual(__Psz v) => v.IsNull ? new __Usual(__UsualType.Ptr, 0, 0, 0, null) : new __Usual(__UsualType.String, 0, 0, 0, v.ToString());
 		public static implicit operator __Usual(__WinBool v) => (bool)v;
 		public static implicit operator __Usual(Codeblock v) => v == null ? _NIL : new __Usual(__UsualType.Codeblock, 0, 0, 0, v);
 		public static implicit operator __Usual(VObject v) => v == null ? _NIL : new __Usual(__UsualType.Object, 0, 0, 0, v);
