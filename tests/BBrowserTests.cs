@@ -67,6 +67,29 @@ namespace Tests
 			File.Delete(file);
 		}
 
+		// L22 filter check: a grid on a filtered table shows the rows the filter passes; a buffered edit of a field
+		// the filter names is flushed with the notification that makes the grid read its rows again.
+		[Fact]
+		public void RecordFlushOfAFilteredFieldRereadsTheGrid()
+		{
+			string file = WriteDbf(new[] { "Anna", "Bonn" }, new[] { "Bert", "Koeln" }, new[] { "Carl", "Bonn" });
+			var srv = new bDBServer(file);
+			Assert.True((bool)srv.SetFilter("ORT='Bonn'"));
+			var grid = Grid(srv, "Liste", out StringWriter _);
+			Assert.Equal(new[] { " NAME | ORT", ">Anna | Bonn", " Carl | Bonn" }, Lines(grid.ToString()));
+
+			srv.RecordInfo(BUFFERED_VALID, __Usual._NIL, true);
+			Buffer(srv)[1] = "Berlin";
+			Assert.True((bool)srv.RecordFlush());
+			Assert.Equal(new[] { " NAME | ORT", " Carl | Bonn" }, Lines(grid.ToString()));
+
+			srv.ClearFilter();
+			srv.GoTop();
+			Assert.Equal(new[] { " NAME | ORT", ">Anna | Berlin", " Bert | Koeln", " Carl | Bonn" }, Lines(grid.ToString()));
+			srv.Close();
+			File.Delete(file);
+		}
+
 		static __Array Row(params __Usual[] values) => new __Array(values);
 
 		// A grid named LISTE on a shown window, using srv; the VO console writes to the returned writer.

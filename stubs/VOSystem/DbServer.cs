@@ -10,6 +10,8 @@ namespace VO
 	/// Opens a .dbf table (shared by default) and works on one record buffer: FieldGet/FieldPut by name
 	/// or position, GoTop/GoBottom/GoTo/Skip with BoF/EoF, Append, Delete, record locks (per process and
 	/// file), RecordInfo. Changes are written when the record pointer moves, on Commit and on Close.
+	/// A filter (SetFilter, an expression or a codeblock) makes GoTop/GoBottom/Skip pass over the records
+	/// it rejects. No index is opened: the records keep their natural order (IndexOrd 0).
 	/// Every move and change is notified to the registered clients.
 	/// </summary>
 	public class DbServer : DataServer
@@ -23,6 +25,8 @@ namespace VO
 		private uint nRecNo;
 		private bool lBoF = true;
 		private bool lEoF = true;
+		private Codeblock cbFilter;
+		private string cFilterText = "";
 
 		[ClipperCallingConvention(new string[] { "cFileName", "lShareMode", "lReadOnlyMode", "xDriver" })]
 		public DbServer(params __Usual[] args) : base(args)
@@ -122,6 +126,40 @@ namespace VO
 
 		private bool IntentToMove() => U.Logic(Notify(NOTIFYINTENTTOMOVE));
 
+		/// <summary>Whether the loaded record passes the filter (evaluated in this server's work area, the server as argument).</summary>
+		private bool Passes()
+		{
+			if (cbFilter == null || lEoF) return true;
+			XSharp.RT.Functions.VoDbSelect(wWorkArea, out uint nOld);
+			try { return U.Logic(cbFilter.Eval(new __Usual(this))); }
+			finally { XSharp.RT.Functions.VoDbSetSelect((int)nOld); }
+		}
+
+		/// <summary>The first record that passes the filter (EoF and BoF when none does).</summary>
+		private void MoveToTop()
+		{
+			MoveTo(1);
+			while (!lEoF && !Passes()) MoveTo(nRecNo + 1);
+			lBoF |= lEoF;
+		}
+
+		/// <summary>The last record that passes the filter (EoF when none does).</summary>
+		private void MoveToBottom()
+		{
+			MoveTo(LastRecNo);
+			while (!lEoF && !Passes()) MoveTo(nRecNo > 1 ? nRecNo - 1 : LastRecNo + 1);
+		}
+
+		/// <summary>The next (nDirection 1) or previous (-1) record that passes the filter; before the first one: the first one, with BoF.</summary>
+		private void Step(int nDirection)
+		{
+			do
+			{
+				if (nDirection < 0 && nRecNo <= 1) { MoveToTop(); lBoF = true; return; }
+				MoveTo((uint)(nRecNo + nDirection));
+			} while (!lEoF && !Passes());
+		}
+
 		private uint RecArg(__Usual u) => U.IsNil(u) ? nRecNo : (uint)U.Int(u);
 
 		// ---- state
@@ -149,7 +187,7 @@ namespace VO
 		public override __Usual GoTop(params __Usual[] args)
 		{
 			if (oTable == null || !IntentToMove()) return false;
-			MoveTo(1);
+			MoveToTop();
 			Notify(NOTIFYGOTOP);
 			return true;
 		}
@@ -158,7 +196,7 @@ namespace VO
 		public override __Usual GoBottom(params __Usual[] args)
 		{
 			if (oTable == null || !IntentToMove()) return false;
-			MoveTo(LastRecNo);
+			MoveToBottom();
 			Notify(NOTIFYGOBOTTOM);
 			return true;
 		}
@@ -182,6 +220,9 @@ namespace VO
 			uint nCount = LastRecNo;
 			if (nSkip == 0)
 				MoveTo(nRecNo);
+			else if (cbFilter != null)
+				for (long i = 0; i < Math.Abs(nSkip) && !(nSkip > 0 ? lEoF : lBoF); i++)
+					Step(Math.Sign(nSkip));
 			else if (nNew < 1)
 			{
 				MoveTo(1);
@@ -336,7 +377,45 @@ namespace VO
 			}
 		}
 
-		public virtual string VoDbFilter() => "";
+		public virtual string VoDbFilter() => cFilterText;
+
+		/// <summary>Sets the filter, a codeblock (with its text) or an expression text, and goes to the first record it passes.</summary>
+		[ClipperCallingConvention(new string[] { "cbFilterBlock", "cFilterText" })]
+		public virtual __Usual SetFilter(params __Usual[] args)
+		{
+			__Usual uFilter = U.Arg(args, 0);
+			if (U.IsNil(uFilter)) return ClearFilter();
+			if (oTable == null || !IntentToMove()) return false;
+			cFilterText = U.IsNil(U.Arg(args, 1)) && uFilter.IsString ? (string)uFilter : U.Str(U.Arg(args, 1));
+			cbFilter = uFilter.IsString ? XSharp.RT.Functions.MCompile("{||" + (string)uFilter + "}") : (Codeblock)__Usual.ToObject(uFilter);
+			MoveToTop();
+			Notify(NOTIFYFILECHANGE);
+			return true;
+		}
+
+		[ClipperCallingConvention(new string[] { })]
+		public virtual __Usual ClearFilter(params __Usual[] args)
+		{
+			if (oTable == null) return false;
+			cbFilter = null;
+			cFilterText = "";
+			Notify(NOTIFYFILECHANGE);
+			return true;
+		}
+
+		/// <summary>Order information (DbOrderInfo): no order is open, so no expression, condition or name.</summary>
+		[ClipperCallingConvention(new string[] { "kOrderInfoType", "oFSIndexFile", "uOrder", "uOrdVal" })]
+		public virtual __Usual OrderInfo(params __Usual[] args)
+		{
+			switch ((XSharp.RDD.Enums.DbOrder_Info)U.Int(U.Arg(args, 0)))
+			{
+				case XSharp.RDD.Enums.DbOrder_Info.DBOI_NUMBER: return 0;
+				case XSharp.RDD.Enums.DbOrder_Info.DBOI_EXPRESSION:
+				case XSharp.RDD.Enums.DbOrder_Info.DBOI_CONDITION:
+				case XSharp.RDD.Enums.DbOrder_Info.DBOI_NAME: return "";
+				default: return __Usual._NIL;
+			}
+		}
 
 		[ClipperCallingConvention(new string[] { "kInfoType", "nRecordNumber", "uValue" })]
 		public virtual __Usual RecordInfo(params __Usual[] args)
