@@ -147,7 +147,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void L7_CatalogListsTablesAndColumnsAndCreatesATable()
+		public void L7_CatalogListsTablesAndColumnsCreatesATableAndGrantsOnIt()
 		{
 			var c = Open();
 			string t = "k" + Guid.NewGuid().ToString("N").Substring(0, 10);
@@ -169,8 +169,15 @@ namespace Tests
 				bool listed = false;
 				cat.Tables.ForEach(new CodeBlock(new Func<__Usual, __Usual>(x => { listed |= ((AdoTable)__Usual.ToObject(x)).Name == t; return true; }), "{|o| ...}"));
 				Assert.True(listed);
+
+				// a new user granted read and insert on the table has those rights
+				const int adPermObjTable = 1, adAccessGrant = 1, adRightInsert = 0x8000, adRightRead = unchecked((int)0x80000000);
+				Assert.True(cat.Users.Append("u" + t, "geheim"));
+				AdoUser user = cat.Users["u" + t];
+				Assert.True(user.SetPermissions(t, adPermObjTable, adAccessGrant, adRightRead | adRightInsert, 0, __Usual._NIL));
+				Assert.Equal(adRightRead | adRightInsert, user.GetPermissions(t, adPermObjTable, __Usual._NIL));
 			}
-			finally { cat.Tables.Delete(t); c.Close(); }
+			finally { cat.Users.Delete("u" + t); cat.Tables.Delete(t); c.Close(); }
 		}
 
 		[Fact]

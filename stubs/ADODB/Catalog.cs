@@ -663,11 +663,16 @@ namespace Xs2Ado.AdoX
         public RightsEnum GetPermissions(object Name, ObjectTypeEnum ObjectType, object ObjectTypeId = null)
         {
             var grants = Catalogs.Rows(cat.C, "SHOW GRANTS FOR " + Account).Select(r => AdoUtil.Str(r[0])).ToList();
-            string db = Catalogs.Q(cat.Db), obj = AdoUtil.Str(Name);
+            string obj = AdoUtil.Str(Name);
             RightsEnum res = RightsEnum.adRightNone;
             foreach (var g in grants)
             {
-                bool applies = g.Contains(" ON *.* ") || g.Contains(" ON " + db + ".* ") || (obj != "" && g.Contains(" ON " + db + "." + Catalogs.Q(obj) + " "));
+                // names come in backticks, or in double quotes under sql_mode MSSQL/ANSI_QUOTES; in lower case under lower_case_table_names=1
+                string quote = g.Contains(" TO \"") ? "\"" : "`";
+                Func<string, string> quoted = n => quote + n.Replace(quote, quote + quote) + quote;
+                Func<string, bool> names = on => g.IndexOf(" ON " + on + " ", StringComparison.OrdinalIgnoreCase) >= 0;
+                string db = quoted(cat.Db);
+                bool applies = names("*.*") || names(db + ".*") || (obj != "" && names(db + "." + quoted(obj)));
                 if (!applies) continue;
                 if (g.Contains("ALL PRIVILEGES")) return RightsEnum.adRightFull;
                 foreach (var (r, s) in Map) if (g.Contains(s)) res |= r;
