@@ -131,6 +131,27 @@ namespace Tests
 			Assert.Equal("Kinderbuch", ((string)q.FIELDGET("SACHGRUPPE")).Trim());
 			__Array l = (__Array)new dbZweigstellen(true, true).getValueTransformList(new __Symbol("ID"), new __Symbol("ZWSTNAME"));
 			Assert.Equal("Hauptstelle", ((string)((__Array)l[0])[0]).Trim());
+
+			// the cover column (USEFOTOINMBROWSER): the hit's cover, at the Windows path the code builds, gives a thumbnail of 70 pixels
+			string fotos = Path.Combine(Path.GetTempPath(), "netopac_suche_fotos" + Path.DirectorySeparatorChar);
+			Directory.CreateDirectory(fotos);
+			File.Delete(fotos + "1000002_t.jpg");
+			using (var cover = new System.Drawing.Bitmap(140, 200))
+			using (var file = File.Create(global::c.Functions.PathCorrect(fotos) + "\\1000002.jpg"))
+				cover.Save(file, System.Drawing.Imaging.ImageFormat.Jpeg);
+			brirevex.Functions.AddGlobal(new __Symbol("DIR_MEDIENFOTOS"), fotos);
+			brirevex.Functions.AddGlobal(new __Symbol("USEFOTOINMBROWSER"), true);
+			try
+			{
+				var w = new dlgRecherche(__Usual._NIL, 1);
+				((panRechercheTop)__Usual.ToObject(w.oTopPane)).oTPPANRECHERCHETOP_TAB1.oDCsleVolltext.CurrentText = "Krabat";
+				Suche(w, "PANRECHERCHETOP_TAB1");
+				VO.Screen.Execute("show");
+			}
+			finally { brirevex.Functions.AddGlobal(new __Symbol("USEFOTOINMBROWSER"), false); }
+			var thumb = new FabPaintLib.FabPaintLib();
+			Assert.True(thumb.CreateFromFile(fotos + "1000002_t.jpg"));
+			Assert.Equal(70u, Math.Max(thumb.Width, thumb.Height));
 		}
 
 		[Fact]

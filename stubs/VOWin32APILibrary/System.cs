@@ -215,13 +215,44 @@ namespace VOWin32APILibrary
 			return sp < 0 ? new[] { cmd, "" } : new[] { cmd.Substring(0, sp), cmd.Substring(sp + 1).Trim() };
 		}
 
+		// Under MONO_IOMAP (the start scripts set it) Mono's file calls take '\' as a separator, so the files the program
+		// made lie at the mapped paths. A started program reads its command line as it is, the shell a batch file's lines,
+		// and the program of such a line the file given as its input ("< file"): all get the separators mapped, as a
+		// Windows program would read them.
+		private static string MapSeparators(string cmd)
+		{
+			if (cmd == null || string.IsNullOrEmpty(Environment.GetEnvironmentVariable("MONO_IOMAP"))) return cmd;
+			cmd = cmd.Replace('\\', '/');
+			foreach (string batch in FileNames(cmd, "", @"\.(?:bat|cmd)"))
+			{
+				MapSeparatorsInFile(batch);
+				foreach (string input in FileNames(File.ReadAllText(batch), @"<\s*", ""))
+					MapSeparatorsInFile(input);
+			}
+			return cmd;
+		}
+
+		// the existing files of a command line named (bare or in quotes) after the prefix and ending as given
+		private static IEnumerable<string> FileNames(string line, string prefix, string ending)
+		{
+			foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(line,
+				prefix + @"(?:""([^""]+" + ending + @")""|([^""\s<>|]+" + ending + @"))(?=[\s""<>|]|$)", System.Text.RegularExpressions.RegexOptions.IgnoreCase))
+			{
+				string file = m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value;
+				if (File.Exists(file)) yield return file;
+			}
+		}
+
+		private static void MapSeparatorsInFile(string file) =>
+			File.WriteAllBytes(file, Array.ConvertAll(File.ReadAllBytes(file), b => b == (byte)'\\' ? (byte)'/' : b));
+
 		/// <summary>Starts the program of the command line; the process handle is a key to the started process.</summary>
 		public static bool CreateProcess(__Psz lpApplicationName, __Psz lpCommandLine, void* lpProcessAttributes, void* lpThreadAttributes,
 			bool bInheritHandles, uint dwCreationFlags, void* lpEnvironment, __Psz lpCurrentDirectory,
 			VO._WINSTARTUPINFO* lpStartupInfo, VO._WINPROCESS_INFORMATION* lpProcessInformation)
 		{
-			string[] parts = SplitCommandLine(S(lpCommandLine));
-			string app = S(lpApplicationName) ?? parts[0];
+			string[] parts = SplitCommandLine(MapSeparators(S(lpCommandLine)));
+			string app = MapSeparators(S(lpApplicationName)) ?? parts[0];
 			try
 			{
 				var psi = new ProcessStartInfo(app, parts[1]) { UseShellExecute = false };
