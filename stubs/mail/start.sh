@@ -20,7 +20,9 @@ mkdir -p "$DIR/Maildir/cur" "$DIR/Maildir/new" "$DIR/Maildir/tmp" "$DIR/run"
 
 if ! up "$SMTP_PORT"; then
 	if [ "$(id -u)" = 0 ]; then AS="setpriv --reuid=$RUID --regid=$RGID --clear-groups"; else AS=""; fi
-	nohup $AS /usr/bin/python3 "$HERE/smtpd.py" "$DIR/Maildir" "$SMTP_PORT" "$USER_" "$PASS_" > "$DIR/smtpd.log" 2>&1 &
+	# run from the mail folder: the checkout may lie under a folder that user can't read
+	cp "$HERE/smtpd.py" "$DIR/run/smtpd.py" && chmod a+r "$DIR/run/smtpd.py"
+	(cd "$DIR/run" && exec nohup $AS /usr/bin/python3 "$DIR/run/smtpd.py" "$DIR/Maildir" "$SMTP_PORT" "$USER_" "$PASS_" > "$DIR/smtpd.log" 2>&1) &
 	echo $! > "$DIR/smtpd.pid"
 fi
 
