@@ -155,6 +155,17 @@ namespace Tests
 		}
 
 		[Fact]
+		public void J9_BeispieleZeigtDieHilfeZurRecherche()
+		{
+			var w = new dlgRecherche(new __Usual((object)new winShell(__Usual._NIL, false)), 1);
+			var screen = new StringWriter();
+			VO.Screen.Output = screen;
+			try { ((panRechercheTop)__Usual.ToObject(w.oTopPane)).pshBeispiele(); }
+			finally { VO.Screen.Output = Screen; }
+			Assert.Contains("*** Hilfe netopac.chm: Recherche\nBeispiele zur Recherche im netOPAC", screen.ToString().Replace("\r", ""));
+		}
+
+		[Fact]
 		public void J9_SchliessenSpeichertFensterReiterUndVoreinstellungen()
 		{
 			var w = new dlgRecherche(__Usual._NIL, 1);
