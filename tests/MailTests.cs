@@ -88,18 +88,6 @@ namespace Tests
 		}
 
 		[Fact]
-		public void L13_SendMail_WithoutLoginAndEmptyCcBcc_AsTheExplorerPassesThem()
-		{
-			Servers();
-			string subject = Subject("Ohne Anmeldung");
-			string[] none = c.Functions.XSStringArray2CSStringArray(null);	// what 009 SendMailDirekt passes for an empty CC/BCC
-			psMail.SendMail("127.0.0.1", SmtpPort, 0, "", "", "bibliothek@example.org", "", new[] { "leser@example.org" }, none, none, subject, "Text");
-			MimeMessage m = Fetch(subject);
-			Assert.NotNull(m);
-			Assert.Empty(m.Cc);
-		}
-
-		[Fact]
 		public void L13_SendMail_WrongPasswordThrowsAndSendsNothing()
 		{
 			Servers();

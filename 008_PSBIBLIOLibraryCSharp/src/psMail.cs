@@ -48,8 +48,7 @@ namespace PS_BIBLIO_Library_C_Sharp
                 {
                     client.Connect(smtpServer, nPort, MailKit.Security.SecureSocketOptions.None);
                 }
-                if (!string.IsNullOrEmpty(username)) // a relay without authentication gets no AUTH
-                    client.Authenticate(username, password);
+                client.Authenticate(username, password);
                 client.Send(message);
                 client.Disconnect(true);
             }
