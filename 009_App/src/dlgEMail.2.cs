@@ -181,7 +181,7 @@ public partial class dlgEMail_EMail : dlgEMail_EMail_vo
     {
         if (Write())
         {
-            RT.Send(this.Owner, "Send", (__Usual)new __Array(new __Usual[] { RT.IVarGet(__Usual.ToObject(RT.IVarGet(__Usual.ToObject(this.Owner), "DbEmails")), "bookmark") }));
+            RT.Send(this.Owner, "Send", (__Usual)new __Array(new __Usual[] { RT.IVarGet(__Usual.ToObject(RT.IVarGet(__Usual.ToObject(this.Owner), "DbEmails")), "recno") }));
             Empty();
         }
     }

@@ -351,7 +351,7 @@ public partial class dlgEMail_ListRtf : dlgEMail_ListRtf_vo
 		{
 			for (i = nEntries; i >= 1; i--)
 			{
-				oDb.BookMark = RT.Send(oAll[(int)i - 1], "getValue", ResourceSymbols.To);
+				oDb.RecNo = RT.Send(oAll[(int)i - 1], "getValue", ResourceSymbols.To);
 
 				if (!(bool)oDb.EoF && (bool)oDb.NetRLock())
 				{

@@ -33,7 +33,7 @@ namespace Xs2Ado.Ado
 
         internal void Load(ResultData r)
         {
-            Columns = r.Columns; All = new List<Row>();
+            Columns = r.Columns; All = new List<Row>(); NextId = 1;	// bookmarks: the rows' numbers in fetch order, anew on each (re)query, as ADO's client cursor gives them
             foreach (var v in r.Rows) All.Add(new Row { Values = v, Id = NextId++, Changed = new bool[v.Length] });
         }
 
