@@ -166,11 +166,13 @@ namespace Tests
 		}
 
 		[Fact]
-		public void L27_Z3950_ServerDoesNotAnswer_NextServerThenFalse()
+		public void L27_Z3950_ServerDoesNotAnswer_TheNextServersRecordComesBack()
 		{
 			Server("Tot", "127.0.0.1:" + LookupTests.DeadPort(), 1);
+			Server("Lokal", "127.0.0.1:" + LookupTests.Z3950Port + "/Default", 2);
 			var pool = new Z3950Pool(XSharp.__Usual._NIL, XSharp.__Usual._NIL);
-			Assert.False(pool.getDataByIsbn("3826612345"));
+			Assert.True(pool.getDataByIsbn("3826612345"));
+			Assert.Equal("Jack Collins", (string)pool.cAutor);
 		}
 
 		[Fact]

@@ -92,7 +92,7 @@ public partial class Z3950Pool : Pool
 
             logWrite("Datenabruf mit yaz: " + oServer.cServerName);
 
-            cDaten = AllTrim(System.IO.File.Exists(cTempYazPath + "yaz-daten.marc") ? System.IO.File.ReadAllText(cTempYazPath + "yaz-daten.marc", Encoding.UTF8).Replace("\r\n", "\n").Replace("\n", "\r\n") : "");
+            cDaten = AllTrim(System.IO.File.ReadAllText(cTempYazPath + "yaz-daten.marc", Encoding.UTF8).Replace("\r\n", "\n").Replace("\n", "\r\n"));	// yaz-marcdump ends lines with LF off Windows
             if (!Empty(cDaten))
             {
                 if (mabtyp_getFormat(cDaten) == 3)
