@@ -367,7 +367,7 @@ public partial class dlgNLeihverkehr
 							oVormerkDialog = new dlgVormerkung_vo(new XSharp.__Usual((object)this), dVormerkDatum);
 							((VO.Window)oVormerkDialog).Show(3);
 							if (((VO.DialogWindow)oVormerkDialog).Result == (XSharp.__Usual)0 &&
-								XSharp.RT.Functions.IsDate(oVormerkDialog.oDCsleDatum.SelectedDate) && !((XSharp.__Date)oVormerkDialog.oDCsleDatum.SelectedDate).IsEmpty)
+								XSharp.RT.Functions.IsDate(XSharp.RT.Functions.CToD((string)((VO.TextControl)oVormerkDialog.oDCsleDatum).CurrentText)))
 							{
 								lUseVormerkDatum = true;
 								cVormerkDatum = XSharp.RT.Functions.DToC(oVormerkDialog.dVormerkDatum);

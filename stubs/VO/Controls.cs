@@ -541,11 +541,11 @@ namespace VO
 		internal override bool __UserSet(string c) { TextValue = c; __Raise(NotifyKind.DateChange); return true; }
 	}
 
-	/// <summary>A date (and time) picker.</summary>
-	public class DateTimePicker : Control
+	/// <summary>A date (and time) picker; as in VO a TextControl: its text is the date in the set date format.</summary>
+	public class DateTimePicker : TextControl
 	{
 		[ClipperCallingConvention(new string[] { "oOwner", "xID", "oPoint", "oDimension", "kStyle" })]
-		public DateTimePicker(params __Usual[] args) : base(args) { uValue = RT.Today(); }
+		public DateTimePicker(params __Usual[] args) : base(args) { __Value = RT.Today(); }
 
 		public virtual __Usual SelectedDate { get => Value; set => Value = value; }
 		public virtual __Usual SelectedTime { get; set; }
