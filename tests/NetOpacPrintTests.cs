@@ -68,14 +68,14 @@ namespace Tests
 
 		static string Feld(object w, string name) => ((string)((VO.Control)__Usual.ToObject(RT.IVarGet(w, name))).Caption).Trim();
 
-		// pshWerHat shows its answer as a message box line on standard output
+		// pshWerHat shows its answer as a message box line on the console screen
 		static string WerHat(ps_biblio_library.dlgRecherche_Detailansicht_vo w)
 		{
-			var o = Console.Out; var s = new StringWriter();
-			Console.SetOut(s);
+			var o = VO.Screen.Output; var s = new StringWriter();
+			VO.Screen.Output = s;
 			string fmt = XSharp.Core.Functions.SetDateFormat("DD.MM.YYYY");	// as XApp.Start sets it
 			bool century = XSharp.Core.Functions.SetCentury(true);
-			try { w.pshWerHat(); } finally { Console.SetOut(o); XSharp.Core.Functions.SetDateFormat(fmt); XSharp.Core.Functions.SetCentury(century); }
+			try { w.pshWerHat(); } finally { VO.Screen.Output = o; XSharp.Core.Functions.SetDateFormat(fmt); XSharp.Core.Functions.SetCentury(century); }
 			return s.ToString();
 		}
 

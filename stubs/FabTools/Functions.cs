@@ -100,17 +100,17 @@ namespace FabTools
 		/// <summary>Centres a window on the screen: there is no screen here, so it stays where it is.</summary>
 		public static void FabCenterWindow(object oWindow) { }
 
-		/// <summary>Message boxes: shown as a line on standard output ("[title] text").</summary>
+		/// <summary>Message boxes: shown as a line on the VO console's screen ("[title] text").</summary>
 		public static void FabMessageAlert(__Usual cText, __Usual cTitle) => Show(cTitle, cText);
 		public static void FabMessageInfo(__Usual cText, __Usual cTitle) => Show(cTitle, cText);
-		private static void Show(__Usual cTitle, __Usual cText) => Console.WriteLine("[" + AsText(cTitle) + "] " + AsText(cText));
+		private static void Show(__Usual cTitle, __Usual cText) => (VO.Screen.Output ?? Console.Out).WriteLine("[" + AsText(cTitle) + "] " + AsText(cText));
 		private static string AsText(__Usual u) => u.IsNil ? "" : u.ToString();
 
-		/// <summary>Input box: nobody types here, so the answer is the preset value.</summary>
+		/// <summary>Input box: the VO console asks with the prompt and the preset text; the next line is the answer (at the end of input the preset text stays).</summary>
 		public static string FabInputBox(__Usual cTitle, __Usual cPrompt, __Usual cDefault, __Usual lOkCancel, __Usual cOk, __Usual cCancel, __Usual uExtra)
 		{
-			Show(cTitle, cPrompt);
-			return AsText(cDefault);
+			string cAnswer = VO.Screen.AskLine("[" + AsText(cTitle) + "] " + AsText(cPrompt) + " (" + AsText(cDefault) + "): enter the text");
+			return cAnswer ?? AsText(cDefault);
 		}
 	}
 

@@ -1,6 +1,8 @@
-// Stand-in for the VO GUI classes: tells the Win32 stand-in the client size of a window or control (GetClientRect) and a
-// window's controls in order (GetWindow GW_CHILD / GW_HWNDNEXT).
+// Stand-in for the VO GUI classes: tells the Win32 stand-in the client size of a window or control (GetClientRect), a
+// window's controls in order (GetWindow GW_CHILD / GW_HWNDNEXT) and keeps the window text that messages set and read
+// (WM_SETTEXT, WM_GETTEXT, WM_GETTEXTLENGTH).
 using System;
+using XSharp;
 
 namespace VO
 {
@@ -25,6 +27,30 @@ namespace VO
 					return i >= 0 && i + 1 < l.Count ? (IntPtr)l[i + 1].Handle() : IntPtr.Zero;
 				}
 				return IntPtr.Zero;
+			};
+			VOWin32APILibrary.Functions.WindowProc = (h, uMsg, wParam, lParam) =>
+			{
+				if (!(G.ByHandle((void*)h) is __GuiObject o)) return null;
+				switch (uMsg)
+				{
+					case 0x000C:	// WM_SETTEXT: the window hears of it, DefWindowProc keeps the text
+						o.Dispatch(new Event(__Usual._NIL, uMsg, wParam, lParam));
+						o.__WindowText = lParam == 0 ? "" : new __Psz((IntPtr)lParam).ToString();
+						return 1;
+					case 0x000D:	// WM_GETTEXT: at most wParam - 1 characters and the closing zero
+						{
+							string text = o.__WindowText;
+							int n = Math.Min(text.Length, (int)wParam - 1);
+							if (lParam == 0 || n < 0) return 0;
+							byte* b = (byte*)lParam;
+							for (int i = 0; i < n; i++) b[i] = text[i] < 256 ? (byte)text[i] : (byte)'?';
+							b[n] = 0;
+							return n;
+						}
+					case 0x000E:	// WM_GETTEXTLENGTH
+						return o.__WindowText.Length;
+				}
+				return null;
 			};
 		}
 	}

@@ -59,6 +59,9 @@ namespace VO
 
 		protected virtual void __InitText(string c) { cCaption = c; cText = c; uValue = c; }
 
+		/// <summary>The window text of a control is its text.</summary>
+		internal override string __WindowText { get => cText; set => cText = value ?? ""; }
+
 		public virtual __Usual ControlID => nControlID;
 		public virtual __Usual TextValue
 		{
@@ -191,6 +194,8 @@ namespace VO
 		internal virtual bool __UserClick() { __Raise(NotifyKind.Click); return true; }
 		internal virtual bool __UserCheck(bool on) => false;
 		internal virtual bool __UserCheck(string c, bool on) => __UserCheck(on);
+		/// <summary>The context menus the console's menu command looks in while this control has the focus.</summary>
+		internal virtual IEnumerable<Menu> __ContextMenus() { if (G.Obj(uContextMenu) is Menu m) yield return m; }
 	}
 
 	/// <summary>A control with a text.</summary>
@@ -476,7 +481,7 @@ namespace VO
 		[ClipperCallingConvention(new string[] { "oBitmap" })]
 		public virtual __Usual SetBitmap(params __Usual[] args) { uValue = G.Arg(args, 0); return true; }
 
-		internal override string __ScreenValue => "<bitmap " + G.Str(uValue) + ">";
+		internal override string __ScreenValue => G.Obj(uValue) is __Picture p ? p.__ScreenValue : "<bitmap " + G.Str(uValue) + ">";
 		internal override bool __UserSet(string c) => false;
 	}
 
@@ -493,11 +498,43 @@ namespace VO
 		internal override bool __UserSet(string c) => false;
 	}
 
-	/// <summary>A control that draws itself (the project's own painted controls derive from it).</summary>
+	/// <summary>A control that draws itself (the project's own painted controls derive from it); it handles the mouse itself.</summary>
 	public class CustomControl : Control
 	{
 		[ClipperCallingConvention(new string[] { "oOwner", "xID", "oPoint", "oDimension", "kStyle", "lDataAware" })]
 		public CustomControl(params __Usual[] args) : base(args) { }
+
+		/// <summary>A click is the left button going down and up at the control's centre.</summary>
+		internal override bool __UserClick()
+		{
+			Screen.Mouse(this, (WM_LBUTTONDOWN, nWidth / 2, nHeight / 2), (WM_LBUTTONUP, nWidth / 2, nHeight / 2));
+			return true;
+		}
+
+		/// <summary>A control with headers of items (OutlookBar): selects the header, or the item, of that caption.</summary>
+		internal override bool __UserPick(string c)
+		{
+			if (!RT.IsMethod(this, "GetHeader") || !RT.IsMethod(this, "SelectHeader")) return false;
+			int headers = G.Int(RT.IVarGet(this, "HeaderCount"));
+			for (int i = 1; i <= headers; i++)
+			{
+				__Usual header = RT.Send(this, "GetHeader", i);
+				if (G.SameName(G.Str(RT.IVarGet(G.Obj(header), "Caption")).Replace("&", "").Trim(), c.Trim())) return (bool)RT.Send(this, "SelectHeader", header);
+			}
+			for (int i = 1; i <= headers; i++)
+			{
+				__Usual header = RT.Send(this, "GetHeader", i);
+				int items = G.Int(RT.IVarGet(G.Obj(header), "ItemCount"));
+				for (int k = 1; k <= items; k++)
+				{
+					__Usual item = RT.Send(G.Obj(header), "GetItem", k);
+					if (!G.SameName(G.Str(RT.IVarGet(G.Obj(item), "Caption")).Replace("&", "").Trim(), c.Trim())) continue;
+					RT.Send(this, "SelectHeader", header);
+					return (bool)RT.Send(this, "SelectItem", item);
+				}
+			}
+			return false;
+		}
 	}
 
 	/// <summary>An animation (AVI) control.</summary>

@@ -164,11 +164,11 @@ namespace VO
 			VOGUIClasses.Functions.__SetAppObject(this);
 		}
 
-		/// <summary>EXECNORMAL (no argument) runs the loop; EXECWHILEEVENT (1) handles pending events and returns at once.</summary>
+		/// <summary>EXECNORMAL (no argument) runs the loop; EXECWHILEEVENT (1) handles pending events (paints) and returns at once.</summary>
 		[ClipperCallingConvention(new string[] { "kExecType", "uObject" })]
 		public virtual __Usual Exec(params __Usual[] args)
 		{
-			if (G.Int(G.Arg(args, 0)) != 0) return true;
+			if (G.Int(G.Arg(args, 0)) != 0) { Screen.Paint(); return true; }
 			lQuit = false;
 			Screen.RunLoop(() => lQuit);
 			return true;

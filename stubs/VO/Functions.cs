@@ -27,10 +27,10 @@ namespace VOGUIClasses
 
 		public static App GetAppObject() => oApp;
 
-		/// <summary>ApplicationExec(EXECWHILEEVENT) handles pending events: there are none on the console.</summary>
+		/// <summary>ApplicationExec(EXECWHILEEVENT) handles pending events: on the console the first paints of windows shown since.</summary>
 		public static __Usual ApplicationExec(__Usual kExecType)
 		{
-			if ((int)kExecType != EXECNORMAL) return true;
+			if ((int)kExecType != EXECNORMAL) { Screen.Paint(); return true; }
 			return oApp != null ? oApp.Exec() : true;
 		}
 

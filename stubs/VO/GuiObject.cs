@@ -94,6 +94,11 @@ namespace VO
 		public virtual __Usual IsVisible(params __Usual[] args) => lVisible && !lDestroyed;
 		public virtual __Usual IsEnabled(params __Usual[] args) => lEnabled;
 		public virtual __Usual Enabled => lEnabled;
+		/// <summary>The window's own enabled state (IsWindowEnabled), whatever IsEnabled is made to ask.</summary>
+		internal bool __Enabled => lEnabled;
+		internal bool __IsAlive => !lDestroyed;
+		/// <summary>The window text (WM_SETTEXT/WM_GETTEXT): a window's caption.</summary>
+		internal virtual string __WindowText { get => cCaption; set => cCaption = value ?? ""; }
 
 		[ClipperCallingConvention(new string[] { "oFont", "lRescale" })]
 		public virtual __Usual Font(params __Usual[] args)
@@ -171,7 +176,7 @@ namespace VO
 				case WM_LBUTTONDOWN: MouseButtonDown(ue); break;
 				case WM_LBUTTONUP: MouseButtonUp(ue); break;
 				case WM_LBUTTONDBLCLK: MouseButtonDoubleClick(ue); break;
-				case WM_MOUSEMOVE: MouseMove(ue); break;
+				case WM_MOUSEMOVE: if ((e.wParam & 0x13) != 0) MouseDrag(ue); else MouseMove(ue); break;	// a button held (MK_LBUTTON, MK_RBUTTON, MK_MBUTTON): a drag
 				case WM_SETFOCUS: case WM_KILLFOCUS: FocusChange(ue); break;
 				default: __DispatchMore(e, ue); break;
 			}

@@ -830,12 +830,15 @@ namespace VO
 		[ClipperCallingConvention(new string[] { })]
 		public virtual __Usual DeleteAllTabs(params __Usual[] args) { aPages = new __Array(); symSelected = default; oCurrentPage = null; return true; }
 
+		/// <summary>Shows the tab's page; when another tab than before is selected, the owner gets the tab change (TabSelect).</summary>
 		[ClipperCallingConvention(new string[] { "symTabName" })]
 		public virtual __Usual SelectTab(params __Usual[] args)
 		{
 			int n = __GetIndexFromSymbol(G.Sym(G.Arg(args, 0)));
 			if (n < 0) return false;
+			bool changed = __GetSymbolFromIndex(n) != symSelected;
 			__FocusPage(n);
+			if (changed) __Raise(NotifyKind.TabSelect);
 			return true;
 		}
 
@@ -896,7 +899,8 @@ namespace VO
 			__Symbol s = new __Symbol(c.Trim());
 			int n = __GetIndexFromSymbol(s);
 			if (n < 0 && int.TryParse(c, out int k)) n = k - 1;
-			if (n < 0 || n >= aPages.Length || aDisabled.Contains(__GetSymbolFromIndex(n))) return false;
+			if (n < 0 || n >= aPages.Length || !(bool)IsEnabled(__GetSymbolFromIndex(n))) return false;
+			if (__GetSymbolFromIndex(n) == symSelected) return true;	// the current tab: no change
 			__FocusPage(n);
 			__Raise(NotifyKind.TabSelect);
 			return true;

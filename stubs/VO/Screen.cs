@@ -10,10 +10,11 @@ namespace VO
 {
 	/// <summary>
 	/// The console screen of the stand-in. App.Exec and a modal Show read one command per line:
-	///   show | windows | set CTL TEXT | pick CTL ITEM | check CTL [on|off] | click CTL | dblclick CTL |
+	///   show | windows | set CTL TEXT | pick CTL ITEM | check CTL [on|off] | click CTL | dblclick CTL | drag CTL X1 Y1 X2 Y2 |
 	///   column CTL COL | menu ID-or-NAME | key [CTL] KEY | focus CTL | timer | close | activate N | quit | # comment
 	/// A message box with a choice takes its answer (yes, no, ok, cancel, abort, retry, ignore) from the next line;
-	/// a file dialog takes a path. At the end of input a modal dialog closes as cancelled and Exec returns.
+	/// a file dialog takes a path, an input box its text. At the end of input a modal dialog closes as cancelled and Exec returns.
+	/// Before it waits for a line, the loop paints the windows shown since (Expose), as Windows does when its queue is empty.
 	/// </summary>
 	public static class Screen
 	{
@@ -69,12 +70,25 @@ namespace VO
 			return l;
 		}
 
+		/// <summary>Sends the first paint (Expose) to the windows shown since the loop last waited.</summary>
+		internal static void Paint()
+		{
+			foreach (Window w in open.ToList())
+			{
+				if (!w.__PaintPending || !w.__IsOpen) continue;
+				w.__PaintPending = false;
+				Guarded(() => w.Dispatch(new ExposeEvent(w)));
+			}
+		}
+
 		/// <summary>Runs the loop until done() is true, the input ends, the application quits, or (for Exec) no window is left.</summary>
 		internal static void RunLoop(Func<bool> done)
 		{
 			while (!done() && !QuitRequested)
 			{
 				if (anyOpened && open.Count == 0) break;
+				Paint();
+				if (done() || QuitRequested) break;
 				string line = ReadLine();
 				if (line == null) break;
 				Execute(line);
@@ -85,22 +99,20 @@ namespace VO
 		internal static void RunModal(Window w, Func<bool> done)
 		{
 			// the program's standard input has ended (no test feeds Input): nothing can answer the dialog, so the program ends
-			if (EndOfInput && !inputSet && System.Reflection.Assembly.GetEntryAssembly() != null)
-			{
-				Out.WriteLine("=== " + G.Str(w.Caption) + ": input has ended, nothing can answer it; the program ends");
-				Out.Flush();
-				Environment.Exit(0);
-			}
+			if (EndOfInput && IsProgram) EndProgram(G.Str(w.Caption) + ": input has ended, nothing can answer it");
 			modal.Push(w);
 			w.lModalRunning = true;
 			try
 			{
 				while (!done() && !QuitRequested)
 				{
+					Paint();
+					if (done()) break;
 					string line = ReadLine();
 					if (line == null) break;
 					Execute(line);
 				}
+				if (!done() && QuitRequested && IsProgram) EndProgram("quit");	// as closing the program: no code after the dialog runs
 				if (!done())
 				{
 					Out.WriteLine("=== " + G.Str(w.Caption) + " cancelled");
@@ -112,6 +124,15 @@ namespace VO
 				w.lModalRunning = false;
 				if (modal.Count > 0 && ReferenceEquals(modal.Peek(), w)) modal.Pop();
 			}
+		}
+
+		private static bool IsProgram => !inputSet && System.Reflection.Assembly.GetEntryAssembly() != null;
+
+		private static void EndProgram(string why)
+		{
+			Out.WriteLine("=== " + why + "; the program ends");
+			Out.Flush();
+			Environment.Exit(0);
 		}
 
 		/// <summary>Prints a message box; a box with a choice reads the answer.</summary>
@@ -139,8 +160,8 @@ namespace VO
 			}
 		}
 
-		/// <summary>Asks for a line (file dialogs); null at the end of input.</summary>
-		internal static string AskLine(string prompt)
+		/// <summary>Asks for a line (file dialogs, input boxes); null at the end of input.</summary>
+		public static string AskLine(string prompt)
 		{
 			Out.WriteLine("??? " + prompt);
 			string l = ReadLine();
@@ -187,15 +208,21 @@ namespace VO
 						return;
 					case "menu":
 						{
-							Window mw = w;
+							// the window's own menu (or its owners'), then the context menus of the focused control and of the window;
+							// a context menu's command goes to the window that owns the control
+							__GuiObject mw = w, target = w;
 							Menu m = null;
-							for (object o = w; o is Window ow; o = modal.Count > 0 ? null : ow.__OwnerObject) { if (G.Obj(ow.Menu) is Menu mm) { m = mm; mw = ow; break; } }
-							Menu.MenuItem it = m?.__Find(l.Trim());
+							Menu.MenuItem it = null;
+							for (object o = w; it == null && o is Window ow; o = modal.Count > 0 ? null : ow.__OwnerObject) { if (G.Obj(ow.Menu) is Menu mm) { m = mm; mw = ow; it = m.__Find(l.Trim()); } }
+							Control fc = w == null ? null : Surfaces(w).Distinct().SelectMany(s => s.__Controls).FirstOrDefault(c => ReferenceEquals(c, Focused));
+							if (it == null && fc != null)
+								foreach (Menu cm in fc.__ContextMenus())
+									if ((it = cm.__Find(l.Trim())) != null) { m = cm; mw = target = OwnerOf(fc); break; }
+							if (it == null && w != null && G.Obj(w.ContextMenu) is Menu wm && (it = wm.__Find(l.Trim())) != null) { m = wm; mw = target = w; }
 							if (it == null) { Out.WriteLine("?? no menu item " + l); return; }
 							if (it.Disabled) { Out.WriteLine("?? menu item disabled"); return; }
 							mw.Dispatch(new MenuInitEvent(m, mw) { uMsg = __GuiObject.WM_INITMENU });
-							var e = new MenuCommandEvent(m, it.ID, w);
-							w.Dispatch(e);
+							target.Dispatch(new MenuCommandEvent(m, it.ID, target));
 							return;
 						}
 				}
@@ -223,7 +250,7 @@ namespace VO
 				string name = Word(ref l);
 				Control c = Find(w, name);
 				if (c == null) { Out.WriteLine("?? no control " + name); return; }
-				if (!(bool)c.IsEnabled() && cmd != "focus") { Out.WriteLine("?? " + name + " is disabled"); return; }
+				if (!c.__Enabled && cmd != "focus") { Out.WriteLine("?? " + name + " is disabled"); return; }
 				bool ok = true;
 				switch (cmd)
 				{
@@ -231,26 +258,70 @@ namespace VO
 					case "pick": ok = c.__UserPick(l); break;
 					case "check": ok = c.__UserCheck(l, !(l.Trim().ToLowerInvariant() is string s && (s == "off" || s == "0" || s == "no" || s == "false"))); break;
 					case "click": ok = c.__UserClick(); break;
+					case "drag":
+						{
+							int[] p = l.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(x => int.TryParse(x, out int n) ? n : -1).ToArray();
+							if (p.Length != 4 || p.Any(n => n < 0)) { Out.WriteLine("?? drag CTL X1 Y1 X2 Y2"); return; }
+							const int moves = 4;
+							var steps = new List<(uint, int, int)> { (__GuiObject.WM_LBUTTONDOWN, p[0], p[1]) };
+							for (int i = 1; i <= moves; i++) steps.Add((__GuiObject.WM_MOUSEMOVE, p[0] + (p[2] - p[0]) * i / moves, p[1] + (p[3] - p[1]) * i / moves));
+							steps.Add((__GuiObject.WM_LBUTTONUP, p[2], p[3]));
+							Mouse(c, steps.ToArray());
+							break;
+						}
 					case "dblclick": ok = c is ListView lv ? lv.__UserDoubleClick() : c is TreeView tv ? tv.__UserDoubleClick() : CellDoubleClick(c) || c.__UserClick(); break;
 					case "column": ok = c is ListView lc && lc.__UserColumnClick(l.Trim()); break;
 					case "focus":
 						{
-							object old = Focused;
+							// as Windows: the control that had the focus loses it, then this one gets it (edits tell their owner, too)
+							if (Focused is Control old && !ReferenceEquals(old, c) && old.__IsAlive) FocusChanged(old, false);
 							Focused = c;
-							c.FocusChange(new Event(__Usual._NIL, __GuiObject.WM_SETFOCUS));
-							if (c is Edit) { var e = ControlEvent.For(c, NotifyKind.EditFocus); OwnerOf(c).Dispatch(e); }
+							FocusChanged(c, true);
 							break;
 						}
 					default: Out.WriteLine("?? unknown command " + cmd); return;
 				}
 				if (!ok) Out.WriteLine("?? " + cmd + " not possible on " + name);
 			}
-			catch (Exception ex)
+			catch (Exception ex) { Report(ex); }
+		}
+
+		private static void Guarded(Action action)
+		{
+			try { action(); } catch (Exception ex) { Report(ex); }
+		}
+
+		private static void Report(Exception ex)
+		{
+			Exception e = ex is System.Reflection.TargetInvocationException t && t.InnerException != null ? t.InnerException : ex;
+			Out.WriteLine("!! " + e.GetType().Name + ": " + e.Message);
+			if (Environment.GetEnvironmentVariable("VO_SCREEN_TRACE") != null) Out.WriteLine(e.StackTrace);
+		}
+
+		/// <summary>
+		/// The mouse on a control: posts the button and move messages (client positions, {message, x, y}) to the queue the
+		/// Win32 stand-in keeps, then, as Windows' message loop, dispatches each one that is still queued to the control
+		/// (a control that tracks the mouse itself, e.g. with PeekMessage, takes the rest); moves with the button held are drags.
+		/// </summary>
+		internal static unsafe void Mouse(Control c, params (uint message, int x, int y)[] steps)
+		{
+			void* h = c.Handle();
+			foreach (var step in steps) VOWin32APILibrary.Functions.PostMouseMessage(h, step.message, step.x, step.y);
+			_winMSG msg;
+			bool held = false;
+			while (VOWin32APILibrary.Functions.PeekMessage(&msg, h, __GuiObject.WM_MOUSEMOVE, __GuiObject.WM_LBUTTONDBLCLK, 1))
 			{
-				Exception e = ex is System.Reflection.TargetInvocationException t && t.InnerException != null ? t.InnerException : ex;
-				Out.WriteLine("!! " + e.GetType().Name + ": " + e.Message);
-				if (Environment.GetEnvironmentVariable("VO_SCREEN_TRACE") != null) Out.WriteLine(e.StackTrace);
+				if (msg.message == __GuiObject.WM_LBUTTONDOWN) held = true;
+				else if (msg.message == __GuiObject.WM_LBUTTONUP) held = false;
+				c.Dispatch(new MouseEvent(c, msg.message, held ? 1 : 0, msg.lParam));	// wParam MK_LBUTTON while the button is down
 			}
+		}
+
+		private static void FocusChanged(Control c, bool got)
+		{
+			uint message = got ? __GuiObject.WM_SETFOCUS : __GuiObject.WM_KILLFOCUS;
+			c.Dispatch(new FocusChangeEvent(__Usual._NIL, message));
+			if (c is Edit) OwnerOf(c).Dispatch(new EditFocusChangeEvent(c, __GuiObject.WM_COMMAND) { __Notify = NotifyKind.EditFocus, __GotFocus = got });
 		}
 
 		// a grid (bBrowser) answers a double click on a cell and Enter with its own CellDoubleClick
@@ -336,7 +407,7 @@ namespace VO
 			foreach (Control c in w.__Controls)
 			{
 				if (c is StatusBar || c is ToolBar) continue;
-				string flags = ((bool)c.IsEnabled() ? "" : " (disabled)") + ((bool)c.IsVisible() ? "" : " (hidden)") + ((bool)c.ReadOnly ? " (read-only)" : "");
+				string flags = (c.__Enabled ? "" : " (disabled)") + ((bool)c.IsVisible() ? "" : " (hidden)") + ((bool)c.ReadOnly ? " (read-only)" : "");
 				Out.WriteLine(indent + "  " + c.__ScreenName + " " + c.GetType().Name + ": " + c.__ScreenValue + flags);
 				foreach (string r in c.__ScreenRows()) Out.WriteLine(indent + "      " + r);
 				object srv = c is ListView ? null : G.Obj(c.Server);

@@ -138,6 +138,9 @@ namespace VO
 		public virtual __Usual Right => nLeft + nWidth;
 		public virtual __Usual Bottom => nBottom;
 		public virtual __Usual Top => nBottom + nHeight;
+
+		[ClipperCallingConvention(new string[] { "oPoint" })]
+		public virtual __Usual PointInside(params __Usual[] args) => G.Obj(args, 0) is Point p && (int)p.X >= nLeft && (int)p.X <= nLeft + nWidth && (int)p.Y >= nBottom && (int)p.Y <= nBottom + nHeight;
 	}
 
 	/// <summary>A range of numbers (scroll bars, progress bars, image lists).</summary>
@@ -273,6 +276,9 @@ namespace VO
 
 		public virtual __Usual Size => new Dimension(nWidth, nHeight);
 		public override string ToString() => G.Str(uResource);
+
+		/// <summary>On the console a picture shows as the name of the file it was loaded from (else its resource).</summary>
+		internal string __ScreenValue => "<" + (uResource.IsString ? System.IO.Path.GetFileName(G.Str(uResource).Replace('\\', '/')) : G.Str(uResource)) + ">";
 	}
 
 	public class Bitmap : __Picture
@@ -364,6 +370,27 @@ namespace VO
 		public virtual __Usual NameSym => oCtl is Control c ? (__Usual)c.NameSym : __Usual._NIL;
 		public virtual __Usual Name => oCtl is Control c ? (__Usual)G.Str(c.NameSym) : "";
 		public virtual __Usual Description => oCtl is Control c && c.__HyperLabel != null ? (__Usual)c.__HyperLabel.Description : "";
+		public virtual __Usual HyperLabel => oCtl is Control c ? G.U(c.__HyperLabel) : __Usual._NIL;
+	}
+
+	/// <summary>A window or control gets (WM_SETFOCUS) or loses (WM_KILLFOCUS) the focus.</summary>
+	public class FocusChangeEvent : Event
+	{
+		[ClipperCallingConvention(new string[] { "_hWnd", "_uMsg", "_wParam", "_lParam", "_oWindow" })]
+		public FocusChangeEvent(params __Usual[] args) : base(args) { }
+
+		public virtual __Usual GotFocus => uMsg == __GuiObject.WM_SETFOCUS;
+	}
+
+	/// <summary>An edit control tells its owner that it got or lost the focus.</summary>
+	public class EditFocusChangeEvent : ControlEvent
+	{
+		internal bool __GotFocus;
+
+		[ClipperCallingConvention(new string[] { "oControl", "uMsg", "wParam", "lParam" })]
+		public EditFocusChangeEvent(params __Usual[] args) : base(args) { }
+
+		public virtual __Usual GotFocus => __GotFocus;
 	}
 
 	/// <summary>A key press: the key code is wParam.</summary>

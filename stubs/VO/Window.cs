@@ -69,9 +69,12 @@ namespace VO
 			bool first = !lVisible;
 			lVisible = true;
 			Screen.Open(this);
-			if (first) Screen.Announce(this);
+			if (first) { Screen.Announce(this); __PaintPending = true; }
 			return __Usual._NIL;
 		}
+
+		/// <summary>Shown and not yet painted: the message loop sends the first paint (Expose) when it next waits for input.</summary>
+		internal bool __PaintPending;
 
 		[ClipperCallingConvention(new string[] { })]
 		public override __Usual Hide(params __Usual[] args) { lVisible = false; return __Usual._NIL; }
@@ -79,20 +82,15 @@ namespace VO
 		[ClipperCallingConvention(new string[] { "oEvent" })]
 		public virtual __Usual QueryClose(params __Usual[] args) => true;
 
+		/// <summary>The window is closing (after QueryClose agreed to WM_CLOSE); the destroy follows it, as in VO. Called by itself it destroys nothing.</summary>
 		[ClipperCallingConvention(new string[] { "oEvent" })]
-		public virtual __Usual Close(params __Usual[] args)
-		{
-			Destroy();
-			return true;
-		}
+		public virtual __Usual Close(params __Usual[] args) => true;
 
-		[ClipperCallingConvention(new string[] { })]
+		/// <summary>As VO, sends WM_CLOSE: QueryClose decides whether the window closes.</summary>
+		[ClipperCallingConvention(new string[] { "lSendMessage" })]
 		public virtual __Usual EndWindow(params __Usual[] args)
 		{
-			__Usual ev = new Event(__Usual._NIL, WM_CLOSE);
-			if (lDestroyed) return true;
-			Close(ev);
-			if (!lDestroyed) Destroy();
+			if (!lDestroyed) Dispatch(new Event(__Usual._NIL, WM_CLOSE));
 			return true;
 		}
 
@@ -101,6 +99,7 @@ namespace VO
 		{
 			if (lDestroyed) return __Usual._NIL;
 			foreach (Control c in __Controls) c.Destroy();
+			foreach (Window w in Screen.ChildrenOf(this)) w.Destroy();	// as DestroyWindow: its pages, panes and owned windows go with it
 			base.Destroy();
 			nTimerInterval = 0;
 			Screen.Closed(this);
@@ -237,7 +236,7 @@ namespace VO
 			switch (e.uMsg)
 			{
 				case WM_CLOSE:
-					if ((bool)QueryClose(ue)) Close(ue);
+					if ((bool)QueryClose(ue)) { Close(ue); if (!lDestroyed) Destroy(); }
 					break;
 				case WM_TIMER:
 					Timer();
@@ -246,7 +245,7 @@ namespace VO
 					MenuInit(ue);
 					break;
 				case WM_COMMAND:
-					if (e is MenuCommandEvent) MenuCommand(ue);
+					if (e is MenuCommandEvent) { if (!(bool)__CommandFromEvent(ue)) MenuCommand(ue); }	// as VO: the method named after the item, else MenuCommand
 					else if (e is ControlEvent ce) __ControlCommand(ce, ue);
 					break;
 				case WM_NOTIFY:
@@ -451,9 +450,6 @@ namespace VO
 			return base.Close(args);
 		}
 
-		[ClipperCallingConvention(new string[] { })]
-		public override __Usual EndWindow(params __Usual[] args) => EndDialog(0);
-
 		[ClipperCallingConvention(new string[] { "kStyle", "lEnable" })]
 		public override __Usual SetStyle(params __Usual[] args) => true;
 	}
@@ -598,13 +594,6 @@ namespace VO
 		public virtual __Usual __AutoLayout(params __Usual[] args) => __Usual._NIL;
 
 		public virtual DataWindow __AutoCreateBrowser() => this;
-
-		[ClipperCallingConvention(new string[] { })]
-		public override __Usual EndWindow(params __Usual[] args)
-		{
-			lEnded = true;
-			return base.EndWindow(args);
-		}
 	}
 
 	/// <summary>A data window in a dialog frame.</summary>

@@ -100,8 +100,11 @@ namespace VOWin32APILibrary
 		private static readonly List<_winMSG> queue = new List<_winMSG>();
 		private static _winPOINT cursor;
 
+		/// <summary>Set by the VO GUI stand-in: handles a message sent to one of its windows (null when it does not handle it).</summary>
+		public static Func<IntPtr, uint, uint, int, int?> WindowProc;
+
 		/// <summary>Sends a message: to WindowProc when set, else 0.</summary>
-		public static int SendMessage(void* hWnd, uint Msg, uint wParam, int lParam) => 0;
+		public static int SendMessage(void* hWnd, uint Msg, uint wParam, int lParam) => WindowProc?.Invoke((IntPtr)hWnd, Msg, wParam, lParam) ?? 0;
 		public static int SendMessage(void* hWnd, uint Msg, int wParam, int lParam) => SendMessage(hWnd, Msg, (uint)wParam, lParam);
 		public static int SendMessage(void* hWnd, uint Msg, uint wParam, void* lParam) => SendMessage(hWnd, Msg, wParam, (int)lParam);
 		public static int SendMessage(void* hWnd, uint Msg, void* wParam, int lParam) => SendMessage(hWnd, Msg, (uint)wParam, lParam);
@@ -218,8 +221,13 @@ namespace VOWin32APILibrary
 		public static uint SetClassLong(void* hWnd, int nIndex, int dwNewLong) => 0;
 		public static uint SetClassLong(void* hWnd, int nIndex, uint dwNewLong) => 0;
 		public static uint SetClassLong(void* hWnd, int nIndex, void* dwNewLong) => 0;
-		public static int GetWindowText(void* hWnd, __Psz lpString, int nMaxCount) { if (!lpString.IsNull && nMaxCount > 0) *(byte*)lpString.Address = 0; return 0; }
-		public static int GetWindowTextLength(void* hWnd) => 0;
+		public static int GetWindowText(void* hWnd, __Psz lpString, int nMaxCount)
+		{
+			if (lpString.IsNull || nMaxCount <= 0) return 0;
+			*(byte*)lpString.Address = 0;
+			return SendMessage(hWnd, 0x000D, (uint)nMaxCount, (int)(long)lpString.Address);   // WM_GETTEXT
+		}
+		public static int GetWindowTextLength(void* hWnd) => SendMessage(hWnd, 0x000E, 0u, 0);   // WM_GETTEXTLENGTH
 		public static bool EnumWindows(void* lpEnumFunc, int lParam) => true;
 		public static void* CreateWindowEx(uint dwExStyle, __Psz lpClassName, __Psz lpWindowName, uint dwStyle, int X, int Y, int nWidth, int nHeight, void* hWndParent, int hMenu, void* hInstance, int lpParam) => NewHandle();
 		public static void* SetCapture(void* hWnd) => null;

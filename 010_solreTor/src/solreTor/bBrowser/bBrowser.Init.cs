@@ -410,7 +410,7 @@ namespace solreTor.bBrowser
 
 		/// <summary>
 		/// The grid as the console screen shows it: the caption line of the open columns, then one line per record
-		/// (at most 20 from the top), marked "&gt;" for the current record and "*" for a selected one.
+		/// (at most 20 from the top), marked "&gt;" for the current record and "*" for a selected one; a picture by its file name.
 		/// </summary>
 		public virtual System.Collections.Generic.IEnumerable<string> ScreenRows()
 		{
@@ -438,7 +438,8 @@ namespace solreTor.bBrowser
 					for (int i = 1; i <= iColumnOpenCount; i++)
 					{
 						bDataColumn oColumn = __Usual.ToObject(aoColumnOpen[i - 1]) as bDataColumn;
-						sb.Append(i > 1 ? " | " : "").Append(oColumn == null ? "" : oColumn.Transform(oColumn.Value));
+						__Usual uValue = oColumn == null ? __Usual._NIL : oColumn.Value;
+						sb.Append(i > 1 ? " | " : "").Append(oColumn == null ? "" : __Usual.ToObject(uValue) is VO.__Picture oPicture ? oPicture.__ScreenValue : oColumn.Transform(uValue));
 					}
 					aRows.Add(sb.ToString());
 					Send(oServer, "Skip", 1);
@@ -461,5 +462,17 @@ namespace solreTor.bBrowser
 
 		internal override string __ScreenValue => iColumnOpenCount + " columns, current record " + XSharp.Core.Functions.AllTrim(AsString(uCurrentRecNo));
 		internal override System.Collections.Generic.IEnumerable<string> __ScreenRows() => ScreenRows();
+
+		/// <summary>The context menus set by SetContextMenu (caption, data, footer, selector, title, record group), for the console's menu command.</summary>
+		internal override System.Collections.Generic.IEnumerable<VO.Menu> __ContextMenus()
+		{
+			foreach (__Usual uEntry in auContextMenu)
+			{
+				if (__Usual.ToObject(((__Array)uEntry)[0]) is VO.Menu oMenu && (bool)((__Array)uEntry)[1])
+				{
+					yield return oMenu;
+				}
+			}
+		}
 	}
 }
