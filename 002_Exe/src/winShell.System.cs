@@ -27,6 +27,10 @@ public partial class winShell
 		{
 			oChild = __Usual.ToObject(CurrentChild);
 		}
+		if (oChild != null && !IsAccess(oChild, "Browser") && IsAccess(oChild, "oDisplayPane"))
+		{
+			oChild = __Usual.ToObject(IVarGet(oChild, "oDisplayPane"));	// the search window: its result pane holds the browser
+		}
 		if (oChild == null || !IsAccess(oChild, "Browser"))
 		{
 			return false;
