@@ -8,10 +8,22 @@ using W32 = VOWin32APILibrary.Functions;
 
 namespace Tests
 {
-	// L3 (004 OutlookBar), L4 (005 FabMouseTrackSelection), L5 (013 hyperlink label and bitmap buttons) on the VO stand-in.
-	public class FabWidgetTests
+	// L3 (004 OutlookBar), L4 (005 FabMouseTrackSelection), L5 (013 hyperlink label and bitmap buttons) on the VO stand-in,
+	// worked from its console (pick, drag, click: the mouse at the control's centre).
+	[Collection("VO console")]
+	public class FabWidgetTests : IDisposable
 	{
-		private const uint WM_MOUSEMOVE = 0x0200, WM_LBUTTONDOWN = 0x0201, WM_LBUTTONUP = 0x0202;
+		private readonly StringWriter screen = new StringWriter();
+
+		public FabWidgetTests()
+		{
+			VO.Screen.Reset();
+			VO.Screen.Output = screen;
+		}
+
+		public void Dispose() => VO.Screen.Output = null;
+
+		private const uint WM_LBUTTONDOWN = 0x0201, WM_LBUTTONUP = 0x0202;
 
 		public class Owner : VO.Window
 		{
@@ -53,6 +65,14 @@ namespace Tests
 			Assert.Equal(22, books.Area.Top);
 			Assert.Equal("Mail | *Medien: Suche", (string)bar.TextValue);
 
+			// from the console: a header by its caption, an item by its caption (its header first)
+			owner.Calls.Clear();
+			owner.Show();
+			VO.Screen.Execute("pick OutlookBar Mail");
+			VO.Screen.Execute("pick OutlookBar Eingang");
+			Assert.Equal(new[] { "header Mail", "clicked Eingang", "changed Eingang" }, owner.Calls);
+			Assert.Equal("*Mail | Medien: [Eingang], Gesendet", (string)bar.TextValue);
+
 			// pressed on one item, released on another: no click
 			owner.Calls.Clear();
 			bar.Dispatch(new VO.MouseEvent(bar, WM_LBUTTONDOWN, 0, (60 << 16) | 60));
@@ -60,30 +80,38 @@ namespace Tests
 			Assert.Empty(owner.Calls);
 		}
 
-		[Fact]
-		public unsafe void L4_MouseTrackSelection_RectangleAndLineFromPostedMouseMessages()
+		// a drawing area that, as callers do, starts the selection when the button goes down on it
+		public class Flaeche : VO.CustomControl
 		{
-			var owner = new Owner { Size = new VO.Dimension(400, 300) };
-			void* h = owner.Handle();
+			public bool LineMode;
+			public VO._winRECT Auswahl;
+			public Flaeche(VO.Window owner) : base(owner, new VO.HyperLabel(new __Symbol("Flaeche")), new VO.Point(0, 0), new VO.Dimension(400, 300)) { }
+			public override __Usual MouseButtonDown(params __Usual[] a)
+			{
+				var track = new FabPaintLib.Control.FabMouseTrackSelection(this) { ShowCoords = true, LineMode = LineMode };
+				track.TrackStart();
+				Auswahl = track.Selection;
+				return base.MouseButtonDown(a);
+			}
+		}
+
+		[Fact]
+		public unsafe void L4_MouseTrackSelection_RectangleAndLineDraggedOnTheConsole()
+		{
+			var owner = new Owner();
+			var area = new Flaeche(owner);
 			VO._winMSG msg;
 			while (W32.PeekMessage(&msg, null, 0, 0, 1)) { }   // what other windows left in the queue
-
-			W32.PostMouseMessage(h, WM_LBUTTONDOWN, 80, 60);
-			W32.PostMouseMessage(h, WM_MOUSEMOVE, 50, 40);
-			W32.PostMouseMessage(h, WM_LBUTTONUP, 10, 20);
-			W32.GetMessage(&msg, null, 0, 0);   // the button goes down: the owner starts the selection
-			var track = new FabPaintLib.Control.FabMouseTrackSelection(owner) { ShowCoords = true };
-			track.TrackStart();
-			VO._winRECT r = track.Selection;
+			owner.Show();
+			VO.Screen.Execute("drag Flaeche 80 60 10 20");
+			VO._winRECT r = area.Auswahl;
 			Assert.Equal(new[] { 10, 20, 80, 60 }, new[] { r.left, r.top, r.right, r.bottom });   // normalized
 
-			W32.PostMouseMessage(h, WM_LBUTTONDOWN, 80, 60);
-			W32.PostMouseMessage(h, WM_LBUTTONUP, 10, 20);
-			W32.GetMessage(&msg, null, 0, 0);
-			track = new FabPaintLib.Control.FabMouseTrackSelection(owner) { LineMode = true };
-			track.TrackStart();
-			r = track.Selection;
+			area.LineMode = true;
+			VO.Screen.Execute("drag Flaeche 80 60 10 20");
+			r = area.Auswahl;
 			Assert.Equal(new[] { 80, 60, 10, 20 }, new[] { r.left, r.top, r.right, r.bottom });   // from start to end
+			Assert.False(W32.PeekMessage(&msg, null, 0, 0, 0));   // the selection took every move and the button's release
 		}
 
 		[Fact]
@@ -104,13 +132,16 @@ namespace Tests
 				var print = new PrilaLix.ZalvozoDropDownBitmapButton(owner, new VO.HyperLabel(new __Symbol("Drucken")), new VO.Point(0, 40), new VO.Dimension(80, 24));
 				print.Caption = "Drucken";
 
-				home.Dispatch(new VO.MouseEvent(home, WM_LBUTTONUP, 0, 0));    // owner has Homepage()
-				web.Dispatch(new VO.MouseEvent(web, WM_LBUTTONUP, 0, 0));      // no method Web(): the caption is opened
+				owner.Show();
+				VO.Screen.Execute("click Homepage");                           // owner has Homepage()
+				VO.Screen.Execute("click Web");                                // no method Web(): the caption is opened
 				home.Action = "mailto:info@example.org";
-				home.Dispatch(new VO.MouseEvent(home, WM_LBUTTONUP, 0, 0));    // an Action wins over the method
+				VO.Screen.Execute("click Homepage");                           // an Action wins over the method
 				print.Dispatch(new VO.MouseEvent(print, WM_LBUTTONUP, 0, 0));  // up without down: no click
-				Click(print, 5, 5);
+				VO.Screen.Execute("click Drucken");
 				print.Expose(new VO.ExposeEvent(owner));
+				VO.Screen.Execute("show");
+				Assert.Contains("WEB ZalvozoHyperLink: https://opac.example.org/katalog\n", screen.ToString().Replace("\r", ""));   // the caption set through WM_SETTEXT
 
 				Assert.Equal(new[] { "Homepage", "Drucken" }, owner.Calls);
 				for (int i = 0; i < 100 && (!File.Exists(log) || File.ReadAllLines(log).Length < 2); i++) Thread.Sleep(50);

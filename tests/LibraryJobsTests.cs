@@ -115,17 +115,13 @@ namespace Tests
 			backup.Drive = ziel + "/";
 			backup.TargetPath = ziel;
 			backup.Target = Path.Combine(ziel, backup.Target);
-			backup.Show();                           // no input: the window is shown and closed
-			backup.Expose(new ExposeEvent(backup));  // its first paint runs the backup
-			Assert.Equal(1, (int)backup.Result);
+			Assert.Equal(1, (int)backup.Show());     // its first paint runs the backup, which ends the dialog
 			string zip = Path.Combine(ziel, "SHERLOCK" + RT.DToS(RT.Today()) + ".zip");
 			Assert.True(File.Exists(zip));
 
 			var restore = new dlgRestore_vo(__Usual._NIL, "SHERLOCK*.zip");
 			restore.Drive = ziel + "/";
-			restore.Show();
-			restore.Expose(new ExposeEvent(restore));
-			Assert.Equal(1, (int)restore.Result);
+			Assert.Equal(1, (int)restore.Show());
 			string medien = Directory.GetFiles(zurueck, "medien.dbf", SearchOption.AllDirectories).Single();
 			Assert.Equal(File.ReadAllBytes(Path.Combine(db, "medien.dbf")), File.ReadAllBytes(medien));
 			Assert.Equal("Buch", File.ReadAllText(Path.Combine(Path.GetDirectoryName(medien), "mcode.dbf")));

@@ -268,6 +268,24 @@ namespace Tests
 			}
 		}
 
+		// the explorer from the console: a tab picked or chosen from the "Fenster" menu brings that tab's buttons; the body
+		// (NewRTF) takes and gives up the focus
+		[Fact]
+		public void L18_ExplorerTabsBringTheirButtonsAndTheBodyTakesTheFocus()
+		{
+			Setup("127.0.0.1");
+			var screen = new StringWriter();
+			VO.Screen.Output = screen;
+			VO.Screen.Input = new StringReader("pick tabControl 2\nshow\nmenu TAB3\nshow\nfocus BODY\nfocus AN\n");
+			new dlgEMail().Show();
+			(VOGUIClasses.Functions.GetAppObject() ?? new VO.App()).Exec();
+			string[] shown = screen.ToString().Replace("\r", "").Split(new[] { "=== E-Mail-Explorer [dlgEMail]\n" }, StringSplitOptions.None);
+			Assert.Equal(3, shown.Length);
+			Assert.Contains("PSH3 PushButton: [&Alle senden]", shown[1]);			// Postausgang
+			Assert.Contains("PSH2 PushButton: [-> &Postausgang]", shown[2]);		// Gesendet
+			Assert.DoesNotContain("!! ", screen.ToString());
+		}
+
 		[Fact]
 		public void L19_Editor_TextBlocksAndAutocorrectFromBelvevikIni()
 		{

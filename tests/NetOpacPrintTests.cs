@@ -146,6 +146,26 @@ namespace Tests
 			Assert.Contains("records=1", markiert);
 		}
 
+		// L43 from the console: one of two hits marked in the result list, then "Markierte exportieren" of the grid's context
+		// menu (dtaGeneral.pshMarkierteExportieren, the shell's SystemExportieren) opens the print/export dialog on that row only
+		[Fact]
+		public void L43_MarkierteExportierenAusDemKontextmenueDerTrefferliste()
+		{
+			VO.Screen.Reset();
+			var shell = new winShell(__Usual._NIL, false);
+			shell.Show();
+			new dlgRecherche(shell, 1).Show();
+			var screen = new StringWriter();
+			VO.Screen.Output = screen;
+			VO.Screen.Input = new StringReader("show\nclick pshAbbrechen\n");
+			foreach (string line in new[] { "pick tabSuche PANRECHERCHETOP_TAB1", "set sleVolltext Emil Momo", "check rdbEines", "click pshSuchen", "show",
+				"focus bDataBrowser_Recherche", "check bDataBrowser_Recherche 2", "menu pshMarkierteExportieren" })
+				VO.Screen.Execute(line);
+			Assert.Contains("Treffer: 2 (", screen.ToString());
+			Assert.Contains("=== Listen und Etiketten drucken [dlgDrucken] (modal)", screen.ToString());
+			Assert.Contains("Es werden die 1 markierten Datensätze gedruckt.", screen.ToString());
+		}
+
 		// L36: loan list 3 (per reader): the reader as variables, his loans as rows; a magazine's circulation list.
 		[Fact]
 		public void L36_LeihlisteNachLesernUndUmlaufliste()

@@ -118,6 +118,66 @@ namespace Tests
 			Assert.Equal("", (string)top.oDCfixSuchstatus.CurrentText);
 		}
 
+		// J5/J6 from the console: ESCAPE in the hit list asks the result pane's QueryClose, which keeps it, so the next search
+		// shows the grid again; the loan-status and media-type pictures show by their file names
+		[Fact]
+		public void J5_J6_EscapeImTrefferRasterDannNeueSucheZeigtRasterMitBildern()
+		{
+			string pics = Path.Combine(Path.GetTempPath(), "netopac_suche_bilder_" + Guid.NewGuid().ToString("N").Substring(0, 8)) + Path.DirectorySeparatorChar;
+			Directory.CreateDirectory(pics);
+			foreach (string f in new[] { "\\pics\\Leihstatus0.jpg", "\\pics\\Leihstatus1.jpg", "\\pics\\Leihstatus2.jpg", "Buch_t.jpg" }) File.WriteAllText(pics + f, "");
+			var dirs = new[] { new __Symbol("DIR_MEDIA_PRG"), new __Symbol("DIR_MCODEPICS") };
+			__Usual[] old = Array.ConvertAll(dirs, d => brirevex.Functions.GetGlobal(d));
+			foreach (__Symbol d in dirs) brirevex.Functions.AddGlobal(d, pics);
+			var screen = new StringWriter();
+			try
+			{
+				VO.Screen.Reset();
+				VO.Screen.Output = screen;
+				global::c.Functions.ladeMCODEs();		// the media codes, as at start (their texts name the media-type pictures)
+				new dlgRecherche(__Usual._NIL, 1).Show();
+				foreach (string line in new[] { "pick tabSuche PANRECHERCHETOP_TAB1", "set sleVolltext Krabat", "click pshSuchen", "key bDataBrowser_Recherche ESCAPE", "click pshSuchen", "show" })
+					VO.Screen.Execute(line);
+			}
+			finally
+			{
+				VO.Screen.Output = Screen;
+				for (int i = 0; i < dirs.Length; i++) brirevex.Functions.AddGlobal(dirs[i], old[i]);
+				Directory.Delete(pics, true);
+			}
+			string shown = screen.ToString();
+			shown = shown.Substring(shown.LastIndexOf("Treffer [dtaMedien_Recherche]"));
+			Assert.Contains("BDATABROWSER_RECHERCHE bDataBrowser_Recherche: 42 columns, current record 1\n", shown.Replace("\r", ""));
+			Assert.Matches(@"\n +><Leihstatus0\.jpg> \| <Buch_t\.jpg> \| 1000002 \| .*\| Krabat \|", shown.Replace("\r", ""));
+		}
+
+		// a keyword of a medium edited in the keyword grid of dlgSWort (double click: FabInputBox asks for the new word)
+		[Fact]
+		public void Schlagwort_DoppelklickFragtNachDemNeuenWort()
+		{
+			var conn = (AdoConnection)__Usual.ToObject(brirevex.Functions.GetGlobal(new __Symbol("ADOCONNECTION")));
+			conn.Execute("INSERT INTO swort (INVNUM, WORT) VALUES ('1000003','Fantasie')", out int _);
+			try
+			{
+				VO.Screen.Reset();
+				var dlg = new VO.DialogWindow(__Usual._NIL, "dlgSWort", false);
+				var grid = new ps_biblio_library.psBBrowser_SWORT(dlg, 104, new VO.Point(8, 90), new VO.Dimension(300, 200));
+				grid.HyperLabel = new VO.HyperLabel(new __Symbol("brwSWort"));
+				grid.Use(new psAdoServer("SELECT * FROM swort WHERE INVNUM='1000003' ORDER BY WORT", new __Usual((object)conn)));
+				dlg.Show();
+				VO.Screen.Input = new StringReader("Phantasie\n");
+				VO.Screen.Execute("dblclick brwSWort");
+				Assert.Contains("[Schlagwort editieren] Bitte ändern Sie das Schlagwort: (Fantasie)", Screen.ToString());
+				var q = new dbQuery("SELECT WORT FROM swort WHERE INVNUM='1000003'", "SWORT");
+				Assert.Equal("Phantasie", ((string)q.FIELDGET("WORT")).Trim());
+			}
+			finally
+			{
+				VO.Screen.Input = new StringReader("");
+				conn.Execute("DELETE FROM swort WHERE INVNUM='1000003'", out int _);
+			}
+		}
+
 		[Fact]
 		public void J6_ErgebnisZeilenMitDeutschenSpaltenUndNachschlagelisten()
 		{
