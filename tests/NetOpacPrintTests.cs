@@ -68,14 +68,14 @@ namespace Tests
 
 		static string Feld(object w, string name) => ((string)((VO.Control)__Usual.ToObject(RT.IVarGet(w, name))).Caption).Trim();
 
-		// pshWerHat shows its answer as a message box line on standard output
+		// pshWerHat shows its answer as a message box line on the console screen
 		static string WerHat(ps_biblio_library.dlgRecherche_Detailansicht_vo w)
 		{
-			var o = Console.Out; var s = new StringWriter();
-			Console.SetOut(s);
+			var o = VO.Screen.Output; var s = new StringWriter();
+			VO.Screen.Output = s;
 			string fmt = XSharp.Core.Functions.SetDateFormat("DD.MM.YYYY");	// as XApp.Start sets it
 			bool century = XSharp.Core.Functions.SetCentury(true);
-			try { w.pshWerHat(); } finally { Console.SetOut(o); XSharp.Core.Functions.SetDateFormat(fmt); XSharp.Core.Functions.SetCentury(century); }
+			try { w.pshWerHat(); } finally { VO.Screen.Output = o; XSharp.Core.Functions.SetDateFormat(fmt); XSharp.Core.Functions.SetCentury(century); }
 			return s.ToString();
 		}
 
@@ -145,6 +145,26 @@ namespace Tests
 			Assert.Contains("TITEL=Momo", markiert);
 			Assert.DoesNotContain("Emil", markiert);
 			Assert.Contains("records=1", markiert);
+		}
+
+		// L43 from the console: one of two hits marked in the result list, then "Markierte exportieren" of the grid's context
+		// menu (dtaGeneral.pshMarkierteExportieren, the shell's SystemExportieren) opens the print/export dialog on that row only
+		[Fact]
+		public void L43_MarkierteExportierenAusDemKontextmenueDerTrefferliste()
+		{
+			VO.Screen.Reset();
+			var shell = new winShell(__Usual._NIL, false);
+			shell.Show();
+			new dlgRecherche(shell, 1).Show();
+			var screen = new StringWriter();
+			VO.Screen.Output = screen;
+			VO.Screen.Input = new StringReader("show\nclick pshAbbrechen\n");
+			foreach (string line in new[] { "pick tabSuche PANRECHERCHETOP_TAB1", "set sleVolltext Emil Momo", "check rdbEines", "click pshSuchen", "show",
+				"focus bDataBrowser_Recherche", "check bDataBrowser_Recherche 2", "menu pshMarkierteExportieren" })
+				VO.Screen.Execute(line);
+			Assert.Contains("Treffer: 2 (", screen.ToString());
+			Assert.Contains("=== Listen und Etiketten drucken [dlgDrucken] (modal)", screen.ToString());
+			Assert.Contains("Es werden die 1 markierten Datensätze gedruckt.", screen.ToString());
 		}
 
 		// L36: loan list 3 (per reader): the reader as variables, his loans as rows (a reader without any is left out); a magazine's circulation list.
