@@ -35,7 +35,7 @@ namespace VO
 		private static TextWriter Out => Output ?? Console.Out;
 
 		/// <summary>Starts over (for tests): no windows, input not yet ended.</summary>
-		public static void Reset() { open.Clear(); modal.Clear(); anyOpened = false; EndOfInput = false; QuitRequested = false; Focused = null; }
+		public static void Reset() { open.Clear(); modal.Clear(); posted.Clear(); anyOpened = false; EndOfInput = false; QuitRequested = false; Focused = null; }
 
 		public static IList<Window> OpenWindows => open.ToList();
 
@@ -70,9 +70,19 @@ namespace VO
 			return l;
 		}
 
-		/// <summary>Sends the first paint (Expose) to the windows shown since the loop last waited.</summary>
+		private static readonly List<Window> posted = new List<Window>();
+
+		/// <summary>A WM_CLOSE posted by EndWindow: the window gets it when the loop next takes its messages, as from its queue.</summary>
+		internal static void PostClose(Window w) { if (!posted.Contains(w)) posted.Add(w); }
+
+		/// <summary>Delivers the posted closes, then sends the first paint (Expose) to the windows shown since the loop last waited.</summary>
 		internal static void Paint()
 		{
+			foreach (Window w in posted.ToList())
+			{
+				posted.Remove(w);
+				if (w.__IsAlive) Guarded(() => w.Dispatch(new Event(__Usual._NIL, __GuiObject.WM_CLOSE)));
+			}
 			foreach (Window w in open.ToList())
 			{
 				if (!w.__PaintPending || !w.__IsOpen) continue;
@@ -88,7 +98,7 @@ namespace VO
 			{
 				if (anyOpened && open.Count == 0) break;
 				Paint();
-				if (done() || QuitRequested) break;
+				if (done() || QuitRequested || (anyOpened && open.Count == 0)) break;
 				string line = ReadLine();
 				if (line == null) break;
 				Execute(line);

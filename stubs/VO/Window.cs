@@ -86,11 +86,13 @@ namespace VO
 		[ClipperCallingConvention(new string[] { "oEvent" })]
 		public virtual __Usual Close(params __Usual[] args) => true;
 
-		/// <summary>As VO, sends WM_CLOSE: QueryClose decides whether the window closes.</summary>
+		/// <summary>As VO, posts WM_CLOSE (sends it with lSendMessage TRUE): QueryClose decides whether the window closes.</summary>
 		[ClipperCallingConvention(new string[] { "lSendMessage" })]
 		public virtual __Usual EndWindow(params __Usual[] args)
 		{
-			if (!lDestroyed) Dispatch(new Event(__Usual._NIL, WM_CLOSE));
+			if (lDestroyed) return true;
+			if (G.Logic(G.Arg(args, 0))) Dispatch(new Event(__Usual._NIL, WM_CLOSE));
+			else Screen.PostClose(this);
 			return true;
 		}
 
