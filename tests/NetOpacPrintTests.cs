@@ -126,7 +126,7 @@ namespace Tests
 			VO.Screen.Output = screen;
 
 			File.Delete(datei);
-			VO.Screen.Input = new StringReader("show\nclick pshDrucken\nyes\nclick pshAbbrechen\n");
+			VO.Screen.Input = new StringReader("show\nclick pshDrucken\nclick pshAbbrechen\n");
 			w.opacDrucken();
 			Assert.Contains("Trefferliste (Titel, Autor, Signatur, Standort)", screen.ToString());
 			string alles = File.ReadAllText(datei);

@@ -356,7 +356,6 @@ public partial class dlgNLeihverkehr : VO.SplitWindow {
 		{
 			if ((bool)JN_BOX(this, "Globale Verlängerung", "Sollen alle Medien von " + _oBenutzerServer.getName() + " verlängert werden?"))
 			{
-				resetServers();	// die eben gebuchten Ausleihen mit
 				VerlaengerungBenutzer(true);
 			}
 		}

@@ -107,17 +107,5 @@ namespace ps_biblio_library2
 			return cPfad.Replace('\\', Path.DirectorySeparatorChar);
 		}
 
-		// Das Datenfenster, dessen Filter (filterGesetzt) pshDrucken abfragt: der Besitzer (ps-biblio: ein
-		// dtaGeneral) oder, im netOPAC, der Ergebnisbereich (oDisplayPane) des Recherchefensters.
-		protected virtual object DatenFenster()
-		{
-			object oOwner = __Usual.ToObject(Owner);
-			if (!IsInstanceOf(oOwner, "dtaGeneral") && IsAccess(oOwner, "oDisplayPane"))
-			{
-				return __Usual.ToObject(IVarGet(oOwner, "oDisplayPane"));
-			}
-			return oOwner;
-		}
-
 	}
 }

@@ -316,9 +316,9 @@ namespace ps_biblio_library2
                 // nachfragen, ob alle DSs gedruckt werden?
                 //
 
-                if (!((bool)IVarGet(DatenFenster(), "filterGesetzt") || !Empty(IVarGet(oServer, "aSelection"))))
+                if (!((bool)IVarGet(__Usual.ToObject(Owner), "filterGesetzt") || !Empty(IVarGet(oServer, "aSelection"))))
                 {
-                    lSelected = (int)IVarGet(oServer, "Reccount");	// die Zeilen, die gedruckt werden (netOPAC: die Treffer, nicht der Server des Fensters)
+                    lSelected = (int)IVarGet(__Usual.ToObject(IVarGet(__Usual.ToObject(Owner), "server")), "Reccount");
                     ccMessage = "Achtung, es ist kein Filterausdruck oder anderweitige Auswahl der Datensätze über Markierung gesetzt.\r\n\r\n" +
                                       "Es werden " + AllTrim(Str(lSelected))
                                     + " Datensätze gedruckt.\r\n\r\nMit dem Drucken fortfahren?";

@@ -1062,8 +1062,7 @@ namespace solreTor.bBrowser
 
 		~bBrowser()
 		{
-			// an error on the finalizer thread would end the process
-			try { this.Destruct(); } catch (System.Exception) { }
+			this.Destruct();
 		}
 
 	}
