@@ -5,10 +5,6 @@ using static XSharp.Core.Functions;
 
 public partial class llDrucken
 {
-	private const int LL_TEXT = 268435456;
-	private const int LL_DATE = 67108864;
-	private const int LL_NUMERIC = 134217728;
-
 	/// <summary>
 	/// Variables every template can use besides the record's fields: DATUM (today, as List &amp; Label date), UHRZEIT,
 	/// LIZENZNEHMER, DATENPFAD and, with a server, ANZAHL (the records to print: the marked ones, else all).
@@ -21,15 +17,15 @@ public partial class llDrucken
 
 		// List & Label dates are Julian day numbers (11.12.1998 = 2451158, as in LlDefineData)
 		int nJulian = 2451158 + (DateTime.Today - new DateTime(1998, 12, 11)).Days;
-		c.Functions.LlDefineVariableExt(hJob, "DATUM", nJulian.ToString(), LL_DATE, null);
-		c.Functions.LlDefineVariableExt(hJob, "UHRZEIT", DateTime.Now.ToString("HH:mm"), LL_TEXT, null);
-		c.Functions.LlDefineVariableExt(hJob, "LIZENZNEHMER", Text(brirevex.Functions.GetGlobal(new __Symbol("LIZENZNEHMER"))), LL_TEXT, null);
-		c.Functions.LlDefineVariableExt(hJob, "DATENPFAD", Text(brirevex.Functions.GetGlobal(m._datadir)), LL_TEXT, null);
+		c.Functions.LlDefineVariableExt(hJob, "DATUM", nJulian.ToString(), c.Functions.LL_DATE, null);
+		c.Functions.LlDefineVariableExt(hJob, "UHRZEIT", DateTime.Now.ToString("HH:mm"), c.Functions.LL_TEXT, null);
+		c.Functions.LlDefineVariableExt(hJob, "LIZENZNEHMER", Text(brirevex.Functions.GetGlobal(new __Symbol("LIZENZNEHMER"))), c.Functions.LL_TEXT, null);
+		c.Functions.LlDefineVariableExt(hJob, "DATENPFAD", Text(brirevex.Functions.GetGlobal(m._datadir)), c.Functions.LL_TEXT, null);
 		if (oServer != null)
 		{
 			__Array aMarkiert = IsAccess(oServer, "aSelection") ? __Usual.ToObject(IVarGet(oServer, "aSelection")) as __Array : null;
 			long nAnzahl = aMarkiert != null && aMarkiert.Length > 0 ? aMarkiert.Length : (long)IVarGet(oServer, "RecCount");
-			c.Functions.LlDefineVariableExt(hJob, "ANZAHL", nAnzahl.ToString(), LL_NUMERIC, null);
+			c.Functions.LlDefineVariableExt(hJob, "ANZAHL", nAnzahl.ToString(), c.Functions.LL_NUMERIC, null);
 		}
 		return __Usual._NIL;
 	}

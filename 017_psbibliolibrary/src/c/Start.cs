@@ -41,9 +41,6 @@ public static partial class Functions
 		internal static readonly __Symbol AMC = new __Symbol("AMC");
 	}
 
-	// Schlüssel, mit dem dlgEnterConnectionString_vo:pshOK das Kennwort ablegt (ChrStringEnc(Crypt(pwd, Schlüssel)))
-	private const string cPasswortSchluessel = "CRYPT_KEY_PLACEHOLDER";
-
 	// Name der Datei mit der Datenbankstruktur, neben der Bibliothek
 	public const string SCHEMA_DATEI = "psbiblio_schema.sql";
 
@@ -66,7 +63,7 @@ public static partial class Functions
 		string cPasswort = IniText("SQL_PASSWORT");
 		if (cPasswort.Length > 0)
 		{
-			cPasswort = XSharp.VO.Functions.Crypt(AsString(ChrStringDec(cPasswort)), cPasswortSchluessel);
+			cPasswort = XSharp.VO.Functions.Crypt(AsString(ChrStringDec(cPasswort)), CRYPT_KEY);
 		}
 		int nAuthModus = (int)psQueryRTRegInt("SQL_AUTH_MODUS");
 		bool lSQLServer = (int)psQueryRTRegInt("SQL_VerwendeServer") == 1;
