@@ -174,24 +174,22 @@ namespace Tests
 		}
 
 		[Fact]
-		public void L8_StreamWritesSavesAndReadsBackText()
+		public void L8_RecordOfAFileIsTheSourceOfAStream_AMissingFileRaisesAnXs2AdoError()
 		{
 			string file = Path.Combine(Path.GetTempPath(), "s" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".txt");
-			var s = new AdoStream();
-			s.Type = 2;                                 // adTypeText
-			s.Open(__Usual._NIL, __Usual._NIL, __Usual._NIL, __Usual._NIL, __Usual._NIL);
-			s.WriteText("Bücherei Süd", 1);             // adWriteLine
-			s.WriteText("Zeile 2", 0);
-			s.SaveToFile(file, 2);                      // adSaveCreateOverWrite
+			File.WriteAllText(file, "Bücherei Süd\r\nZeile 2");
 			try
 			{
-				var r = new AdoStream();
-				r.Type = 2;
-				r.Open(__Usual._NIL, __Usual._NIL, __Usual._NIL, __Usual._NIL, __Usual._NIL);
-				r.LoadFromFile(file);
-				Assert.Equal("Bücherei Süd", r.ReadText(-2));    // adReadLine
-				Assert.Equal("Zeile 2", r.ReadText(-1));
-				Assert.True(r.EOS);
+				var rec = new AdoRecord();
+				rec.Open(file, __Usual._NIL, __Usual._NIL, __Usual._NIL, __Usual._NIL, __Usual._NIL, __Usual._NIL);
+				var s = new AdoStream();
+				s.Type = 1;                                 // adTypeBinary
+				s.Open(new __Usual((object)rec), __Usual._NIL, __Usual._NIL, __Usual._NIL, __Usual._NIL);
+				Assert.Equal(File.ReadAllBytes(file), (byte[])__Usual.ToObject(s.Read(-1)));
+				Assert.True(s.EOS);
+
+				var e = Assert.Throws<XSharp.Error>(() => new AdoRecord().Open(file + ".fehlt", __Usual._NIL, __Usual._NIL, __Usual._NIL, __Usual._NIL, __Usual._NIL, __Usual._NIL));
+				Assert.Equal("XS2ADO", e.SubSystem);
 			}
 			finally { File.Delete(file); }
 		}

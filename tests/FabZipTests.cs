@@ -98,7 +98,9 @@ namespace Tests
 			ctrl.ZipFile.FileName = Path.Combine(dir, "x.zip");
 			ctrl.ZipFile.FilesArg.Add(Path.Combine(dir, "x.txt"));
 			ctrl.ZipFile.Add();
-			Assert.Equal("x.txt", (string)XSharp.RT.Functions.IVarGet(__Usual.ToObject(ctrl.ZipFile.Contents.Get(1)), "FileName"));
+			using (var zip = Ionic.Zip.ZipFile.Read(Path.Combine(dir, "x.zip")))	// read back with DotNetZip itself
+			using (var text = new StreamReader(zip["x.txt"].OpenReader()))
+				Assert.Equal("Hallo", text.ReadToEnd());
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using Xs2Ado;
 using XSharp;
@@ -65,6 +66,17 @@ namespace Tests
 			return (string)top.oDCfixTreffer.CurrentText;
 		}
 
+		// the media numbers of the hits in the result grid, sorted
+		static string Gefunden(dlgRecherche w)
+		{
+			var grid = (solreTor.bBrowser.bBrowser)__Usual.ToObject(XSharp.RT.Functions.IVarGet(__Usual.ToObject(w.oDisplayPane), "Browser"));
+			var server = (VO.DataServer)__Usual.ToObject(grid.Server);
+			var nummern = new List<string>();
+			for (server.GoTop(); !(bool)server.EoF; server.Skip(1)) nummern.Add(((string)server.FIELDGET(new __Symbol("MNUMMER"))).Trim());
+			nummern.Sort();
+			return string.Join(",", nummern);
+		}
+
 		[Fact]
 		public void J5_VolltextOhneStoppwortMitSynonymAlleOderEines()
 		{
@@ -72,8 +84,10 @@ namespace Tests
 			var tab1 = ((panRechercheTop)__Usual.ToObject(w.oTopPane)).oTPPANRECHERCHETOP_TAB1;
 			tab1.oDCsleVolltext.CurrentText = "die Magie Krabat";		// "die" stop word, Magie = Zauberei
 			Assert.StartsWith("Treffer: 1 (", Suche(w, "PANRECHERCHETOP_TAB1"));
+			Assert.Equal("1000002", Gefunden(w));
 			tab1.oCCrdbEines.Pressed = true;
 			Assert.StartsWith("Treffer: 2 (", Suche(w, "PANRECHERCHETOP_TAB1"));
+			Assert.Equal("1000002,1000004", Gefunden(w));
 		}
 
 		[Fact]
@@ -83,9 +97,11 @@ namespace Tests
 			var tab2 = ((panRechercheTop)__Usual.ToObject(w.oTopPane)).oTPPANRECHERCHETOP_TAB2;
 			tab2.oDCsleSchlagwort.CurrentText = "Zauberei, Buch";
 			Assert.StartsWith("Treffer: 1 (", Suche(w, "PANRECHERCHETOP_TAB2"));
+			Assert.Equal("1000004", Gefunden(w));
 			tab2.oDCsleSchlagwort.CurrentText = "Zauberei,Berlin";
 			tab2.oCCrdbEines.Pressed = true;
 			Assert.StartsWith("Treffer: 3 (", Suche(w, "PANRECHERCHETOP_TAB2"));
+			Assert.Equal("1000001,1000002,1000004", Gefunden(w));
 		}
 
 		[Fact]
@@ -97,6 +113,7 @@ namespace Tests
 			tab3.oDCcmbOp1.CurrentItem = "größer als";
 			tab3.oDCcmbFeld1_Suche.CurrentText = "01.01.2020";
 			Assert.StartsWith("Treffer: 2 (", Suche(w, "PANRECHERCHETOP_TAB3"));
+			Assert.Equal("1000002,1000003", Gefunden(w));
 			tab3.oDCcmbFeld1_Suche.CurrentText = "";
 			tab3.oDCcmbFeld2.CurrentItem = "ISBN";
 			tab3.oDCcmbOp2.CurrentItem = "ist gleich";
@@ -104,6 +121,7 @@ namespace Tests
 			{
 				tab3.oDCcmbFeld2_Suche.CurrentText = isbn;
 				Assert.StartsWith("Treffer: 1 (", Suche(w, "PANRECHERCHETOP_TAB3"));
+				Assert.Equal("1000003", Gefunden(w));
 			}
 		}
 
