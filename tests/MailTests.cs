@@ -208,6 +208,14 @@ namespace Tests
 			Assert.Contains("Anbei die Liste.", m.TextBody);
 			Assert.EndsWith(".ZIP", m.Attachments.OfType<MimePart>().Single().FileName);
 			Assert.Equal("1", Modus(d, rec));
+
+			// the editor's "Senden" sends the mail it just saved (by its recno, after Append requeried the queue), no other
+			string subject2 = "Neu " + Guid.NewGuid().ToString("N").Substring(0, 8);
+			VO.Screen.Input = new StringReader("set AN leser3@example.org\nset BETREFF " + subject2 + "\nset BODY Hallo\nclick PSH3\n");
+			d.Show();
+			new VO.App().Exec();
+			Assert.NotNull(MailTests.Fetch(subject2));
+			Assert.Null(MailTests.Fetch(subject));
 		}
 
 		[Fact]
