@@ -126,7 +126,7 @@ namespace Tests
 			VO.Screen.Output = screen;
 
 			File.Delete(datei);
-			VO.Screen.Input = new StringReader("show\nclick pshBearbeiten\nclick pshDrucken\nyes\nclick pshAbbrechen\n");
+			VO.Screen.Input = new StringReader("show\nclick pshBearbeiten\nclick pshDrucken\nclick pshAbbrechen\n");
 			w.opacDrucken();
 			Assert.Contains("Trefferliste (Titel, Autor, Signatur, Standort)", screen.ToString());
 			Assert.DoesNotContain("!! ", screen.ToString());		// "Bearbeiten" hands the template (a PSZ) to the designer
