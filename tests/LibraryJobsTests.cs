@@ -106,7 +106,7 @@ namespace Tests
 			File.WriteAllBytes(Path.Combine(db, "medien.dbf"), Enumerable.Range(0, 70000).Select(i => (byte)(i * 7)).ToArray());
 			File.WriteAllText(Path.Combine(db, "mcode.dbf"), "Buch");
 			G.AddGlobal(new __Symbol("DATADIR"), data);
-			G.AddGlobal(new __Symbol("_DIR_TEMP"), zurueck + "/");
+			G.AddGlobal(new __Symbol("DIR_TEMP"), zurueck + "/");
 
 			var owner = new dlgSicherung(__Usual._NIL);
 			Assert.Equal(1, (int)owner.oTPdlgSicherungTab1_vo.odcLivSaveDatenbanken.ItemCount);

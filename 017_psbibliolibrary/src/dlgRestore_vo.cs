@@ -160,7 +160,7 @@ public partial class dlgRestore_vo : DialogWindow
     {
         __Usual uExtra = args != null && args.Length >= 2 ? args[1] : __Usual._NIL;
         // Target defaults to Temp dir
-        Target = (string)brirevex.Functions.GetGlobal(new __Symbol("_DIR_TEMP"));
+        Target = (string)brirevex.Functions.GetGlobal(new __Symbol("DIR_TEMP"));
 
         // The second init argument is the wildcard appended to Drive for the search.
         this.cWildCard = (string)uExtra;

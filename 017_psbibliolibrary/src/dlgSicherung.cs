@@ -31,7 +31,7 @@ public partial class dlgBackup_vo
 
 public partial class dlgRestore_vo
 {
-	/// <summary>dlgRestore_vo{oParent, cWildCard}: extracts an archive matching Drive+cWildCard into Target (PostInit: _DIR_TEMP).</summary>
+	/// <summary>dlgRestore_vo{oParent, cWildCard}: extracts an archive matching Drive+cWildCard into Target (PostInit: DIR_TEMP).</summary>
 	[XSharp.Internal.ClipperCallingConvention(new string[] { "oParent", "uExtra" })]
 	public dlgRestore_vo(params __Usual[] args) : base(K017.A(args, 0), "dlgRestore_vo", true)
 	{
