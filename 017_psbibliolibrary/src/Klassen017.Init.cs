@@ -19,10 +19,10 @@ internal static class K017
 	}
 
 	// die Zeilen einer Abfrage als Array von Arrays (Felder 1..nFelder)
-	internal static __Array Zeilen(string cSQL, int nFelder)
+	internal static __Array Zeilen(string cSQL, int nFelder, params object[] aWerte)
 	{
 		__Array aRet = new __Array();
-		Xs2Ado.AdoRecordSet oRs = Usual.ToObject(c.Functions.getRecordset(cSQL)) as Xs2Ado.AdoRecordSet;
+		Xs2Ado.AdoRecordSet oRs = Usual.ToObject(c.Functions.getRecordset(aWerte.Length > 0 ? new Usual((object)dbAusleih.Befehl(cSQL, aWerte)) : (Usual)cSQL)) as Xs2Ado.AdoRecordSet;
 		while (oRs != null && !oRs.EOF)
 		{
 			__Array aZeile = new __Array();
@@ -369,7 +369,7 @@ public class dlgSWort : ps_biblio_library.dlgSWort_vo
 		{
 			cMNummer = AllTrim(AsString(Send(oServer, "FIELDGET", new __Symbol("MNUMMER"))));
 		}
-		oSWortServer = new psAdoServer("SELECT * FROM swort WHERE MNUMMER='" + c.Functions.sqlEscape(cMNummer) + "' ORDER BY WORT", c.Functions.getAdoConnection());
+		oSWortServer = new psAdoServer(c.Functions.getRecordset(new Usual((object)dbAusleih.Befehl("SELECT * FROM swort WHERE INVNUM=? ORDER BY WORT", new object[] { cMNummer }))));
 		oDCbrwSWort.Use(new Usual((object)oSWortServer));
 	}
 
@@ -379,7 +379,7 @@ public class dlgSWort : ps_biblio_library.dlgSWort_vo
 		string cWort = AllTrim((string)oDC_sleSWort.CurrentText);
 		if (cWort != "" && cMNummer != "")
 		{
-			c.Functions.adoExec("INSERT INTO swort (MNUMMER, WORT) VALUES ('" + c.Functions.sqlEscape(cMNummer) + "', '" + c.Functions.sqlEscape(cWort) + "')");
+			dbAusleih.Ausfuehren("INSERT INTO swort (INVNUM, WORT) VALUES (?, ?)", cMNummer, cWort);
 			oDC_sleSWort.CurrentText = "";
 			oSWortServer.Requery();
 			oDCbrwSWort.Refresh();
@@ -392,7 +392,7 @@ public class dlgSWort : ps_biblio_library.dlgSWort_vo
 	{
 		if (!(bool)oSWortServer.EoF)
 		{
-			c.Functions.adoExec("DELETE FROM swort WHERE MNUMMER='" + c.Functions.sqlEscape(cMNummer) + "' AND WORT='" + c.Functions.sqlEscape(AllTrim(AsString(oSWortServer.FIELDGET(new __Symbol("WORT"))))) + "'");
+			dbAusleih.Ausfuehren("DELETE FROM swort WHERE INVNUM=? AND WORT=?", cMNummer, AllTrim(AsString(oSWortServer.FIELDGET(new __Symbol("WORT")))));
 			oSWortServer.Requery();
 			oDCbrwSWort.Refresh();
 		}
@@ -518,10 +518,10 @@ public class TABABOUMLAUF : tabWindow
 	public virtual Usual listBoxRefresh(params Usual[] args)
 	{
 		oDClbUmlauf.Clear();
-		Usual uAboID = IsObject(this.Server) ? Send(this.Server, "FIELDGET", new __Symbol("RECID")) : Usual._NIL;
+		Usual uAboID = IsObject(this.Server) ? Send(this.Server, "FIELDGET", new __Symbol("ABOID")) : Usual._NIL;
 		if (IsNumeric(uAboID))
 		{
-			__Array aZeilen = K017.Zeilen("SELECT BNUMMER FROM aboumlauf WHERE ABOID=" + NTrim(uAboID) + " ORDER BY REIHENFOLGE", 1);
+			__Array aZeilen = K017.Zeilen("SELECT BNUMMER FROM zeitschriftenumlauf WHERE ABOID=? ORDER BY ORDERID", 1, (int)uAboID);
 			for (int i = 1; i <= aZeilen.Length; i++)
 			{
 				oDClbUmlauf.AddItem(AsString(((__Array)aZeilen[i - 1])[0]));

@@ -24,7 +24,8 @@ public partial class dbAusleih
 		return nRecords;
 	}
 
-	private static Xs2Ado.AdoCommand Befehl(string cSQL, object[] aWerte)
+	// der Befehl mit seinen ?-Parametern (für Recordsets, die getRecordset öffnet)
+	internal static Xs2Ado.AdoCommand Befehl(string cSQL, object[] aWerte)
 	{
 		var oCmd = new Xs2Ado.AdoCommand();
 		oCmd.ActiveConnection = (Xs2Ado.AdoConnection)__Usual.ToObject(c.Functions.getAdoConnection());

@@ -114,7 +114,7 @@ public partial class dlgKonto
 	{
 		this.oParent = __Usual.ToObject(Dlg.Arg(args, 0));
 		cBNummer = AllTrim(AsString(Dlg.Arg(args, 1)));
-		oRecordset = (psAdoRecordSet)__Usual.ToObject(getRecordset("SELECT * FROM benutzer WHERE BNUMMER='" + cBNummer.Replace("'", "''") + "'"));
+		oRecordset = (psAdoRecordSet)__Usual.ToObject(getRecordset(new Usual((object)dbAusleih.Befehl("SELECT * FROM benutzer WHERE BNUMMER=?", new object[] { cBNummer }))));
 		oGebuehrenServer = new dbGebuehren();
 
 		this.Caption = "Konto";

@@ -147,11 +147,11 @@ public class livBenutzerHistorie : VO.ListView
 	[ClipperCallingConvention(new string[] { "cBNummer" })]
 	public virtual Usual UpdateListView(params Usual[] args)
 	{
-		string cBNummer = c.Functions.sqlEscape(XSharp.Core.Functions.AllTrim(AsString(K017.A(args, 0))));
+		string cBNummer = XSharp.Core.Functions.AllTrim(AsString(K017.A(args, 0)));
 		this.DeleteAll();
 		__Array aZeilen = lNurAktuelle
-			? K017.Zeilen("SELECT a.MNUM, m.TITEL, a.RDATUM FROM ausleih a LEFT JOIN medien m ON m.MNUMMER = a.MNUM WHERE a.BNUM='" + cBNummer + "' AND (a.ASTATUS=1 OR a.ASTATUS=3) ORDER BY a.RDATUM DESC", 3)
-			: K017.Zeilen("SELECT h.MNUMMER, m.TITEL, h.DATUM FROM history h LEFT JOIN medien m ON m.MNUMMER = h.MNUMMER WHERE h.BNUMMER='" + cBNummer + "' ORDER BY h.DATUM DESC", 3);
+			? K017.Zeilen("SELECT a.MNUM, m.TITEL, a.RDATUM FROM ausleih a LEFT JOIN medien m ON m.MNUMMER = a.MNUM WHERE a.BNUM=? AND (a.ASTATUS=1 OR a.ASTATUS=3) ORDER BY a.RDATUM DESC", 3, cBNummer)
+			: K017.Zeilen("SELECT h.MNUMMER, m.TITEL, h.ADATUM FROM history h LEFT JOIN medien m ON m.MNUMMER = h.MNUMMER WHERE h.BNUMMER=? ORDER BY h.ADATUM DESC", 3, cBNummer);
 		for (int i = 1; i <= aZeilen.Length; i++)
 		{
 			__Array aZeile = (__Array)aZeilen[i - 1];
@@ -171,12 +171,11 @@ public class TABINTERNEBEMERKUNGENBENUTZER_VO : TABINTERNEBEMERKUNGEN_VO
 	[ClipperCallingConvention(new string[] { "oWindow", "iCtlID", "oServer", "uExtra" })]
 	public TABINTERNEBEMERKUNGENBENUTZER_VO(params Usual[] args) : base(args) { }
 
-	// die Vorlagen (Floskeln) neu in die Auswahl
+	// RefreshDropDown ist (ohne Unterschied der Groß-/Kleinschreibung) refreshdropdown der Basisklasse: die Vorlagen neu in die Auswahl
 	[ClipperCallingConvention(new string[] { })]
 	public virtual Usual RefreshDropDown(params Usual[] args)
 	{
-		oDCcmbVorlage.FillUsing(K017.Zeilen("SELECT TEXT, TEXT FROM floskeln ORDER BY TEXT", 2));
-		return Usual._NIL;
+		return this.refreshdropdown();
 	}
 }
 
