@@ -13,7 +13,8 @@ namespace Xs2Ado.Ado
     /// SERVERPROPERTY('ProductVersion') → VERSION(); SUBSTRING(x, 0, n) → LEFT(x, n-1); sp_pkeys 'table' → its key columns;
     /// INFORMATION_SCHEMA.TABLES/COLUMNS → those of the current database; declare @v …; SELECT @v = …; if c set @v = e → user variables;
     /// STUFF(x, start, len, s) → INSERT, where x may be (SELECT [DISTINCT] a + b FROM … FOR XML PATH('')[, TYPE])[.value(…)]
-    /// → (SELECT GROUP_CONCAT([DISTINCT] CONCAT(a, b) SEPARATOR '') FROM …). String literals are left untouched.
+    /// → (SELECT GROUP_CONCAT([DISTINCT] CONCAT(a, b) SEPARATOR '') FROM …). Schema: IDENTITY(1,1) → AUTO_INCREMENT; varchar(max) → LONGTEXT;
+    /// CREATE OR ALTER → CREATE OR REPLACE; SET IDENTITY_INSERT t ON|OFF → DO 0 (MariaDB takes given keys as they are). String literals are left untouched.
     /// </summary>
     internal static class TSql
     {
@@ -28,6 +29,8 @@ namespace Xs2Ado.Ado
         private static readonly Regex SelectVar = new Regex(@"^(\s*SELECT\s+)(@\w+)\s*=(?!=)", RegexOptions.IgnoreCase);
         private static readonly Regex IfSet = new Regex(@"^\s*IF\s+(.+?)\s+SET\s+(@\w+)\s*=\s*(.+?)\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
         private static readonly Regex SchemaView = new Regex(@"\G\.(TABLES|COLUMNS)\b", RegexOptions.IgnoreCase);
+        private static readonly Regex OrAlter = new Regex(@"\G\s+OR\s+ALTER\b", RegexOptions.IgnoreCase);
+        private static readonly Regex IdentityInsert = new Regex(@"\G\s+IDENTITY_INSERT\s+[\w.\[\]]+\s+(ON|OFF)\b", RegexOptions.IgnoreCase);
         private static readonly Regex AliasNext = new Regex(@"\G\s+(?:AS\s+)?(?!(?:WHERE|ORDER|GROUP|HAVING|UNION|JOIN|INNER|LEFT|RIGHT|CROSS|ON)\b)[A-Za-z_]", RegexOptions.IgnoreCase);
 
         internal static string Translate(string sql)
@@ -106,6 +109,11 @@ namespace Xs2Ado.Ado
                             + (AliasNext.IsMatch(s, e + v.Length) ? "" : " AS " + v.Groups[1].Value));
                         i = e + v.Length; continue;
                     }
+                    Match k;
+                    if (!qualified && word.Equals("CREATE", StringComparison.OrdinalIgnoreCase) && (k = OrAlter.Match(s, e)).Success)
+                    { sb.Append("CREATE OR REPLACE"); i = e + k.Length; continue; }
+                    if (!qualified && word.Equals("SET", StringComparison.OrdinalIgnoreCase) && (k = IdentityInsert.Match(s, e)).Success)
+                    { sb.Append("DO 0"); i = e + k.Length; continue; }
                     int p = e; while (p < s.Length && char.IsWhiteSpace(s[p])) p++;
                     if (!qualified && p < s.Length && s[p] == '(')
                     {
@@ -133,6 +141,8 @@ namespace Xs2Ado.Ado
                 case "IIF": return a.Count == 3 ? "IF(" + Seq(a[0]) + "," + Seq(a[1]) + "," + Seq(a[2]) + ")" : null;
                 case "CHARINDEX": return a.Count >= 2 ? "LOCATE(" + string.Join(",", a.ConvertAll(Seq)) + ")" : null;
                 case "SERVERPROPERTY": return "VERSION()";
+                case "IDENTITY": return "AUTO_INCREMENT";
+                case "VARCHAR": case "NVARCHAR": return a.Count == 1 && a[0].Trim().Equals("max", StringComparison.OrdinalIgnoreCase) ? "LONGTEXT" : null;
                 case "STUFF":
                     if (a.Count != 4) return null;
                     return "INSERT(" + (ForXmlPath(a[0]) ?? Seq(a[0])) + "," + Seq(a[1]) + "," + Seq(a[2]) + "," + Seq(a[3]) + ")";

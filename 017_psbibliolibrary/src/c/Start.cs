@@ -259,6 +259,7 @@ public static partial class Functions
 		internal string cText = "";
 		internal string cTabelle;
 		internal string cSicht;
+		internal string cDaten;		// Zeilen (INSERT, SET IDENTITY_INSERT) dieser Tabelle, nur beim Anlegen
 		internal readonly List<KeyValuePair<string, string>> aSpalten = new List<KeyValuePair<string, string>>();
 	}
 
@@ -276,7 +277,8 @@ public static partial class Functions
 			}
 			oAktuell.cText += cZeile + "\n";
 			Match mKopf = Regex.Match(cZeile, @"^\s*CREATE\s+TABLE\s+(\w+)", RegexOptions.IgnoreCase);
-			Match mSicht = Regex.Match(cZeile, @"^\s*CREATE\s+(?:OR\s+REPLACE\s+)?VIEW\s+(\w+)", RegexOptions.IgnoreCase);
+			Match mSicht = Regex.Match(cZeile, @"^\s*CREATE\s+(?:OR\s+ALTER\s+)?VIEW\s+(\w+)", RegexOptions.IgnoreCase);
+			Match mDaten = Regex.Match(cZeile, @"^\s*(?:INSERT\s+INTO|SET\s+IDENTITY_INSERT)\s+(\w+)", RegexOptions.IgnoreCase);
 			if (mKopf.Success)
 			{
 				oAktuell.cTabelle = mKopf.Groups[1].Value;
@@ -284,6 +286,10 @@ public static partial class Functions
 			else if (mSicht.Success)
 			{
 				oAktuell.cSicht = mSicht.Groups[1].Value;
+			}
+			else if (mDaten.Success)
+			{
+				oAktuell.cDaten = mDaten.Groups[1].Value;
 			}
 			else if (oAktuell.cTabelle != null && !cZeile.EndsWith(";"))
 			{
@@ -307,7 +313,7 @@ public static partial class Functions
 	private static int SchemaNachfuehren(Xs2Ado.AdoConnection oConn)
 	{
 		var aVorhanden = new HashSet<string>(StringComparer.OrdinalIgnoreCase);		// "tabelle" und "tabelle.spalte"
-		Xs2Ado.AdoRecordSet oRS = oConn.Execute("SELECT TABLE_NAME, COLUMN_NAME FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_SCHEMA = DATABASE()", out int _);
+		Xs2Ado.AdoRecordSet oRS = oConn.Execute("SELECT TABLE_NAME, COLUMN_NAME FROM INFORMATION_SCHEMA.COLUMNS", out int _);
 		while (!oRS.EOF)
 		{
 			string cTabelle = AllTrim(AsString(oRS.FieldGet(1)));
@@ -319,6 +325,7 @@ public static partial class Functions
 
 		int nAenderungen = 0;
 		var aSichten = new List<SchemaAnweisung>();
+		var aNeu = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 		foreach (SchemaAnweisung oAnw in LiesSchema())
 		{
 			if (oAnw.cSicht != null)
@@ -328,7 +335,12 @@ public static partial class Functions
 			else if (oAnw.cTabelle != null && !aVorhanden.Contains(oAnw.cTabelle))
 			{
 				Ausfuehren(oConn, oAnw.cText);
+				aNeu.Add(oAnw.cTabelle);
 				nAenderungen++;
+			}
+			else if (oAnw.cDaten != null && aNeu.Contains(oAnw.cDaten))
+			{
+				Ausfuehren(oConn, oAnw.cText);
 			}
 			else if (oAnw.cTabelle != null)
 			{

@@ -1,6 +1,7 @@
--- ps-biblio database schema (MariaDB, sql_mode MSSQL): the tables, columns and views that netOPAC reads and writes.
--- Read by createDatabase and checkForDatabaseUpdates (c/Start.cs). Layout the code relies on: one statement per block,
--- ending with ";" at the end of a line; in CREATE TABLE one column per line; a missing column is added with its line.
+-- ps-biblio database schema (SQL Server): the tables, columns and views that netOPAC reads and writes, and the rows a new
+-- database starts with. Read by createDatabase and checkForDatabaseUpdates (c/Start.cs). Layout the code relies on: one
+-- statement per block, ending with ";" at the end of a line; in CREATE TABLE one column per line; a missing column is added
+-- with its line; INSERT and SET IDENTITY_INSERT of a table run only when that table is created.
 
 CREATE TABLE medien (
   MNUMMER varchar(20) NOT NULL,
@@ -42,30 +43,30 @@ CREATE TABLE medien (
   NOWEBOPAC bit DEFAULT 0,
   GEAE_AM datetime,
   GEAE_DURCH varchar(30),
-  RECID int AUTO_INCREMENT PRIMARY KEY
+  RECID int IDENTITY(1,1) PRIMARY KEY
 );
 
 CREATE TABLE mediendbt (
   MNUMMER varchar(20) NOT NULL,
   KURZBESCHR text,
   INHALT text,
-  RECID int AUTO_INCREMENT PRIMARY KEY
+  RECID int IDENTITY(1,1) PRIMARY KEY
 );
 
 CREATE TABLE swort (
   INVNUM varchar(20) NOT NULL,
   WORT varchar(80) NOT NULL,
-  RECID int AUTO_INCREMENT PRIMARY KEY
+  RECID int IDENTITY(1,1) PRIMARY KEY
 );
 
 CREATE TABLE wortstop (
   STOPWORT varchar(60) NOT NULL,
-  RECID int AUTO_INCREMENT PRIMARY KEY
+  RECID int IDENTITY(1,1) PRIMARY KEY
 );
 
 CREATE TABLE synonyme (
   SYNONYME varchar(250) NOT NULL,
-  RECID int AUTO_INCREMENT PRIMARY KEY
+  RECID int IDENTITY(1,1) PRIMARY KEY
 );
 
 CREATE TABLE mcode (
@@ -83,49 +84,49 @@ CREATE TABLE mcode (
   MAXANZAHL int DEFAULT 0,
   NOCHMAL bit DEFAULT 1,
   VORMERKGEB decimal(10,2) DEFAULT 0,
-  RECID int AUTO_INCREMENT PRIMARY KEY
+  RECID int IDENTITY(1,1) PRIMARY KEY
 );
 
 CREATE TABLE sachgru (
   GRUPPE int NOT NULL,
   GRUPPETEXT varchar(80),
-  RECID int AUTO_INCREMENT PRIMARY KEY
+  RECID int IDENTITY(1,1) PRIMARY KEY
 );
 
 CREATE TABLE statgru (
   GRUPPE int NOT NULL,
   GRUPPETEXT varchar(80),
-  RECID int AUTO_INCREMENT PRIMARY KEY
+  RECID int IDENTITY(1,1) PRIMARY KEY
 );
 
 CREATE TABLE lesealter (
   LALTER int NOT NULL,
   BESCHREIB varchar(60),
-  RECID int AUTO_INCREMENT PRIMARY KEY
+  RECID int IDENTITY(1,1) PRIMARY KEY
 );
 
 CREATE TABLE zweigstellen (
   ID int NOT NULL,
   ZWSTNAME varchar(80),
-  RECID int AUTO_INCREMENT PRIMARY KEY
+  RECID int IDENTITY(1,1) PRIMARY KEY
 );
 
 CREATE TABLE sprachen (
   ID int NOT NULL,
   SPRACHE varchar(60),
-  RECID int AUTO_INCREMENT PRIMARY KEY
+  RECID int IDENTITY(1,1) PRIMARY KEY
 );
 
 CREATE TABLE zustand (
   ID int NOT NULL,
   ZUSTAND varchar(60),
-  RECID int AUTO_INCREMENT PRIMARY KEY
+  RECID int IDENTITY(1,1) PRIMARY KEY
 );
 
 CREATE TABLE liefer (
   LIEFNUM int NOT NULL,
   LIEFNAME varchar(120),
-  RECID int AUTO_INCREMENT PRIMARY KEY
+  RECID int IDENTITY(1,1) PRIMARY KEY
 );
 
 CREATE TABLE etat (
@@ -133,7 +134,7 @@ CREATE TABLE etat (
   KSTELLE varchar(60),
   ABT varchar(60),
   JAHR int,
-  RECID int AUTO_INCREMENT PRIMARY KEY
+  RECID int IDENTITY(1,1) PRIMARY KEY
 );
 
 CREATE TABLE benutzer (
@@ -165,7 +166,7 @@ CREATE TABLE benutzer (
   ANMDATUM date,
   GEAE_AM datetime,
   GEAE_DURCH varchar(30),
-  RECID int AUTO_INCREMENT PRIMARY KEY
+  RECID int IDENTITY(1,1) PRIMARY KEY
 );
 
 CREATE TABLE ausleih (
@@ -186,19 +187,19 @@ CREATE TABLE ausleih (
   -- issue 12 (loan desk): media code of the loan, number of renewals
   MEDCODE int,
   ANZ_VERL int DEFAULT 0,
-  RECID int AUTO_INCREMENT PRIMARY KEY
+  RECID int IDENTITY(1,1) PRIMARY KEY
 );
 
 CREATE TABLE lizenz (
   LIZENZNEHMER varchar(120),
   LIZENZART varchar(2),
   FREISCHALTCODE varchar(60),
-  RECID int AUTO_INCREMENT PRIMARY KEY
+  RECID int IDENTITY(1,1) PRIMARY KEY
 );
 
 -- The search's source (netOPAC's result list): every medium with the texts of its codes, its keywords (SWOERTER)
 -- and the return date of a current loan, shaped after dbMedien.getRecordSetWithAllInformation.
-CREATE OR REPLACE VIEW medien_meta AS
+CREATE OR ALTER VIEW medien_meta AS
 SELECT m.MNUMMER, m.SIG, m.AUTOR, m.TITEL, m.UTITEL, m.BAND, m.VERLAG, m.EJAHR, m.SZAHL, m.ISBN, m.ISBN13,
   m.ZWST, m.STANDORT, m.ZUDATUM, m.PREIS, m.LDATUM, m.GRUPPE1, m.GRUPPE2, m.LALTER, m.SPRACHE, m.ZUSTAND,
   m.ZULETZT, m.MCODE, m.KCODE, m.LSTAT, m.LFREQ, m.SWORT, m.ETATNR, m.LFREQ2, m.AUFLAGE, m.EXEMPLAR,
@@ -206,7 +207,7 @@ SELECT m.MNUMMER, m.SIG, m.AUTOR, m.TITEL, m.UTITEL, m.BAND, m.VERLAG, m.EJAHR, 
   z.ZWSTNAME, sag.GRUPPETEXT AS SACHGRUPPE, stg.GRUPPETEXT AS STATGRUPPE, l.BESCHREIB AS LESEALTER,
   mc.MTEXT AS MEDIENART, kc.MTEXT AS KNTRLCODE, zst.ZUSTAND AS ZSTBESCHR, spr.SPRACHE AS SPRBESCHR,
   mdbt.KURZBESCHR, mdbt.INHALT,
-  (SELECT GROUP_CONCAT(DISTINCT s.WORT ORDER BY s.WORT SEPARATOR ', ') FROM swort s WHERE s.INVNUM = m.MNUMMER) AS SWOERTER,
+  STUFF((SELECT DISTINCT ', ' + s.WORT FROM swort s WHERE s.INVNUM = m.MNUMMER FOR XML PATH(''), TYPE).value('.', 'NVARCHAR(MAX)'), 1, 2, '') AS SWOERTER,
   (SELECT MIN(a.RDATUM) FROM ausleih a WHERE a.MNUM = m.MNUMMER AND a.ASTATUS IN (1, 3)) AS RDATUM,
   m.RECID
 FROM medien m
@@ -229,7 +230,7 @@ CREATE TABLE abonnement (
   ABONAME varchar(120),
   VERLAG varchar(120),
   BEMERKUNG varchar(250),
-  RECID int AUTO_INCREMENT PRIMARY KEY
+  RECID int IDENTITY(1,1) PRIMARY KEY
 );
 
 CREATE TABLE zeitschriftenumlauf (
@@ -239,24 +240,24 @@ CREATE TABLE zeitschriftenumlauf (
 );
 
 -- Medien mit laufender Ausleihe (ASTATUS 1/3), je Ausleihe eine Zeile
-CREATE OR REPLACE VIEW medien_meta_ausleih AS
+CREATE OR ALTER VIEW medien_meta_ausleih AS
 SELECT mm.*, a.BNUM, a.ADATUM, a.ASTATUS, a.ISTDAUER, a.MAHNSTUFE, a.MAHNDAT1, a.MAHNDAT2, a.MAHNDAT3,
   a.GEPL_MAHNDAT1, a.GEPL_MAHNDAT2, a.GEPL_MAHNDAT3, a.GEPL_SPERRDAT,
-  CASE WHEN a.GEPL_SPERRDAT <= NOW() AND a.MAHNDAT3 IS NOT NULL THEN 4
-    WHEN a.GEPL_MAHNDAT3 <= NOW() AND a.MAHNDAT3 IS NULL THEN 3
-    WHEN a.GEPL_MAHNDAT2 <= NOW() AND a.MAHNDAT2 IS NULL THEN 2
-    WHEN a.GEPL_MAHNDAT1 <= NOW() AND a.MAHNDAT1 IS NULL THEN 1 ELSE 0 END AS MAHNHAERTE_MEDIUM
+  CASE WHEN a.GEPL_SPERRDAT <= GETDATE() AND a.MAHNDAT3 IS NOT NULL THEN 4
+    WHEN a.GEPL_MAHNDAT3 <= GETDATE() AND a.MAHNDAT3 IS NULL THEN 3
+    WHEN a.GEPL_MAHNDAT2 <= GETDATE() AND a.MAHNDAT2 IS NULL THEN 2
+    WHEN a.GEPL_MAHNDAT1 <= GETDATE() AND a.MAHNDAT1 IS NULL THEN 1 ELSE 0 END AS MAHNHAERTE_MEDIUM
 FROM medien_meta mm
   JOIN ausleih a ON a.MNUM = mm.MNUMMER AND a.ASTATUS IN (1, 3);
 
 -- dasselbe mit den Grunddaten des Lesers
-CREATE OR REPLACE VIEW medien_meta_ausleih_benutzer_basics AS
+CREATE OR ALTER VIEW medien_meta_ausleih_benutzer_basics AS
 SELECT mma.*, b.BNUMMER, b.NACHNAME, b.VORNAME, b.KLASSE
 FROM medien_meta_ausleih mma
   JOIN benutzer b ON b.BNUMMER = mma.BNUM;
 
 -- Leser mit ihrer höchsten fälligen Mahnstufe (ohne Dauerausleihen)
-CREATE OR REPLACE VIEW benutzer_mahnstufen AS
+CREATE OR ALTER VIEW benutzer_mahnstufen AS
 SELECT b.*,
   COALESCE((SELECT MAX(mma.MAHNHAERTE_MEDIUM) FROM medien_meta_ausleih mma WHERE mma.BNUM = b.BNUMMER AND mma.ISTDAUER = 0), 0) AS MAHNHAERTE_BENUTZER,
   (SELECT COUNT(*) FROM ausleih a WHERE a.BNUM = b.BNUMMER AND a.ASTATUS IN (1, 3)) AS ANZAHL_AUSGELIEHEN
@@ -266,12 +267,12 @@ FROM benutzer b;
 -- FORMAT "0" text / "1" HTML; ZIPPED "1" = attachments packed; EINFUEGEN = attachment files, comma separated.
 -- The key comes first here, in gebuehren and in nulltag: psAdoServer.Append takes the type of the table's first column for its key.
 CREATE TABLE emails (
-  RECID int AUTO_INCREMENT PRIMARY KEY,
+  RECID int IDENTITY(1,1) PRIMARY KEY,
   AN varchar(1000),
   CC varchar(1000),
   BCC varchar(1000),
   BETREFF varchar(250),
-  BODY longtext,
+  BODY varchar(max),
   EINFUEGEN varchar(2000),
   FORMAT varchar(1) DEFAULT '0',
   ZIPPED varchar(1) DEFAULT '0',
@@ -289,7 +290,7 @@ CREATE TABLE emails (
 -- Fees and payments of a reader (VORGANG 1 loan fee, 3 reservation fee, 4 renewal, 5 deposit, 6 charge, 7 overdue fee,
 -- 11 annual fee; GEBUEHR is negative for a charge), the loan history, the day counters and the age ratings (FSK).
 CREATE TABLE gebuehren (
-  RECID int AUTO_INCREMENT PRIMARY KEY,
+  RECID int IDENTITY(1,1) PRIMARY KEY,
   BNUMMER varchar(20) NOT NULL,
   DATUM datetime,
   VORGANG int,
@@ -304,21 +305,21 @@ CREATE TABLE history (
   MNUMMER varchar(20) NOT NULL,
   ADATUM date,
   RDATUM datetime,
-  RECID int AUTO_INCREMENT PRIMARY KEY
+  RECID int IDENTITY(1,1) PRIMARY KEY
 );
 
 CREATE TABLE statist (
   ATAG date NOT NULL,
   MAUS int DEFAULT 0,
   BAUS int DEFAULT 0,
-  RECID int AUTO_INCREMENT PRIMARY KEY
+  RECID int IDENTITY(1,1) PRIMARY KEY
 );
 
 CREATE TABLE fsk (
   ID int NOT NULL,
   MINALTER int DEFAULT 0,
   BESCHREIB varchar(60),
-  RECID int AUTO_INCREMENT PRIMARY KEY
+  RECID int IDENTITY(1,1) PRIMARY KEY
 );
 
 -- ---- issue 13 (Z39.50 sources: Z3950Pool.loadZ3950Server, dbZ3950.getUsedServerArray, dlgErweitert, dtaZ3950_Edit_vo) ----
@@ -326,21 +327,40 @@ CREATE TABLE z3950 (
   PROVIDER varchar(80),
   ADDRESS varchar(250),
   ISBNPREFIX varchar(10),
-  HYPHER tinyint(1) DEFAULT 0,
+  HYPHER bit DEFAULT 0,
   USERNAME varchar(60),
   PASSWORT varchar(60),
   [ORDER] int DEFAULT 0,
-  AKTIV tinyint(1) DEFAULT 1,
+  AKTIV bit DEFAULT 1,
   PRIORITAET int,
-  ISGOOGLE tinyint(1),
-  ISAMAZON tinyint(1),
-  VERWENDEN tinyint(1),
-  RECID int AUTO_INCREMENT PRIMARY KEY
+  ISGOOGLE bit,
+  ISAMAZON bit,
+  VERWENDEN bit,
+  RECID int IDENTITY(1,1) PRIMARY KEY
+);
+
+-- The Z39.50 sources of a new database: the rows that dlgErweitert:pshWerkseinstellung resets to these values.
+SET IDENTITY_INSERT z3950 ON;
+INSERT INTO z3950 (RECID, PROVIDER, ADDRESS, [ORDER], AKTIV, ISBNPREFIX, HYPHER, USERNAME, PASSWORT) VALUES
+  (3, 'Spanische Nationalbibliothek', 'z3950.bne.es:210/34BNE_INST', 2, 1, '84', 0, NULL, NULL),
+  (4, 'Hessischer Bibliotheksverbund', 'tok.hebis.de:22000/hebis', 8, 0, '3', 0, NULL, NULL),
+  (5, 'Library of Congress', 'z3950.loc.gov:7090/voyager', 5, 1, '0', 0, NULL, NULL),
+  (6, 'University of Californiaget', 'z3950.library.ucla.edu:1921/01UCS_LAL', 5, 1, '0', 0, NULL, NULL),
+  (7, 'Schweizer Bibverbund', 'slsp-network.alma.exlibrisgroup.com:1921/41SLSP_NETWORK', 8, 0, '3', 0, NULL, NULL),
+  (8, 'Gemeinsamer Bibliotheksverbund', 'z3950.k10plus.de/opac-de-627', 1, 1, '0', 0, NULL, NULL),
+  (9, 'Italienische Nationalbibliothek', 'opac.sbn.it:2100/nopac', 4, 1, '88', 0, NULL, NULL),
+  (1009, 'Französische Nationalbibliothek', 'z3950.bnf.fr:9909/DB-BNF', 3, 1, '3', 0, 'Z3950', 'YOUR_BNF_PASSWORD');
+SET IDENTITY_INSERT z3950 OFF;
+
+-- The templates of the internal remarks (TABINTERNEBEMERKUNGEN_VO:refreshdropdown, also on the reader's tab); <BENUTZER> stands for the last reader.
+CREATE TABLE vorlagen_bemerkungen_medien (
+  ID int IDENTITY(1,1) PRIMARY KEY,
+  BESCHREIB varchar(250)
 );
 
 -- ---- issue 14 (calendar: CalendarControl greys the days of nulltag; dbNulltag.neuerSchliesstag/aendernSchliesstag) ----
 CREATE TABLE nulltag (
-  RECID int AUTO_INCREMENT PRIMARY KEY,
+  RECID int IDENTITY(1,1) PRIMARY KEY,
   DATUM date,
   ANLASS varchar(60)
 );
@@ -350,5 +370,5 @@ CREATE TABLE hyperlinks (
   MNUMMER varchar(20),
   HYPERLINK varchar(250),
   BESCHREIB varchar(250),
-  RECID int AUTO_INCREMENT PRIMARY KEY
+  RECID int IDENTITY(1,1) PRIMARY KEY
 );
