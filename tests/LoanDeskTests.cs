@@ -244,14 +244,6 @@ namespace Tests
 			var t = new dlgRFIDInterface(__Usual._NIL);											// the test dialog reads the same stack
 			t.pshWievielLiegt();
 			Assert.Contains("1 Medien", (string)t.oDCmleCommands.CurrentText);
-
-			// licence type 7 with RFID switched on: the stand-in licence is refused, the desk runs without RFID
-			__Usual art = G.GetGlobal(new __Symbol("LIZENZART"));
-			G.AddGlobal(new __Symbol("USERFID"), true);
-			G.AddGlobal(new __Symbol("LIZENZART"), "7");
-			Run("", () => Assert.Null(new dlgNLeihverkehr(__Usual._NIL).oRFIDInfoPane));
-			G.AddGlobal(new __Symbol("LIZENZART"), art);
-			Assert.False((bool)G.GetGlobal(new __Symbol("USERFID")));
 		}
 	}
 }

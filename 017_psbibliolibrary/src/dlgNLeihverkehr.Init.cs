@@ -84,13 +84,6 @@ public partial class dlgNLeihverkehr
 		this.SetPaneClient(new Usual((object)_oListPane), 3);
 		this.SetPaneClient(new Usual((object)_oControlPane), 4);
 
-		// RFID-Stapel nur mit RFID-Lizenz (Lizenzart 7, deren Freischaltcode bestätigt ist) und eingeschalteter RFID-Option
-		if ((bool)brirevex.Functions.GetGlobal(m._userfid) && brirevex.Functions.GetGlobal(m._lizenzart) == (Usual)"7"
-			&& !checkCode(brirevex.Functions.GetGlobal(m._lizenznehmer), brirevex.Functions.GetGlobal(new __Symbol("FREISCHALTCODE")), "7"))
-		{
-			logWrite("dlgNLeihverkehr: RFID ist nicht lizenziert, der Leihverkehr läuft ohne RFID.");
-			brirevex.Functions.AddGlobal(m._userfid, false);
-		}
 		if ((bool)brirevex.Functions.GetGlobal(m._userfid) && brirevex.Functions.GetGlobal(m._lizenzart) == (Usual)"7" && !IsInstanceOf(__Usual.ToObject(Arg(args, 0)), "dlgWerhat"))
 		{
 			oRFIDInfoPane = new panRFIDInfo(this);
@@ -324,7 +317,7 @@ public partial class dlgNLeihverkehr
 			return 0;
 		}
 		nKonto -= nGeb;
-		adoExec("UPDATE benutzer SET KONTO=" + toSQLDecimalString(nKonto) + " WHERE BNUMMER='" + cBNum.Replace("'", "''") + "'");
+		dbAusleih.Ausfuehren("UPDATE benutzer SET KONTO=? WHERE BNUMMER=?", nKonto, cBNum);
 		oGebuehrenServer.AddGebuehrRecord(cBNum, cMNum, 7, nGeb, nKonto, AllTrim(Str(nTage)) + " Tage überfällig");
 		string cText = "Verzugsgebühr " + AllTrim(Str(nGeb, 10, 2)) + " " + AsString(brirevex.Functions.GetGlobal(m._waehrung)) + " (" + AllTrim(Str(nTage)) + " Tage überfällig)";
 		logWrite(cText + ": " + cMNum + " / " + cBNum);

@@ -374,8 +374,9 @@ public static partial class Functions
 	// ---------------------------------------------------------------- J3 Lizenz
 
 	/// <summary>
-	/// Liest die Lizenz (Tabelle lizenz) in LIZENZNEHMER, LIZENZART und FREISCHALTCODE. Ohne Eintrag gilt
-	/// LIZENZ_ART_UNLIZENSIERT. TRUE, wenn ein Eintrag gefunden wurde; lMeldung zeigt Lesefehler an.
+	/// Liest die Lizenz (Tabelle lizenz) in LIZENZNEHMER, LIZENZART und FREISCHALTCODE. Die Lizenzart gilt nur, wenn
+	/// checkCode ihren Freischaltcode bestätigt, sonst (und ohne Eintrag) LIZENZ_ART_UNLIZENSIERT. TRUE, wenn ein Eintrag
+	/// gefunden wurde; lMeldung zeigt Lesefehler an.
 	/// </summary>
 	[ClipperCallingConvention(new string[] { "lMeldung" })]
 	public static bool getLizDat(__Usual lMeldung)
@@ -391,8 +392,12 @@ public static partial class Functions
 				if (!oRS.EOF)
 				{
 					cNehmer = AllTrim(AsString(oRS.FieldGet(1)));
-					uArt = AllTrim(AsString(oRS.FieldGet(2)));
+					string cArt = AllTrim(AsString(oRS.FieldGet(2)));
 					cCode = AllTrim(AsString(oRS.FieldGet(3)));
+					if (checkCode(cNehmer, cCode, cArt))
+					{
+						uArt = cArt;
+					}
 					lGefunden = true;
 				}
 				oRS.Close();
