@@ -1,5 +1,5 @@
-// Where no "windir" is set (any machine but Windows), FabWinIniFile's WIN.INI lies in the
-// Windows directory of the Win32 stand-in; this sets "windir" to it when the assembly loads.
+// Stand-in for the Windows environment: Windows sets "windir" for every process (FabWinIniFile's WIN.INI lies there). Where
+// it is not set, this sets it to the Windows directory of the Win32 stand-in when the assembly loads.
 namespace System.Runtime.CompilerServices
 {
     [AttributeUsage(AttributeTargets.Method, Inherited = false)]
@@ -8,14 +8,17 @@ namespace System.Runtime.CompilerServices
     }
 }
 
-internal static class WinDirSetting
+namespace VOWin32APILibrary
 {
-    [System.Runtime.CompilerServices.ModuleInitializer]
-    internal static void Init()
+    internal static class WinDirSetting
     {
-        if (string.IsNullOrEmpty(System.Environment.GetEnvironmentVariable("windir")))
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void Init()
         {
-            System.Environment.SetEnvironmentVariable("windir", VOWin32APILibrary.Functions.WindowsDirectory);
+            if (string.IsNullOrEmpty(System.Environment.GetEnvironmentVariable("windir")))
+            {
+                System.Environment.SetEnvironmentVariable("windir", Functions.WindowsDirectory);
+            }
         }
     }
 }
