@@ -133,6 +133,30 @@ namespace Tests
 			Assert.Equal("Hauptstelle", ((string)((__Array)l[0])[0]).Trim());
 		}
 
+		// netOPAC run as its start command runs it (MONO_IOMAP: the code's Windows paths) with the pictures switched on: the
+		// loan-status and cover cells show the placeholders shipped in the program folder (pics\Leihstatus0.jpg, pics\keinCoverKlein.jpg)
+		[Fact]
+		public void J6_BilderDerTrefferlisteAusDemProgrammordner()
+		{
+			string run = Path.Combine(Path.GetTempPath(), "netopac-j6-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+			Directory.CreateDirectory(run);
+			File.WriteAllText(Path.Combine(run, "psbiblio_lokal.ini"), "[LOCAL_MACHINE]\r\nSQL_DATENBANKSERVER=127.0.0.1\r\nSQL_DATENBANKNAME=" + Db
+				+ "\r\nSQL_AUTH_MODUS=1\r\nSQL_VerwendeServer=1\r\nUSEFOTOINMBROWSER=1\r\nDIR_MEDIENFOTOS=" + run + "\r\n");
+			var start = new System.Diagnostics.ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "netOpac.exe") + "\"")
+				{ WorkingDirectory = run, UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true };
+			start.EnvironmentVariables["MONO_IOMAP"] = "all";
+			string screen;
+			using (var p = System.Diagnostics.Process.Start(start))
+			{
+				p.StandardInput.Write("activate Recherche im\nset sleVolltext Krabat\nclick pshSuchen\nshow\nquit\n");
+				p.StandardInput.Close();
+				screen = p.StandardOutput.ReadToEnd();
+				p.WaitForExit();
+			}
+			Directory.Delete(run, true);
+			Assert.Contains(">[Leihstatus0.jpg] |  | [keinCoverKlein.jpg] | 1000002 |", screen);
+		}
+
 		[Fact]
 		public void J9_SchliessenSpeichertFensterReiterUndVoreinstellungen()
 		{

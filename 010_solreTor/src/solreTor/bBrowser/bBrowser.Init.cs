@@ -438,7 +438,10 @@ namespace solreTor.bBrowser
 					for (int i = 1; i <= iColumnOpenCount; i++)
 					{
 						bDataColumn oColumn = __Usual.ToObject(aoColumnOpen[i - 1]) as bDataColumn;
-						sb.Append(i > 1 ? " | " : "").Append(oColumn == null ? "" : oColumn.Transform(oColumn.Value));
+						__Usual uValue = oColumn == null ? __Usual._NIL : oColumn.Value;
+						// a picture cell shows the name of its picture file
+						sb.Append(i > 1 ? " | " : "").Append(oColumn == null ? "" : __Usual.ToObject(uValue) is VO.__Picture oBild
+							? "[" + System.IO.Path.GetFileName(oBild.ToString().Replace('\\', '/')) + "]" : oColumn.Transform(uValue));
 					}
 					aRows.Add(sb.ToString());
 					Send(oServer, "Skip", 1);
