@@ -257,6 +257,7 @@ public static partial class Functions
 		internal string cText = "";
 		internal string cTabelle;
 		internal string cSicht;
+		internal string cDaten;		// Zeilen (INSERT, SET IDENTITY_INSERT) dieser Tabelle, nur beim Anlegen
 		internal readonly List<KeyValuePair<string, string>> aSpalten = new List<KeyValuePair<string, string>>();
 	}
 
@@ -274,7 +275,8 @@ public static partial class Functions
 			}
 			oAktuell.cText += cZeile + "\n";
 			Match mKopf = Regex.Match(cZeile, @"^\s*CREATE\s+TABLE\s+(\w+)", RegexOptions.IgnoreCase);
-			Match mSicht = Regex.Match(cZeile, @"^\s*CREATE\s+(?:OR\s+REPLACE\s+)?VIEW\s+(\w+)", RegexOptions.IgnoreCase);
+			Match mSicht = Regex.Match(cZeile, @"^\s*CREATE\s+(?:OR\s+ALTER\s+)?VIEW\s+(\w+)", RegexOptions.IgnoreCase);
+			Match mDaten = Regex.Match(cZeile, @"^\s*(?:INSERT\s+INTO|SET\s+IDENTITY_INSERT)\s+(\w+)", RegexOptions.IgnoreCase);
 			if (mKopf.Success)
 			{
 				oAktuell.cTabelle = mKopf.Groups[1].Value;
@@ -282,6 +284,10 @@ public static partial class Functions
 			else if (mSicht.Success)
 			{
 				oAktuell.cSicht = mSicht.Groups[1].Value;
+			}
+			else if (mDaten.Success)
+			{
+				oAktuell.cDaten = mDaten.Groups[1].Value;
 			}
 			else if (oAktuell.cTabelle != null && !cZeile.EndsWith(";"))
 			{
@@ -305,7 +311,7 @@ public static partial class Functions
 	private static int SchemaNachfuehren(Xs2Ado.AdoConnection oConn)
 	{
 		var aVorhanden = new HashSet<string>(StringComparer.OrdinalIgnoreCase);		// "tabelle" und "tabelle.spalte"
-		Xs2Ado.AdoRecordSet oRS = oConn.Execute("SELECT TABLE_NAME, COLUMN_NAME FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_SCHEMA = DATABASE()", out int _);
+		Xs2Ado.AdoRecordSet oRS = oConn.Execute("SELECT TABLE_NAME, COLUMN_NAME FROM INFORMATION_SCHEMA.COLUMNS", out int _);
 		while (!oRS.EOF)
 		{
 			string cTabelle = AllTrim(AsString(oRS.FieldGet(1)));
@@ -317,6 +323,7 @@ public static partial class Functions
 
 		int nAenderungen = 0;
 		var aSichten = new List<SchemaAnweisung>();
+		var aNeu = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 		foreach (SchemaAnweisung oAnw in LiesSchema())
 		{
 			if (oAnw.cSicht != null)
@@ -326,7 +333,12 @@ public static partial class Functions
 			else if (oAnw.cTabelle != null && !aVorhanden.Contains(oAnw.cTabelle))
 			{
 				Ausfuehren(oConn, oAnw.cText);
+				aNeu.Add(oAnw.cTabelle);
 				nAenderungen++;
+			}
+			else if (oAnw.cDaten != null && aNeu.Contains(oAnw.cDaten))
+			{
+				Ausfuehren(oConn, oAnw.cText);
 			}
 			else if (oAnw.cTabelle != null)
 			{
@@ -360,8 +372,9 @@ public static partial class Functions
 	// ---------------------------------------------------------------- J3 Lizenz
 
 	/// <summary>
-	/// Liest die Lizenz (Tabelle lizenz) in LIZENZNEHMER, LIZENZART und FREISCHALTCODE. Ohne Eintrag gilt
-	/// LIZENZ_ART_UNLIZENSIERT. TRUE, wenn ein Eintrag gefunden wurde; lMeldung zeigt Lesefehler an.
+	/// Liest die Lizenz (Tabelle lizenz) in LIZENZNEHMER, LIZENZART und FREISCHALTCODE. Die Lizenzart gilt nur, wenn
+	/// checkCode ihren Freischaltcode bestätigt, sonst (und ohne Eintrag) LIZENZ_ART_UNLIZENSIERT. TRUE, wenn ein Eintrag
+	/// gefunden wurde; lMeldung zeigt Lesefehler an.
 	/// </summary>
 	[ClipperCallingConvention(new string[] { "lMeldung" })]
 	public static bool getLizDat(__Usual lMeldung)
@@ -377,8 +390,12 @@ public static partial class Functions
 				if (!oRS.EOF)
 				{
 					cNehmer = AllTrim(AsString(oRS.FieldGet(1)));
-					uArt = AllTrim(AsString(oRS.FieldGet(2)));
+					string cArt = AllTrim(AsString(oRS.FieldGet(2)));
 					cCode = AllTrim(AsString(oRS.FieldGet(3)));
+					if (checkCode(cNehmer, cCode, cArt))
+					{
+						uArt = cArt;
+					}
 					lGefunden = true;
 				}
 				oRS.Close();
