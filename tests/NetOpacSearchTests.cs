@@ -264,7 +264,7 @@ namespace Tests
 				p.WaitForExit();
 			}
 			Directory.Delete(run, true);
-			Assert.Contains(">[Leihstatus0.jpg] |  | [keinCoverKlein.jpg] | 1000002 |", screen);
+			Assert.Contains("><Leihstatus0.jpg> |  | <keinCoverKlein.jpg> | 1000002 |", screen);
 		}
 
 		[Fact]
