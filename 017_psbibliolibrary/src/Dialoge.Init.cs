@@ -6,7 +6,7 @@ using static XSharp.RT.Functions;
 public partial class dlgNewHyperlink_vo
 {
 	[XSharp.Internal.ClipperCallingConvention(new string[] { "oParent", "uExtra" })]
-	public dlgNewHyperlink_vo(params __Usual[] args) : base(K017.A(args, 0), "dlgNewHyperlink_vo", true)
+	public dlgNewHyperlink_vo(params __Usual[] args) : base(Dialoghilfe.Argument(args, 0), "dlgNewHyperlink_vo", true)
 	{
 		oDCsleHyperlink = new sleSelnovio(this, 100, new VO.Point(8, 8), new VO.Dimension(320, 24));
 		oDCsleHyperlink.HyperLabel = new VO.HyperLabel(new __Symbol("sleHyperlink"), "sleHyperlink", "", "");
@@ -28,7 +28,7 @@ public partial class dlgNewHyperlink_vo
 		oDCFixedText4.HyperLabel = new VO.HyperLabel(new __Symbol("FixedText4"), "", "", "");
 		oDCFixedText5 = new VO.FixedText(this, 109, new VO.Point(338, 120), new VO.Dimension(320, 24), "");
 		oDCFixedText5.HyperLabel = new VO.HyperLabel(new __Symbol("FixedText5"), "", "", "");
-		this.PostInit(K017.A(args, 0), K017.A(args, 1));
+		this.PostInit(Dialoghilfe.Argument(args, 0), Dialoghilfe.Argument(args, 1));
 	}
 
 }
@@ -55,7 +55,7 @@ public partial class TABLINKS_VO
 public partial class dlgSchutzengel
 {
 	[XSharp.Internal.ClipperCallingConvention(new string[] { "oParent", "uExtra" })]
-	public dlgSchutzengel(params __Usual[] args) : base(K017.A(args, 0), "dlgSchutzengel", true)
+	public dlgSchutzengel(params __Usual[] args) : base(Dialoghilfe.Argument(args, 0), "dlgSchutzengel", true)
 	{
 		oCCpshOK = new VO.PushButton(this, 100, new VO.Point(8, 8), new VO.Dimension(320, 24), "OK");
 		oCCpshOK.HyperLabel = new VO.HyperLabel(new __Symbol("pshOK"), "OK", "", "");
@@ -73,7 +73,7 @@ public partial class dlgSchutzengel
 		oDCmleDetails.HyperLabel = new VO.HyperLabel(new __Symbol("mleDetails"), "mleDetails", "", "");
 		oCCpshSendToBelbevel = new VO.PushButton(this, 107, new VO.Point(338, 92), new VO.Dimension(320, 24), "SendToBelbevel");
 		oCCpshSendToBelbevel.HyperLabel = new VO.HyperLabel(new __Symbol("pshSendToBelbevel"), "SendToBelbevel", "", "");
-		this.PostInit(K017.A(args, 0), K017.A(args, 1));
+		this.PostInit(Dialoghilfe.Argument(args, 0), Dialoghilfe.Argument(args, 1));
 	}
 
 }
@@ -81,7 +81,7 @@ public partial class dlgSchutzengel
 public partial class dlgFehlerAnBelbevelSenden
 {
 	[XSharp.Internal.ClipperCallingConvention(new string[] { "oParent", "uExtra" })]
-	public dlgFehlerAnBelbevelSenden(params __Usual[] args) : base(K017.A(args, 0), "dlgFehlerAnBelbevelSenden", true)
+	public dlgFehlerAnBelbevelSenden(params __Usual[] args) : base(Dialoghilfe.Argument(args, 0), "dlgFehlerAnBelbevelSenden", true)
 	{
 		oCCpshSenden = new VO.PushButton(this, 100, new VO.Point(8, 8), new VO.Dimension(320, 24), "Senden");
 		oCCpshSenden.HyperLabel = new VO.HyperLabel(new __Symbol("pshSenden"), "Senden", "", "");
@@ -103,7 +103,7 @@ public partial class dlgFehlerAnBelbevelSenden
 		oDCfixMail.HyperLabel = new VO.HyperLabel(new __Symbol("fixMail"), "", "", "");
 		oDCFixMail2 = new VO.FixedText(this, 109, new VO.Point(338, 120), new VO.Dimension(320, 24), "");
 		oDCFixMail2.HyperLabel = new VO.HyperLabel(new __Symbol("FixMail2"), "", "", "");
-		this.PostInit(K017.A(args, 0), K017.A(args, 1));
+		this.PostInit(Dialoghilfe.Argument(args, 0), Dialoghilfe.Argument(args, 1));
 	}
 
 }
@@ -111,7 +111,7 @@ public partial class dlgFehlerAnBelbevelSenden
 public partial class dlgMedienDownload_vo
 {
 	[XSharp.Internal.ClipperCallingConvention(new string[] { "oParent", "uExtra" })]
-	public dlgMedienDownload_vo(params __Usual[] args) : base(K017.A(args, 0), "dlgMedienDownload_vo", false)
+	public dlgMedienDownload_vo(params __Usual[] args) : base(Dialoghilfe.Argument(args, 0), "dlgMedienDownload_vo", false)
 	{
 		this.Caption = "Mediendaten werden geladen...";
 		oDC_fixFeedback = new VO.FixedText(this, 100, new VO.Point(8, 8), new VO.Dimension(320, 24), "");
@@ -122,7 +122,7 @@ public partial class dlgMedienDownload_vo
 		oDCfixFeedback1.HyperLabel = new VO.HyperLabel(new __Symbol("fixFeedback1"), "", "", "");
 		oDCFixedBitmap1 = new VO.FixedBitmap(this, 103, new VO.Point(338, 36), new VO.Dimension(320, 24));
 		oDCFixedBitmap1.HyperLabel = new VO.HyperLabel(new __Symbol("FixedBitmap1"), "FixedBitmap1", "", "");
-		this.PostInit(K017.A(args, 0), K017.A(args, 1));
+		this.PostInit(Dialoghilfe.Argument(args, 0), Dialoghilfe.Argument(args, 1));
 	}
 
 }
@@ -130,7 +130,7 @@ public partial class dlgMedienDownload_vo
 public partial class dlgWiederherstellenSelect_vo
 {
 	[XSharp.Internal.ClipperCallingConvention(new string[] { "oParent", "uExtra" })]
-	public dlgWiederherstellenSelect_vo(params __Usual[] args) : base(K017.A(args, 0), "dlgWiederherstellenSelect_vo", true)
+	public dlgWiederherstellenSelect_vo(params __Usual[] args) : base(Dialoghilfe.Argument(args, 0), "dlgWiederherstellenSelect_vo", true)
 	{
 		oDC_libSicherungen = new VO.ListBox(this, 100, new VO.Point(8, 8), new VO.Dimension(320, 120));
 		oDC_libSicherungen.HyperLabel = new VO.HyperLabel(new __Symbol("libSicherungen"), "libSicherungen", "", "");
@@ -140,7 +140,7 @@ public partial class dlgWiederherstellenSelect_vo
 		oCCpshAbbrechen.HyperLabel = new VO.HyperLabel(new __Symbol("pshAbbrechen"), "Abbrechen", "", "");
 		oDCFixedText1 = new VO.FixedText(this, 103, new VO.Point(338, 36), new VO.Dimension(320, 24), "");
 		oDCFixedText1.HyperLabel = new VO.HyperLabel(new __Symbol("FixedText1"), "", "", "");
-		this.PostInit(K017.A(args, 0), K017.A(args, 1));
+		this.PostInit(Dialoghilfe.Argument(args, 0), Dialoghilfe.Argument(args, 1));
 	}
 
 }
@@ -148,7 +148,7 @@ public partial class dlgWiederherstellenSelect_vo
 public partial class ImageMsg_vo
 {
 	[XSharp.Internal.ClipperCallingConvention(new string[] { "oParent", "uExtra", "cText", "cTitle", "cBitmap" })]
-	public ImageMsg_vo(params __Usual[] args) : base(K017.A(args, 0), "ImageMsg_vo", true)
+	public ImageMsg_vo(params __Usual[] args) : base(Dialoghilfe.Argument(args, 0), "ImageMsg_vo", true)
 	{
 		oDCcusBmp = new VO.CustomControl(this, 100, new VO.Point(8, 8), new VO.Dimension(320, 24));
 		oDCcusBmp.HyperLabel = new VO.HyperLabel(new __Symbol("cusBmp"), "cusBmp", "", "");
@@ -156,9 +156,9 @@ public partial class ImageMsg_vo
 		oCCpshOK.HyperLabel = new VO.HyperLabel(new __Symbol("pshOK"), "OK", "", "");
 		oDCfixText = new VO.FixedText(this, 102, new VO.Point(8, 36), new VO.Dimension(320, 24), "");
 		oDCfixText.HyperLabel = new VO.HyperLabel(new __Symbol("fixText"), "", "", "");
-		if (IsString(K017.A(args, 2))) oDCfixText.CurrentText = (string)K017.A(args, 2);
-		if (IsString(K017.A(args, 3))) this.Caption = (string)K017.A(args, 3);
-		this.PostInit(K017.A(args, 0), K017.A(args, 1));
+		if (IsString(Dialoghilfe.Argument(args, 2))) oDCfixText.CurrentText = (string)Dialoghilfe.Argument(args, 2);
+		if (IsString(Dialoghilfe.Argument(args, 3))) this.Caption = (string)Dialoghilfe.Argument(args, 3);
+		this.PostInit(Dialoghilfe.Argument(args, 0), Dialoghilfe.Argument(args, 1));
 	}
 
 }

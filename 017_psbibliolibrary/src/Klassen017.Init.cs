@@ -8,62 +8,30 @@ using Usual = XSharp.__Usual;
 // Missing classes and constructors of 017 that its callers need (list dialogs, the reader window's designer class, tab pages,
 // progress and download dialogs, small controls and pictures), written from what the callers use.
 
-internal static class K017
-{
-	internal static Usual A(Usual[] a, int i) => a != null && a.Length > i ? a[i] : Usual._NIL;
-
-	internal static T Ctl<T>(T oControl, string cName, string cCaption = "") where T : VO.Control
-	{
-		oControl.HyperLabel = new VO.HyperLabel(new __Symbol(cName), cCaption, "", "");
-		return oControl;
-	}
-
-	// die Zeilen einer Abfrage als Array von Arrays (Felder 1..nFelder)
-	internal static __Array Zeilen(string cSQL, int nFelder)
-	{
-		__Array aRet = new __Array();
-		Xs2Ado.AdoRecordSet oRs = Usual.ToObject(c.Functions.getRecordset(cSQL)) as Xs2Ado.AdoRecordSet;
-		while (oRs != null && !oRs.EOF)
-		{
-			__Array aZeile = new __Array();
-			for (int i = 0; i < nFelder; i++)
-			{
-				aZeile.Add(oRs.FieldGet(i + 1));
-			}
-			aRet.Add(aZeile);
-			oRs.MoveNext();
-		}
-		return aRet;
-	}
-
-	internal static VO.Point P(int x, int y) => new VO.Point(x, y);
-	internal static VO.Dimension D(int w, int h) => new VO.Dimension(w, h);
-}
-
 // ---------------------------------------------------------------------------------------------------------------------
 // List dialogs: (oOwner, cCaption, oServer, aColumns {{cCaption, nWidth}, ...}); the grid shows the server, OK takes field 1.
 public partial class dlgListView_vo
 {
 	[ClipperCallingConvention(new string[] { "oOwner", "cCaption", "oServer", "aColumns" })]
-	public dlgListView_vo(params Usual[] args) : base(K017.A(args, 0), "dlgListView", true)
+	public dlgListView_vo(params Usual[] args) : base(Dialoghilfe.Argument(args, 0), "dlgListView", true)
 	{
-		oDCfixCaption = K017.Ctl(new VO.FixedText(this, 100, K017.P(8, 8), K017.D(480, 20), ""), "fixCaption");
-		oDCfixBeschreibung = K017.Ctl(new VO.FixedText(this, 101, K017.P(8, 30), K017.D(480, 20), ""), "fixBeschreibung");
-		oDCFixedText1 = K017.Ctl(new VO.FixedText(this, 102, K017.P(8, 52), K017.D(480, 2), ""), "FixedText1");
-		oDCbBrowser = K017.Ctl(new psBBrowser(this, 103, K017.P(8, 60), K017.D(480, 300)), "bBrowser");
-		oCCpshOK = K017.Ctl(new VO.PushButton(this, 104, K017.P(300, 370), K017.D(90, 24), "OK"), "pshOK", "OK");
-		oCCpshAbbrechen = K017.Ctl(new VO.PushButton(this, 105, K017.P(398, 370), K017.D(90, 24), "Abbrechen"), "pshAbbrechen", "Abbrechen");
-		Usual cCaption = K017.A(args, 1);
+		oDCfixCaption = Dialoghilfe.Benannt(new VO.FixedText(this, 100, Dialoghilfe.Punkt(8, 8), Dialoghilfe.Groesse(480, 20), ""), "fixCaption");
+		oDCfixBeschreibung = Dialoghilfe.Benannt(new VO.FixedText(this, 101, Dialoghilfe.Punkt(8, 30), Dialoghilfe.Groesse(480, 20), ""), "fixBeschreibung");
+		oDCFixedText1 = Dialoghilfe.Benannt(new VO.FixedText(this, 102, Dialoghilfe.Punkt(8, 52), Dialoghilfe.Groesse(480, 2), ""), "FixedText1");
+		oDCbBrowser = Dialoghilfe.Benannt(new psBBrowser(this, 103, Dialoghilfe.Punkt(8, 60), Dialoghilfe.Groesse(480, 300)), "bBrowser");
+		oCCpshOK = Dialoghilfe.Knopf(this, 104, 300, 370, "pshOK", "OK");
+		oCCpshAbbrechen = Dialoghilfe.Knopf(this, 105, 398, 370, "pshAbbrechen", "Abbrechen");
+		Usual cCaption = Dialoghilfe.Argument(args, 1);
 		if (IsString(cCaption))
 		{
 			oDCfixCaption.CurrentText = (string)cCaption;
 			this.Caption = (string)cCaption;
 		}
-		Usual oServer = K017.A(args, 2);
+		Usual oServer = Dialoghilfe.Argument(args, 2);
 		if (IsObject(oServer))
 		{
 			oDCbBrowser.Use(oServer);
-			Usual aColumns = K017.A(args, 3);
+			Usual aColumns = Dialoghilfe.Argument(args, 3);
 			if (IsArray(aColumns))
 			{
 				__Array aCol = (__Array)aColumns;
@@ -77,7 +45,7 @@ public partial class dlgListView_vo
 				}
 			}
 		}
-		this.PostInit(K017.A(args, 0), K017.A(args, 1));
+		this.PostInit(Dialoghilfe.Argument(args, 0), Dialoghilfe.Argument(args, 1));
 	}
 }
 
@@ -91,21 +59,21 @@ public partial class dlgListView
 public partial class dlgListView_Filterbar_vo
 {
 	[ClipperCallingConvention(new string[] { "oOwner", "oServer" })]
-	public dlgListView_Filterbar_vo(params Usual[] args) : base(K017.A(args, 0), "dlgListView_Filterbar", true)
+	public dlgListView_Filterbar_vo(params Usual[] args) : base(Dialoghilfe.Argument(args, 0), "dlgListView_Filterbar", true)
 	{
 		this.Caption = "Bitte auswählen";
-		oDCfixCaption = K017.Ctl(new VO.FixedText(this, 100, K017.P(8, 8), K017.D(480, 20), "Bitte auswählen"), "fixCaption");
-		oDCfixBeschreibung = K017.Ctl(new VO.FixedText(this, 101, K017.P(8, 30), K017.D(480, 20), ""), "fixBeschreibung");
-		oDCsleFilterausdruck = K017.Ctl(new sleLookup(this, 102, K017.P(8, 52), K017.D(480, 22)), "sleFilterausdruck");
-		oDCFixedText1 = K017.Ctl(new VO.FixedText(this, 103, K017.P(8, 78), K017.D(480, 2), ""), "FixedText1");
-		oDCbBrowser = K017.Ctl(new psBBrowser(this, 104, K017.P(8, 84), K017.D(480, 280)), "bBrowser");
-		oCCpshOK = K017.Ctl(new VO.PushButton(this, 105, K017.P(300, 372), K017.D(90, 24), "OK"), "pshOK", "OK");
-		oCCpshAbbrechen = K017.Ctl(new VO.PushButton(this, 106, K017.P(398, 372), K017.D(90, 24), "Abbrechen"), "pshAbbrechen", "Abbrechen");
-		if (IsObject(K017.A(args, 1)))
+		oDCfixCaption = Dialoghilfe.Benannt(new VO.FixedText(this, 100, Dialoghilfe.Punkt(8, 8), Dialoghilfe.Groesse(480, 20), "Bitte auswählen"), "fixCaption");
+		oDCfixBeschreibung = Dialoghilfe.Benannt(new VO.FixedText(this, 101, Dialoghilfe.Punkt(8, 30), Dialoghilfe.Groesse(480, 20), ""), "fixBeschreibung");
+		oDCsleFilterausdruck = Dialoghilfe.Benannt(new sleLookup(this, 102, Dialoghilfe.Punkt(8, 52), Dialoghilfe.Groesse(480, 22)), "sleFilterausdruck");
+		oDCFixedText1 = Dialoghilfe.Benannt(new VO.FixedText(this, 103, Dialoghilfe.Punkt(8, 78), Dialoghilfe.Groesse(480, 2), ""), "FixedText1");
+		oDCbBrowser = Dialoghilfe.Benannt(new psBBrowser(this, 104, Dialoghilfe.Punkt(8, 84), Dialoghilfe.Groesse(480, 280)), "bBrowser");
+		oCCpshOK = Dialoghilfe.Knopf(this, 105, 300, 372, "pshOK", "OK");
+		oCCpshAbbrechen = Dialoghilfe.Knopf(this, 106, 398, 372, "pshAbbrechen", "Abbrechen");
+		if (IsObject(Dialoghilfe.Argument(args, 1)))
 		{
-			oDCbBrowser.Use(K017.A(args, 1));
+			oDCbBrowser.Use(Dialoghilfe.Argument(args, 1));
 		}
-		this.PostInit(K017.A(args, 0), K017.A(args, 1));
+		this.PostInit(Dialoghilfe.Argument(args, 0), Dialoghilfe.Argument(args, 1));
 	}
 
 	// called by the filter line (sleLookup) on each key: goes to the first row whose first column starts with the text
@@ -154,7 +122,7 @@ namespace ps_biblio_library
 	{
 		// die Verlage des Medienbestands
 		[ClipperCallingConvention(new string[] { "oOwner" })]
-		public dlgVerlag(params Usual[] args) : base(K017.A(args, 0), "Bitte Verlag auswählen",
+		public dlgVerlag(params Usual[] args) : base(Dialoghilfe.Argument(args, 0), "Bitte Verlag auswählen",
 			new Usual((object)new psAdoServer("SELECT DISTINCT VERLAG FROM medien WHERE VERLAG <> '' ORDER BY VERLAG", c.Functions.getAdoConnection())),
 			new __Array(new Usual[] { new __Array(new Usual[] { "Verlag", 40 }) }))
 		{
@@ -171,24 +139,24 @@ namespace ps_biblio_library
 	{
 		// (oWindow, iCtlID, oServer, lNeu): eine Rechnung des Servers bearbeiten
 		[ClipperCallingConvention(new string[] { "oWindow", "iCtlID", "oServer", "uExtra" })]
-		public dlgRechnung(params Usual[] args) : base(K017.A(args, 0), Usual._NIL, "dlgRechnung")
+		public dlgRechnung(params Usual[] args) : base(Dialoghilfe.Argument(args, 0), Usual._NIL, "dlgRechnung")
 		{
 			int y = 8;
-			oDCfixCaption = K017.Ctl(new VO.FixedText(this, 100, K017.P(8, y), K017.D(400, 20), "Rechnung"), "fixCaption");
-			oDCRENR = K017.Ctl(new sleSelnovio(this, 101, K017.P(160, y += 28), K017.D(200, 22)), "RENR", "Rechnungsnummer");
-			oDCRedatum = K017.Ctl(new sleSelnovio(this, 102, K017.P(160, y += 28), K017.D(200, 22)), "REDATUM", "Rechnungsdatum");
-			oDCREEINGANG = K017.Ctl(new sleSelnovio(this, 103, K017.P(160, y += 28), K017.D(200, 22)), "REEINGANG", "Eingang");
-			oDCETATNR = K017.Ctl(new cmbSelnovio(this, 104, K017.P(160, y += 28), K017.D(200, 22)), "ETATNR", "Etat");
-			oDCReBetrag = K017.Ctl(new sleSelnovio(this, 105, K017.P(160, y += 28), K017.D(200, 22)), "REBETRAG", "Betrag");
-			oDCReTeilbetrag = K017.Ctl(new sleSelnovio(this, 106, K017.P(160, y += 28), K017.D(200, 22)), "RETEILBETRAG", "Teilbetrag");
-			oDCBemerkung = K017.Ctl(new sleSelnovio(this, 107, K017.P(160, y += 28), K017.D(300, 22)), "BEMERKUNG", "Bemerkung");
-			oCCpshOK = K017.Ctl(new VO.PushButton(this, 108, K017.P(270, y += 36), K017.D(90, 24), "OK"), "pshOK", "OK");
-			oCCpshAbbrechen = K017.Ctl(new VO.PushButton(this, 109, K017.P(370, y), K017.D(90, 24), "Abbrechen"), "pshAbbrechen", "Abbrechen");
-			if (IsObject(K017.A(args, 2)))
+			oDCfixCaption = Dialoghilfe.Benannt(new VO.FixedText(this, 100, Dialoghilfe.Punkt(8, y), Dialoghilfe.Groesse(400, 20), "Rechnung"), "fixCaption");
+			oDCRENR = Dialoghilfe.Benannt(new sleSelnovio(this, 101, Dialoghilfe.Punkt(160, y += 28), Dialoghilfe.Groesse(200, 22)), "RENR", "Rechnungsnummer");
+			oDCRedatum = Dialoghilfe.Benannt(new sleSelnovio(this, 102, Dialoghilfe.Punkt(160, y += 28), Dialoghilfe.Groesse(200, 22)), "REDATUM", "Rechnungsdatum");
+			oDCREEINGANG = Dialoghilfe.Benannt(new sleSelnovio(this, 103, Dialoghilfe.Punkt(160, y += 28), Dialoghilfe.Groesse(200, 22)), "REEINGANG", "Eingang");
+			oDCETATNR = Dialoghilfe.Benannt(new cmbSelnovio(this, 104, Dialoghilfe.Punkt(160, y += 28), Dialoghilfe.Groesse(200, 22)), "ETATNR", "Etat");
+			oDCReBetrag = Dialoghilfe.Benannt(new sleSelnovio(this, 105, Dialoghilfe.Punkt(160, y += 28), Dialoghilfe.Groesse(200, 22)), "REBETRAG", "Betrag");
+			oDCReTeilbetrag = Dialoghilfe.Benannt(new sleSelnovio(this, 106, Dialoghilfe.Punkt(160, y += 28), Dialoghilfe.Groesse(200, 22)), "RETEILBETRAG", "Teilbetrag");
+			oDCBemerkung = Dialoghilfe.Benannt(new sleSelnovio(this, 107, Dialoghilfe.Punkt(160, y += 28), Dialoghilfe.Groesse(300, 22)), "BEMERKUNG", "Bemerkung");
+			oCCpshOK = Dialoghilfe.Knopf(this, 108, 270, y += 36, "pshOK", "OK");
+			oCCpshAbbrechen = Dialoghilfe.Knopf(this, 109, 370, y, "pshAbbrechen", "Abbrechen");
+			if (IsObject(Dialoghilfe.Argument(args, 2)))
 			{
-				this.Use(K017.A(args, 2));
+				this.Use(Dialoghilfe.Argument(args, 2));
 			}
-			this.PostInit(K017.A(args, 0), K017.A(args, 1), K017.A(args, 2), K017.A(args, 3));
+			this.PostInit(Dialoghilfe.Argument(args, 0), Dialoghilfe.Argument(args, 1), Dialoghilfe.Argument(args, 2), Dialoghilfe.Argument(args, 3));
 		}
 	}
 }
@@ -197,19 +165,19 @@ public partial class dlgMedienErgaenzung
 {
 	// (oWindow, iCtlID, oServer, lNeu): eine Ergänzung (Datum, Umfang, Bemerkung) des Servers bearbeiten
 	[ClipperCallingConvention(new string[] { "oWindow", "iCtlID", "oServer", "uExtra" })]
-	public dlgMedienErgaenzung(params Usual[] args) : base(K017.A(args, 0), Usual._NIL, "dlgMedienErgaenzung")
+	public dlgMedienErgaenzung(params Usual[] args) : base(Dialoghilfe.Argument(args, 0), Usual._NIL, "dlgMedienErgaenzung")
 	{
-		oDCfixCaption = K017.Ctl(new VO.FixedText(this, 100, K017.P(8, 8), K017.D(400, 20), "Ergänzung"), "fixCaption");
-		oDCDatum = K017.Ctl(new sleSelnovio(this, 101, K017.P(160, 36), K017.D(200, 22)), "DATUM", "Datum");
-		oDCUmfang = K017.Ctl(new sleSelnovio(this, 102, K017.P(160, 64), K017.D(200, 22)), "UMFANG", "Umfang");
-		oDCBemerkung = K017.Ctl(new sleSelnovio(this, 103, K017.P(160, 92), K017.D(300, 22)), "BEMERKUNG", "Bemerkung");
-		oCCpshOK = K017.Ctl(new VO.PushButton(this, 104, K017.P(270, 128), K017.D(90, 24), "OK"), "pshOK", "OK");
-		oCCpshAbbrechen = K017.Ctl(new VO.PushButton(this, 105, K017.P(370, 128), K017.D(90, 24), "Abbrechen"), "pshAbbrechen", "Abbrechen");
-		if (IsObject(K017.A(args, 2)))
+		oDCfixCaption = Dialoghilfe.Benannt(new VO.FixedText(this, 100, Dialoghilfe.Punkt(8, 8), Dialoghilfe.Groesse(400, 20), "Ergänzung"), "fixCaption");
+		oDCDatum = Dialoghilfe.Benannt(new sleSelnovio(this, 101, Dialoghilfe.Punkt(160, 36), Dialoghilfe.Groesse(200, 22)), "DATUM", "Datum");
+		oDCUmfang = Dialoghilfe.Benannt(new sleSelnovio(this, 102, Dialoghilfe.Punkt(160, 64), Dialoghilfe.Groesse(200, 22)), "UMFANG", "Umfang");
+		oDCBemerkung = Dialoghilfe.Benannt(new sleSelnovio(this, 103, Dialoghilfe.Punkt(160, 92), Dialoghilfe.Groesse(300, 22)), "BEMERKUNG", "Bemerkung");
+		oCCpshOK = Dialoghilfe.Knopf(this, 104, 270, 128, "pshOK", "OK");
+		oCCpshAbbrechen = Dialoghilfe.Knopf(this, 105, 370, 128, "pshAbbrechen", "Abbrechen");
+		if (IsObject(Dialoghilfe.Argument(args, 2)))
 		{
-			this.Use(K017.A(args, 2));
+			this.Use(Dialoghilfe.Argument(args, 2));
 		}
-		this.PostInit(K017.A(args, 0), K017.A(args, 1), K017.A(args, 2), K017.A(args, 3));
+		this.PostInit(Dialoghilfe.Argument(args, 0), Dialoghilfe.Argument(args, 1), Dialoghilfe.Argument(args, 2), Dialoghilfe.Argument(args, 3));
 	}
 }
 
@@ -232,11 +200,11 @@ public class dlgUpDownload : dlgWindow
 	protected bool lAbbruch;
 
 	[ClipperCallingConvention(new string[] { "oOwner" })]
-	public dlgUpDownload(params Usual[] args) : base(K017.A(args, 0), "dlgUpDownload", false)
+	public dlgUpDownload(params Usual[] args) : base(Dialoghilfe.Argument(args, 0), "dlgUpDownload", false)
 	{
-		oDCfixStatus = K017.Ctl(new VO.FixedText(this, 100, K017.P(8, 8), K017.D(300, 20), "Download..."), "fixStatus");
-		oDCprgDownload = K017.Ctl(new VO.ProgressBar(this, 101, K017.P(8, 32), K017.D(300, 18)), "prgDownload");
-		oCCpshAbbrechen = K017.Ctl(new VO.PushButton(this, 102, K017.P(218, 58), K017.D(90, 24), "Abbrechen"), "pshAbbrechen", "Abbrechen");
+		oDCfixStatus = Dialoghilfe.Benannt(new VO.FixedText(this, 100, Dialoghilfe.Punkt(8, 8), Dialoghilfe.Groesse(300, 20), "Download..."), "fixStatus");
+		oDCprgDownload = Dialoghilfe.Benannt(new VO.ProgressBar(this, 101, Dialoghilfe.Punkt(8, 32), Dialoghilfe.Groesse(300, 18)), "prgDownload");
+		oCCpshAbbrechen = Dialoghilfe.Knopf(this, 102, 218, 58, "pshAbbrechen", "Abbrechen");
 		this.Caption = "Download";
 	}
 
@@ -306,7 +274,7 @@ namespace ps_biblio_library
 		[ClipperCallingConvention(new string[] { "oEvent" })]
 		public override Usual Dispatch(params Usual[] args)
 		{
-			object oEvent = Usual.ToObject(K017.A(args, 0));
+			object oEvent = Usual.ToObject(Dialoghilfe.Argument(args, 0));
 			if (oEvent is VO.KeyEvent oKey && (uint)oKey.uMsg == 0x0101 && (int)oKey.KeyCode == 13) // WM_KEYUP, RETURN
 			{
 				this.Suchen();
@@ -354,16 +322,16 @@ public class dlgSWort : ps_biblio_library.dlgSWort_vo
 	protected psAdoServer oSWortServer;
 
 	[ClipperCallingConvention(new string[] { "oOwner" })]
-	public dlgSWort(params Usual[] args) : base(K017.A(args, 0), "dlgSWort", true)
+	public dlgSWort(params Usual[] args) : base(Dialoghilfe.Argument(args, 0), "dlgSWort", true)
 	{
-		oDCfixCaption = K017.Ctl(new VO.FixedText(this, 100, K017.P(8, 8), K017.D(400, 20), "Schlagwörter"), "fixCaption");
-		oDCfixBeschreibung = K017.Ctl(new VO.FixedText(this, 101, K017.P(8, 30), K017.D(400, 20), "Schlagwörter des Mediums"), "fixBeschreibung");
-		oDC_sleSWort = K017.Ctl(new ps_biblio_library.sleSWort(this, 102, K017.P(8, 58), K017.D(300, 22)), "sleSWort", "Schlagwort");
-		oCCpshHinzufuegen = K017.Ctl(new VO.PushButton(this, 103, K017.P(316, 58), K017.D(90, 24), "Hinzufügen"), "pshHinzufuegen", "Hinzufügen");
-		oDCbrwSWort = K017.Ctl(new ps_biblio_library.psBBrowser_SWORT(this, 104, K017.P(8, 90), K017.D(300, 200)), "brwSWort");
-		oCCpshLoeschen = K017.Ctl(new VO.PushButton(this, 105, K017.P(316, 90), K017.D(90, 24), "Löschen"), "pshLoeschen", "Löschen");
-		oCCpshSchliessen = K017.Ctl(new VO.PushButton(this, 106, K017.P(316, 266), K017.D(90, 24), "Schließen"), "pshSchliessen", "Schließen");
-		object oOwner = Usual.ToObject(K017.A(args, 0));
+		oDCfixCaption = Dialoghilfe.Benannt(new VO.FixedText(this, 100, Dialoghilfe.Punkt(8, 8), Dialoghilfe.Groesse(400, 20), "Schlagwörter"), "fixCaption");
+		oDCfixBeschreibung = Dialoghilfe.Benannt(new VO.FixedText(this, 101, Dialoghilfe.Punkt(8, 30), Dialoghilfe.Groesse(400, 20), "Schlagwörter des Mediums"), "fixBeschreibung");
+		oDC_sleSWort = Dialoghilfe.Benannt(new ps_biblio_library.sleSWort(this, 102, Dialoghilfe.Punkt(8, 58), Dialoghilfe.Groesse(300, 22)), "sleSWort", "Schlagwort");
+		oCCpshHinzufuegen = Dialoghilfe.Knopf(this, 103, 316, 58, "pshHinzufuegen", "Hinzufügen");
+		oDCbrwSWort = Dialoghilfe.Benannt(new ps_biblio_library.psBBrowser_SWORT(this, 104, Dialoghilfe.Punkt(8, 90), Dialoghilfe.Groesse(300, 200)), "brwSWort");
+		oCCpshLoeschen = Dialoghilfe.Knopf(this, 105, 316, 90, "pshLoeschen", "Löschen");
+		oCCpshSchliessen = Dialoghilfe.Knopf(this, 106, 316, 266, "pshSchliessen", "Schließen");
+		object oOwner = Usual.ToObject(Dialoghilfe.Argument(args, 0));
 		Usual oServer = oOwner != null && IsAccess(oOwner, "Server") ? IVarGet(oOwner, "Server") : Usual._NIL;
 		if (IsObject(oServer))
 		{
@@ -421,9 +389,9 @@ namespace ps_biblio_library
 		public psBBrowser oDCdbbCity;
 
 		[ClipperCallingConvention(new string[] { "oOwner" })]
-		public dlgSWort_Choice(params Usual[] args) : base(K017.A(args, 0), "dlgSWort_Choice", false)
+		public dlgSWort_Choice(params Usual[] args) : base(Dialoghilfe.Argument(args, 0), "dlgSWort_Choice", false)
 		{
-			oDCdbbCity = K017.Ctl(new psBBrowser(this, 100, K017.P(0, 0), K017.D(300, 160)), "dbbCity");
+			oDCdbbCity = Dialoghilfe.Benannt(new psBBrowser(this, 100, Dialoghilfe.Punkt(0, 0), Dialoghilfe.Groesse(300, 160)), "dbbCity");
 		}
 	}
 }
@@ -432,7 +400,7 @@ namespace ps_biblio_library
 public class dlgSerie : dlgListView
 {
 	[ClipperCallingConvention(new string[] { "oOwner" })]
-	public dlgSerie(params Usual[] args) : base(K017.A(args, 0), "Serien", new Usual((object)new dbSerie()),
+	public dlgSerie(params Usual[] args) : base(Dialoghilfe.Argument(args, 0), "Serien", new Usual((object)new dbSerie()),
 		new __Array(new Usual[] { new __Array(new Usual[] { "Serie", 40 }) }))
 	{
 	}
@@ -445,10 +413,10 @@ public partial class tabRechnungen
 	[ClipperCallingConvention(new string[] { "oWindow", "iCtlID", "oServer", "uExtra" })]
 	public tabRechnungen(params Usual[] args) : base(args)
 	{
-		oDCbrwRechnungen = K017.Ctl(new ps_biblio_library.psBBrowser_Rechnungen(this, 100, K017.P(8, 8), K017.D(600, 260)), "brwRechnungen");
-		oCCpshNeu = K017.Ctl(new VO.PushButton(this, 101, K017.P(8, 276), K017.D(90, 24), "Neu"), "pshNeu", "Neu");
-		oCCpshBearbeiten = K017.Ctl(new VO.PushButton(this, 102, K017.P(106, 276), K017.D(90, 24), "Bearbeiten"), "pshBearbeiten", "Bearbeiten");
-		oCCpshLoeschen = K017.Ctl(new VO.PushButton(this, 103, K017.P(204, 276), K017.D(90, 24), "Löschen"), "pshLoeschen", "Löschen");
+		oDCbrwRechnungen = Dialoghilfe.Benannt(new ps_biblio_library.psBBrowser_Rechnungen(this, 100, Dialoghilfe.Punkt(8, 8), Dialoghilfe.Groesse(600, 260)), "brwRechnungen");
+		oCCpshNeu = Dialoghilfe.Knopf(this, 101, 8, 276, "pshNeu", "Neu");
+		oCCpshBearbeiten = Dialoghilfe.Knopf(this, 102, 106, 276, "pshBearbeiten", "Bearbeiten");
+		oCCpshLoeschen = Dialoghilfe.Knopf(this, 103, 204, 276, "pshLoeschen", "Löschen");
 	}
 }
 
@@ -480,9 +448,9 @@ public class TABABOBASISDATEN : tabWindow
 	[ClipperCallingConvention(new string[] { "oWindow", "iCtlID", "oServer", "uExtra" })]
 	public TABABOBASISDATEN(params Usual[] args) : base(args)
 	{
-		oDCGUELTIGVON = K017.Ctl(new sleSelnovio(this, 100, K017.P(160, 8), K017.D(120, 22)), "GUELTIGVON", "Gültig von");
-		oDCGUELTIGBIS = K017.Ctl(new sleSelnovio(this, 101, K017.P(160, 36), K017.D(120, 22)), "GUELTIGBIS", "Gültig bis");
-		oDCLIEFERANT = K017.Ctl(new cmbSelnovio(this, 102, K017.P(160, 64), K017.D(240, 22)), "LIEFERANT", "Lieferant");
+		oDCGUELTIGVON = Dialoghilfe.Benannt(new sleSelnovio(this, 100, Dialoghilfe.Punkt(160, 8), Dialoghilfe.Groesse(120, 22)), "GUELTIGVON", "Gültig von");
+		oDCGUELTIGBIS = Dialoghilfe.Benannt(new sleSelnovio(this, 101, Dialoghilfe.Punkt(160, 36), Dialoghilfe.Groesse(120, 22)), "GUELTIGBIS", "Gültig bis");
+		oDCLIEFERANT = Dialoghilfe.Benannt(new cmbSelnovio(this, 102, Dialoghilfe.Punkt(160, 64), Dialoghilfe.Groesse(240, 22)), "LIEFERANT", "Lieferant");
 	}
 
 	public virtual __Date GUELTIGVON => Datum(oDCGUELTIGVON);
@@ -498,7 +466,7 @@ public class TABABOBASISDATEN : tabWindow
 	[ClipperCallingConvention(new string[] { })]
 	public virtual Usual refreshLieferant(params Usual[] args)
 	{
-		oDCLIEFERANT.FillUsing(K017.Zeilen("SELECT NAME, LIEFERNR FROM liefer ORDER BY NAME", 2));
+		oDCLIEFERANT.FillUsing(Dialoghilfe.Zeilen("SELECT NAME, LIEFERNR FROM liefer ORDER BY NAME", 2));
 		return Usual._NIL;
 	}
 }
@@ -511,7 +479,7 @@ public class TABABOUMLAUF : tabWindow
 	[ClipperCallingConvention(new string[] { "oWindow", "iCtlID", "oServer", "uExtra" })]
 	public TABABOUMLAUF(params Usual[] args) : base(args)
 	{
-		oDClbUmlauf = K017.Ctl(new VO.ListBox(this, 100, K017.P(8, 8), K017.D(400, 200)), "lbUmlauf");
+		oDClbUmlauf = Dialoghilfe.Benannt(new VO.ListBox(this, 100, Dialoghilfe.Punkt(8, 8), Dialoghilfe.Groesse(400, 200)), "lbUmlauf");
 	}
 
 	[ClipperCallingConvention(new string[] { })]
@@ -521,7 +489,7 @@ public class TABABOUMLAUF : tabWindow
 		Usual uAboID = IsObject(this.Server) ? Send(this.Server, "FIELDGET", new __Symbol("RECID")) : Usual._NIL;
 		if (IsNumeric(uAboID))
 		{
-			__Array aZeilen = K017.Zeilen("SELECT BNUMMER FROM aboumlauf WHERE ABOID=" + NTrim(uAboID) + " ORDER BY REIHENFOLGE", 1);
+			__Array aZeilen = Dialoghilfe.Zeilen("SELECT BNUMMER FROM aboumlauf WHERE ABOID=" + NTrim(uAboID) + " ORDER BY REIHENFOLGE", 1);
 			for (int i = 1; i <= aZeilen.Length; i++)
 			{
 				oDClbUmlauf.AddItem(AsString(((__Array)aZeilen[i - 1])[0]));

@@ -45,12 +45,6 @@ public partial class dlgRFIDInterface
 	[ClipperCallingConvention(new string[] { "oOwner" })]
 	public dlgRFIDInterface(params __Usual[] args) : base(args != null && args.Length > 0 ? args[0] : __Usual._NIL, "dlgRFIDInterface", true)
 	{
-		PushButton Knopf(int nId, int x, int y, string cName, string cText)
-		{
-			var o = new PushButton(this, nId, new Point(x, y), new Dimension(150, 24), cText);
-			o.HyperLabel = new HyperLabel(new __Symbol(cName), cText, "", "");
-			return o;
-		}
 		this.Caption = "RFID-Schnittstelle";
 		oDCGroupBox1 = new GroupBox(this, 100, new Point(8, 8), new Dimension(330, 110), "Nummer schreiben");
 		oCCrdbMedien = new RadioButton(this, 101, new Point(16, 28), new Dimension(100, 20), "Medium");
@@ -60,25 +54,25 @@ public partial class dlgRFIDInterface
 		oDCfixNummer = new FixedText(this, 103, new Point(16, 54), new Dimension(110, 16), "Mediennummer");
 		oDCsleNummer = new sleStandard(this, 104, new Point(130, 52), new Dimension(120, 22));
 		oDCsleNummer.HyperLabel = new HyperLabel(new __Symbol("sleNummer"), "", "", "");
-		oCCpshSchreiben = Knopf(105, 16, 84, "pshSchreiben", "&Schreiben");
+		oCCpshSchreiben = Dialoghilfe.Knopf(this, 105, 16, 84, "pshSchreiben", "&Schreiben", 150);
 		oDCGroupBox2 = new GroupBox(this, 106, new Point(8, 124), new Dimension(330, 60), "Status");
 		oDCFixedText5 = new FixedText(this, 107, new Point(16, 142), new Dimension(60, 16), "Status:");
 		oDCfixStatus = new FixedText(this, 108, new Point(80, 142), new Dimension(250, 16), "");
 		oDCFixedText6 = new FixedText(this, 109, new Point(16, 160), new Dimension(60, 16), "Leser:");
 		oDCfixBeschreibung = new FixedText(this, 110, new Point(80, 160), new Dimension(250, 16), "");
 		oDCbmpRFID = new FixedBitmap(this, 111, new Point(300, 8), new Dimension(32, 32), "");
-		oCCpshWasLiegt = Knopf(112, 350, 8, "pshWasLiegt", "Was liegt?");
-		oCCpshWievielLiegt = Knopf(113, 350, 36, "pshWievielLiegt", "Wie viel liegt?");
-		oCCpshWelcheNummerLiegt = Knopf(114, 350, 64, "pshWelcheNummerLiegt", "Welche Nummer liegt?");
-		oCCpshAuto = Knopf(115, 350, 92, "pshAuto", "Automatik");
-		oCCpshCheckout = Knopf(116, 350, 120, "pshCheckout", "Checkout");
-		oCCpshCheckin = Knopf(117, 350, 148, "pshCheckin", "Checkin");
+		oCCpshWasLiegt = Dialoghilfe.Knopf(this, 112, 350, 8, "pshWasLiegt", "Was liegt?", 150);
+		oCCpshWievielLiegt = Dialoghilfe.Knopf(this, 113, 350, 36, "pshWievielLiegt", "Wie viel liegt?", 150);
+		oCCpshWelcheNummerLiegt = Dialoghilfe.Knopf(this, 114, 350, 64, "pshWelcheNummerLiegt", "Welche Nummer liegt?", 150);
+		oCCpshAuto = Dialoghilfe.Knopf(this, 115, 350, 92, "pshAuto", "Automatik", 150);
+		oCCpshCheckout = Dialoghilfe.Knopf(this, 116, 350, 120, "pshCheckout", "Checkout", 150);
+		oCCpshCheckin = Dialoghilfe.Knopf(this, 117, 350, 148, "pshCheckin", "Checkin", 150);
 		oDCmleCommands = new MultiLineEdit(this, 118, new Point(8, 192), new Dimension(492, 160));
 		oDCmleCommands.HyperLabel = new HyperLabel(new __Symbol("mleCommands"), "", "", "");
 		oDCchkDebugModus = new CheckBox(this, 119, new Point(8, 360), new Dimension(120, 20), "Debug-Modus");
 		oDCchkDebugModus.HyperLabel = new HyperLabel(new __Symbol("chkDebugModus"), "Debug-Modus", "", "");
-		oCCpshClear = Knopf(120, 196, 358, "pshClear", "Leeren");
-		oCCpshSchliessen = Knopf(121, 350, 358, "pshSchliessen", "Schließen");
+		oCCpshClear = Dialoghilfe.Knopf(this, 120, 196, 358, "pshClear", "Leeren", 150);
+		oCCpshSchliessen = Dialoghilfe.Knopf(this, 121, 350, 358, "pshSchliessen", "Schließen", 150);
 		oCCrdbMedien.Pressed = true;
 		oDCsleNummer.Picture = brirevex.Functions.GetGlobal(new __Symbol("MNUMMERFORMAT"));
 

@@ -6,7 +6,7 @@ using static XSharp.RT.Functions;
 public partial class dlgErweitert_vo
 {
 	[XSharp.Internal.ClipperCallingConvention(new string[] { "oWindow", "iCtlID", "oServer", "uExtra" })]
-	public dlgErweitert_vo(params __Usual[] args) : base(K017.A(args, 0), "dlgErweitert_vo")
+	public dlgErweitert_vo(params __Usual[] args) : base(Dialoghilfe.Argument(args, 0), "dlgErweitert_vo")
 	{
 		this.Caption = "Z39.50-Quellen";
 		oDClivServer2 = new livStandard(this, 100, new VO.Point(8, 8), new VO.Dimension(480, 200));
@@ -14,19 +14,12 @@ public partial class dlgErweitert_vo
 		oDClivServer2.AddColumn(new VO.ListViewColumn(30, new VO.HyperLabel(new __Symbol("lvcanbieter"), "Anbieter")));
 		oDClivServer2.AddColumn(new VO.ListViewColumn(8, new VO.HyperLabel(new __Symbol("lvcpriority"), "Priorität")));
 		oDClivServer2.AddColumn(new VO.ListViewColumn(10, new VO.HyperLabel(new __Symbol("lvccountrycode"), "Ländercode")));
-		oCCpshAdd = Knopf(101, 8, "pshAdd", "Hinzufügen");
-		oCCpshChange = Knopf(102, 108, "pshChange", "Ändern");
-		oCCpshDelete = Knopf(103, 208, "pshDelete", "Löschen");
-		oCCpshWerkseinstellung = Knopf(104, 308, "pshWerkseinstellung", "Werkseinstellung");
-		oCCpshOK = Knopf(105, 408, "pshOK", "OK");
-		oCCpshAbbrechen = Knopf(106, 508, "pshAbbrechen", "Abbrechen");
-	}
-
-	private VO.PushButton Knopf(int id, int x, string name, string caption)
-	{
-		var o = new VO.PushButton(this, id, new VO.Point(x, 216), new VO.Dimension(96, 24), caption);
-		o.HyperLabel = new VO.HyperLabel(new __Symbol(name), caption, "", "");
-		return o;
+		oCCpshAdd = Dialoghilfe.Knopf(this, 101, 8, 216, "pshAdd", "Hinzufügen", 96);
+		oCCpshChange = Dialoghilfe.Knopf(this, 102, 108, 216, "pshChange", "Ändern", 96);
+		oCCpshDelete = Dialoghilfe.Knopf(this, 103, 208, 216, "pshDelete", "Löschen", 96);
+		oCCpshWerkseinstellung = Dialoghilfe.Knopf(this, 104, 308, 216, "pshWerkseinstellung", "Werkseinstellung", 96);
+		oCCpshOK = Dialoghilfe.Knopf(this, 105, 408, 216, "pshOK", "OK", 96);
+		oCCpshAbbrechen = Dialoghilfe.Knopf(this, 106, 508, 216, "pshAbbrechen", "Abbrechen", 96);
 	}
 
 }
@@ -62,7 +55,7 @@ public partial class dlgErweitert
 public partial class dtaZ3950_Edit_vo
 {
 	[XSharp.Internal.ClipperCallingConvention(new string[] { "oWindow", "iCtlID", "oServer", "uExtra" })]
-	public dtaZ3950_Edit_vo(params __Usual[] args) : base(K017.A(args, 0), "dtaZ3950_Edit_vo")
+	public dtaZ3950_Edit_vo(params __Usual[] args) : base(Dialoghilfe.Argument(args, 0), "dtaZ3950_Edit_vo")
 	{
 		this.Caption = "Z39.50-Quelle";
 		string[] aFelder = { "Provider", "Address", "Username", "Passwort", "ISBNPrefix", "ORDER" };
@@ -81,7 +74,7 @@ public partial class dtaZ3950_Edit_vo
 		oCCpshAbbrechen.HyperLabel = new VO.HyperLabel(new __Symbol("pshAbbrechen"), "Abbrechen", "", "");
 		oDCfixBeschreibung = new VO.FixedText(this, 109, new VO.Point(8, 240), new VO.Dimension(420, 60), "");
 		oDCfixBeschreibung.HyperLabel = new VO.HyperLabel(new __Symbol("fixBeschreibung"), "", "", "");
-		if (!IsNil(K017.A(args, 2))) this.Use(K017.A(args, 2));
+		if (!IsNil(Dialoghilfe.Argument(args, 2))) this.Use(Dialoghilfe.Argument(args, 2));
 		this.PostInit(args);
 	}
 }

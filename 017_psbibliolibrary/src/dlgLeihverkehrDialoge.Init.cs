@@ -34,13 +34,13 @@ public partial class dlgMultiMatch
 	[ClipperCallingConvention(new string[] { "oOwner", "aFunde" })]
 	public dlgMultiMatch(params Usual[] args) : base()
 	{
-		this.oParent = __Usual.ToObject(Dlg.Arg(args, 0));
+		this.oParent = __Usual.ToObject(Dialoghilfe.Argument(args, 0));
 		this.Caption = "Mehrere Treffer";
 		oDClstFoundMedien = new ListBox(this, 500, new Point(8, 8), new Dimension(520, 220));
 		oDClstFoundMedien.HyperLabel = new HyperLabel(new __Symbol("lstFoundMedien"), "", "", "");
-		oCCpshOK = Dlg.Knopf(this, 501, 340, 236, "pshOK", "OK");
-		oCCpshAbbrechen = Dlg.Knopf(this, 502, 440, 236, "pshAbbrechen", "Abbrechen");
-		__Array aFunde = Dlg.Arg(args, 1).IsArray ? (__Array)Dlg.Arg(args, 1) : new __Array();
+		oCCpshOK = Dialoghilfe.Knopf(this, 501, 340, 236, "pshOK", "OK");
+		oCCpshAbbrechen = Dialoghilfe.Knopf(this, 502, 440, 236, "pshAbbrechen", "Abbrechen");
+		__Array aFunde = Dialoghilfe.Argument(args, 1).IsArray ? (__Array)Dialoghilfe.Argument(args, 1) : new __Array();
 		foreach (Usual aZeile in aFunde)
 		{
 			oDClstFoundMedien.AddItem(((__Array)aZeile)[0]);
@@ -51,20 +51,20 @@ public partial class dlgMultiMatch
 		}
 		_nErgebnis = -1;
 		this.Size = new Dimension(540, 270);
-		this.PostInit(Dlg.Arg(args, 0));
+		this.PostInit(Dialoghilfe.Argument(args, 0));
 	}
 }
 
 public partial class dlgNLeihverkehrMessage_vo
 {
 	[ClipperCallingConvention(new string[] { "oOwner" })]
-	public dlgNLeihverkehrMessage_vo(params Usual[] args) : base(Dlg.Arg(args, 0), "dlgNLeihverkehrMessage", true)
+	public dlgNLeihverkehrMessage_vo(params Usual[] args) : base(Dialoghilfe.Argument(args, 0), "dlgNLeihverkehrMessage", true)
 	{
 		this.Caption = "Meldungen";
 		oDCFixedText1 = new FixedText(this, 510, new Point(8, 8), new Dimension(400, 16), "Meldungen der Verbuchung:");
 		_oDCmleText = new MultiLineEdit(this, 511, new Point(8, 28), new Dimension(400, 200));
 		_oDCmleText.HyperLabel = new HyperLabel(new __Symbol("mleText"), "", "", "");
-		oCCpshOK = Dlg.Knopf(this, 512, 320, 236, "pshOK", "OK");
+		oCCpshOK = Dialoghilfe.Knopf(this, 512, 320, 236, "pshOK", "OK");
 		this.Size = new Dimension(420, 270);
 	}
 
@@ -80,7 +80,7 @@ public partial class dlgVormerkung_vo
 {
 	/// <summary>Datum einer Vormerkung für einen späteren Zeitpunkt; uExtra ist das früheste Datum (Rückgabefrist).</summary>
 	[ClipperCallingConvention(new string[] { "oOwner", "uExtra" })]
-	public dlgVormerkung_vo(params Usual[] args) : base(Dlg.Arg(args, 0), "dlgVormerkung", true)
+	public dlgVormerkung_vo(params Usual[] args) : base(Dialoghilfe.Argument(args, 0), "dlgVormerkung", true)
 	{
 		this.Caption = "Vormerkung";
 		oDCfixWhiteSpace = new FixedText(this, 520, new Point(0, 0), new Dimension(400, 40), "");
@@ -93,12 +93,12 @@ public partial class dlgVormerkung_vo
 		oDCsleDatum = new DateTimePicker(this, 526, new Point(230, 84), new Dimension(120, 22));
 		oDCsleDatum.HyperLabel = new HyperLabel(new __Symbol("sleDatum"), "", "", "");
 		oDCtxtKonto = new FixedText(this, 527, new Point(230, 110), new Dimension(150, 16), "");
-		oCCpshOK = Dlg.Knopf(this, 528, 200, 252, "pshOK", "OK");
-		oCCpshAbbrechen = Dlg.Knopf(this, 529, 300, 252, "pshAbbrechen", "Abbrechen");
+		oCCpshOK = Dialoghilfe.Knopf(this, 528, 200, 252, "pshOK", "OK");
+		oCCpshAbbrechen = Dialoghilfe.Knopf(this, 529, 300, 252, "pshAbbrechen", "Abbrechen");
 		oDCsleDatum.SelectedDate = Today() + 1;
 		dVormerkDatum = Today() + 1;
 		this.Size = new Dimension(400, 290);
-		this.PostInit(Dlg.Arg(args, 0), Dlg.Arg(args, 1));
+		this.PostInit(Dialoghilfe.Argument(args, 0), Dialoghilfe.Argument(args, 1));
 		if (!dEarliestDate.IsEmpty && dEarliestDate > Today())
 		{
 			dVormerkDatum = dEarliestDate;
@@ -112,8 +112,8 @@ public partial class dlgKonto
 	[ClipperCallingConvention(new string[] { "oOwner", "cBNummer" })]
 	public dlgKonto(params Usual[] args) : base()
 	{
-		this.oParent = __Usual.ToObject(Dlg.Arg(args, 0));
-		cBNummer = AllTrim(AsString(Dlg.Arg(args, 1)));
+		this.oParent = __Usual.ToObject(Dialoghilfe.Argument(args, 0));
+		cBNummer = AllTrim(AsString(Dialoghilfe.Argument(args, 1)));
 		oRecordset = (psAdoRecordSet)__Usual.ToObject(getRecordset("SELECT * FROM benutzer WHERE BNUMMER='" + cBNummer.Replace("'", "''") + "'"));
 		oGebuehrenServer = new dbGebuehren();
 
@@ -133,16 +133,16 @@ public partial class dlgKonto
 		oDCtxtWaehrung2 = new FixedText(this, 541, new Point(224, 104), new Dimension(40, 16), AsString(brirevex.Functions.GetGlobal(m._waehrung)));
 		oDCchkJahresgebuehr = new CheckBox(this, 542, new Point(16, 134), new Dimension(240, 18), "Jahresgebühr");
 		oDCchkJahresgebuehr.HyperLabel = new HyperLabel(new __Symbol("chkJahresgebuehr"), "Jahresgebühr", "", "");
-		oCCpshProtokoll = Dlg.Knopf(this, 543, 8, 184, "pshProtokoll", "Protokoll");
-		oCCpshOK = Dlg.Knopf(this, 544, 180, 184, "pshOK", "OK");
-		oCCpshAbbrechen = Dlg.Knopf(this, 545, 280, 184, "pshAbbrechen", "Abbrechen");
+		oCCpshProtokoll = Dialoghilfe.Knopf(this, 543, 8, 184, "pshProtokoll", "Protokoll");
+		oCCpshOK = Dialoghilfe.Knopf(this, 544, 180, 184, "pshOK", "OK");
+		oCCpshAbbrechen = Dialoghilfe.Knopf(this, 545, 280, 184, "pshAbbrechen", "Abbrechen");
 		if (oRecordset.RecordCount > 0)
 		{
 			oDCfixBenutzer.CurrentText = AllTrim(AsString(oRecordset.FieldGet(m._vorname))) + " " + AllTrim(AsString(oRecordset.FieldGet(m._nachname))) + " (" + cBNummer + ")";
 			oDCfixKontostand.CurrentText = toSQLDecimalString(oRecordset.FieldGet(m._konto));
 		}
 		this.Size = new Dimension(380, 220);
-		this.PostInit(Dlg.Arg(args, 0), Dlg.Arg(args, 1));
+		this.PostInit(Dialoghilfe.Argument(args, 0), Dialoghilfe.Argument(args, 1));
 	}
 }
 
@@ -152,8 +152,8 @@ public partial class dlgGebuehrenProtokoll
 	[ClipperCallingConvention(new string[] { "oOwner", "cBNummer" })]
 	public dlgGebuehrenProtokoll(params Usual[] args) : base()
 	{
-		this.oParent = __Usual.ToObject(Dlg.Arg(args, 0));
-		cBNummer = AllTrim(AsString(Dlg.Arg(args, 1)));
+		this.oParent = __Usual.ToObject(Dialoghilfe.Argument(args, 0));
+		cBNummer = AllTrim(AsString(Dialoghilfe.Argument(args, 1)));
 		this.Caption = "Gebührenprotokoll " + cBNummer;
 		oDCFixedText1 = new FixedText(this, 550, new Point(8, 8), new Dimension(500, 16), "Gebühren und Zahlungen:");
 		oDClivGebuehren = new ListView(this, 551, new Point(8, 28), new Dimension(560, 260));
@@ -163,9 +163,9 @@ public partial class dlgGebuehrenProtokoll
 		{
 			oDClivGebuehren.AddColumn(new Usual((object)new ListViewColumn(12, new Usual((object)new HyperLabel(new __Symbol(aSpalten[i, 0]), aSpalten[i, 1])))));
 		}
-		oCCpshDelete = Dlg.Knopf(this, 552, 8, 296, "pshDelete", "Löschen");
-		oCCpshDetails = Dlg.Knopf(this, 553, 108, 296, "pshDetails", "Details");
-		oCCpshOK = Dlg.Knopf(this, 554, 468, 296, "pshOK", "OK");
+		oCCpshDelete = Dialoghilfe.Knopf(this, 552, 8, 296, "pshDelete", "Löschen");
+		oCCpshDetails = Dialoghilfe.Knopf(this, 553, 108, 296, "pshDetails", "Details");
+		oCCpshOK = Dialoghilfe.Knopf(this, 554, 468, 296, "pshOK", "OK");
 		oGebuehrenServer = new dbGebuehren();
 		Xs2Ado.AdoRecordSet oRS = dbAusleih.Abfrage("SELECT RECID, DATUM, VORGANG, GEBUEHR, KONTONEU, MNUMMER, KOMMENTAR FROM gebuehren WHERE BNUMMER=? ORDER BY DATUM DESC, RECID DESC", cBNummer);
 		while (!oRS.EOF)
@@ -183,7 +183,7 @@ public partial class dlgGebuehrenProtokoll
 		}
 		oRS.Close();
 		this.Size = new Dimension(580, 330);
-		this.PostInit(Dlg.Arg(args, 0), Dlg.Arg(args, 1));
+		this.PostInit(Dialoghilfe.Argument(args, 0), Dialoghilfe.Argument(args, 1));
 	}
 
 	// Vorgang der GEBUEHREN: 1 Leihgebühr, 3 Vormerkgebühr, 4 Verlängerung, 5 Einzahlung, 6 Belastung, 7 Verzugsgebühr, 11 Jahresgebühr
@@ -210,7 +210,7 @@ namespace galmeto.biblio
 		[ClipperCallingConvention(new string[] { "oOwner" })]
 		public dlgKalender(params Usual[] args) : base()
 		{
-			this.oParent = __Usual.ToObject(Dlg.Arg(args, 0));
+			this.oParent = __Usual.ToObject(Dialoghilfe.Argument(args, 0));
 			this.Caption = "Kalender";
 			oDCfixHeadline = new FixedText(this, 560, new Point(8, 4), new Dimension(300, 16), "");
 			oDCfixBeschreibung = new FixedText(this, 561, new Point(8, 22), new Dimension(300, 32), "");
@@ -219,11 +219,11 @@ namespace galmeto.biblio
 			oDCSingleLineEdit1.HyperLabel = new HyperLabel(new __Symbol("SingleLineEdit1"), "", "", "");
 			oDCSingleLineEdit1.CurrentText = DToC(Today());
 			oDCCalendarControl = new CalendarControl(this, 567, new Point(8, 130), new Dimension(210, 180));
-			oCCpshUebernehmen = Dlg.Knopf(this, 564, 200, 58, "pshUebernehmen", "Übernehmen");
-			oCCpshSchliessen = Dlg.Knopf(this, 565, 120, 90, "pshSchliessen", "OK");
-			oCCpshAbbrechen = Dlg.Knopf(this, 566, 220, 90, "pshAbbrechen", "Abbrechen");
+			oCCpshUebernehmen = Dialoghilfe.Knopf(this, 564, 200, 58, "pshUebernehmen", "Übernehmen");
+			oCCpshSchliessen = Dialoghilfe.Knopf(this, 565, 120, 90, "pshSchliessen", "OK");
+			oCCpshAbbrechen = Dialoghilfe.Knopf(this, 566, 220, 90, "pshAbbrechen", "Abbrechen");
 			this.Size = new Dimension(320, 130);
-			this.PostInit(Dlg.Arg(args, 0));
+			this.PostInit(Dialoghilfe.Argument(args, 0));
 		}
 	}
 
@@ -243,7 +243,7 @@ namespace galmeto.biblio
 		[ClipperCallingConvention(new string[] { "oOwner" })]
 		public dlgBenutzerSuchen(params Usual[] args) : base()
 		{
-			this.oParent = __Usual.ToObject(Dlg.Arg(args, 0));
+			this.oParent = __Usual.ToObject(Dialoghilfe.Argument(args, 0));
 			this.Caption = "Benutzer suchen";
 			oDCfixCaption = new FixedText(this, 570, new Point(8, 4), new Dimension(320, 16), "Benutzer suchen");
 			oDCfixBeschreibung = new FixedText(this, 571, new Point(8, 22), new Dimension(320, 16), "Ausweisnummer scannen oder Nachnamen eingeben.");
@@ -251,12 +251,12 @@ namespace galmeto.biblio
 			oDCsleBNummer = new sleEndeNachPictureVoll(this, 573, new Point(130, 48), new Dimension(120, 20));
 			oDCsleBNummer.HyperLabel = new HyperLabel(new __Symbol("sleBNummer"), "", "", "");
 			oDCtxt2 = new FixedText(this, 574, new Point(8, 74), new Dimension(320, 16), "");
-			oCCpshOK = Dlg.Knopf(this, 575, 130, 100, "pshOK", "OK");
-			oCCpshAbbrechen = Dlg.Knopf(this, 576, 230, 100, "pshAbbrechen", "Abbrechen");
+			oCCpshOK = Dialoghilfe.Knopf(this, 575, 130, 100, "pshOK", "OK");
+			oCCpshAbbrechen = Dialoghilfe.Knopf(this, 576, 230, 100, "pshAbbrechen", "Abbrechen");
 			oBenutzerServer = new dbBenutzer();
 			_result = "";
 			this.Size = new Dimension(340, 140);
-			this.PostInit(Dlg.Arg(args, 0));
+			this.PostInit(Dialoghilfe.Argument(args, 0));
 		}
 	}
 }
@@ -269,13 +269,13 @@ namespace ps_biblio_library
 		[ClipperCallingConvention(new string[] { "oOwner" })]
 		public dlgSperren(params Usual[] args) : base()
 		{
-			this.oParent = __Usual.ToObject(Dlg.Arg(args, 0));
+			this.oParent = __Usual.ToObject(Dialoghilfe.Argument(args, 0));
 			this.Caption = "Benutzer sperren";
 			oDCfixBeschreibung = new FixedText(this, 580, new Point(8, 4), new Dimension(360, 16), "Ausweisnummer scannen oder Nachnamen eingeben.");
 			oDCtxt1 = new FixedText(this, 581, new Point(8, 30), new Dimension(120, 16), "B.-Nr./Nachname:");
 			oDCsleBNummer = new SLEBNUMMER(this, 582, new Point(130, 28), new Dimension(120, 20));
 			oDCsleBNummer.HyperLabel = new HyperLabel(new __Symbol("sleBNummer"), "", "", "");
-			oCCpshBOk = Dlg.Knopf(this, 583, 260, 28, "pshBOk", "OK");
+			oCCpshBOk = Dialoghilfe.Knopf(this, 583, 260, 28, "pshBOk", "OK");
 			oDCfrm1 = new GroupBox(this, 584, new Point(8, 56), new Dimension(360, 130), "Benutzer");
 			oDCtxtBnummer = new FixedText(this, 585, new Point(16, 74), new Dimension(80, 16), "B.-Nr.:");
 			oDCfixBNummer = new FixedText(this, 586, new Point(100, 74), new Dimension(200, 16), "");
@@ -290,27 +290,14 @@ namespace ps_biblio_library
 			oDCtxt13 = new FixedText(this, 592, new Point(164, 134), new Dimension(20, 16), "");
 			oDCsleSperrdatum = new sleSelnovio(this, 593, new Point(190, 132), new Dimension(100, 20));
 			oDCsleSperrdatum.HyperLabel = new HyperLabel(new __Symbol("sleSperrdatum"), "", "", "");
-			oCCpshSperren = Dlg.Knopf(this, 594, 8, 196, "pshSperren", "Sperren");
-			oCCpshAufheben = Dlg.Knopf(this, 595, 98, 196, "pshAufheben", "Aufheben");
-			oCCpshAendern = Dlg.Knopf(this, 596, 188, 196, "pshAendern", "Ändern");
-			oCCpshAbbrechen = Dlg.Knopf(this, 597, 278, 196, "pshAbbrechen", "Schließen");
+			oCCpshSperren = Dialoghilfe.Knopf(this, 594, 8, 196, "pshSperren", "Sperren");
+			oCCpshAufheben = Dialoghilfe.Knopf(this, 595, 98, 196, "pshAufheben", "Aufheben");
+			oCCpshAendern = Dialoghilfe.Knopf(this, 596, 188, 196, "pshAendern", "Ändern");
+			oCCpshAbbrechen = Dialoghilfe.Knopf(this, 597, 278, 196, "pshAbbrechen", "Schließen");
 			this.Size = new Dimension(380, 230);
-			this.PostInit(Dlg.Arg(args, 0));
+			this.PostInit(Dialoghilfe.Argument(args, 0));
 			EnableSuche();
 		}
-	}
-}
-
-/// <summary>Helfer der Dialog-Inits: Argument i oder NIL; ein Knopf, der die Methode cName seines Fensters aufruft.</summary>
-internal static class Dlg
-{
-	internal static Usual Arg(Usual[] args, int i) => args != null && args.Length > i ? args[i] : Usual._NIL;
-
-	internal static PushButton Knopf(Window oOwner, int nId, int x, int y, string cName, string cText)
-	{
-		var oKnopf = new PushButton(oOwner, nId, new Point(x, y), new Dimension(90, 24), cText);
-		oKnopf.HyperLabel = new HyperLabel(new __Symbol(cName), cText, "", "");
-		return oKnopf;
 	}
 }
 

@@ -25,11 +25,11 @@ public partial class dlgMemofield_vo
 public partial class dlgMemoField
 {
 	[XSharp.Internal.ClipperCallingConvention(new string[] { "oOwner", "cText", "cUeberschrift", "cCaption" })]
-	public dlgMemoField(params __Usual[] args) : base(K017.A(args, 0), "dlgMemoField", false)
+	public dlgMemoField(params __Usual[] args) : base(Dialoghilfe.Argument(args, 0), "dlgMemoField", false)
 	{
-		__Usual cUeberschrift = K017.A(args, 2);
-		__Usual cCaption = K017.A(args, 3);
-		oDCmleText.CurrentText = K017.A(args, 1).IsString ? K017.A(args, 1) : (__Usual)"";
+		__Usual cUeberschrift = Dialoghilfe.Argument(args, 2);
+		__Usual cCaption = Dialoghilfe.Argument(args, 3);
+		oDCmleText.CurrentText = Dialoghilfe.Argument(args, 1).IsString ? Dialoghilfe.Argument(args, 1) : (__Usual)"";
 		oDCfixFehlerText.CurrentText = cUeberschrift.IsString ? cUeberschrift : (__Usual)"Es ist ein Fehler aufgetreten:";
 		this.Caption = cCaption.IsString ? (string)cCaption : "Fehlermeldung";
 	}

@@ -52,7 +52,7 @@ public partial class dlgNLeihverkehr
 	protected int nQuittungAnzahlTitel;
 
 	[ClipperCallingConvention(new string[] { "oOwner" })]
-	public dlgNLeihverkehr(params Usual[] args) : base(Arg(args, 0), true, true)
+	public dlgNLeihverkehr(params Usual[] args) : base(Dialoghilfe.Argument(args, 0), true, true)
 	{
 		_nLeihModus = 1;
 		_nEingabeModus = 1;
@@ -91,7 +91,7 @@ public partial class dlgNLeihverkehr
 			logWrite("dlgNLeihverkehr: RFID ist nicht lizenziert, der Leihverkehr läuft ohne RFID.");
 			brirevex.Functions.AddGlobal(m._userfid, false);
 		}
-		if ((bool)brirevex.Functions.GetGlobal(m._userfid) && brirevex.Functions.GetGlobal(m._lizenzart) == (Usual)"7" && !IsInstanceOf(__Usual.ToObject(Arg(args, 0)), "dlgWerhat"))
+		if ((bool)brirevex.Functions.GetGlobal(m._userfid) && brirevex.Functions.GetGlobal(m._lizenzart) == (Usual)"7" && !IsInstanceOf(__Usual.ToObject(Dialoghilfe.Argument(args, 0)), "dlgWerhat"))
 		{
 			oRFIDInfoPane = new panRFIDInfo(this);
 			ListViewInitRFID();
@@ -100,10 +100,8 @@ public partial class dlgNLeihverkehr
 		}
 
 		this.Size = new VO.Dimension(900, 600);
-		this.PostInit(Arg(args, 0));
+		this.PostInit(Dialoghilfe.Argument(args, 0));
 	}
-
-	private static Usual Arg(Usual[] args, int i) => args != null && args.Length > i ? args[i] : Usual._NIL;
 
 	// Quittungsvorlagen (DIR_DRUCKVORLAGEN\Quittungen\...): Einstellung QUITTUNGSVORLAGE_<Art>, sonst Quittung_<Art>.lst
 	private static unsafe void QuittungsVorlagen()
@@ -247,7 +245,7 @@ public partial class dlgNLeihverkehr
 	[ClipperCallingConvention(new string[] { "nMCode" })]
 	public virtual Usual CountCode(params Usual[] args)
 	{
-		int nMCode = (int)Arg(args, 0);
+		int nMCode = (int)Dialoghilfe.Argument(args, 0);
 		string cBNum = AllTrim(string.IsNullOrEmpty(cBNummer) ? _cAktuellerAusleiherNummer : cBNummer);
 		Xs2Ado.AdoRecordSet oRS = dbAusleih.Abfrage("SELECT COUNT(*) AS ANZAHL FROM ausleih a JOIN medien m ON a.MNUM=m.MNUMMER WHERE a.BNUM=? AND m.MCODE=? AND (a.ASTATUS=1 OR a.ASTATUS=3)", cBNum, nMCode);
 		int nAnzahl = oRS.EOF ? 0 : (int)oRS.FieldGet("ANZAHL");
@@ -259,7 +257,7 @@ public partial class dlgNLeihverkehr
 	[ClipperCallingConvention(new string[] { "cBNummer" })]
 	public virtual Usual getKontostand(params Usual[] args)
 	{
-		Xs2Ado.AdoRecordSet oRS = dbAusleih.Abfrage("SELECT KONTO FROM benutzer WHERE BNUMMER=?", AllTrim(AsString(Arg(args, 0))));
+		Xs2Ado.AdoRecordSet oRS = dbAusleih.Abfrage("SELECT KONTO FROM benutzer WHERE BNUMMER=?", AllTrim(AsString(Dialoghilfe.Argument(args, 0))));
 		double nKonto = oRS.EOF || IsNil(oRS.FieldGet("KONTO")) ? 0.0 : (double)oRS.FieldGet("KONTO");
 		oRS.Close();
 		return new __Float(nKonto, 10, 2);
@@ -328,7 +326,7 @@ public partial class dlgNLeihverkehr
 		oGebuehrenServer.AddGebuehrRecord(cBNum, cMNum, 7, nGeb, nKonto, AllTrim(Str(nTage)) + " Tage überfällig");
 		string cText = "Verzugsgebühr " + AllTrim(Str(nGeb, 10, 2)) + " " + AsString(brirevex.Functions.GetGlobal(m._waehrung)) + " (" + AllTrim(Str(nTage)) + " Tage überfällig)";
 		logWrite(cText + ": " + cMNum + " / " + cBNum);
-		if (!(bool)(IsLogic(Arg(args, 0)) && (bool)Arg(args, 0)) && _oDetailPane != null)
+		if (!(bool)(IsLogic(Dialoghilfe.Argument(args, 0)) && (bool)Dialoghilfe.Argument(args, 0)) && _oDetailPane != null)
 		{
 			_oDetailPane.setNeuerKontoStand(nKonto);
 			zeigeRoteMessage(cText, 5);
@@ -388,7 +386,7 @@ public partial class dlgNLeihverkehr
 	[ClipperCallingConvention(new string[] { "cText" })]
 	public virtual Usual ZeigeGrueneMessage(params Usual[] args)
 	{
-		Usual cText = Arg(args, 0);
+		Usual cText = Dialoghilfe.Argument(args, 0);
 		if (!IsInstanceOf(__Usual.ToObject(Owner), "winshell"))
 		{
 			logWrite(AsString(cText));
@@ -457,9 +455,9 @@ public partial class dlgNLeihverkehr
 	[ClipperCallingConvention(new string[] { "nTyp", "cNummer", "oRecordSet" })]
 	public virtual Usual AddItemToRFIDListView(params Usual[] args)
 	{
-		int nTyp = (int)Arg(args, 0);
-		string cNummer = AllTrim(AsString(Arg(args, 1)));
-		psAdoRecordSet oRS = __Usual.ToObject(Arg(args, 2)) as psAdoRecordSet;
+		int nTyp = (int)Dialoghilfe.Argument(args, 0);
+		string cNummer = AllTrim(AsString(Dialoghilfe.Argument(args, 1)));
+		psAdoRecordSet oRS = __Usual.ToObject(Dialoghilfe.Argument(args, 2)) as psAdoRecordSet;
 		var oLVI = new VO.ListViewItem();
 		int nState;
 		string cStatus;

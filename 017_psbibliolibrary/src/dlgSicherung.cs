@@ -11,7 +11,7 @@ public partial class dlgBackup_vo
 {
 	/// <summary>dlgBackup_vo{oParent, uExtra}: the progress of zipping (FabZip control) and of copying to the target drive.</summary>
 	[XSharp.Internal.ClipperCallingConvention(new string[] { "oParent", "uExtra" })]
-	public dlgBackup_vo(params __Usual[] args) : base(K017.A(args, 0), "dlgBackup_vo", true)
+	public dlgBackup_vo(params __Usual[] args) : base(Dialoghilfe.Argument(args, 0), "dlgBackup_vo", true)
 	{
 		oDCWork = new FixedText(this, 100, new Point(8, 8), new Dimension(320, 20), "");
 		oDCWork.HyperLabel = new HyperLabel(new __Symbol("Work"), "", "", "");
@@ -24,7 +24,7 @@ public partial class dlgBackup_vo
 		oDCfabZipCtrl = new FabZip.FabZipFileCtrl(this, 104, new Point(8, 80), new Dimension(200, 20), "");
 		oDCfabZipCtrl.HyperLabel = new HyperLabel(new __Symbol("fabZipCtrl"), "", "", "");
 		this.Caption = "Datensicherung";
-		this.PostInit(K017.A(args, 0), K017.A(args, 1));
+		this.PostInit(Dialoghilfe.Argument(args, 0), Dialoghilfe.Argument(args, 1));
 	}
 
 }
@@ -33,7 +33,7 @@ public partial class dlgRestore_vo
 {
 	/// <summary>dlgRestore_vo{oParent, cWildCard}: extracts an archive matching Drive+cWildCard into Target (PostInit: _DIR_TEMP).</summary>
 	[XSharp.Internal.ClipperCallingConvention(new string[] { "oParent", "uExtra" })]
-	public dlgRestore_vo(params __Usual[] args) : base(K017.A(args, 0), "dlgRestore_vo", true)
+	public dlgRestore_vo(params __Usual[] args) : base(Dialoghilfe.Argument(args, 0), "dlgRestore_vo", true)
 	{
 		oDCWork = new FixedText(this, 100, new Point(8, 8), new Dimension(320, 20), "");
 		oDCWork.HyperLabel = new HyperLabel(new __Symbol("Work"), "", "", "");
@@ -46,7 +46,7 @@ public partial class dlgRestore_vo
 		oDCFabZIPCtrl = new FabZip.FabZipFileCtrl(this, 104, new Point(8, 80), new Dimension(200, 20), "");
 		oDCFabZIPCtrl.HyperLabel = new HyperLabel(new __Symbol("FabZIPCtrl"), "", "", "");
 		this.Caption = "Datenwiederherstellung";
-		this.PostInit(K017.A(args, 0), IsString(K017.A(args, 1)) ? K017.A(args, 1) : (__Usual)"SHERLOCK*.zip");
+		this.PostInit(Dialoghilfe.Argument(args, 0), IsString(Dialoghilfe.Argument(args, 1)) ? Dialoghilfe.Argument(args, 1) : (__Usual)"SHERLOCK*.zip");
 	}
 
 }

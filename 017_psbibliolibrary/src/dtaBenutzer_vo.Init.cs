@@ -22,7 +22,7 @@ public class dtaBenutzer_vo : ps_biblio_library.dtaGeneral
 	[ClipperCallingConvention(new string[] { "oWindow", "iCtlID", "oServer", "uExtra" })]
 	public dtaBenutzer_vo(params Usual[] args) : base(args)
 	{
-		oDCtabControl = K017.Ctl(new VO.TabControl(this, 2000, K017.P(8, 40), K017.D(760, 480)), "tabControl");
+		oDCtabControl = Dialoghilfe.Benannt(new VO.TabControl(this, 2000, Dialoghilfe.Punkt(8, 40), Dialoghilfe.Groesse(760, 480)), "tabControl");
 		oTPTABCONTROL1_PAGE1 = new tabBenutzerBasis(this, 2010, __Usual._NIL, __Usual._NIL);
 		oTPTABCONTROL1_PAGE3 = new tabBenutzerKontakt(this, 2011, __Usual._NIL, __Usual._NIL);
 		oTPTABCONTROL1_PAGE4 = new tabBenutzerAusleihen(this, 2012, __Usual._NIL, __Usual._NIL);
@@ -33,11 +33,11 @@ public class dtaBenutzer_vo : ps_biblio_library.dtaGeneral
 		oDCtabControl.AppendTab(new __Symbol("TABCONTROL1_PAGE4"), "Ausleihen", new Usual((object)oTPTABCONTROL1_PAGE4), 0);
 		oDCtabControl.AppendTab(new __Symbol("TABCONTROL1_PAGE5"), "Historie", new Usual((object)oTPTABCONTROL1_PAGE5), 0);
 		oDCtabControl.AppendTab(new __Symbol("TABINTERNEBEMERKUNGENBENUTZER_VO"), "Interne Bemerkungen", new Usual((object)oTPTABINTERNEBEMERKUNGENBENUTZER_VO), 0);
-		oCCpshBearbeiten = K017.Ctl(new VO.PushButton(this, 2001, K017.P(8, 528), K017.D(100, 26), "&Bearbeiten"), "pshBearbeiten", "&Bearbeiten");
-		oCCpshAbbrechen = K017.Ctl(new VO.PushButton(this, 2002, K017.P(116, 528), K017.D(100, 26), "&Abbrechen"), "pshAbbrechen", "&Abbrechen");
-		oCCpshNeu = K017.Ctl(new VO.PushButton(this, 2003, K017.P(224, 528), K017.D(100, 26), "&Neu"), "pshNeu", "&Neu");
-		oCCpshLoeschen = K017.Ctl(new VO.PushButton(this, 2004, K017.P(332, 528), K017.D(100, 26), "&Löschen"), "pshLoeschen", "&Löschen");
-		oCCpshSchliessen = K017.Ctl(new VO.PushButton(this, 2005, K017.P(668, 528), K017.D(100, 26), "S&chließen"), "pshSchliessen", "S&chließen");
+		oCCpshBearbeiten = Dialoghilfe.Knopf(this, 2001, 8, 528, "pshBearbeiten", "&Bearbeiten", 100, 26);
+		oCCpshAbbrechen = Dialoghilfe.Knopf(this, 2002, 116, 528, "pshAbbrechen", "&Abbrechen", 100, 26);
+		oCCpshNeu = Dialoghilfe.Knopf(this, 2003, 224, 528, "pshNeu", "&Neu", 100, 26);
+		oCCpshLoeschen = Dialoghilfe.Knopf(this, 2004, 332, 528, "pshLoeschen", "&Löschen", 100, 26);
+		oCCpshSchliessen = Dialoghilfe.Knopf(this, 2005, 668, 528, "pshSchliessen", "S&chließen", 100, 26);
 	}
 
 	public override VO.PushButton getPshBearbeiten => oCCpshBearbeiten;
@@ -52,8 +52,8 @@ public partial class dtaBenutzer
 {
 	// ohne Server öffnet das Benutzerfenster alle Leser (Tabelle BENUTZER)
 	[ClipperCallingConvention(new string[] { "oWindow", "iCtlID", "oServer", "uExtra" })]
-	public dtaBenutzer(params Usual[] args) : base(K017.A(args, 0), K017.A(args, 1),
-		IsNil(K017.A(args, 2)) ? new Usual((object)new dbBenutzer()) : K017.A(args, 2), K017.A(args, 3))
+	public dtaBenutzer(params Usual[] args) : base(Dialoghilfe.Argument(args, 0), Dialoghilfe.Argument(args, 1),
+		IsNil(Dialoghilfe.Argument(args, 2)) ? new Usual((object)new dbBenutzer()) : Dialoghilfe.Argument(args, 2), Dialoghilfe.Argument(args, 3))
 	{
 		this.Caption = "Benutzerkartei";
 	}
@@ -69,24 +69,17 @@ public class tabBenutzerBasis : tabWindow
 	[ClipperCallingConvention(new string[] { "oWindow", "iCtlID", "oServer", "uExtra" })]
 	public tabBenutzerBasis(params Usual[] args) : base(args)
 	{
-		int y = 8, id = 100;
-		sleSelnovio Feld(string cName, string cText)
-		{
-			sleSelnovio o = K017.Ctl(new sleSelnovio(this, id++, K017.P(140, y), K017.D(240, 22)), cName, cText);
-			y += 28;
-			return o;
-		}
-		oDCBNUMMER = Feld("BNUMMER", "Benutzernummer");
-		oDCNACHNAME = Feld("NACHNAME", "Nachname");
-		oDCVORNAME = Feld("VORNAME", "Vorname");
-		oDCKLASSE = Feld("KLASSE", "Klasse");
-		oDCSTRASSE = Feld("STRASSE", "Straße");
-		oDCPLZ = Feld("PLZ", "PLZ");
-		oDCORT = Feld("ORT", "Ort");
-		oDCTELEFON = Feld("TELEFON", "Telefon");
-		oDCEMAIL = Feld("EMAIL", "E-Mail");
-		oDCimgFoto = K017.Ctl(new ccImageDeluxe(this, id++, K017.P(420, 8), K017.D(150, 200)), "imgFoto");
-		oCCpshInventurZurueckSetzen = K017.Ctl(new VO.PushButton(this, id++, K017.P(420, 216), K017.D(150, 24), "Inventur zurücksetzen"), "pshInventurZurueckSetzen", "Inventur zurücksetzen");
+		oDCBNUMMER = Dialoghilfe.Benannt(new sleSelnovio(this, 100, Dialoghilfe.Punkt(140, 8), Dialoghilfe.Groesse(240, 22)), "BNUMMER", "Benutzernummer");
+		oDCNACHNAME = Dialoghilfe.Benannt(new sleSelnovio(this, 101, Dialoghilfe.Punkt(140, 36), Dialoghilfe.Groesse(240, 22)), "NACHNAME", "Nachname");
+		oDCVORNAME = Dialoghilfe.Benannt(new sleSelnovio(this, 102, Dialoghilfe.Punkt(140, 64), Dialoghilfe.Groesse(240, 22)), "VORNAME", "Vorname");
+		oDCKLASSE = Dialoghilfe.Benannt(new sleSelnovio(this, 103, Dialoghilfe.Punkt(140, 92), Dialoghilfe.Groesse(240, 22)), "KLASSE", "Klasse");
+		oDCSTRASSE = Dialoghilfe.Benannt(new sleSelnovio(this, 104, Dialoghilfe.Punkt(140, 120), Dialoghilfe.Groesse(240, 22)), "STRASSE", "Straße");
+		oDCPLZ = Dialoghilfe.Benannt(new sleSelnovio(this, 105, Dialoghilfe.Punkt(140, 148), Dialoghilfe.Groesse(240, 22)), "PLZ", "PLZ");
+		oDCORT = Dialoghilfe.Benannt(new sleSelnovio(this, 106, Dialoghilfe.Punkt(140, 176), Dialoghilfe.Groesse(240, 22)), "ORT", "Ort");
+		oDCTELEFON = Dialoghilfe.Benannt(new sleSelnovio(this, 107, Dialoghilfe.Punkt(140, 204), Dialoghilfe.Groesse(240, 22)), "TELEFON", "Telefon");
+		oDCEMAIL = Dialoghilfe.Benannt(new sleSelnovio(this, 108, Dialoghilfe.Punkt(140, 232), Dialoghilfe.Groesse(240, 22)), "EMAIL", "E-Mail");
+		oDCimgFoto = Dialoghilfe.Benannt(new ccImageDeluxe(this, 109, Dialoghilfe.Punkt(420, 8), Dialoghilfe.Groesse(150, 200)), "imgFoto");
+		oCCpshInventurZurueckSetzen = Dialoghilfe.Knopf(this, 110, 420, 216, "pshInventurZurueckSetzen", "Inventur zurücksetzen", 150, 24);
 	}
 }
 
@@ -98,8 +91,8 @@ public class tabBenutzerKontakt : tabWindow
 	[ClipperCallingConvention(new string[] { "oWindow", "iCtlID", "oServer", "uExtra" })]
 	public tabBenutzerKontakt(params Usual[] args) : base(args)
 	{
-		oCCrdbBrief = K017.Ctl(new VO.RadioButton(this, 100, K017.P(16, 16), K017.D(200, 22), "per Brief"), "rdbBrief", "per Brief");
-		oCCrdbEMail = K017.Ctl(new VO.RadioButton(this, 101, K017.P(16, 44), K017.D(200, 22), "per E-Mail"), "rdbEMail", "per E-Mail");
+		oCCrdbBrief = Dialoghilfe.Benannt(new VO.RadioButton(this, 100, Dialoghilfe.Punkt(16, 16), Dialoghilfe.Groesse(200, 22), "per Brief"), "rdbBrief", "per Brief");
+		oCCrdbEMail = Dialoghilfe.Benannt(new VO.RadioButton(this, 101, Dialoghilfe.Punkt(16, 44), Dialoghilfe.Groesse(200, 22), "per E-Mail"), "rdbEMail", "per E-Mail");
 	}
 }
 
@@ -111,7 +104,7 @@ public class tabBenutzerAusleihen : tabWindow
 	[ClipperCallingConvention(new string[] { "oWindow", "iCtlID", "oServer", "uExtra" })]
 	public tabBenutzerAusleihen(params Usual[] args) : base(args)
 	{
-		oDClivAusgeliehen = K017.Ctl(new livBenutzerHistorie(this, 100, K017.P(8, 8), K017.D(700, 400)), "livAusgeliehen");
+		oDClivAusgeliehen = Dialoghilfe.Benannt(new livBenutzerHistorie(this, 100, Dialoghilfe.Punkt(8, 8), Dialoghilfe.Groesse(700, 400)), "livAusgeliehen");
 		oDClivAusgeliehen.lNurAktuelle = true;
 	}
 }
@@ -125,8 +118,8 @@ public class tabBenutzerHistorie : tabWindow
 	[ClipperCallingConvention(new string[] { "oWindow", "iCtlID", "oServer", "uExtra" })]
 	public tabBenutzerHistorie(params Usual[] args) : base(args)
 	{
-		oDC_livBenutzerHistory = K017.Ctl(new livBenutzerHistorie(this, 100, K017.P(8, 8), K017.D(700, 400)), "livBenutzerHistory");
-		oDCfixDeaktiviert = K017.Ctl(new VO.FixedText(this, 101, K017.P(8, 8), K017.D(500, 22), "Die Ausleihhistorie ist deaktiviert."), "fixDeaktiviert");
+		oDC_livBenutzerHistory = Dialoghilfe.Benannt(new livBenutzerHistorie(this, 100, Dialoghilfe.Punkt(8, 8), Dialoghilfe.Groesse(700, 400)), "livBenutzerHistory");
+		oDCfixDeaktiviert = Dialoghilfe.Benannt(new VO.FixedText(this, 101, Dialoghilfe.Punkt(8, 8), Dialoghilfe.Groesse(500, 22), "Die Ausleihhistorie ist deaktiviert."), "fixDeaktiviert");
 		oDCfixDeaktiviert.Hide();
 	}
 }
@@ -147,11 +140,11 @@ public class livBenutzerHistorie : VO.ListView
 	[ClipperCallingConvention(new string[] { "cBNummer" })]
 	public virtual Usual UpdateListView(params Usual[] args)
 	{
-		string cBNummer = c.Functions.sqlEscape(XSharp.Core.Functions.AllTrim(AsString(K017.A(args, 0))));
+		string cBNummer = c.Functions.sqlEscape(XSharp.Core.Functions.AllTrim(AsString(Dialoghilfe.Argument(args, 0))));
 		this.DeleteAll();
 		__Array aZeilen = lNurAktuelle
-			? K017.Zeilen("SELECT a.MNUM, m.TITEL, a.RDATUM FROM ausleih a LEFT JOIN medien m ON m.MNUMMER = a.MNUM WHERE a.BNUM='" + cBNummer + "' AND (a.ASTATUS=1 OR a.ASTATUS=3) ORDER BY a.RDATUM DESC", 3)
-			: K017.Zeilen("SELECT h.MNUMMER, m.TITEL, h.DATUM FROM history h LEFT JOIN medien m ON m.MNUMMER = h.MNUMMER WHERE h.BNUMMER='" + cBNummer + "' ORDER BY h.DATUM DESC", 3);
+			? Dialoghilfe.Zeilen("SELECT a.MNUM, m.TITEL, a.RDATUM FROM ausleih a LEFT JOIN medien m ON m.MNUMMER = a.MNUM WHERE a.BNUM='" + cBNummer + "' AND (a.ASTATUS=1 OR a.ASTATUS=3) ORDER BY a.RDATUM DESC", 3)
+			: Dialoghilfe.Zeilen("SELECT h.MNUMMER, m.TITEL, h.DATUM FROM history h LEFT JOIN medien m ON m.MNUMMER = h.MNUMMER WHERE h.BNUMMER='" + cBNummer + "' ORDER BY h.DATUM DESC", 3);
 		for (int i = 1; i <= aZeilen.Length; i++)
 		{
 			__Array aZeile = (__Array)aZeilen[i - 1];
@@ -175,7 +168,7 @@ public class TABINTERNEBEMERKUNGENBENUTZER_VO : TABINTERNEBEMERKUNGEN_VO
 	[ClipperCallingConvention(new string[] { })]
 	public virtual Usual RefreshDropDown(params Usual[] args)
 	{
-		oDCcmbVorlage.FillUsing(K017.Zeilen("SELECT TEXT, TEXT FROM floskeln ORDER BY TEXT", 2));
+		oDCcmbVorlage.FillUsing(Dialoghilfe.Zeilen("SELECT TEXT, TEXT FROM floskeln ORDER BY TEXT", 2));
 		return Usual._NIL;
 	}
 }
@@ -185,8 +178,8 @@ public partial class TABINTERNEBEMERKUNGEN_VO
 	[ClipperCallingConvention(new string[] { "oWindow", "iCtlID", "oServer", "uExtra" })]
 	public TABINTERNEBEMERKUNGEN_VO(params Usual[] args) : base(args)
 	{
-		oDCcmbVorlage = K017.Ctl(new cmbStandard(this, 100, K017.P(8, 8), K017.D(300, 22)), "cmbVorlage", "Vorlage");
-		oCCpshNeu = K017.Ctl(new VO.PushButton(this, 101, K017.P(316, 8), K017.D(90, 24), "Neu"), "pshNeu", "Neu");
-		oDCrtfBemerkung = K017.Ctl(new VO.MultiLineEdit(this, 102, K017.P(8, 40), K017.D(700, 360)), "BEMINTERN", "Bemerkung");
+		oDCcmbVorlage = Dialoghilfe.Benannt(new cmbStandard(this, 100, Dialoghilfe.Punkt(8, 8), Dialoghilfe.Groesse(300, 22)), "cmbVorlage", "Vorlage");
+		oCCpshNeu = Dialoghilfe.Knopf(this, 101, 316, 8, "pshNeu", "Neu");
+		oDCrtfBemerkung = Dialoghilfe.Benannt(new VO.MultiLineEdit(this, 102, Dialoghilfe.Punkt(8, 40), Dialoghilfe.Groesse(700, 360)), "BEMINTERN", "Bemerkung");
 	}
 }

@@ -13,29 +13,22 @@ public partial class panLeihverkehrRight
 		oDCfixBNummerText.HyperLabel = new HyperLabel(new __Symbol("fixBNummerText"), "B.-Nr./Nachname", "", "");
 		oDCsleBNummer = new SLEBNUMMER(this, 201, new Point(8, 26), new Dimension(110, 22));
 		oDCsleBNummer.HyperLabel = new HyperLabel(new __Symbol("sleBNummer"), "", "Ausweis- bzw. Mediennummer", "");
-		oCCpshBOK = Knopf(202, 120, 26, 28, "pshBOk", "OK");
-		oCCpshBenutzerMedium = Knopf(203, 8, 52, 140, "pshBenutzerMedium", "Benutzer/Medium");
-		oCCpshAusleihe = Knopf(204, 8, 80, 140, "pshAusleihe", "&Ausleihe");
-		oCCpshRueckgabe = Knopf(205, 8, 106, 140, "pshRueckgabe", "&Rückgabe");
-		oCCpshVerlaengerungMedium = Knopf(206, 8, 132, 140, "pshVerlaengerungMedium", "Verlängerung &Medium");
-		oCCpshVerlaengerungBenutzer = Knopf(207, 8, 158, 140, "pshVerlaengerungBenutzer", "Verlängerung &Benutzer");
-		oCCpshAllesVerlaengern = Knopf(208, 8, 184, 140, "pshAllesVerlaengern", "Alles verlängern (F9)");
-		oCCpshVormerkung = Knopf(209, 8, 210, 140, "pshVormerkung", "&Vormerkung");
-		oCCpshKonto = Knopf(210, 8, 242, 140, "pshKonto", "&Konto");
-		oCCpshBenutzerKartei = Knopf(211, 8, 268, 140, "pshBenutzerKartei", "Benutzerkartei");
-		oCCpshMedienkartei = Knopf(212, 8, 294, 140, "pshMedienkartei", "Medienkartei");
-		oCCpshDruckeListe = Knopf(213, 8, 320, 140, "pshDruckeListe", "Leihliste drucken");
-		oCCpshQuittungsbon = Knopf(214, 8, 346, 140, "pshQuittungsbon", "Quittung drucken");
-		oCCpshSchliessen = Knopf(215, 8, 380, 140, "pshSchliessen", "Schließen");
+		oCCpshBOK = Dialoghilfe.Knopf(this, 202, 120, 26, "pshBOk", "OK", 28, 22);
+		oCCpshBenutzerMedium = Dialoghilfe.Knopf(this, 203, 8, 52, "pshBenutzerMedium", "Benutzer/Medium", 140, 22);
+		oCCpshAusleihe = Dialoghilfe.Knopf(this, 204, 8, 80, "pshAusleihe", "&Ausleihe", 140, 22);
+		oCCpshRueckgabe = Dialoghilfe.Knopf(this, 205, 8, 106, "pshRueckgabe", "&Rückgabe", 140, 22);
+		oCCpshVerlaengerungMedium = Dialoghilfe.Knopf(this, 206, 8, 132, "pshVerlaengerungMedium", "Verlängerung &Medium", 140, 22);
+		oCCpshVerlaengerungBenutzer = Dialoghilfe.Knopf(this, 207, 8, 158, "pshVerlaengerungBenutzer", "Verlängerung &Benutzer", 140, 22);
+		oCCpshAllesVerlaengern = Dialoghilfe.Knopf(this, 208, 8, 184, "pshAllesVerlaengern", "Alles verlängern (F9)", 140, 22);
+		oCCpshVormerkung = Dialoghilfe.Knopf(this, 209, 8, 210, "pshVormerkung", "&Vormerkung", 140, 22);
+		oCCpshKonto = Dialoghilfe.Knopf(this, 210, 8, 242, "pshKonto", "&Konto", 140, 22);
+		oCCpshBenutzerKartei = Dialoghilfe.Knopf(this, 211, 8, 268, "pshBenutzerKartei", "Benutzerkartei", 140, 22);
+		oCCpshMedienkartei = Dialoghilfe.Knopf(this, 212, 8, 294, "pshMedienkartei", "Medienkartei", 140, 22);
+		oCCpshDruckeListe = Dialoghilfe.Knopf(this, 213, 8, 320, "pshDruckeListe", "Leihliste drucken", 140, 22);
+		oCCpshQuittungsbon = Dialoghilfe.Knopf(this, 214, 8, 346, "pshQuittungsbon", "Quittung drucken", 140, 22);
+		oCCpshSchliessen = Dialoghilfe.Knopf(this, 215, 8, 380, "pshSchliessen", "Schließen", 140, 22);
 		this.Size = new Dimension(155, 420);
 		this.PostInit(args != null && args.Length > 0 ? args[0] : __Usual._NIL);
-	}
-
-	private PushButton Knopf(int nId, int x, int y, int nBreite, string cName, string cText)
-	{
-		var oKnopf = new PushButton(this, nId, new Point(x, y), new Dimension(nBreite, 22), cText);
-		oKnopf.HyperLabel = new HyperLabel(new __Symbol(cName), cText, "", "");
-		return oKnopf;
 	}
 }
 
@@ -44,25 +37,25 @@ public partial class panLeihverkehrTop
 	[ClipperCallingConvention(new string[] { "oOwner" })]
 	public panLeihverkehrTop(params __Usual[] args) : base(args != null && args.Length > 0 ? args[0] : __Usual._NIL, "panLeihverkehrTop", false)
 	{
-		oDCfixBenName = Text(300, 8, 4, 260, "fixBenName");
-		oDCfixBenStrasse = Text(301, 8, 22, 260, "fixBenStrasse");
-		oDCfixBenStadt = Text(302, 8, 40, 260, "fixBenStadt");
-		oDCfixBenGebDat = Text(303, 8, 58, 120, "fixBenGebDat");
-		oDCfixBenNummer = Text(304, 136, 58, 130, "fixBenNummer");
-		oDCfixKlasse = Text(305, 8, 76, 260, "fixKlasse");
-		oDCfixBemerkung = Text(306, 8, 94, 260, "fixBemerkung");
-		oDCfixAusgeliehenTxt = Text(307, 280, 4, 90, "fixAusgeliehenTxt", "Ausgeliehen:");
-		oDCfixAusgeliehen = Text(308, 372, 4, 40, "fixAusgeliehen");
-		oDCfixAbgelaufenTxt = Text(309, 280, 22, 90, "fixAbgelaufenTxt", "Überfällig:");
-		oDCfixAbgelaufen = Text(310, 372, 22, 40, "fixAbgelaufen");
-		oDCfixKontoTxt = Text(311, 280, 40, 90, "fixKontoTxt", "Konto:");
-		oDCfixKonto = Text(312, 372, 40, 90, "fixKonto");
-		oDCfixMedTitel = Text(313, 480, 4, 300, "fixMedTitel");
-		oDCfixMedAutor = Text(314, 480, 22, 300, "fixMedAutor");
-		oDCfixMedNummer = Text(315, 480, 40, 140, "fixMedNummer");
-		oDCfixFaelligAm = Text(316, 480, 58, 200, "fixFaelligAm");
-		oDCfixMessage = Text(317, 280, 76, 500, "fixMessage");
-		oDCtxtAvi = Text(318, 780, 76, 10, "txtAvi");
+		oDCfixBenName = Dialoghilfe.Benannt(new fixStandard(this, 300, Dialoghilfe.Punkt(8, 4), Dialoghilfe.Groesse(260, 16), ""), "fixBenName");
+		oDCfixBenStrasse = Dialoghilfe.Benannt(new fixStandard(this, 301, Dialoghilfe.Punkt(8, 22), Dialoghilfe.Groesse(260, 16), ""), "fixBenStrasse");
+		oDCfixBenStadt = Dialoghilfe.Benannt(new fixStandard(this, 302, Dialoghilfe.Punkt(8, 40), Dialoghilfe.Groesse(260, 16), ""), "fixBenStadt");
+		oDCfixBenGebDat = Dialoghilfe.Benannt(new fixStandard(this, 303, Dialoghilfe.Punkt(8, 58), Dialoghilfe.Groesse(120, 16), ""), "fixBenGebDat");
+		oDCfixBenNummer = Dialoghilfe.Benannt(new fixStandard(this, 304, Dialoghilfe.Punkt(136, 58), Dialoghilfe.Groesse(130, 16), ""), "fixBenNummer");
+		oDCfixKlasse = Dialoghilfe.Benannt(new fixStandard(this, 305, Dialoghilfe.Punkt(8, 76), Dialoghilfe.Groesse(260, 16), ""), "fixKlasse");
+		oDCfixBemerkung = Dialoghilfe.Benannt(new fixStandard(this, 306, Dialoghilfe.Punkt(8, 94), Dialoghilfe.Groesse(260, 16), ""), "fixBemerkung");
+		oDCfixAusgeliehenTxt = Dialoghilfe.Benannt(new fixStandard(this, 307, Dialoghilfe.Punkt(280, 4), Dialoghilfe.Groesse(90, 16), "Ausgeliehen:"), "fixAusgeliehenTxt", "Ausgeliehen:");
+		oDCfixAusgeliehen = Dialoghilfe.Benannt(new fixStandard(this, 308, Dialoghilfe.Punkt(372, 4), Dialoghilfe.Groesse(40, 16), ""), "fixAusgeliehen");
+		oDCfixAbgelaufenTxt = Dialoghilfe.Benannt(new fixStandard(this, 309, Dialoghilfe.Punkt(280, 22), Dialoghilfe.Groesse(90, 16), "Überfällig:"), "fixAbgelaufenTxt", "Überfällig:");
+		oDCfixAbgelaufen = Dialoghilfe.Benannt(new fixStandard(this, 310, Dialoghilfe.Punkt(372, 22), Dialoghilfe.Groesse(40, 16), ""), "fixAbgelaufen");
+		oDCfixKontoTxt = Dialoghilfe.Benannt(new fixStandard(this, 311, Dialoghilfe.Punkt(280, 40), Dialoghilfe.Groesse(90, 16), "Konto:"), "fixKontoTxt", "Konto:");
+		oDCfixKonto = Dialoghilfe.Benannt(new fixStandard(this, 312, Dialoghilfe.Punkt(372, 40), Dialoghilfe.Groesse(90, 16), ""), "fixKonto");
+		oDCfixMedTitel = Dialoghilfe.Benannt(new fixStandard(this, 313, Dialoghilfe.Punkt(480, 4), Dialoghilfe.Groesse(300, 16), ""), "fixMedTitel");
+		oDCfixMedAutor = Dialoghilfe.Benannt(new fixStandard(this, 314, Dialoghilfe.Punkt(480, 22), Dialoghilfe.Groesse(300, 16), ""), "fixMedAutor");
+		oDCfixMedNummer = Dialoghilfe.Benannt(new fixStandard(this, 315, Dialoghilfe.Punkt(480, 40), Dialoghilfe.Groesse(140, 16), ""), "fixMedNummer");
+		oDCfixFaelligAm = Dialoghilfe.Benannt(new fixStandard(this, 316, Dialoghilfe.Punkt(480, 58), Dialoghilfe.Groesse(200, 16), ""), "fixFaelligAm");
+		oDCfixMessage = Dialoghilfe.Benannt(new fixStandard(this, 317, Dialoghilfe.Punkt(280, 76), Dialoghilfe.Groesse(500, 16), ""), "fixMessage");
+		oDCtxtAvi = Dialoghilfe.Benannt(new fixStandard(this, 318, Dialoghilfe.Punkt(780, 76), Dialoghilfe.Groesse(10, 16), ""), "txtAvi");
 		oDCchkBeleg = new CheckBox(this, 319, new Point(280, 94), new Dimension(160, 18), "Quittung");
 		oDCchkBeleg.HyperLabel = new HyperLabel(new __Symbol("chkBeleg"), "Quittung", "", "");
 		oDCbmpBenutzerPoint = new FixedText(this, 320, new Point(800, 4), new Dimension(1, 1), "");
@@ -74,13 +67,6 @@ public partial class panLeihverkehrTop
 		oAVIControlGruen.HyperLabel = new HyperLabel(new __Symbol("AVIControlGruen"), "", "", "");
 		this.Size = new Dimension(900, 115);
 		this.PostInit(args != null && args.Length > 0 ? args[0] : __Usual._NIL);
-	}
-
-	private fixStandard Text(int nId, int x, int y, int nBreite, string cName, string cText = "")
-	{
-		var oText = new fixStandard(this, nId, new Point(x, y), new Dimension(nBreite, 16), cText);
-		oText.HyperLabel = new HyperLabel(new __Symbol(cName), cText, "", "");
-		return oText;
 	}
 }
 

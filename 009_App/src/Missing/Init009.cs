@@ -7,12 +7,13 @@ using VO;
 using RT = XSharp.RT.Functions;
 using Core = XSharp.Core.Functions;
 
-internal static class Init009
+// Helfer der Konstruktoren: Argument nIndex oder NIL, das HyperLabel (Name, Beschriftung) eines Controls, Punkt und Größe.
+internal static class Dialoghilfe
 {
-	internal static __Usual Arg(__Usual[] args, int i) => args != null && args.Length > i ? args[i] : __Usual._NIL;
-	internal static HyperLabel HL(string name, string caption = "") => new HyperLabel(new __Symbol(name), caption);
-	internal static Point P(int x, int y) => new Point(x, y);
-	internal static Dimension D(int w, int h) => new Dimension(w, h);
+	internal static __Usual Argument(__Usual[] args, int nIndex) => args != null && args.Length > nIndex ? args[nIndex] : __Usual._NIL;
+	internal static HyperLabel Bezeichnung(string cName, string cBeschriftung = "") => new HyperLabel(new __Symbol(cName), cBeschriftung);
+	internal static Point Punkt(int x, int y) => new Point(x, y);
+	internal static Dimension Groesse(int nBreite, int nHoehe) => new Dimension(nBreite, nHoehe);
 }
 
 public partial class dlgSizeable
@@ -28,19 +29,19 @@ public partial class dlgSizeable
 public partial class dlgEMail_vo
 {
 	[ClipperCallingConvention(new string[] { "oOwner", "xResourceID", "lModal" })]
-	public dlgEMail_vo(params __Usual[] args) : base(Init009.Arg(args, 0), new __Symbol("dlgEMail"), false)
+	public dlgEMail_vo(params __Usual[] args) : base(Dialoghilfe.Argument(args, 0), new __Symbol("dlgEMail"), false)
 	{
 		Caption = App.Mail.Functions.IDC_Caption;
-		Size = Init009.D(800, 560);
-		oDCtabControl = new tabStandard(this, Init009.HL("tabControl"), Init009.P(8, 8), Init009.D(660, 520), 0);
-		oCCpsh1 = new PushButton(this, Init009.HL("psh1"), Init009.P(680, 8), Init009.D(110, 24), "");
-		oCCpsh2 = new PushButton(this, Init009.HL("psh2"), Init009.P(680, 40), Init009.D(110, 24), "");
-		oCCpsh3 = new PushButton(this, Init009.HL("psh3"), Init009.P(680, 72), Init009.D(110, 24), "");
-		oCCpsh4 = new PushButton(this, Init009.HL("psh4"), Init009.P(680, 104), Init009.D(110, 24), "");
-		oCCpsh5 = new PushButton(this, Init009.HL("psh5"), Init009.P(680, 136), Init009.D(110, 24), "");
-		oCCpsh6 = new PushButton(this, Init009.HL("psh6"), Init009.P(680, 168), Init009.D(110, 24), "");
-		oCCpshSchliessen = new PushButton(this, Init009.HL("pshSchliessen", "S&chließen"), Init009.P(680, 504), Init009.D(110, 24), "S&chließen");
-		oDCtxtSending = new txtStandard(this, Init009.HL("txtSending"), Init009.P(680, 200), Init009.D(110, 60), "");
+		Size = Dialoghilfe.Groesse(800, 560);
+		oDCtabControl = new tabStandard(this, Dialoghilfe.Bezeichnung("tabControl"), Dialoghilfe.Punkt(8, 8), Dialoghilfe.Groesse(660, 520), 0);
+		oCCpsh1 = new PushButton(this, Dialoghilfe.Bezeichnung("psh1"), Dialoghilfe.Punkt(680, 8), Dialoghilfe.Groesse(110, 24), "");
+		oCCpsh2 = new PushButton(this, Dialoghilfe.Bezeichnung("psh2"), Dialoghilfe.Punkt(680, 40), Dialoghilfe.Groesse(110, 24), "");
+		oCCpsh3 = new PushButton(this, Dialoghilfe.Bezeichnung("psh3"), Dialoghilfe.Punkt(680, 72), Dialoghilfe.Groesse(110, 24), "");
+		oCCpsh4 = new PushButton(this, Dialoghilfe.Bezeichnung("psh4"), Dialoghilfe.Punkt(680, 104), Dialoghilfe.Groesse(110, 24), "");
+		oCCpsh5 = new PushButton(this, Dialoghilfe.Bezeichnung("psh5"), Dialoghilfe.Punkt(680, 136), Dialoghilfe.Groesse(110, 24), "");
+		oCCpsh6 = new PushButton(this, Dialoghilfe.Bezeichnung("psh6"), Dialoghilfe.Punkt(680, 168), Dialoghilfe.Groesse(110, 24), "");
+		oCCpshSchliessen = new PushButton(this, Dialoghilfe.Bezeichnung("pshSchliessen", "S&chließen"), Dialoghilfe.Punkt(680, 504), Dialoghilfe.Groesse(110, 24), "S&chließen");
+		oDCtxtSending = new txtStandard(this, Dialoghilfe.Bezeichnung("txtSending"), Dialoghilfe.Punkt(680, 200), Dialoghilfe.Groesse(110, 60), "");
 		oDCtxtSending.Hide();
 		Menu = new menEMail_vo();
 	}
@@ -55,12 +56,12 @@ public class menEMail_vo : VO.Menu
 		var oFenster = new VO.Menu();
 		for (int i = 1; i <= 10; i++)
 		{
-			oFenster.RegisterItem(App.Mail.Functions.IDM_menEMail_vo_Fenster__1a3_ID + i - 1, Init009.HL("tab" + i, "Lasche &" + (i % 10)));
+			oFenster.RegisterItem(App.Mail.Functions.IDM_menEMail_vo_Fenster__1a3_ID + i - 1, Dialoghilfe.Bezeichnung("tab" + i, "Lasche &" + (i % 10)));
 		}
-		oFenster.RegisterItem(App.Mail.Functions.IDM_menEMail_vo_Fenster_Alle_Einträge_markieren_ID, Init009.HL("StrgA", "&Alle Einträge markieren\tStrg+A"));
-		oFenster.RegisterItem(App.Mail.Functions.IDM_menEMail_vo_Fenster_Schließen_ID, Init009.HL("pshSchliessen", "&Schließen"));
+		oFenster.RegisterItem(App.Mail.Functions.IDM_menEMail_vo_Fenster_Alle_Einträge_markieren_ID, Dialoghilfe.Bezeichnung("StrgA", "&Alle Einträge markieren\tStrg+A"));
+		oFenster.RegisterItem(App.Mail.Functions.IDM_menEMail_vo_Fenster_Schließen_ID, Dialoghilfe.Bezeichnung("pshSchliessen", "&Schließen"));
 		AppendItem(App.Mail.Functions.IDM_menEMail_vo_Fenster_ID, oFenster);
-		RegisterItem(App.Mail.Functions.IDM_menEMail_vo_Fenster_ID, Init009.HL("Fenster", "&Fenster"));
+		RegisterItem(App.Mail.Functions.IDM_menEMail_vo_Fenster_ID, Dialoghilfe.Bezeichnung("Fenster", "&Fenster"));
 	}
 
 	private System.Collections.Generic.IEnumerable<MenuItem> All(VO.Menu m)
@@ -87,7 +88,7 @@ public class menEMail_vo : VO.Menu
 	[ClipperCallingConvention(new string[] { "nItemID" })]
 	public virtual __Usual UnregisterItem(params __Usual[] args)
 	{
-		int id = (int)Init009.Arg(args, 0);
+		int id = (int)Dialoghilfe.Argument(args, 0);
 		foreach (MenuItem i in All(this)) if (i.ID == id) i.HyperLabel = null;
 		return true;
 	}
@@ -95,12 +96,12 @@ public class menEMail_vo : VO.Menu
 	[ClipperCallingConvention(new string[] { "nItemID", "oHyperLabel", "hParentMenu", "nPosition" })]
 	public override __Usual RegisterItem(params __Usual[] args)
 	{
-		int id = (int)Init009.Arg(args, 0);
+		int id = (int)Dialoghilfe.Argument(args, 0);
 		foreach (MenuItem i in All(this))
 		{
 			if (i.ID == id && !ReferenceEquals(i, null) && !__Items.Contains(i))
 			{
-				i.HyperLabel = __Usual.ToObject(Init009.Arg(args, 1)) as HyperLabel;
+				i.HyperLabel = __Usual.ToObject(Dialoghilfe.Argument(args, 1)) as HyperLabel;
 				if (i.HyperLabel != null) i.Text = i.HyperLabel.Caption ?? "";
 				return true;
 			}
@@ -113,9 +114,9 @@ public partial class dlgEMail
 {
 	/// <summary>Opens the mail table and the setup, then the tabs; symTab picks the first tab (default the editor), uExtra is its parameter.</summary>
 	[ClipperCallingConvention(new string[] { "oOwner", "symTab", "uExtra" })]
-	public dlgEMail(params __Usual[] args) : base(Init009.Arg(args, 0))
+	public dlgEMail(params __Usual[] args) : base(Dialoghilfe.Argument(args, 0))
 	{
-		__Usual[] aTab = new __Usual[] { Init009.Arg(args, 1), Init009.Arg(args, 2) };
+		__Usual[] aTab = new __Usual[] { Dialoghilfe.Argument(args, 1), Dialoghilfe.Argument(args, 2) };
 		if (!aTab[0].IsSymbol)
 		{
 			aTab[0] = ResourceSymbols._dlgemail_email;
@@ -138,7 +139,7 @@ public partial class dlgEMail
 	[ClipperCallingConvention(new string[] { "aRecNos" })]
 	public virtual __Usual Send(params __Usual[] args)
 	{
-		__Array aRecNos = Init009.Arg(args, 0).IsArray ? (__Array)Init009.Arg(args, 0) : new __Array();
+		__Array aRecNos = Dialoghilfe.Argument(args, 0).IsArray ? (__Array)Dialoghilfe.Argument(args, 0) : new __Array();
 		bool lAll = true;
 		EnableSendingControls(false);
 		try
@@ -176,37 +177,37 @@ public partial class dlgEMail
 public partial class dlgEMail_EMail_vo
 {
 	[ClipperCallingConvention(new string[] { "oOwner", "xResourceID", "lModal" })]
-	public dlgEMail_EMail_vo(params __Usual[] args) : base(Init009.Arg(args, 0), new __Symbol("dlgEMail_EMail"), false)
+	public dlgEMail_EMail_vo(params __Usual[] args) : base(Dialoghilfe.Argument(args, 0), new __Symbol("dlgEMail_EMail"), false)
 	{
 		Caption = "E-Mail";
-		oDCtxtAn = new txtStandard(this, Init009.HL("txtAn"), Init009.P(8, 8), Init009.D(80, 20), "&An:");
-		oDCAN = new sleStandard(this, Init009.HL("AN"), Init009.P(90, 8), Init009.D(450, 20));
-		oCCpshAn = new pshStandard(this, Init009.HL("pshAn"), Init009.P(546, 8), Init009.D(30, 20), "...");
-		oDCtxtCC = new txtStandard(this, Init009.HL("txtCC"), Init009.P(8, 32), Init009.D(80, 20), "&CC:");
-		oDCCC = new sleStandard(this, Init009.HL("CC"), Init009.P(90, 32), Init009.D(450, 20));
-		oCCpshCC = new pshStandard(this, Init009.HL("pshCC"), Init009.P(546, 32), Init009.D(30, 20), "...");
-		oDCtxtBCC = new txtStandard(this, Init009.HL("txtBCC"), Init009.P(8, 56), Init009.D(80, 20), "&BCC:");
-		oDCBCC = new sleStandard(this, Init009.HL("BCC"), Init009.P(90, 56), Init009.D(450, 20));
-		oCCpshBCC = new pshStandard(this, Init009.HL("pshBCC"), Init009.P(546, 56), Init009.D(30, 20), "...");
-		oDCtxtBetreff = new txtStandard(this, Init009.HL("txtBetreff"), Init009.P(8, 80), Init009.D(80, 20), "Be&treff:");
-		oDCBETREFF = new sleStandard(this, Init009.HL("BETREFF"), Init009.P(90, 80), Init009.D(486, 20));
-		oDCtxtEinfuegen = new txtStandard(this, Init009.HL("txtEinfuegen"), Init009.P(8, 104), Init009.D(80, 20), "Anhan&g:");
-		oDCEINFUEGEN = new sleStandard(this, Init009.HL("EINFUEGEN"), Init009.P(90, 104), Init009.D(450, 20));
-		oCCpshEinfuegen = new pshStandard(this, Init009.HL("pshEinfuegen"), Init009.P(546, 104), Init009.D(30, 20), "...");
-		oDCchkHtml = new chkStandard(this, Init009.HL("chkHtml"), Init009.P(90, 128), Init009.D(80, 20), "&HTML");
-		oDCchkZip = new chkStandard(this, Init009.HL("chkZip"), Init009.P(180, 128), Init009.D(80, 20), "&Zippen");
-		oDCtxtSize = new txtStandard(this, Init009.HL("txtSize"), Init009.P(270, 128), Init009.D(200, 20), "");
-		oDCtxtModus = new txtStandard(this, Init009.HL("txtModus"), Init009.P(476, 128), Init009.D(160, 20), "");
-		oDCBODY = new rtfEmail(this, Init009.HL("BODY"), Init009.P(8, 152), Init009.D(628, 300));
-		oDCtxtEmails = new txtStandard(this, Init009.HL("txtEmails"), Init009.P(8, 458), Init009.D(300, 20), "");
-		oDCbarEmails = new ProgressBar(this, Init009.HL("barEmails"), Init009.P(316, 458), Init009.D(320, 20));
+		oDCtxtAn = new txtStandard(this, Dialoghilfe.Bezeichnung("txtAn"), Dialoghilfe.Punkt(8, 8), Dialoghilfe.Groesse(80, 20), "&An:");
+		oDCAN = new sleStandard(this, Dialoghilfe.Bezeichnung("AN"), Dialoghilfe.Punkt(90, 8), Dialoghilfe.Groesse(450, 20));
+		oCCpshAn = new pshStandard(this, Dialoghilfe.Bezeichnung("pshAn"), Dialoghilfe.Punkt(546, 8), Dialoghilfe.Groesse(30, 20), "...");
+		oDCtxtCC = new txtStandard(this, Dialoghilfe.Bezeichnung("txtCC"), Dialoghilfe.Punkt(8, 32), Dialoghilfe.Groesse(80, 20), "&CC:");
+		oDCCC = new sleStandard(this, Dialoghilfe.Bezeichnung("CC"), Dialoghilfe.Punkt(90, 32), Dialoghilfe.Groesse(450, 20));
+		oCCpshCC = new pshStandard(this, Dialoghilfe.Bezeichnung("pshCC"), Dialoghilfe.Punkt(546, 32), Dialoghilfe.Groesse(30, 20), "...");
+		oDCtxtBCC = new txtStandard(this, Dialoghilfe.Bezeichnung("txtBCC"), Dialoghilfe.Punkt(8, 56), Dialoghilfe.Groesse(80, 20), "&BCC:");
+		oDCBCC = new sleStandard(this, Dialoghilfe.Bezeichnung("BCC"), Dialoghilfe.Punkt(90, 56), Dialoghilfe.Groesse(450, 20));
+		oCCpshBCC = new pshStandard(this, Dialoghilfe.Bezeichnung("pshBCC"), Dialoghilfe.Punkt(546, 56), Dialoghilfe.Groesse(30, 20), "...");
+		oDCtxtBetreff = new txtStandard(this, Dialoghilfe.Bezeichnung("txtBetreff"), Dialoghilfe.Punkt(8, 80), Dialoghilfe.Groesse(80, 20), "Be&treff:");
+		oDCBETREFF = new sleStandard(this, Dialoghilfe.Bezeichnung("BETREFF"), Dialoghilfe.Punkt(90, 80), Dialoghilfe.Groesse(486, 20));
+		oDCtxtEinfuegen = new txtStandard(this, Dialoghilfe.Bezeichnung("txtEinfuegen"), Dialoghilfe.Punkt(8, 104), Dialoghilfe.Groesse(80, 20), "Anhan&g:");
+		oDCEINFUEGEN = new sleStandard(this, Dialoghilfe.Bezeichnung("EINFUEGEN"), Dialoghilfe.Punkt(90, 104), Dialoghilfe.Groesse(450, 20));
+		oCCpshEinfuegen = new pshStandard(this, Dialoghilfe.Bezeichnung("pshEinfuegen"), Dialoghilfe.Punkt(546, 104), Dialoghilfe.Groesse(30, 20), "...");
+		oDCchkHtml = new chkStandard(this, Dialoghilfe.Bezeichnung("chkHtml"), Dialoghilfe.Punkt(90, 128), Dialoghilfe.Groesse(80, 20), "&HTML");
+		oDCchkZip = new chkStandard(this, Dialoghilfe.Bezeichnung("chkZip"), Dialoghilfe.Punkt(180, 128), Dialoghilfe.Groesse(80, 20), "&Zippen");
+		oDCtxtSize = new txtStandard(this, Dialoghilfe.Bezeichnung("txtSize"), Dialoghilfe.Punkt(270, 128), Dialoghilfe.Groesse(200, 20), "");
+		oDCtxtModus = new txtStandard(this, Dialoghilfe.Bezeichnung("txtModus"), Dialoghilfe.Punkt(476, 128), Dialoghilfe.Groesse(160, 20), "");
+		oDCBODY = new rtfEmail(this, Dialoghilfe.Bezeichnung("BODY"), Dialoghilfe.Punkt(8, 152), Dialoghilfe.Groesse(628, 300));
+		oDCtxtEmails = new txtStandard(this, Dialoghilfe.Bezeichnung("txtEmails"), Dialoghilfe.Punkt(8, 458), Dialoghilfe.Groesse(300, 20), "");
+		oDCbarEmails = new ProgressBar(this, Dialoghilfe.Bezeichnung("barEmails"), Dialoghilfe.Punkt(316, 458), Dialoghilfe.Groesse(320, 20));
 	}
 }
 
 public partial class dlgEMail_EMail
 {
 	[ClipperCallingConvention(new string[] { "oOwner", "uExtra" })]
-	public dlgEMail_EMail(params __Usual[] args) : base(Init009.Arg(args, 0))
+	public dlgEMail_EMail(params __Usual[] args) : base(Dialoghilfe.Argument(args, 0))
 	{
 		FeedbackHide();
 		Empty();
@@ -220,12 +221,12 @@ public partial class dlgEMail_EMail
 public partial class dlgEMail_ListRtf_vo
 {
 	[ClipperCallingConvention(new string[] { "oOwner", "xResourceID", "lModal" })]
-	public dlgEMail_ListRtf_vo(params __Usual[] args) : base(Init009.Arg(args, 0), new __Symbol("dlgEMail_ListRtf"), false)
+	public dlgEMail_ListRtf_vo(params __Usual[] args) : base(Dialoghilfe.Argument(args, 0), new __Symbol("dlgEMail_ListRtf"), false)
 	{
-		oDClivEmails = new livEMail(this, Init009.HL("livEmails"), Init009.P(8, 8), Init009.D(628, 200), 0);
-		oDCtxtEmails = new txtStandard(this, Init009.HL("txtEmails"), Init009.P(8, 212), Init009.D(300, 20), "");
-		oDCbarEmails = new ProgressBar(this, Init009.HL("barEmails"), Init009.P(316, 212), Init009.D(320, 20));
-		oDCrtfEMail = new rtfEmail(this, Init009.HL("rtfEMail"), Init009.P(8, 236), Init009.D(628, 240));
+		oDClivEmails = new livEMail(this, Dialoghilfe.Bezeichnung("livEmails"), Dialoghilfe.Punkt(8, 8), Dialoghilfe.Groesse(628, 200), 0);
+		oDCtxtEmails = new txtStandard(this, Dialoghilfe.Bezeichnung("txtEmails"), Dialoghilfe.Punkt(8, 212), Dialoghilfe.Groesse(300, 20), "");
+		oDCbarEmails = new ProgressBar(this, Dialoghilfe.Bezeichnung("barEmails"), Dialoghilfe.Punkt(316, 212), Dialoghilfe.Groesse(320, 20));
+		oDCrtfEMail = new rtfEmail(this, Dialoghilfe.Bezeichnung("rtfEMail"), Dialoghilfe.Punkt(8, 236), Dialoghilfe.Groesse(628, 240));
 		oDCrtfEMail.ReadOnly = true;
 	}
 }
@@ -234,9 +235,9 @@ public partial class dlgEMail_ListRtf_vo
 public partial class dlgEMail_ListRtf
 {
 	[ClipperCallingConvention(new string[] { "oOwner", "cMode" })]
-	public dlgEMail_ListRtf(params __Usual[] args) : base(Init009.Arg(args, 0))
+	public dlgEMail_ListRtf(params __Usual[] args) : base(Dialoghilfe.Argument(args, 0))
 	{
-		_cMode = Init009.Arg(args, 1).IsString ? (string)Init009.Arg(args, 1) : "";
+		_cMode = Dialoghilfe.Argument(args, 1).IsString ? (string)Dialoghilfe.Argument(args, 1) : "";
 		CreateListView();
 		FeedbackHide();
 	}
@@ -247,7 +248,7 @@ public partial class dlgEMail_ListRtf
 public partial class dlgEMail_Postausgang
 {
 	[ClipperCallingConvention(new string[] { "oOwner", "uExtra" })]
-	public dlgEMail_Postausgang(params __Usual[] args) : base(Init009.Arg(args, 0), "0") { Caption = "Postausgang"; }
+	public dlgEMail_Postausgang(params __Usual[] args) : base(Dialoghilfe.Argument(args, 0), "0") { Caption = "Postausgang"; }
 	public virtual void psh2() => SendMarkedItems();
 	public virtual void psh3() => SendAllItems();
 	public virtual void psh4() => MoveItem("2");
@@ -257,7 +258,7 @@ public partial class dlgEMail_Postausgang
 public partial class dlgEMail_Gesendet
 {
 	[ClipperCallingConvention(new string[] { "oOwner", "uExtra" })]
-	public dlgEMail_Gesendet(params __Usual[] args) : base(Init009.Arg(args, 0), "1") { Caption = "Gesendet"; }
+	public dlgEMail_Gesendet(params __Usual[] args) : base(Dialoghilfe.Argument(args, 0), "1") { Caption = "Gesendet"; }
 	public virtual void psh2() => MoveItem("0");
 	public virtual void psh3() => MoveItem("2");
 	public virtual void psh4() => MoveItem("3");
@@ -266,7 +267,7 @@ public partial class dlgEMail_Gesendet
 public partial class dlgEMail_Geloescht
 {
 	[ClipperCallingConvention(new string[] { "oOwner", "uExtra" })]
-	public dlgEMail_Geloescht(params __Usual[] args) : base(Init009.Arg(args, 0), "2") { Caption = "Gelöscht"; }
+	public dlgEMail_Geloescht(params __Usual[] args) : base(Dialoghilfe.Argument(args, 0), "2") { Caption = "Gelöscht"; }
 	public virtual void psh2() => DeleteSelected();
 	public virtual void psh3() => MoveItem("0");
 	public virtual void psh4() => MoveItem("3");
@@ -275,7 +276,7 @@ public partial class dlgEMail_Geloescht
 public partial class dlgEMail_Entwuerfe
 {
 	[ClipperCallingConvention(new string[] { "oOwner", "uExtra" })]
-	public dlgEMail_Entwuerfe(params __Usual[] args) : base(Init009.Arg(args, 0), "3") { Caption = "Entwürfe"; }
+	public dlgEMail_Entwuerfe(params __Usual[] args) : base(Dialoghilfe.Argument(args, 0), "3") { Caption = "Entwürfe"; }
 	public virtual void psh2() => MoveItem("0");
 	public virtual void psh3() => MoveItem("2");
 }
@@ -283,34 +284,34 @@ public partial class dlgEMail_Entwuerfe
 public partial class dlgEMail_Setup_vo
 {
 	[ClipperCallingConvention(new string[] { "oOwner", "xResourceID", "lModal" })]
-	public dlgEMail_Setup_vo(params __Usual[] args) : base(Init009.Arg(args, 0), new __Symbol("dlgEMail_Setup"), false)
+	public dlgEMail_Setup_vo(params __Usual[] args) : base(Dialoghilfe.Argument(args, 0), new __Symbol("dlgEMail_Setup"), false)
 	{
 		Caption = "Setup";
-		oDCgrpMailMethod = new RadioButtonGroup(this, Init009.HL("grpMailMethod"), Init009.P(8, 8), Init009.D(620, 50), "Versand");
-		oCCrdbDirekt = new RadioButton(this, Init009.HL("rdbDirekt"), Init009.P(16, 28), Init009.D(200, 20), "&Direkt (SMTP)");
-		oCCrdbMapi = new RadioButton(this, Init009.HL("rdbMapi"), Init009.P(230, 28), Init009.D(200, 20), "&MAPI (Outlook)");
-		oDCtxtName = new txtStandard(this, Init009.HL("txtName"), Init009.P(8, 68), Init009.D(140, 20), "&Name:");
-		oDCsleName = new sleStandard(this, Init009.HL("sleName"), Init009.P(150, 68), Init009.D(300, 20));
-		oDCtxtEmail = new txtStandard(this, Init009.HL("txtEmail"), Init009.P(8, 92), Init009.D(140, 20), "&E-Mail-Adresse:");
-		oDCsleEmail = new sleStandard(this, Init009.HL("sleEmail"), Init009.P(150, 92), Init009.D(300, 20));
-		oDCtxtServer = new txtStandard(this, Init009.HL("txtServer"), Init009.P(8, 116), Init009.D(140, 20), "SMTP-&Server:");
-		oDCsleServer = new sleStandard(this, Init009.HL("sleServer"), Init009.P(150, 116), Init009.D(300, 20));
-		oDCtxtServer1 = new txtStandard(this, Init009.HL("txtServer1"), Init009.P(460, 116), Init009.D(40, 20), "&Port:");
-		oDCslePort = new sleStandard(this, Init009.HL("slePort"), Init009.P(500, 116), Init009.D(60, 20));
-		oDCGroupBox1 = new GroupBox(this, Init009.HL("GroupBox1"), Init009.P(8, 144), Init009.D(620, 150), "Anmeldung");
-		oDCtxtMailBenutzer = new txtStandard(this, Init009.HL("txtMailBenutzer"), Init009.P(16, 164), Init009.D(130, 20), "&Benutzer:");
-		oDCsleMailBenutzer = new sleStandard(this, Init009.HL("sleMailBenutzer"), Init009.P(150, 164), Init009.D(300, 20));
-		oDCtxtMailPasswort = new txtStandard(this, Init009.HL("txtMailPasswort"), Init009.P(16, 188), Init009.D(130, 20), "Pass&wort:");
-		oDCsleMailPasswort = new sleStandard(this, Init009.HL("sleMailPasswort"), Init009.P(150, 188), Init009.D(300, 20));
-		oDCgrpAuthentication = new RadioButtonGroup(this, Init009.HL("grpAuthentication"), Init009.P(16, 212), Init009.D(600, 44), "Verschlüsselung");
-		oDCFixedText9 = new FixedText(this, Init009.HL("FixedText9"), Init009.P(24, 232), Init009.D(0, 0), "");
-		oCCrdbNone = new RadioButton(this, Init009.HL("rdbNone"), Init009.P(24, 232), Init009.D(120, 20), "&Keine");
-		oDCFixedText10 = new FixedText(this, Init009.HL("FixedText10"), Init009.P(150, 232), Init009.D(0, 0), "");
-		oCCrdbSSL = new RadioButton(this, Init009.HL("rdbSSL"), Init009.P(150, 232), Init009.D(120, 20), "SS&L/TLS");
-		oDCFixedText11 = new FixedText(this, Init009.HL("FixedText11"), Init009.P(280, 232), Init009.D(0, 0), "");
-		oCCrdbStartTLS = new RadioButton(this, Init009.HL("rdbStartTLS"), Init009.P(280, 232), Init009.D(120, 20), "S&TARTTLS");
-		oDCchkLogSMTP = new chkStandard(this, Init009.HL("chkLogSMTP"), Init009.P(16, 264), Init009.D(300, 20), "SMTP-&Protokoll schreiben");
-		oDCFixedText12 = new FixedText(this, Init009.HL("FixedText12"), Init009.P(8, 300), Init009.D(620, 20), "Die Einstellungen gelten für alle Arbeitsplätze.");
+		oDCgrpMailMethod = new RadioButtonGroup(this, Dialoghilfe.Bezeichnung("grpMailMethod"), Dialoghilfe.Punkt(8, 8), Dialoghilfe.Groesse(620, 50), "Versand");
+		oCCrdbDirekt = new RadioButton(this, Dialoghilfe.Bezeichnung("rdbDirekt"), Dialoghilfe.Punkt(16, 28), Dialoghilfe.Groesse(200, 20), "&Direkt (SMTP)");
+		oCCrdbMapi = new RadioButton(this, Dialoghilfe.Bezeichnung("rdbMapi"), Dialoghilfe.Punkt(230, 28), Dialoghilfe.Groesse(200, 20), "&MAPI (Outlook)");
+		oDCtxtName = new txtStandard(this, Dialoghilfe.Bezeichnung("txtName"), Dialoghilfe.Punkt(8, 68), Dialoghilfe.Groesse(140, 20), "&Name:");
+		oDCsleName = new sleStandard(this, Dialoghilfe.Bezeichnung("sleName"), Dialoghilfe.Punkt(150, 68), Dialoghilfe.Groesse(300, 20));
+		oDCtxtEmail = new txtStandard(this, Dialoghilfe.Bezeichnung("txtEmail"), Dialoghilfe.Punkt(8, 92), Dialoghilfe.Groesse(140, 20), "&E-Mail-Adresse:");
+		oDCsleEmail = new sleStandard(this, Dialoghilfe.Bezeichnung("sleEmail"), Dialoghilfe.Punkt(150, 92), Dialoghilfe.Groesse(300, 20));
+		oDCtxtServer = new txtStandard(this, Dialoghilfe.Bezeichnung("txtServer"), Dialoghilfe.Punkt(8, 116), Dialoghilfe.Groesse(140, 20), "SMTP-&Server:");
+		oDCsleServer = new sleStandard(this, Dialoghilfe.Bezeichnung("sleServer"), Dialoghilfe.Punkt(150, 116), Dialoghilfe.Groesse(300, 20));
+		oDCtxtServer1 = new txtStandard(this, Dialoghilfe.Bezeichnung("txtServer1"), Dialoghilfe.Punkt(460, 116), Dialoghilfe.Groesse(40, 20), "&Port:");
+		oDCslePort = new sleStandard(this, Dialoghilfe.Bezeichnung("slePort"), Dialoghilfe.Punkt(500, 116), Dialoghilfe.Groesse(60, 20));
+		oDCGroupBox1 = new GroupBox(this, Dialoghilfe.Bezeichnung("GroupBox1"), Dialoghilfe.Punkt(8, 144), Dialoghilfe.Groesse(620, 150), "Anmeldung");
+		oDCtxtMailBenutzer = new txtStandard(this, Dialoghilfe.Bezeichnung("txtMailBenutzer"), Dialoghilfe.Punkt(16, 164), Dialoghilfe.Groesse(130, 20), "&Benutzer:");
+		oDCsleMailBenutzer = new sleStandard(this, Dialoghilfe.Bezeichnung("sleMailBenutzer"), Dialoghilfe.Punkt(150, 164), Dialoghilfe.Groesse(300, 20));
+		oDCtxtMailPasswort = new txtStandard(this, Dialoghilfe.Bezeichnung("txtMailPasswort"), Dialoghilfe.Punkt(16, 188), Dialoghilfe.Groesse(130, 20), "Pass&wort:");
+		oDCsleMailPasswort = new sleStandard(this, Dialoghilfe.Bezeichnung("sleMailPasswort"), Dialoghilfe.Punkt(150, 188), Dialoghilfe.Groesse(300, 20));
+		oDCgrpAuthentication = new RadioButtonGroup(this, Dialoghilfe.Bezeichnung("grpAuthentication"), Dialoghilfe.Punkt(16, 212), Dialoghilfe.Groesse(600, 44), "Verschlüsselung");
+		oDCFixedText9 = new FixedText(this, Dialoghilfe.Bezeichnung("FixedText9"), Dialoghilfe.Punkt(24, 232), Dialoghilfe.Groesse(0, 0), "");
+		oCCrdbNone = new RadioButton(this, Dialoghilfe.Bezeichnung("rdbNone"), Dialoghilfe.Punkt(24, 232), Dialoghilfe.Groesse(120, 20), "&Keine");
+		oDCFixedText10 = new FixedText(this, Dialoghilfe.Bezeichnung("FixedText10"), Dialoghilfe.Punkt(150, 232), Dialoghilfe.Groesse(0, 0), "");
+		oCCrdbSSL = new RadioButton(this, Dialoghilfe.Bezeichnung("rdbSSL"), Dialoghilfe.Punkt(150, 232), Dialoghilfe.Groesse(120, 20), "SS&L/TLS");
+		oDCFixedText11 = new FixedText(this, Dialoghilfe.Bezeichnung("FixedText11"), Dialoghilfe.Punkt(280, 232), Dialoghilfe.Groesse(0, 0), "");
+		oCCrdbStartTLS = new RadioButton(this, Dialoghilfe.Bezeichnung("rdbStartTLS"), Dialoghilfe.Punkt(280, 232), Dialoghilfe.Groesse(120, 20), "S&TARTTLS");
+		oDCchkLogSMTP = new chkStandard(this, Dialoghilfe.Bezeichnung("chkLogSMTP"), Dialoghilfe.Punkt(16, 264), Dialoghilfe.Groesse(300, 20), "SMTP-&Protokoll schreiben");
+		oDCFixedText12 = new FixedText(this, Dialoghilfe.Bezeichnung("FixedText12"), Dialoghilfe.Punkt(8, 300), Dialoghilfe.Groesse(620, 20), "Die Einstellungen gelten für alle Arbeitsplätze.");
 		oDCgrpMailMethod.FillUsing(new __Array(new __Array(oCCrdbDirekt, "DIREKT"), new __Array(oCCrdbMapi, "MAPI")));
 		oDCgrpAuthentication.FillUsing(new __Array(new __Array(oCCrdbNone, 0), new __Array(oCCrdbSSL, 2), new __Array(oCCrdbStartTLS, 3)));
 	}
@@ -319,7 +320,7 @@ public partial class dlgEMail_Setup_vo
 public partial class dlgEMail_Setup
 {
 	[ClipperCallingConvention(new string[] { "oOwner", "uExtra" })]
-	public dlgEMail_Setup(params __Usual[] args) : base(Init009.Arg(args, 0))
+	public dlgEMail_Setup(params __Usual[] args) : base(Dialoghilfe.Argument(args, 0))
 	{
 		Setup();
 	}
@@ -331,27 +332,27 @@ public partial class dlgEMail_Setup
 public partial class dlgEMail_ListView_vo
 {
 	[ClipperCallingConvention(new string[] { "oOwner", "xResourceID", "lModal" })]
-	public dlgEMail_ListView_vo(params __Usual[] args) : base(Init009.Arg(args, 0), new __Symbol("dlgEMail_ListView"), false)
+	public dlgEMail_ListView_vo(params __Usual[] args) : base(Dialoghilfe.Argument(args, 0), new __Symbol("dlgEMail_ListView"), false)
 	{
-		oDClivItems = new livStandard(this, Init009.HL("livItems"), Init009.P(8, 8), Init009.D(628, 460), 0);
+		oDClivItems = new livStandard(this, Dialoghilfe.Bezeichnung("livItems"), Dialoghilfe.Punkt(8, 8), Dialoghilfe.Groesse(628, 460), 0);
 	}
 }
 
 public partial class dlgEMail_Adressen_vo
 {
 	[ClipperCallingConvention(new string[] { "oOwner", "xResourceID", "lModal" })]
-	public dlgEMail_Adressen_vo(params __Usual[] args) : base(Init009.Arg(args, 0), new __Symbol("dlgEMail_Adressen"), false)
+	public dlgEMail_Adressen_vo(params __Usual[] args) : base(Dialoghilfe.Argument(args, 0), new __Symbol("dlgEMail_Adressen"), false)
 	{
 		Caption = "Adressen";
-		oDClivItems = new livStandard(this, Init009.HL("livItems"), Init009.P(8, 8), Init009.D(628, 430), 0);
-		oDCchkBody = new chkStandard(this, Init009.HL("chkBody"), Init009.P(8, 446), Init009.D(300, 20), "&Text je Empfänger anzeigen");
+		oDClivItems = new livStandard(this, Dialoghilfe.Bezeichnung("livItems"), Dialoghilfe.Punkt(8, 8), Dialoghilfe.Groesse(628, 430), 0);
+		oDCchkBody = new chkStandard(this, Dialoghilfe.Bezeichnung("chkBody"), Dialoghilfe.Punkt(8, 446), Dialoghilfe.Groesse(300, 20), "&Text je Empfänger anzeigen");
 	}
 }
 
 public partial class dlgEMail_Adressen
 {
 	[ClipperCallingConvention(new string[] { "oOwner", "uExtra" })]
-	public dlgEMail_Adressen(params __Usual[] args) : base(Init009.Arg(args, 0))
+	public dlgEMail_Adressen(params __Usual[] args) : base(Dialoghilfe.Argument(args, 0))
 	{
 	}
 
@@ -363,15 +364,15 @@ public partial class dlgEMail_Adressen
 public partial class dlgProgress_iw_vo
 {
 	[ClipperCallingConvention(new string[] { "oOwner", "xResourceID", "lModal" })]
-	public dlgProgress_iw_vo(params __Usual[] args) : base(Init009.Arg(args, 0), new __Symbol("dlgProgress_iw"), false)
+	public dlgProgress_iw_vo(params __Usual[] args) : base(Dialoghilfe.Argument(args, 0), new __Symbol("dlgProgress_iw"), false)
 	{
 		Caption = "Bitte warten...";
-		oDCtxtAVI = new FixedText(this, Init009.HL("txtAVI"), Init009.P(8, 8), Init009.D(310, 40), "");
-		oDCtxtFeedback = new FixedText(this, Init009.HL("txtFeedback"), Init009.P(8, 52), Init009.D(310, 18), "");
-		oDCtxtPercent = new FixedText(this, Init009.HL("txtPercent"), Init009.P(8, 74), Init009.D(60, 18), "");
-		oDCbarFeedback = new ProgressBar(this, Init009.HL("barFeedback"), Init009.P(72, 74), Init009.D(246, 18));
+		oDCtxtAVI = new FixedText(this, Dialoghilfe.Bezeichnung("txtAVI"), Dialoghilfe.Punkt(8, 8), Dialoghilfe.Groesse(310, 40), "");
+		oDCtxtFeedback = new FixedText(this, Dialoghilfe.Bezeichnung("txtFeedback"), Dialoghilfe.Punkt(8, 52), Dialoghilfe.Groesse(310, 18), "");
+		oDCtxtPercent = new FixedText(this, Dialoghilfe.Bezeichnung("txtPercent"), Dialoghilfe.Punkt(8, 74), Dialoghilfe.Groesse(60, 18), "");
+		oDCbarFeedback = new ProgressBar(this, Dialoghilfe.Bezeichnung("barFeedback"), Dialoghilfe.Punkt(72, 74), Dialoghilfe.Groesse(246, 18));
 		oDCbarFeedback.Range = new VO.Range(0, 100);
-		oCCpshCancel = new PushButton(this, Init009.HL("pshCancel", "&Abbrechen"), Init009.P(124, 100), Init009.D(80, 24), "&Abbrechen");
+		oCCpshCancel = new PushButton(this, Dialoghilfe.Bezeichnung("pshCancel", "&Abbrechen"), Dialoghilfe.Punkt(124, 100), Dialoghilfe.Groesse(80, 24), "&Abbrechen");
 	}
 }
 
@@ -388,9 +389,9 @@ public class BMPTOOLBAR : VO.Bitmap
 public partial class htmlFile
 {
 	[ClipperCallingConvention(new string[] { "cFullPath", "cBackground" })]
-	public unsafe htmlFile(params __Usual[] args) : base(Init009.Arg(args, 0))
+	public unsafe htmlFile(params __Usual[] args) : base(Dialoghilfe.Argument(args, 0))
 	{
-		_cBackground = Init009.Arg(args, 1).IsString ? (string)Init009.Arg(args, 1) : "\"#E0E0E0\"";
+		_cBackground = Dialoghilfe.Argument(args, 1).IsString ? (string)Dialoghilfe.Argument(args, 1) : "\"#E0E0E0\"";
 		_hFile = (void*)Core.FCreate((string)FullPath);
 	}
 }

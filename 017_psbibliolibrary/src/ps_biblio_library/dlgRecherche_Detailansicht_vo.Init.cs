@@ -14,49 +14,49 @@ namespace ps_biblio_library
 public partial class dlgRecherche_Detailansicht_vo
 {
 	[XSharp.Internal.ClipperCallingConvention(new string[] { "oOwner", "oServer" })]
-	public dlgRecherche_Detailansicht_vo(params __Usual[] args) : base(K017.A(args, 0), "dlgRecherche_Detailansicht_vo", false)
+	public dlgRecherche_Detailansicht_vo(params __Usual[] args) : base(Dialoghilfe.Argument(args, 0), "dlgRecherche_Detailansicht_vo", false)
 	{
-		oServer = __Usual.ToObject(K017.A(args, 1)) as psAdoServer;
+		oServer = __Usual.ToObject(Dialoghilfe.Argument(args, 1)) as psAdoServer;
 
-		oDCfixBlueSpace = Feld("fixBlueSpace", 100, 0, 0, 620, 8, "");
-		oDCfixWhiteSpace = Feld("fixWhiteSpace", 101, 0, 8, 620, 8, "");
-		oDCtext0 = Feld("text0", 102, 8, 24, 110, 20, "Titel:");
-		oDCfixTitel = Feld("fixTitel", 103, 120, 24, 340, 20, "");
-		oDCfixAutor12 = Feld("fixAutor12", 104, 8, 46, 110, 20, "Zusatz:");
-		oDCfixZusatz = Feld("fixZusatz", 105, 120, 46, 340, 20, "");
-		oDCfixAutor1 = Feld("fixAutor1", 106, 8, 68, 110, 20, "Autor:");
-		oDCfixAutor = Feld("fixAutor", 107, 120, 68, 340, 20, "");
-		oDCfixAutor2 = Feld("fixAutor2", 108, 8, 90, 110, 20, "Verlag:");
-		oDCfixVerlag = Feld("fixVerlag", 109, 120, 90, 340, 20, "");
-		oDCfixAutor11 = Feld("fixAutor11", 110, 8, 112, 110, 20, "Erscheinungsjahr:");
-		oDCfixEJahr = Feld("fixEJahr", 111, 120, 112, 340, 20, "");
-		oDCfixAutor3 = Feld("fixAutor3", 112, 8, 134, 110, 20, "Umfang:");
-		oDCfixUmfang = Feld("fixUmfang", 113, 120, 134, 340, 20, "");
-		oDCfixAutor4 = Feld("fixAutor4", 114, 8, 156, 110, 20, "ISBN:");
-		oDCfixISBN = Feld("fixISBN", 115, 120, 156, 340, 20, "");
-		oDCfixAutor5 = Feld("fixAutor5", 116, 8, 178, 110, 20, "Signatur:");
-		oDCfixSignatur = Feld("fixSignatur", 117, 120, 178, 340, 20, "");
-		oDCfixAutor6 = Feld("fixAutor6", 118, 8, 200, 110, 20, "Sachgruppe:");
-		oDCfixSachgruppe = Feld("fixSachgruppe", 119, 120, 200, 340, 20, "");
-		oDCfixAutor10 = Feld("fixAutor10", 120, 8, 222, 110, 20, "Statistikgruppe:");
-		oDCfixStatistikGruppe = Feld("fixStatistikGruppe", 121, 120, 222, 340, 20, "");
-		oDCfixAutor7 = Feld("fixAutor7", 122, 8, 244, 110, 20, "Medientyp:");
-		oDCfixMedientyp = Feld("fixMedientyp", 123, 120, 244, 340, 20, "");
-		oDCfixAutor8 = Feld("fixAutor8", 124, 8, 266, 110, 20, "Zweigstelle:");
-		oDCfixZweigstelle = Feld("fixZweigstelle", 125, 120, 266, 340, 20, "");
-		oDCfixAutor9 = Feld("fixAutor9", 126, 8, 288, 110, 20, "Standort:");
-		oDCfixStandort = Feld("fixStandort", 127, 120, 288, 340, 20, "");
-		oDCfixFixBis = Feld("fixFixBis", 128, 8, 310, 110, 20, "Status:");
-		oDCfixStatus = Feld("fixStatus", 129, 120, 310, 150, 20, "");
-		oDCfixBis = Feld("fixBis", 130, 280, 310, 180, 20, "");
+		oDCfixBlueSpace = Dialoghilfe.Benannt(new FixedText(this, 100, Dialoghilfe.Punkt(0, 0), Dialoghilfe.Groesse(620, 8), ""), "fixBlueSpace", "");
+		oDCfixWhiteSpace = Dialoghilfe.Benannt(new FixedText(this, 101, Dialoghilfe.Punkt(0, 8), Dialoghilfe.Groesse(620, 8), ""), "fixWhiteSpace", "");
+		oDCtext0 = Dialoghilfe.Benannt(new FixedText(this, 102, Dialoghilfe.Punkt(8, 24), Dialoghilfe.Groesse(110, 20), "Titel:"), "text0", "Titel:");
+		oDCfixTitel = Dialoghilfe.Benannt(new FixedText(this, 103, Dialoghilfe.Punkt(120, 24), Dialoghilfe.Groesse(340, 20), ""), "fixTitel", "");
+		oDCfixAutor12 = Dialoghilfe.Benannt(new FixedText(this, 104, Dialoghilfe.Punkt(8, 46), Dialoghilfe.Groesse(110, 20), "Zusatz:"), "fixAutor12", "Zusatz:");
+		oDCfixZusatz = Dialoghilfe.Benannt(new FixedText(this, 105, Dialoghilfe.Punkt(120, 46), Dialoghilfe.Groesse(340, 20), ""), "fixZusatz", "");
+		oDCfixAutor1 = Dialoghilfe.Benannt(new FixedText(this, 106, Dialoghilfe.Punkt(8, 68), Dialoghilfe.Groesse(110, 20), "Autor:"), "fixAutor1", "Autor:");
+		oDCfixAutor = Dialoghilfe.Benannt(new FixedText(this, 107, Dialoghilfe.Punkt(120, 68), Dialoghilfe.Groesse(340, 20), ""), "fixAutor", "");
+		oDCfixAutor2 = Dialoghilfe.Benannt(new FixedText(this, 108, Dialoghilfe.Punkt(8, 90), Dialoghilfe.Groesse(110, 20), "Verlag:"), "fixAutor2", "Verlag:");
+		oDCfixVerlag = Dialoghilfe.Benannt(new FixedText(this, 109, Dialoghilfe.Punkt(120, 90), Dialoghilfe.Groesse(340, 20), ""), "fixVerlag", "");
+		oDCfixAutor11 = Dialoghilfe.Benannt(new FixedText(this, 110, Dialoghilfe.Punkt(8, 112), Dialoghilfe.Groesse(110, 20), "Erscheinungsjahr:"), "fixAutor11", "Erscheinungsjahr:");
+		oDCfixEJahr = Dialoghilfe.Benannt(new FixedText(this, 111, Dialoghilfe.Punkt(120, 112), Dialoghilfe.Groesse(340, 20), ""), "fixEJahr", "");
+		oDCfixAutor3 = Dialoghilfe.Benannt(new FixedText(this, 112, Dialoghilfe.Punkt(8, 134), Dialoghilfe.Groesse(110, 20), "Umfang:"), "fixAutor3", "Umfang:");
+		oDCfixUmfang = Dialoghilfe.Benannt(new FixedText(this, 113, Dialoghilfe.Punkt(120, 134), Dialoghilfe.Groesse(340, 20), ""), "fixUmfang", "");
+		oDCfixAutor4 = Dialoghilfe.Benannt(new FixedText(this, 114, Dialoghilfe.Punkt(8, 156), Dialoghilfe.Groesse(110, 20), "ISBN:"), "fixAutor4", "ISBN:");
+		oDCfixISBN = Dialoghilfe.Benannt(new FixedText(this, 115, Dialoghilfe.Punkt(120, 156), Dialoghilfe.Groesse(340, 20), ""), "fixISBN", "");
+		oDCfixAutor5 = Dialoghilfe.Benannt(new FixedText(this, 116, Dialoghilfe.Punkt(8, 178), Dialoghilfe.Groesse(110, 20), "Signatur:"), "fixAutor5", "Signatur:");
+		oDCfixSignatur = Dialoghilfe.Benannt(new FixedText(this, 117, Dialoghilfe.Punkt(120, 178), Dialoghilfe.Groesse(340, 20), ""), "fixSignatur", "");
+		oDCfixAutor6 = Dialoghilfe.Benannt(new FixedText(this, 118, Dialoghilfe.Punkt(8, 200), Dialoghilfe.Groesse(110, 20), "Sachgruppe:"), "fixAutor6", "Sachgruppe:");
+		oDCfixSachgruppe = Dialoghilfe.Benannt(new FixedText(this, 119, Dialoghilfe.Punkt(120, 200), Dialoghilfe.Groesse(340, 20), ""), "fixSachgruppe", "");
+		oDCfixAutor10 = Dialoghilfe.Benannt(new FixedText(this, 120, Dialoghilfe.Punkt(8, 222), Dialoghilfe.Groesse(110, 20), "Statistikgruppe:"), "fixAutor10", "Statistikgruppe:");
+		oDCfixStatistikGruppe = Dialoghilfe.Benannt(new FixedText(this, 121, Dialoghilfe.Punkt(120, 222), Dialoghilfe.Groesse(340, 20), ""), "fixStatistikGruppe", "");
+		oDCfixAutor7 = Dialoghilfe.Benannt(new FixedText(this, 122, Dialoghilfe.Punkt(8, 244), Dialoghilfe.Groesse(110, 20), "Medientyp:"), "fixAutor7", "Medientyp:");
+		oDCfixMedientyp = Dialoghilfe.Benannt(new FixedText(this, 123, Dialoghilfe.Punkt(120, 244), Dialoghilfe.Groesse(340, 20), ""), "fixMedientyp", "");
+		oDCfixAutor8 = Dialoghilfe.Benannt(new FixedText(this, 124, Dialoghilfe.Punkt(8, 266), Dialoghilfe.Groesse(110, 20), "Zweigstelle:"), "fixAutor8", "Zweigstelle:");
+		oDCfixZweigstelle = Dialoghilfe.Benannt(new FixedText(this, 125, Dialoghilfe.Punkt(120, 266), Dialoghilfe.Groesse(340, 20), ""), "fixZweigstelle", "");
+		oDCfixAutor9 = Dialoghilfe.Benannt(new FixedText(this, 126, Dialoghilfe.Punkt(8, 288), Dialoghilfe.Groesse(110, 20), "Standort:"), "fixAutor9", "Standort:");
+		oDCfixStandort = Dialoghilfe.Benannt(new FixedText(this, 127, Dialoghilfe.Punkt(120, 288), Dialoghilfe.Groesse(340, 20), ""), "fixStandort", "");
+		oDCfixFixBis = Dialoghilfe.Benannt(new FixedText(this, 128, Dialoghilfe.Punkt(8, 310), Dialoghilfe.Groesse(110, 20), "Status:"), "fixFixBis", "Status:");
+		oDCfixStatus = Dialoghilfe.Benannt(new FixedText(this, 129, Dialoghilfe.Punkt(120, 310), Dialoghilfe.Groesse(150, 20), ""), "fixStatus", "");
+		oDCfixBis = Dialoghilfe.Benannt(new FixedText(this, 130, Dialoghilfe.Punkt(280, 310), Dialoghilfe.Groesse(180, 20), ""), "fixBis", "");
 
 		oDCccImage = new ccImage(this, 131, new Point(476, 24), new Dimension(136, 190));
 		oDCccImage.HyperLabel = new HyperLabel(new __Symbol("ccImage"), "", "", "");
 
-		oCCpshWerHat = Knopf("pshWerHat", 132, 8, 344, "&Wer hat?");
-		oCCpshKurzbeschreibung = Knopf("pshKurzbeschreibung", 133, 124, 344, "&Kurzbeschreibung");
-		oCCpshInhaltsangabe = Knopf("pshInhaltsangabe", 134, 240, 344, "&Inhaltsangabe");
-		oCCpshOK = Knopf("pshOK", 135, 504, 344, "OK");
+		oCCpshWerHat = Dialoghilfe.Knopf(this, 132, 8, 344, "pshWerHat", "&Wer hat?", 108, 26);
+		oCCpshKurzbeschreibung = Dialoghilfe.Knopf(this, 133, 124, 344, "pshKurzbeschreibung", "&Kurzbeschreibung", 108, 26);
+		oCCpshInhaltsangabe = Dialoghilfe.Knopf(this, 134, 240, 344, "pshInhaltsangabe", "&Inhaltsangabe", 108, 26);
+		oCCpshOK = Dialoghilfe.Knopf(this, 135, 504, 344, "pshOK", "OK", 108, 26);
 
 		this.Caption = "Detailansicht";
 		this.Size = new Dimension(628, 410);
@@ -140,20 +140,6 @@ public partial class dlgRecherche_Detailansicht_vo
 			return "";
 		}
 		return AllTrim(u.IsDate ? DToC((__Date)u) : AsString(u));
-	}
-
-	private FixedText Feld(string cName, int nId, int x, int y, int nBreite, int nHoehe, string cText)
-	{
-		FixedText oFT = new FixedText(this, nId, new Point(x, y), new Dimension(nBreite, nHoehe), cText);
-		oFT.HyperLabel = new HyperLabel(new __Symbol(cName), cText, "", "");
-		return oFT;
-	}
-
-	private PushButton Knopf(string cName, int nId, int x, int y, string cText)
-	{
-		PushButton oPB = new PushButton(this, nId, new Point(x, y), new Dimension(108, 26), cText);
-		oPB.HyperLabel = new HyperLabel(new __Symbol(cName), cText, "", "");
-		return oPB;
 	}
 
 }

@@ -26,7 +26,7 @@ namespace ps_biblio_library
 		[ClipperCallingConvention(new string[] { "symViewAs" })]
 		public override __Usual ViewAs(params __Usual[] args)
 		{
-			__Usual symNeu = K017.A(args, 0);
+			__Usual symNeu = Dialoghilfe.Argument(args, 0);
 			if (IsSymbol(symNeu) && (__Symbol)symNeu == String2Symbol("BROWSEVIEW") && IsNil(Browser))
 			{
 				sCurrentView = (__Symbol)symNeu;
@@ -36,10 +36,10 @@ namespace ps_biblio_library
 		}
 
 		[ClipperCallingConvention(new string[] { "oWindow", "iCtlID", "oServer", "uExtra" })]
-		protected dtaGeneral(params __Usual[] args) : base(K017.A(args, 0), K017.A(args, 1))
+		protected dtaGeneral(params __Usual[] args) : base(Dialoghilfe.Argument(args, 0), Dialoghilfe.Argument(args, 1))
 		{
-			__Usual oServer = K017.A(args, 2);
-			__Usual uExtra = K017.A(args, 3);
+			__Usual oServer = Dialoghilfe.Argument(args, 2);
+			__Usual uExtra = Dialoghilfe.Argument(args, 3);
 
 			_lShowToolbar = IsLogic(uExtra) ? (bool)uExtra : true;
 			if (benutzteBrowserKlasse == default(__Symbol))
@@ -93,7 +93,7 @@ namespace ps_biblio_library
 		public dtaMedien(params __Usual[] args) : base(MitMedienServer(args))
 		{
 			this.Caption = "Medien";
-			__Usual oOwner = K017.A(args, 0);
+			__Usual oOwner = Dialoghilfe.Argument(args, 0);
 			if (IsAccess(__Usual.ToObject(oOwner), "oSWortServer") && !IsNil(IVarGet(__Usual.ToObject(oOwner), "oSWortServer")))
 			{
 				_oSWortServer = (dbSWort)__Usual.ToObject(IVarGet(__Usual.ToObject(oOwner), "oSWortServer"));
@@ -109,7 +109,7 @@ namespace ps_biblio_library
 			__Usual[] aRet = new __Usual[4];
 			for (int i = 0; i < 4; i++)
 			{
-				aRet[i] = args != null && args.Length > i ? args[i] : __Usual._NIL;
+				aRet[i] = Dialoghilfe.Argument(args, i);
 			}
 			if (IsNil(aRet[2]))
 			{
@@ -123,7 +123,7 @@ namespace ps_biblio_library
 	{
 		// Ergebnisbereich der Recherche: zeigt im Raster (bDataBrowser_Recherche) den Medienserver des Recherchefensters
 		[ClipperCallingConvention(new string[] { "oOwner", "lShowToolbar" })]
-		public dtaMedien_Recherche(params __Usual[] args) : base(K017.A(args, 0), __Usual._NIL, MedienServerDesBesitzers(K017.A(args, 0)), K017.A(args, 1))
+		public dtaMedien_Recherche(params __Usual[] args) : base(Dialoghilfe.Argument(args, 0), __Usual._NIL, MedienServerDesBesitzers(Dialoghilfe.Argument(args, 0)), Dialoghilfe.Argument(args, 1))
 		{
 			this.Caption = "Treffer";
 			benutzteBrowserKlasse = String2Symbol("BDATABROWSER_RECHERCHE");

@@ -12,41 +12,27 @@ public partial class dlgDrucken_vo
 	[ClipperCallingConvention(new string[] { "oOwner", "xResourceID", "lModal" })]
 	public dlgDrucken_vo(params __Usual[] args) : base(args)
 	{
-		oDCfixHeadline = Text("fixHeadline", 100, 8, 8, 600, 22, "Drucken");
-		oDCfixBeschreibung = Text("fixBeschreibung", 101, 8, 32, 600, 36, "Wählen Sie eine Listen- oder Etikettenvorlage und klicken Sie auf \"Drucken\".");
+		oDCfixHeadline = Dialoghilfe.Benannt(new FixedText(this, 100, Dialoghilfe.Punkt(8, 8), Dialoghilfe.Groesse(600, 22), "Drucken"), "fixHeadline", "Drucken");
+		oDCfixBeschreibung = Dialoghilfe.Benannt(new FixedText(this, 101, Dialoghilfe.Punkt(8, 32), Dialoghilfe.Groesse(600, 36), "Wählen Sie eine Listen- oder Etikettenvorlage und klicken Sie auf \"Drucken\"."), "fixBeschreibung", "Wählen Sie eine Listen- oder Etikettenvorlage und klicken Sie auf \"Drucken\".");
 		oDCfrm1 = new GroupBox(this, 102, new Point(8, 76), new Dimension(600, 52), "Art der Vorlage");
 		oDCfrm1.HyperLabel = new HyperLabel(new __Symbol("frm1"), "Art der Vorlage", "", "");
 		oCCrdbListen = new RadioButton(this, 103, new Point(20, 96), new Dimension(120, 22), "&Listen");
 		oCCrdbListen.HyperLabel = new HyperLabel(new __Symbol("rdbListen"), "&Listen", "", "");
 		oCCrdbEtiketten = new RadioButton(this, 104, new Point(160, 96), new Dimension(120, 22), "&Etiketten");
 		oCCrdbEtiketten.HyperLabel = new HyperLabel(new __Symbol("rdbEtiketten"), "&Etiketten", "", "");
-		oDCtxt1 = Text("txt1", 105, 8, 136, 300, 20, "Vorlagen:");
+		oDCtxt1 = Dialoghilfe.Benannt(new FixedText(this, 105, Dialoghilfe.Punkt(8, 136), Dialoghilfe.Groesse(300, 20), "Vorlagen:"), "txt1", "Vorlagen:");
 		oDClstVorlagen = new ListBox(this, 106, new Point(8, 158), new Dimension(300, 260));
 		oDClstVorlagen.HyperLabel = new HyperLabel(new __Symbol("lstVorlagen"), "", "", "");
 		oDCcusPreview = new ccImage(this, 107, new Point(320, 136), new Dimension(288, 282));
 		oDCcusPreview.HyperLabel = new HyperLabel(new __Symbol("cusPreview"), "", "", "");
-		oDCfixFilter = Text("fixFilter", 108, 8, 426, 600, 20, "");
-		oCCpshNeu = Button("pshNeu", 109, 8, 454, "&Neu");
-		oCCpshBearbeiten = Button("pshBearbeiten", 110, 112, 454, "&Bearbeiten");
-		oCCpshLoeschen = Button("pshLoeschen", 111, 216, 454, "&Löschen");
-		oCCpshDrucken = Button("pshDrucken", 112, 408, 454, "&Drucken");
-		oCCpshAbbrechen = Button("pshAbbrechen", 113, 512, 454, "&Abbrechen");
+		oDCfixFilter = Dialoghilfe.Benannt(new FixedText(this, 108, Dialoghilfe.Punkt(8, 426), Dialoghilfe.Groesse(600, 20), ""), "fixFilter", "");
+		oCCpshNeu = Dialoghilfe.Knopf(this, 109, 8, 454, "pshNeu", "&Neu", 96, 26);
+		oCCpshBearbeiten = Dialoghilfe.Knopf(this, 110, 112, 454, "pshBearbeiten", "&Bearbeiten", 96, 26);
+		oCCpshLoeschen = Dialoghilfe.Knopf(this, 111, 216, 454, "pshLoeschen", "&Löschen", 96, 26);
+		oCCpshDrucken = Dialoghilfe.Knopf(this, 112, 408, 454, "pshDrucken", "&Drucken", 96, 26);
+		oCCpshAbbrechen = Dialoghilfe.Knopf(this, 113, 512, 454, "pshAbbrechen", "&Abbrechen", 96, 26);
 		this.Caption = "Listen und Etiketten drucken";
 		this.Size = new Dimension(624, 520);
-	}
-
-	private FixedText Text(string cName, int nId, int x, int y, int nBreite, int nHoehe, string cText)
-	{
-		FixedText oFT = new FixedText(this, nId, new Point(x, y), new Dimension(nBreite, nHoehe), cText);
-		oFT.HyperLabel = new HyperLabel(new __Symbol(cName), cText, "", "");
-		return oFT;
-	}
-
-	private PushButton Button(string cName, int nId, int x, int y, string cText)
-	{
-		PushButton oPB = new PushButton(this, nId, new Point(x, y), new Dimension(96, 26), cText);
-		oPB.HyperLabel = new HyperLabel(new __Symbol(cName), cText, "", "");
-		return oPB;
 	}
 }
 
@@ -61,10 +47,10 @@ namespace ps_biblio_library2
 		private static readonly __Symbol DIR_DRUCKVORLAGEN = new __Symbol("DIR_DRUCKVORLAGEN");
 
 		[ClipperCallingConvention(new string[] { "oOwner", "oServer", "cUnterPfad", "lModal" })]
-		public dlgDrucken(params __Usual[] args) : base(K017.A(args, 0), "dlgDrucken", IsLogic(K017.A(args, 3)) ? K017.A(args, 3) : (__Usual)true)
+		public dlgDrucken(params __Usual[] args) : base(Dialoghilfe.Argument(args, 0), "dlgDrucken", IsLogic(Dialoghilfe.Argument(args, 3)) ? Dialoghilfe.Argument(args, 3) : (__Usual)true)
 		{
-			__Usual cUnter = K017.A(args, 2);
-			oServer = __Usual.ToObject(K017.A(args, 1)) as DataServer;
+			__Usual cUnter = Dialoghilfe.Argument(args, 2);
+			oServer = __Usual.ToObject(Dialoghilfe.Argument(args, 1)) as DataServer;
 			cUnterPfad = Vorlagenordner() + (IsString(cUnter) ? Pfad((string)cUnter) : "");
 			if (cUnterPfad.Length > 0 && !cUnterPfad.EndsWith(Path.DirectorySeparatorChar.ToString()))
 			{

@@ -9,13 +9,12 @@ namespace solreTor.bBrowser
 		[ClipperCallingConvention(new string[] { "nKey", "lAlt", "lCtrl", "lShift", "lExtended", "oOwner", "symCommand", "uArgument" })]
 		public bKeyCommand(params __Usual[] args) : base()
 		{
-			__Usual A(int i) => args != null && args.Length > i ? args[i] : __Usual._NIL;
-			Key = A(0).IsNumeric ? A(0) : (__Usual)0;
-			AltKey = A(1).IsLogic && (bool)A(1);
-			CtrlKey = A(2).IsLogic && (bool)A(2);
-			ShiftKey = A(3).IsLogic && (bool)A(3);
-			oOwner = __Usual.ToObject(A(5));
-			symCommand = A(6).IsSymbol ? (__Symbol)A(6) : A(6).IsString ? new __Symbol((string)A(6)) : default(__Symbol);
+			Key = bArguments.Argument(args, 0).IsNumeric ? bArguments.Argument(args, 0) : (__Usual)0;
+			AltKey = bArguments.Argument(args, 1).IsLogic && (bool)bArguments.Argument(args, 1);
+			CtrlKey = bArguments.Argument(args, 2).IsLogic && (bool)bArguments.Argument(args, 2);
+			ShiftKey = bArguments.Argument(args, 3).IsLogic && (bool)bArguments.Argument(args, 3);
+			oOwner = __Usual.ToObject(bArguments.Argument(args, 5));
+			symCommand = bArguments.Argument(args, 6).IsSymbol ? (__Symbol)bArguments.Argument(args, 6) : bArguments.Argument(args, 6).IsString ? new __Symbol((string)bArguments.Argument(args, 6)) : default(__Symbol);
 			auArgument = new __Array();
 			for (int i = 7; args != null && i < args.Length; i++)
 			{

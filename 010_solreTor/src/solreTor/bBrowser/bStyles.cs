@@ -18,12 +18,12 @@ namespace solreTor.bBrowser
 		[ClipperCallingConvention(new string[] { "oForeground", "oBackground", "oFont", "iAlignment", "oGrid", "iOptions" })]
 		public bViewStyle(params __Usual[] args)
 		{
-			Foreground = __Usual.ToObject(bEventArgs.Arg(args, 0)) as Color;
-			Background = __Usual.ToObject(bEventArgs.Arg(args, 1)) as Brush;
-			Font = __Usual.ToObject(bEventArgs.Arg(args, 2)) as Font;
-			Alignment = __Usual.ToObject(bEventArgs.Arg(args, 3)) == null ? 0 : (int)bEventArgs.Arg(args, 3);
-			Grid = __Usual.ToObject(bEventArgs.Arg(args, 4)) as bGrid;
-			Options = __Usual.ToObject(bEventArgs.Arg(args, 5)) == null ? 0u : (uint)bEventArgs.Arg(args, 5);
+			Foreground = __Usual.ToObject(bArguments.Argument(args, 0)) as Color;
+			Background = __Usual.ToObject(bArguments.Argument(args, 1)) as Brush;
+			Font = __Usual.ToObject(bArguments.Argument(args, 2)) as Font;
+			Alignment = __Usual.ToObject(bArguments.Argument(args, 3)) == null ? 0 : (int)bArguments.Argument(args, 3);
+			Grid = __Usual.ToObject(bArguments.Argument(args, 4)) as bGrid;
+			Options = __Usual.ToObject(bArguments.Argument(args, 5)) == null ? 0u : (uint)bArguments.Argument(args, 5);
 		}
 	}
 
@@ -45,8 +45,8 @@ namespace solreTor.bBrowser
 		[ClipperCallingConvention(new string[] { "iStyle", "oForeground" })]
 		public bGrid(params __Usual[] args)
 		{
-			Style = __Usual.ToObject(bEventArgs.Arg(args, 0)) == null ? 0 : (int)bEventArgs.Arg(args, 0);
-			Foreground = __Usual.ToObject(bEventArgs.Arg(args, 1)) as Color;
+			Style = __Usual.ToObject(bArguments.Argument(args, 0)) == null ? 0 : (int)bArguments.Argument(args, 0);
+			Foreground = __Usual.ToObject(bArguments.Argument(args, 1)) as Color;
 		}
 
 		public virtual int Height => GetHeightOfStyle(Style);

@@ -8,26 +8,19 @@ using static XSharp.RT.Functions;
 public partial class dlgErrorHandler_vo
 {
 	[XSharp.Internal.ClipperCallingConvention(new string[] { "oParent", "uExtra" })]
-	public dlgErrorHandler_vo(params __Usual[] args) : base(K017.A(args, 0), "dlgErrorHandler", true)
+	public dlgErrorHandler_vo(params __Usual[] args) : base(Dialoghilfe.Argument(args, 0), "dlgErrorHandler", true)
 	{
-		oCCpshRetry = Button(100, "pshRetry", "Wiederholen");
-		oCCpshIgnore = Button(101, "pshIgnore", "Ignorieren");
-		oCCpshCancel = Button(102, "pshCancel", "Abbrechen");
-		oCCpshView = Button(103, "pshView", "Protokoll");
-		oCCpshPrint = Button(104, "pshPrint", "Drucken");
-		oCCpshOsCode = Button(105, "pshOsCode", "OS-Code");
-		oCCpshDetails = Button(106, "pshDetails", "Details");
+		oCCpshRetry = Dialoghilfe.Knopf(this, 100, 8, 8, "pshRetry", "Wiederholen", 84);
+		oCCpshIgnore = Dialoghilfe.Knopf(this, 101, 98, 8, "pshIgnore", "Ignorieren", 84);
+		oCCpshCancel = Dialoghilfe.Knopf(this, 102, 188, 8, "pshCancel", "Abbrechen", 84);
+		oCCpshView = Dialoghilfe.Knopf(this, 103, 278, 8, "pshView", "Protokoll", 84);
+		oCCpshPrint = Dialoghilfe.Knopf(this, 104, 368, 8, "pshPrint", "Drucken", 84);
+		oCCpshOsCode = Dialoghilfe.Knopf(this, 105, 458, 8, "pshOsCode", "OS-Code", 84);
+		oCCpshDetails = Dialoghilfe.Knopf(this, 106, 548, 8, "pshDetails", "Details", 84);
 		oDCtxtDescription = new VO.FixedText(this, 107, new VO.Point(8, 200), new VO.Dimension(400, 24), "");
 		oDCtxtDescription.HyperLabel = new VO.HyperLabel(new __Symbol("txtDescription"), "", "", "");
 		oDCtxtLogFile = new VO.FixedText(this, 108, new VO.Point(8, 228), new VO.Dimension(400, 24), "");
 		oDCtxtLogFile.HyperLabel = new VO.HyperLabel(new __Symbol("txtLogFile"), "", "", "");
-	}
-
-	private VO.PushButton Button(int id, string name, string caption)
-	{
-		var b = new VO.PushButton(this, id, new VO.Point(8 + (id - 100) * 90, 8), new VO.Dimension(84, 24), caption);
-		b.HyperLabel = new VO.HyperLabel(new __Symbol(name), caption, "", "");
-		return b;
 	}
 
 }
@@ -38,11 +31,11 @@ namespace galmeto.biblio
 	{
 		/// <summary>oParent, oError (shown), cLogFile (default: the program's log, psbiblio.log in DIR_TEMP, as logWrite writes it).</summary>
 		[XSharp.Internal.ClipperCallingConvention(new string[] { "oParent", "oError", "cLogFile" })]
-		public dlgErrorHandler(params __Usual[] args) : base(K017.A(args, 0))
+		public dlgErrorHandler(params __Usual[] args) : base(Dialoghilfe.Argument(args, 0))
 		{
-			oError = __Usual.ToObject(K017.A(args, 1));
+			oError = __Usual.ToObject(Dialoghilfe.Argument(args, 1));
 			__Usual uDir = brirevex.Functions.GetGlobal(m._dir_temp);
-			sMcpLogFileName = IsString(K017.A(args, 2)) ? (string)K017.A(args, 2) : Path.Combine(IsString(uDir) && !Empty(uDir) ? (string)uDir : Path.GetTempPath(), "psbiblio.log");
+			sMcpLogFileName = IsString(Dialoghilfe.Argument(args, 2)) ? (string)Dialoghilfe.Argument(args, 2) : Path.Combine(IsString(uDir) && !Empty(uDir) ? (string)uDir : Path.GetTempPath(), "psbiblio.log");
 			WIDTH = 640; SMALLSIZE = 260; LARGESIZE = 520;
 			if (oError != null) oDCtxtDescription.CurrentText = IVarGet(oError, "Description");
 			oDCtxtLogFile.CurrentText = sMcpLogFileName;
