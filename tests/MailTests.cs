@@ -293,11 +293,14 @@ namespace Tests
 			Assert.Contains("RDBDIREKT RadioButton: (o) &Direkt (SMTP)" + Environment.NewLine, screen);
 			Assert.Contains("RDBNONE RadioButton: (o) &Keine" + Environment.NewLine, screen);
 			Assert.Contains("SLESERVER sleStandard: 127.0.0.1" + Environment.NewLine, screen);
+			VO.Screen.Execute("check rdbSSL");	// its method sets the SSL port
+			VO.Screen.Execute("show");
+			Assert.Contains("SLEPORT sleStandard: 465" + Environment.NewLine, VO.Screen.Output.ToString());
 			VO.Screen.Execute("check rdbMapi");
 			VO.Screen.Execute("click psh1");	// Speichern
 			string ini = File.ReadAllText("mail.ini");
 			Assert.Contains("UseMAPI=1", ini);
-			Assert.Contains("Mode=0", ini);
+			Assert.Contains("Mode=2", ini);
 		}
 
 		[Fact]

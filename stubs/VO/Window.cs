@@ -263,7 +263,7 @@ namespace VO
 			switch (ce.__Notify)
 			{
 				case NotifyKind.Click:
-					if (ctl is PushButton) __CommandFromEvent(ue);
+					if (ctl is Button) __CommandFromEvent(ue);	// as VO: a button (push, check, radio) calls the method named after it
 					ButtonClick(ue);
 					break;
 				case NotifyKind.EditChange: EditChange(ue); break;
