@@ -146,6 +146,35 @@ namespace Tests
 			Assert.Contains("records=1", markiert);
 		}
 
+		// L36: labels from a record window of the shell: "markierte drucken" (dtaGeneral) prints the marked rows' labels,
+		// the barcode button's SystemEtikettenDrucken(TRUE) the current record's label only, whatever is marked.
+		[Fact]
+		public void L36_EtikettenDerMarkiertenOderDesAktuellenDatensatzes()
+		{
+			string datei = Path.Combine(Out, "Signaturetikett.lbl.txt");
+			var shell = new winShell(__Usual._NIL, false);
+			var karte = new LibraryJobsTests.Karte(shell);
+			karte.Use(new psAdoServer("SELECT * FROM medien_meta ORDER BY MNUMMER", new __Usual((object)Conn)));
+			karte.ViewAs(new __Symbol("BROWSEVIEW"));
+			karte.Show();
+			var grid = (solreTor.bBrowser.bBrowser)__Usual.ToObject(karte.Browser);
+			brirevex.Functions.AddGlobal(new __Symbol("DIR_DRUCKVORLAGEN"), Path.Combine(Root(), "017_psbibliolibrary", "Druckvorlagen", "netOPAC"));
+			grid.SelectionChange(0x10u, 1, 1, 1);				// the current row 1 (Emil) unmarked, row 2 (Momo) marked
+			grid.SelectionChange(0x10u, 1, 2, 2);
+			File.Delete(datei);
+			VO.Screen.Input = new StringReader("click pshDrucken\nclick pshAbbrechen\n");
+			karte.pshMarkierteDrucken();
+			string markiert = File.ReadAllText(datei);
+			Assert.Contains("TITEL=Momo", markiert);
+			Assert.Contains("records=1", markiert);
+			File.Delete(datei);
+			VO.Screen.Input = new StringReader("click pshDrucken\nclick pshAbbrechen\n");
+			RT.Send(shell, "SystemEtikettenDrucken", true);
+			string einzeln = File.ReadAllText(datei);
+			Assert.Contains("TITEL=Emil und die Detektive", einzeln);
+			Assert.Contains("records=1", einzeln);
+		}
+
 		// L36: loan list 3 (per reader): the reader as variables, his loans as rows; a magazine's circulation list.
 		[Fact]
 		public void L36_LeihlisteNachLesernUndUmlaufliste()
