@@ -262,6 +262,35 @@ namespace Tests
 			var v = new livVormerkungen(__Usual._NIL, 2, new Point(), new Dimension(200, 100), 0);
 			v.UpdateListView(m1);
 			Assert.Equal(b2, (string)((ListViewItem)__Usual.ToObject(v.GetNextItem(0, __Usual._NIL, __Usual._NIL, __Usual._NIL, __Usual._NIL, 0))).GetText(new __Symbol("LVC_BNUMMER")));
+			var l = new livBenutzerHistorie(__Usual._NIL, 3, new Point(), new Dimension(200, 100), 0);		// the reader's history tab
+			l.UpdateListView(b1);
+			Assert.Equal("Eins", (string)((ListViewItem)__Usual.ToObject(l.GetNextItem(0, __Usual._NIL, __Usual._NIL, __Usual._NIL, __Usual._NIL, 0))).GetText(new __Symbol("Titel")));
+		}
+
+		// tabs and dialogs of the record windows on their tables: keywords of a medium (swort), a subscription's
+		// circulation list (zeitschriftenumlauf)
+		[Fact]
+		public void RecordWindows_KeywordsAndCirculationList()
+		{
+			var karte = new LibraryJobsTests.Karte(new ShellWindow());
+			karte.Use(new psAdoServer("SELECT * FROM medien WHERE MNUMMER='" + m1 + "'"));
+			try
+			{
+				string screen = Run("set sleSWort Zauber'stab\nclick pshHinzufuegen\nshow\nclick pshLoeschen\nclick pshSchliessen\n", () => new dlgSWort(karte).Show(3));
+				Assert.Contains("Zauber'stab", screen);
+				Assert.Equal(0, (int)Value("SELECT COUNT(*) FROM swort"));
+
+				Exec("INSERT INTO abonnement (ABOID, ABONAME) VALUES (7, 'Geolino')");
+				Exec("INSERT INTO zeitschriftenumlauf (ABOID, BNUMMER, ORDERID) VALUES (7, '" + b2 + "', 2), (7, '" + b1 + "', 1)");
+				var umlauf = new TABABOUMLAUF(karte, 100, __Usual._NIL, __Usual._NIL);
+				umlauf.Use(new psAdoServer("SELECT * FROM abonnement"));
+				umlauf.listBoxRefresh();
+				Assert.Equal(b1 + "," + b2, (string)umlauf.oDClbUmlauf.GetItem(1) + "," + (string)umlauf.oDClbUmlauf.GetItem(2));
+			}
+			finally
+			{
+				foreach (string t in new[] { "swort", "abonnement", "zeitschriftenumlauf" }) Exec("DELETE FROM " + t);
+			}
 		}
 
 		[Fact]

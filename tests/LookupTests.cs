@@ -213,14 +213,28 @@ namespace Tests
 			Assert.Equal("Lokal|127.0.0.1:2100/Default|2", Z3950("(SELECT MAX(RECID) FROM z3950)", "PROVIDER,ADDRESS,[ORDER]"));
 		}
 
+		// a database the program creates holds the factory sources (RECID 3-9, 1009): "Werkseinstellung" resets a changed one
 		[Fact]
 		public void L28_SourceList_DeleteAndFactorySettings()
 		{
-			Server("Weg", "a:210/x", 1);
-			Sql("INSERT INTO z3950 (PROVIDER, [ORDER], RECID) VALUES ('Eigener', 9, 5)");
-			Dialog("pick livServer2 Weg", "click pshDelete", "yes", "click pshWerkseinstellung", "yes");
-			Assert.Equal("1", Z3950("RECID", "COUNT(*)"));
-			Assert.Equal("Library of Congress|z3950.loc.gov:7090/voyager|5", Z3950("5", "PROVIDER,ADDRESS,[ORDER]"));
+			string neu = Db + "w";
+			Assert.True(c.Functions.createDatabase(neu));
+			string ini = Path.Combine(dir, "psbiblio_lokal.ini");
+			File.WriteAllText(ini, File.ReadAllText(ini).Replace("SQL_DATENBANKNAME=" + Db, "SQL_DATENBANKNAME=" + neu));
+			c.Functions.GetIniGlobals();
+			try
+			{
+				Assert.Equal("8", Z3950("RECID", "COUNT(*)"));
+				Sql("UPDATE z3950 SET PROVIDER='Eigener', ADDRESS='a:210/x', [ORDER]=9 WHERE RECID=5");
+				Server("Weg", "b:210/x", 1);
+				Dialog("pick livServer2 Weg", "click pshDelete", "yes", "click pshWerkseinstellung", "yes");
+				Assert.Equal("8", Z3950("RECID", "COUNT(*)"));
+				Assert.Equal("Library of Congress|z3950.loc.gov:7090/voyager|5", Z3950("5", "PROVIDER,ADDRESS,[ORDER]"));
+			}
+			finally
+			{
+				Sql("DROP DATABASE " + neu);
+			}
 		}
 
 		[Fact]
