@@ -310,9 +310,12 @@ namespace VO
 		public virtual __Usual SetMessage(params __Usual[] args) { cText = G.Str(G.Arg(args, 0)); return true; }
 
 		public virtual __Usual CurrentText { get => cText; set => cText = G.Str(value); }
+		// the message area's text about the current control (or record), as VO's ControlText
+		public virtual __Usual ControlText { get => cControlText; set => cControlText = G.Str(value); }
+		protected string cControlText = "";
 		public virtual __Usual Items => new __Array(aItems.Select(i => new __Usual(i)).ToArray());
 
-		internal override string __ScreenValue => cText + string.Concat(aItems.Select(i => " | " + i.cText));
+		internal override string __ScreenValue => cText + (cControlText == "" ? "" : " | " + cControlText) + string.Concat(aItems.Select(i => " | " + i.cText));
 		internal override bool __UserSet(string c) => false;
 	}
 }

@@ -468,7 +468,7 @@ namespace VO
 	public class DataWindow : ChildAppWindow
 	{
 		protected object oBrowser;
-		protected __Symbol symView = new __Symbol("FORM");
+		protected __Symbol symView = new __Symbol("FORMVIEW");
 		protected __Usual oSurface;
 		protected __Usual oFormFrame;
 		protected __Array aSubForms = new __Array();
@@ -490,8 +490,8 @@ namespace VO
 		public virtual Window __FormWindow => oFormWindow ?? (oFormWindow = new __FormDialogWindow(this));
 		public virtual __Usual CurrentView => symView;
 		public virtual __Usual ViewAs(params __Usual[] args) { symView = G.Sym(G.Arg(args, 0)); return true; }
-		public virtual __Usual ViewForm(params __Usual[] args) { symView = new __Symbol("FORM"); return true; }
-		public virtual __Usual ViewTable(params __Usual[] args) { symView = new __Symbol("BROWSE"); return true; }
+		public virtual __Usual ViewForm(params __Usual[] args) { symView = new __Symbol("FORMVIEW"); return true; }
+		public virtual __Usual ViewTable(params __Usual[] args) { symView = new __Symbol("BROWSEVIEW"); return true; }
 		public virtual __Usual Subforms => aSubForms;
 		public virtual __Usual SubForms => Subforms;
 		public virtual __Usual Surface => oSurface.IsNil ? new __Usual(this) : oSurface;
