@@ -1,7 +1,7 @@
 using XSharp;
 using Functions = c.Functions;
 
-public class menBild : VO.Menu
+public partial class menBild : VO.Menu
 {
 	public virtual void BildBuchcoverOnlineSuchen()
 	{
