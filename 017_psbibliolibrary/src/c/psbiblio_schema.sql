@@ -21,7 +21,7 @@ CREATE TABLE medien (
   PREIS decimal(10,2),
   LDATUM date,
   GRUPPE1 int,
-  GRUPPE2 int,
+  GRUPPE2 varchar(20),
   LALTER int,
   SPRACHE int,
   ZUSTAND int,
@@ -43,6 +43,10 @@ CREATE TABLE medien (
   NOWEBOPAC bit DEFAULT 0,
   GEAE_AM datetime,
   GEAE_DURCH varchar(30),
+  LIEFERANT int,
+  A_GRUND int,
+  A_NUTZUNG int,
+  ANTOLIN_ID int,
   RECID int IDENTITY(1,1) PRIMARY KEY
 );
 
