@@ -64,7 +64,7 @@ namespace c
 
 		public static XSharp.__Usual getMedienFoto(string cMNummer)
 		{
-			return brirevex.Functions.GetGlobal(ToSymbol("_dir_medienfotos")) + XSharp.Core.Functions.AllTrim(cMNummer) + ".jpg";
+			return brirevex.Functions.GetGlobal(m._dir_medienfotos) + XSharp.Core.Functions.AllTrim(cMNummer) + ".jpg";
 		}
 
 		[XSharp.Internal.ClipperCallingConvention(new string[] { "cCommand", "lDisplayErrors" })]

@@ -99,6 +99,8 @@ public static partial class Functions
 		brirevex.Functions.AddGlobal(new __Symbol("DIR_DRUCKVORLAGEN"), IniVerzeichnis("DIR_DRUCKVORLAGEN", Path.Combine(cPrgDir, "Druckvorlagen")).TrimEnd('\\', '/'));	// ohne Trenner: die Aufrufer hängen "\Leihlisten\…" an
 		brirevex.Functions.AddGlobal(StartSym.ADOERRORLOGFILE, cTempDir + "adoerror.log");
 		brirevex.Functions.AddGlobal(StartSym.USEFOTOINMBROWSER, (int)psQueryRTRegInt("USEFOTOINMBROWSER") == 1);
+		brirevex.Functions.AddGlobal(new __Symbol("BRASAZO_GLOBAL_INI"), IniText("BRASAZO_GLOBAL_INI") != "" ? IniText("BRASAZO_GLOBAL_INI") : cDataDir + "psbiblio_global.ini");	// dtaMedien:pshBearbeiten merkt sich dort beim Speichern eines neuen Mediums LastMNUM
+		brirevex.Functions.AddGlobal(new __Symbol("MNUMMERFORMAT"), IniText("MNUMMERFORMAT") != "" ? IniText("MNUMMERFORMAT") : "99999999");	// Picture der Mediennummer (Medienkartei)
 
 		// Anwenderstatus: im OPAC (und solange sich niemand angemeldet hat) nur lesen
 		if (IsNil(brirevex.Functions.GetGlobal(StartSym.ANWSTATUS)) || brirevex.Functions.GetGlobal(StartSym.ISTOPAC) == true)
