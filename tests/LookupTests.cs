@@ -138,7 +138,8 @@ namespace Tests
 			Environment.CurrentDirectory = dir;
 			File.WriteAllText(Path.Combine(dir, "psbiblio_lokal.ini"), "[LOCAL_MACHINE]\r\nSQL_DATENBANKSERVER=127.0.0.1\r\nSQL_DATENBANKNAME=" + Db
 				+ "\r\nSQL_AUTH_MODUS=1\r\nSQL_VerwendeServer=1\r\nDIR_TEMP=" + dir + "\r\nDIR_MEDIENFOTOS=" + Path.Combine(dir, "fotos")
-				+ "\r\nONLINE_KAT_URL=" + LookupTests.Http + "kat/\r\nSCHUTZENGEL_URL=" + LookupTests.Http + "tools/sendErrorMail.php\r\n");
+				+ "\r\nONLINE_KAT_URL=" + LookupTests.Http + "kat/\r\nSCHUTZENGEL_URL=" + LookupTests.Http + "tools/sendErrorMail.php"
+				+ "\r\nBUCHCOVER_URL=" + LookupTests.Http + "cover/{ISBN}.jpg\r\n");
 			c.Functions.GetIniGlobals();
 			Sql("DELETE FROM z3950");
 		}
@@ -265,6 +266,20 @@ namespace Tests
 			string name = LookupTests.Serve("l30.txt", "Dokument 30");
 			Assert.Equal("Dokument 30", http.getDocumentByProxyServer("127.0.0.1", "/" + name, "", "", "GET", (uint)LookupTests.HttpPort, 0, null));
 			Assert.False((bool)http.GetFile("fehlt.jpg", Path.Combine(dir, "fehlt.jpg")) && File.Exists(Path.Combine(dir, "fehlt.jpg")) && new FileInfo(Path.Combine(dir, "fehlt.jpg")).Length > 100);
+		}
+
+		// the media card's cover download (BildBuchcoverOnlineSuchen, fill by ISBN): the picture at BUCHCOVER_URL becomes the
+		// medium's photo, <DIR_MEDIENFOTOS><MNUMMER>.jpg, the file the card and the detail view show for the record
+		[Fact]
+		public void L30_BookCover_IsSavedAsTheMediumsPhoto()
+		{
+			byte[] jpg = new byte[2000];
+			for (int i = 0; i < jpg.Length; i++) jpg[i] = (byte)(i * 3);
+			jpg[0] = 0xFF; jpg[1] = 0xD8;
+			LookupTests.Serve("cover/x", "");
+			File.WriteAllBytes(Path.Combine(LookupTests.Dir, "www", "cover", "3826612345.jpg"), jpg);
+			Assert.True((bool)c.Functions.completeBookCover("3-8266-1234-5", "00000042", false));
+			Assert.Equal(jpg, File.ReadAllBytes(Path.Combine(dir, "fotos", "00000042.jpg")));
 		}
 
 		[Fact]
