@@ -293,6 +293,26 @@ namespace Tests
 			}
 		}
 
+		// issue 27.1: RFID switched on, a licence row of type 7 whose code is not confirmed: the desk opens and lends without RFID
+		[Fact]
+		public void L35_UnlicensedDeskWithRfidSwitchedOnLendsWithoutRfid()
+		{
+			Exec("DELETE FROM lizenz");
+			Exec("INSERT INTO lizenz (LIZENZNEHMER, LIZENZART, FREISCHALTCODE) VALUES ('Stadtbücherei', '7', 'irgendein-Code')");
+			F.getLizDat(false);
+			G.AddGlobal(new __Symbol("USERFID"), true);
+			dlgNLeihverkehr d = null;
+			string screen = Run("set sleBNummer " + b1 + "\nclick pshBOk\nset sleBNummer " + m1 + "\nclick pshBOk\nshow\nclick pshSchliessen\n", () =>
+			{
+				(d = new dlgNLeihverkehr(__Usual._NIL)).Show();
+				new App().Exec();
+			});
+			Exec("DELETE FROM lizenz");
+			Assert.Null(d.oRFIDInfoPane);
+			Assert.Contains("| Eins |", screen);
+			Assert.Equal(1, (int)Value("SELECT COUNT(*) FROM ausleih WHERE MNUM='" + m1 + "'"));
+		}
+
 		[Fact]
 		public void L35_RfidStackIsReadAndAMediumCheckedOut()
 		{

@@ -215,7 +215,7 @@ namespace Tests
 			Exec("INSERT INTO lizenz (LIZENZNEHMER, LIZENZART, FREISCHALTCODE) VALUES ('Stadtbücherei', '9', 'ABCD-1234-EFGH')");
 			Assert.True(F.getLizDat(false));
 			Assert.Equal("Stadtbücherei", (string)Global("LIZENZNEHMER"));
-			Assert.Equal(F.LIZENZ_ART_UNLIZENSIERT, (int)Global("LIZENZART"));		// the type counts only with a confirmed code
+			Assert.Equal("", (string)Global("LIZENZART"));		// the type counts only with a confirmed code
 			Assert.False(F.istOpacLizensiert());
 			foreach (__Usual code in new[] { (__Usual)"ABCD-1234-EFGH", (__Usual)"", __Usual._NIL, (__Usual)0 })
 				Assert.False(F.checkCode("Stadtbücherei", code, "9"));

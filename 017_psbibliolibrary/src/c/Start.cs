@@ -373,14 +373,15 @@ public static partial class Functions
 
 	/// <summary>
 	/// Liest die Lizenz (Tabelle lizenz) in LIZENZNEHMER, LIZENZART und FREISCHALTCODE. Die Lizenzart gilt nur, wenn
-	/// checkCode ihren Freischaltcode bestätigt, sonst (und ohne Eintrag) LIZENZ_ART_UNLIZENSIERT. TRUE, wenn ein Eintrag
-	/// gefunden wurde; lMeldung zeigt Lesefehler an.
+	/// checkCode ihren Freischaltcode bestätigt, sonst (und ohne Eintrag) unlizenziert: "", Text wie die Codes LICENCE_*, mit
+	/// denen der Leihverkehr sie vergleicht, aber keiner von ihnen. TRUE, wenn ein Eintrag gefunden wurde; lMeldung zeigt
+	/// Lesefehler an.
 	/// </summary>
 	[ClipperCallingConvention(new string[] { "lMeldung" })]
 	public static bool getLizDat(__Usual lMeldung)
 	{
 		string cNehmer = "", cCode = "";
-		__Usual uArt = LIZENZ_ART_UNLIZENSIERT;
+		__Usual uArt = "";
 		bool lGefunden = false;
 		try
 		{
