@@ -174,6 +174,7 @@ namespace Tests
 			Exec("UPDATE benutzer SET SPERRUNG=9, SPRDATUM=DATE_ADD(CURDATE(), INTERVAL 5 DAY) WHERE BNUMMER='" + b1 + "'");
 			string shown = Run("", () => Desk(b1).AusleiheMedium(m2));
 			Assert.Contains("vorzeitig fällig am " + XSharp.RT.Functions.DToC(XSharp.RT.Functions.Today() + 5) + " (Sperrung)", shown);
+			Assert.Equal(XSharp.RT.Functions.Today() + 5, (__Date)Value("SELECT RDATUM FROM ausleih WHERE MNUM='" + m2 + "'"));	// stored as named (issue 27.3)
 			Exec("UPDATE benutzer SET SPERRUNG=1 WHERE BNUMMER='" + b1 + "'");
 			shown = Run("", () => Assert.Equal(1, (int)Desk(b1).nEingabeModus));
 			Assert.Contains("gesperrt", shown);

@@ -435,15 +435,6 @@ public partial class dlgNLeihverkehr
 				oAusleihtage.BerechneMahndaten(dRueckDatum);
 			}
 
-			if (dRueckDatum == XSharp.__Date.NullDate())
-			{
-				cLeiheBis = "NULL";
-			}
-			else
-			{
-				cLeiheBis = "'" + XSharp.RT.Functions.DToC(dRueckDatum) + "'";
-			}
-
 			// v--- Auch ein Benutzer kann gesperrt sein, dann gelten die GESPERRT-Tage
 			if (((VO.DataServer)_oBenutzerServer).FIELDGET(new XSharp.__Symbol("SPERRUNG")) == (XSharp.__Usual)9)
 			{
@@ -451,6 +442,15 @@ public partial class dlgNLeihverkehr
 				{
 					dRueckDatum = (XSharp.__Date)((VO.DataServer)_oBenutzerServer).FIELDGET(new XSharp.__Symbol("SPRDATUM"));
 				}
+			}
+
+			if (dRueckDatum == XSharp.__Date.NullDate())
+			{
+				cLeiheBis = "NULL";
+			}
+			else
+			{
+				cLeiheBis = "'" + XSharp.RT.Functions.DToC(dRueckDatum) + "'";
 			}
 
 			cInsert = "INSERT INTO Ausleih (BNUM, MNUM, MEDCODE, ADATUM, RDATUM, ASTATUS, " +
