@@ -148,23 +148,28 @@ namespace Tests
 		}
 
 		// L43 from the console: one of two hits marked in the result list, then "Markierte exportieren" of the grid's context
-		// menu (dtaGeneral.pshMarkierteExportieren, the shell's SystemExportieren) opens the print/export dialog on that row only
+		// menu (dtaGeneral.pshMarkierteExportieren, the shell's SystemExportieren) opens the print/export dialog on that row only,
+		// with netOPAC's templates (issue 27.2), and prints it
 		[Fact]
 		public void L43_MarkierteExportierenAusDemKontextmenueDerTrefferliste()
 		{
+			string datei = Path.Combine(Out, "Trefferliste.lst.txt");
+			File.Delete(datei);
 			VO.Screen.Reset();
 			var shell = new winShell(__Usual._NIL, false);
 			shell.Show();
 			new dlgRecherche(shell, 1).Show();
 			var screen = new StringWriter();
 			VO.Screen.Output = screen;
-			VO.Screen.Input = new StringReader("show\nclick pshAbbrechen\n");
+			VO.Screen.Input = new StringReader("show\nclick pshDrucken\nclick pshAbbrechen\n");
 			foreach (string line in new[] { "pick tabSuche PANRECHERCHETOP_TAB1", "set sleVolltext Emil Momo", "check rdbEines", "click pshSuchen", "show",
 				"focus bDataBrowser_Recherche", "check bDataBrowser_Recherche 2", "menu pshMarkierteExportieren" })
 				VO.Screen.Execute(line);
 			Assert.Contains("Treffer: 2 (", screen.ToString());
 			Assert.Contains("=== Listen und Etiketten drucken [dlgDrucken] (modal)", screen.ToString());
 			Assert.Contains("Es werden die 1 markierten Datensätze gedruckt.", screen.ToString());
+			Assert.Contains("LSTVORLAGEN ListBox: <Trefferliste (Titel, Autor, Signatur, Standort) (Trefferliste.lst)>", screen.ToString());
+			Assert.Contains("records=1", File.ReadAllText(datei));
 		}
 
 		// L36: labels from a record window of the shell: "markierte drucken" (dtaGeneral) prints the marked rows' labels,
@@ -179,7 +184,6 @@ namespace Tests
 			karte.ViewAs(new __Symbol("BROWSEVIEW"));
 			karte.Show();
 			var grid = (solreTor.bBrowser.bBrowser)__Usual.ToObject(karte.Browser);
-			brirevex.Functions.AddGlobal(new __Symbol("DIR_DRUCKVORLAGEN"), Path.Combine(Root(), "017_psbibliolibrary", "Druckvorlagen", "netOPAC"));
 			grid.SelectionChange(0x10u, 1, 1, 1);				// the current row 1 (Emil) unmarked, row 2 (Momo) marked
 			grid.SelectionChange(0x10u, 1, 2, 2);
 			File.Delete(datei);

@@ -42,7 +42,7 @@ public partial class winShell
 		{
 			IVarPut(__Usual.ToObject(oServer), "aSelection", new __Array(new __Usual[] { IVarGet(__Usual.ToObject(oServer), "RECNO") }));
 		}
-		var oDlg = new ps_biblio_library2.dlgDrucken(new __Usual((object)this), oServer, "", true);
+		var oDlg = new ps_biblio_library2.dlgDrucken(new __Usual((object)this), oServer, "netOPAC\\", true);
 		if (lEtiketten)
 		{
 			oDlg.oCCrdbEtiketten.Pressed = true;
