@@ -303,6 +303,27 @@ namespace Tests
 			Assert.Contains("Mode=2", ini);
 		}
 
+		// issue 27.4: a mail deleted for good in "Gelöscht": the other mails keep their bookmarks (the list items' values) while
+		// their record numbers close up, as ADO's client cursor on SQL Server does; MoveItem's RecNo := bookmark then hits the next mail there too
+		[Fact]
+		public void L18_DeletedForGood_BookmarksStayWithTheirMailsAndRecordNumbersCloseUp()
+		{
+			Setup("127.0.0.1");
+			var conn = (Xs2Ado.AdoConnection)XSharp.__Usual.ToObject(c.Functions.getAdoConnection());
+			conn.Execute("DELETE FROM emails", out int _);
+			foreach (string m in new[] { "'Alt','2'", "'A','0'", "'B','0'" })
+				conn.Execute("INSERT INTO emails (AN, BETREFF, MODUS, BODY, CREATED_AM, CREATED_UM, CHANGED_AM, CHANGED_UM) VALUES ('x@example.org'," + m + ",'Text',CURDATE(),'10:00',CURDATE(),'10:00')", out int _);
+			var d = new dlgEMail();
+			d.Show();
+			VO.Screen.Input = new StringReader("yes\n");
+			foreach (string line in new[] { "pick tabControl 4", "pick livEmails 1", "click PSH2", "pick tabControl 2", "show" })
+				VO.Screen.Execute(line);
+			Assert.Contains("2 | x@example.org | B |", VO.Screen.Output.ToString());
+			d.DbEmails.BookMark = 3;
+			Assert.Equal("B", ((string)d.DbEmails.FIELDGET(new XSharp.__Symbol("BETREFF"))).Trim());
+			Assert.Equal(2, (int)d.DbEmails.RecNo);
+		}
+
 		[Fact]
 		public void L19_Editor_ToolbarOnFocusWithTextBlocksAndFont()
 		{
