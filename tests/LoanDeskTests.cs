@@ -174,6 +174,7 @@ namespace Tests
 			Exec("UPDATE benutzer SET SPERRUNG=9, SPRDATUM=DATE_ADD(CURDATE(), INTERVAL 5 DAY) WHERE BNUMMER='" + b1 + "'");
 			string shown = Run("", () => Desk(b1).AusleiheMedium(m2));
 			Assert.Contains("vorzeitig fällig am " + XSharp.RT.Functions.DToC(XSharp.RT.Functions.Today() + 5) + " (Sperrung)", shown);
+			Assert.Equal(XSharp.RT.Functions.Today() + 5, (__Date)Value("SELECT RDATUM FROM ausleih WHERE MNUM='" + m2 + "'"));	// stored as named (issue 27.3)
 			Exec("UPDATE benutzer SET SPERRUNG=1 WHERE BNUMMER='" + b1 + "'");
 			shown = Run("", () => Assert.Equal(1, (int)Desk(b1).nEingabeModus));
 			Assert.Contains("gesperrt", shown);
@@ -291,6 +292,26 @@ namespace Tests
 			{
 				foreach (string t in new[] { "swort", "abonnement", "zeitschriftenumlauf" }) Exec("DELETE FROM " + t);
 			}
+		}
+
+		// issue 27.1: RFID switched on, a licence row of type 7 whose code is not confirmed: the desk opens and lends without RFID
+		[Fact]
+		public void L35_UnlicensedDeskWithRfidSwitchedOnLendsWithoutRfid()
+		{
+			Exec("DELETE FROM lizenz");
+			Exec("INSERT INTO lizenz (LIZENZNEHMER, LIZENZART, FREISCHALTCODE) VALUES ('Stadtbücherei', '7', 'irgendein-Code')");
+			F.getLizDat(false);
+			G.AddGlobal(new __Symbol("USERFID"), true);
+			dlgNLeihverkehr d = null;
+			string screen = Run("set sleBNummer " + b1 + "\nclick pshBOk\nset sleBNummer " + m1 + "\nclick pshBOk\nshow\nclick pshSchliessen\n", () =>
+			{
+				(d = new dlgNLeihverkehr(__Usual._NIL)).Show();
+				new App().Exec();
+			});
+			Exec("DELETE FROM lizenz");
+			Assert.Null(d.oRFIDInfoPane);
+			Assert.Contains("| Eins |", screen);
+			Assert.Equal(1, (int)Value("SELECT COUNT(*) FROM ausleih WHERE MNUM='" + m1 + "'"));
 		}
 
 		[Fact]
