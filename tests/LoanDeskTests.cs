@@ -199,6 +199,27 @@ namespace Tests
 			Assert.Equal(-2.50, (double)Value("SELECT KONTONEU FROM gebuehren WHERE VORGANG=6 AND BNUMMER='" + b2 + "'"), 2);
 		}
 
+		// Issue 26.9: the reader card's internal remarks page lists the remark templates, <BENUTZER> replaced by the
+		// reader last taken on the desk (SELECT @v = … assigns and returns no rows)
+		[Fact]
+		public void InternalRemarksTemplatesNameTheLastReader()
+		{
+			Exec("INSERT INTO vorlagen_bemerkungen_medien (BESCHREIB) VALUES ('Zurück von <BENUTZER>'), ('Beschädigt')");
+			try
+			{
+				Run("", () => Assert.Equal(1, (int)Desk(b1).AusleiheMedium(m1)));
+				var seite = new TABINTERNEBEMERKUNGENBENUTZER_VO(new ShellWindow(), 2014, __Usual._NIL, __Usual._NIL);
+				seite.RefreshDropDown();
+				Assert.Equal(2, (int)seite.oDCcmbVorlage.ItemCount);
+				Assert.Equal("Zurück von Karl Kind (B-Nr.: " + b1 + ")", (string)seite.oDCcmbVorlage.GetItem(1));
+				Assert.Equal("Beschädigt", (string)seite.oDCcmbVorlage.GetItem(2));
+			}
+			finally
+			{
+				Exec("DELETE FROM vorlagen_bemerkungen_medien");
+			}
+		}
+
 		[Fact]
 		public void L33_NewReaderNumberDeleteRefusedWhileLentAndName()
 		{

@@ -11,7 +11,7 @@ namespace Xs2Ado.Ado
     /// IF [NOT] EXISTS (q) BEGIN s END → BEGIN NOT ATOMIC IF … THEN s; END IF; END; xDATUM ± n → DATE_ADD(xDATUM, INTERVAL ±n DAY);
     /// GETDATE() → NOW(); NEWID() → UUID(); IIF → IF; CHARINDEX → LOCATE; FORMAT(d, 'dd.MM.yyyy') → DATE_FORMAT;
     /// SERVERPROPERTY('ProductVersion') → VERSION(); SUBSTRING(x, 0, n) → LEFT(x, n-1); sp_pkeys 'table' → its key columns;
-    /// INFORMATION_SCHEMA.TABLES/COLUMNS → those of the current database; declare @v …; SELECT @v = …; if c set @v = e → user variables;
+    /// INFORMATION_SCHEMA.TABLES/COLUMNS → those of the current database; declare @v …; SELECT @v = … (no rows); if c set @v = e → user variables;
     /// STUFF(x, start, len, s) → INSERT, where x may be (SELECT [DISTINCT] a + b FROM … FOR XML PATH('')[, TYPE])[.value(…)]
     /// → (SELECT GROUP_CONCAT([DISTINCT] CONCAT(a, b) SEPARATOR '') FROM …). Schema: IDENTITY(1,1) → AUTO_INCREMENT; varchar(max) → LONGTEXT;
     /// CREATE OR ALTER → CREATE OR REPLACE; SET IDENTITY_INSERT t ON|OFF → DO 0 (MariaDB takes given keys as they are). String literals are left untouched.
@@ -54,7 +54,7 @@ namespace Xs2Ado.Ado
             return Seq(sql);
         }
 
-        /// <summary>A batch with T-SQL variables → MariaDB user variables: declare @v t → SET @v = NULL; SELECT @v = x → SELECT @v := x;
+        /// <summary>A batch with T-SQL variables → MariaDB user variables: declare @v t → SET @v = NULL; SELECT @v = x FROM … → SELECT x INTO @v FROM …;
         /// if c set @v = e → SET @v = IF(c, e, @v).</summary>
         private static string Variables(string sql)
         {
@@ -67,10 +67,29 @@ namespace Xs2Ado.Ado
                 Match m;
                 if ((m = Declare.Match(st)).Success) st = "SET " + m.Groups[1].Value + " = NULL";
                 else if ((m = IfSet.Match(st)).Success) st = "SET " + m.Groups[2].Value + " = IF(" + Seq(m.Groups[1].Value) + ", " + Seq(m.Groups[3].Value) + ", " + m.Groups[2].Value + ")";
-                else st = SelectVar.Replace(Seq(st), "$1$2 :=");
+                else st = SelectInto(Seq(st));
                 if (st.Length > 0) sb.Append(st).Append(semi ? "; " : "");
             }
             return sb.ToString().TrimEnd();
+        }
+
+        /// <summary>SELECT @v = expr [FROM …] → SELECT expr INTO @v [FROM …]: assigns and returns no rows, as on SQL Server.</summary>
+        private static string SelectInto(string st)
+        {
+            var m = SelectVar.Match(st);
+            if (!m.Success) return st;
+            int from = st.Length, depth = 0;
+            for (int j = m.Length; j < st.Length; j++)
+            {
+                char c = st[j];
+                if (c == '\'' || c == '"' || c == '[' || c == '`') { j = SkipQuoted(st, j) - 1; continue; }
+                if (c == '(') depth++;
+                else if (c == ')') depth--;
+                else if (depth == 0 && (c == 'F' || c == 'f') && (j == 0 || !(char.IsLetterOrDigit(st[j - 1]) || st[j - 1] == '_' || st[j - 1] == '@'))
+                         && string.Compare(st, j, "FROM", 0, 4, StringComparison.OrdinalIgnoreCase) == 0
+                         && (j + 4 == st.Length || !(char.IsLetterOrDigit(st[j + 4]) || st[j + 4] == '_'))) { from = j; break; }
+            }
+            return m.Groups[1].Value + st.Substring(m.Length, from - m.Length).Trim() + " INTO " + m.Groups[2].Value + (from < st.Length ? " " + st.Substring(from) : "");
         }
 
         private static string Seq(string s)
