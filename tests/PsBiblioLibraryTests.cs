@@ -188,5 +188,45 @@ namespace Tests
 			Assert.False((bool)F.ValidateEMail("a b@c.de"));
 			Assert.False((bool)F.ValidateEMail("info@bibliothek.de."));
 		}
+
+		// Issue 26.10: X# and DbServer semantics under the project's code
+		[Fact]
+		public void XSharpAndDbServerSemantics()
+		{
+			// bDBServer: the flush's lock release writes the row (the other user sees it) and NULL_ARRAY clears the
+			// buffer, so a second flush writes no stale values over the other user's change
+			XSharp.RT.Functions.DbCreate("leser.dbf", new __Array(new __Usual[] { new __Array(new __Usual[] { "NAME", "C", 10, 0 }), new __Array(new __Usual[] { "KONTO", "N", 6, 2 }) }));
+			var a = new solreTor.bServer.bDBServer("leser.dbf");
+			a.Append(); a.FIELDPUT("NAME", "Kind"); a.FIELDPUT("KONTO", 5.00);
+			a.UnLock();																// the append's lock
+			var b = new solreTor.bServer.bDBServer("leser.dbf");
+			a.RecordInfo(6001, __Usual._NIL, true);
+			((__Array)a.RecordInfo(6002, __Usual._NIL, true))[1] = 4.75;
+			Assert.True((bool)a.RecordFlush());
+			b.GoTo(1);
+			Assert.Equal(4.75, (double)b.FIELDGET("KONTO"), 2);
+			b.FIELDPUT("KONTO", 9.99);
+			b.Commit();
+			Assert.True((bool)a.RecordFlush());
+			b.GoTo(1);
+			Assert.Equal(9.99, (double)b.FIELDGET("KONTO"), 2);
+			a.Close();
+			b.Close();
+
+			string text = "Gebühr 5 € – bezahlt";									// one code page (1252) both ways
+			Assert.Equal(text, F.Base64Dec(F.Base64Enc(text)));
+			Assert.Equal("gJY=", F.Base64Enc("€–").Trim());
+
+			string src = Path.Combine(dir, "quelle"), dest = Path.Combine(dir, "ziel");
+			Directory.CreateDirectory(Path.Combine(src, "unter"));
+			File.WriteAllText(Path.Combine(src, "a.txt"), "A");
+			File.WriteAllText(Path.Combine(src, "unter", "b.txt"), "B");
+			Assert.True((bool)F.IsDir(src));										// FFirst with FA_DIRECTORY finds the folder
+			Assert.False((bool)F.IsDir(Path.Combine(dir, "fehlt")));
+			Assert.True(F.CopyDir(src, dest, new VO.ShellWindow()));				// a new destination takes the folder's content
+			Assert.Equal("A", File.ReadAllText(Path.Combine(dest, "a.txt")));
+			Assert.Equal("B", File.ReadAllText(Path.Combine(dest, "unter", "b.txt")));
+			Assert.False(Directory.Exists(Path.Combine(dest, "quelle")));
+		}
 	}
 }

@@ -348,10 +348,11 @@ namespace VO
 			return oTable != null && n >= 1 && n <= LastRecNo && oTable.Lock(n, this);
 		}
 
-		/// <summary>Releases the lock of a record, or all locks of this server for 0.</summary>
+		/// <summary>Writes the record's pending changes (as VO's DBUnlock), then releases the lock of a record, or all locks of this server for 0.</summary>
 		public virtual bool VoDbUnlock(__Usual uRecId)
 		{
 			if (oTable == null) return false;
+			Flush();
 			oTable.Unlock(U.IsNil(uRecId) ? 0 : (uint)U.Int(uRecId), this);
 			return true;
 		}

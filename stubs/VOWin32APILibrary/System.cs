@@ -322,21 +322,30 @@ namespace VOWin32APILibrary
 		public static int ShellExecute(void* hwnd, int lpOperation, __Psz lpFile, IntPtr lpParameters, IntPtr lpDirectory, int nShowCmd)
 			=> ShellExecute(hwnd, new __Psz((IntPtr)lpOperation), lpFile, new __Psz(lpParameters), new __Psz(lpDirectory), nShowCmd);
 
-		/// <summary>Copies files (FO_COPY) from the double-zero terminated pFrom list to pTo; other operations are not used.</summary>
+		/// <summary>Copies files (FO_COPY) from the double-zero terminated pFrom list to pTo; other operations are not used.
+		/// As on Windows, one folder copied to a pTo that does not exist yet becomes pTo (its content lands there);
+		/// else each folder is copied into pTo.</summary>
 		public static int SHFileOperation(VO._winSHFILEOPSTRUCT* lpFileOp)
 		{
 			if (lpFileOp == null || lpFileOp->wFunc != FO_COPY) return 0x4C7;
 			try
 			{
 				string to = lpFileOp->pTo.ToString();
+				var sources = new List<string>();
 				byte* p = (byte*)lpFileOp->pFrom.Address;
 				while (p != null && *p != 0)
 				{
 					string from = new __Psz((IntPtr)p).ToString();
 					p += IniEncoding.GetByteCount(from) + 1;
+					sources.Add(from);
+				}
+				bool lRename = sources.Count == 1 && Directory.Exists(sources[0]) && !Directory.Exists(to) && !File.Exists(to);
+				foreach (string from in sources)
+				{
 					foreach (string f in Directory.Exists(from) ? Directory.GetFiles(from, "*", SearchOption.AllDirectories) : ExpandPattern(from))
 					{
-						string rel = Directory.Exists(from) ? Path.Combine(Path.GetFileName(from.TrimEnd('/', '\\')), f.Substring(from.TrimEnd('/', '\\').Length + 1)) : Path.GetFileName(f);
+						string sub = Directory.Exists(from) ? f.Substring(from.TrimEnd('/', '\\').Length + 1) : null;
+						string rel = sub == null ? Path.GetFileName(f) : lRename ? sub : Path.Combine(Path.GetFileName(from.TrimEnd('/', '\\')), sub);
 						string target = Path.Combine(to, rel);
 						Directory.CreateDirectory(Path.GetDirectoryName(target));
 						File.Copy(f, target, true);

@@ -89,7 +89,7 @@ namespace XSharp.Core
 		public static string Stuff(string c, uint start, int del, string insert) => Stuff(c, start, (uint)Math.Max(del, 0), insert);
 
 		public static uint Asc(string c) => string.IsNullOrEmpty(c) ? 0u : Ansi.ToByte(c[0]);
-		public static string Chr(uint n) => ((char)(n & 0xFF)).ToString();
+		public static string Chr(uint n) => Ansi.ToChar((byte)(n & 0xFF)).ToString();
 		public static string Chr(int n) => Chr((uint)n);
 		public static bool IsDigit(string c) => !string.IsNullOrEmpty(c) && char.IsDigit(c[0]);
 		public static bool IsAlNum(string c) => !string.IsNullOrEmpty(c) && char.IsLetterOrDigit(c[0]);
@@ -115,7 +115,7 @@ namespace XSharp.Core
 		public static string Hex2C(string c)
 		{
 			var sb = new StringBuilder();
-			for (int i = 0; i + 1 < (c ?? "").Length; i += 2) sb.Append((char)Convert.ToByte(c.Substring(i, 2), 16));
+			for (int i = 0; i + 1 < (c ?? "").Length; i += 2) sb.Append(Ansi.ToChar(Convert.ToByte(c.Substring(i, 2), 16)));
 			return sb.ToString();
 		}
 
@@ -225,7 +225,7 @@ namespace XSharp.Core
 			catch (Exception e) { lastError = ErrorOf(e); return ""; }
 		}
 
-		private static List<FileInfo> found = new List<FileInfo>();
+		private static List<FileSystemInfo> found = new List<FileSystemInfo>();
 		private static int foundPos;
 
 		internal static List<FileSystemInfo> Matches(string pattern, bool withDirs)
@@ -243,13 +243,14 @@ namespace XSharp.Core
 		}
 
 		public static uint FFCount(string pattern) => (uint)Matches(pattern, false).Count;
+		/// <summary>Finds the first entry of the pattern: the files, and the folders too when the attributes hold FA_DIRECTORY (16).</summary>
 		public static bool FFirst(string pattern, uint attr = 0)
 		{
-			found = Matches(pattern, false).OfType<FileInfo>().ToList(); foundPos = 0;
+			found = Matches(pattern, (attr & 16) != 0); foundPos = 0;
 			return found.Count > 0;
 		}
 		public static bool FNext() { if (foundPos + 1 < found.Count) { foundPos++; return true; } return false; }
-		public static uint FSize() => foundPos < found.Count ? (uint)found[foundPos].Length : 0u;
+		public static uint FSize() => foundPos < found.Count && found[foundPos] is FileInfo f ? (uint)f.Length : 0u;
 		public static string FName() => foundPos < found.Count ? found[foundPos].Name : "";
 
 		// ================= low-level files =================
@@ -381,7 +382,7 @@ namespace XSharp.Core
 			{
 				if (c == 13) { int nx = s.ReadByte(); if (nx != 10 && nx >= 0) s.Position--; break; }
 				if (c == 10) break;
-				sb.Append((char)c);
+				sb.Append(Ansi.ToChar((byte)c));
 			}
 			return sb.ToString();
 		}

@@ -54,7 +54,7 @@ namespace XSharp.RT
 				case __UsualType.Long: case __UsualType.Float: return (double)u == 0;
 				case __UsualType.Logic: return !(bool)u;
 				case __UsualType.Date: return ((__Date)u).IsEmpty;
-				case __UsualType.Array: return ((__Array)u).Length == 0;
+				case __UsualType.Array: return ALen((__Array)u) == 0;
 				case __UsualType.Symbol: return ((__Symbol)u) == default(__Symbol);
 				case __UsualType.Ptr: return (IntPtr)u == IntPtr.Zero;
 				default: return u.Value == null;
@@ -110,7 +110,7 @@ namespace XSharp.RT
 		public static uint Len(__Usual u)
 		{
 			if (u.IsString) return (uint)((string)u).Length;
-			if (u.IsArray) return (uint)((__Array)u).Length;
+			if (u.IsArray) return ALen((__Array)u);
 			if (u.IsNil) return 0;
 			throw __Usual.TypeError("Len", u);
 		}
@@ -362,7 +362,7 @@ namespace XSharp.RT
 		{
 			var sb = new StringBuilder();
 			__Usual cur = a;
-			while (cur.IsArray) { var x = (__Array)cur; sb.Append("[" + x.Length + "]"); if (x.Length == 0) break; cur = x[0]; }
+			while (cur.IsArray && (__Array)cur != null) { var x = (__Array)cur; sb.Append("[" + x.Length + "]"); if (x.Length == 0) break; cur = x[0]; }
 			return sb.ToString();
 		}
 

@@ -275,7 +275,7 @@ namespace XSharp
 
 namespace XSharp.Internal
 {
-	/// <summary>ANSI (single byte, code point = byte) conversions used by psz, memory and file functions.</summary>
+	/// <summary>ANSI (single byte, Windows-1252 both ways) conversions used by psz, memory and file functions.</summary>
 	internal static unsafe class Ansi
 	{
 		internal static byte[] GetBytes(string s)
@@ -296,18 +296,25 @@ namespace XSharp.Internal
 			return (byte)'?';
 		}
 
+		/// <summary>The character of a byte in the same code page ToByte writes (Windows-1252: 0x80 is €, 0x96 is –).</summary>
+		internal static char ToChar(byte b)
+		{
+			if (b < 0x80 || b >= 0xA0 || cp1252 == null) return (char)b;
+			return cp1252.GetChars(new[] { b })[0];
+		}
+
 		internal static string GetString(byte* p, int len)
 		{
 			if (p == null || len <= 0) return "";
 			char[] c = new char[len];
-			for (int i = 0; i < len; i++) c[i] = (char)p[i];
+			for (int i = 0; i < len; i++) c[i] = ToChar(p[i]);
 			return new string(c);
 		}
 
 		internal static string GetString(byte[] b, int len)
 		{
 			char[] c = new char[len];
-			for (int i = 0; i < len; i++) c[i] = (char)b[i];
+			for (int i = 0; i < len; i++) c[i] = ToChar(b[i]);
 			return new string(c);
 		}
 

@@ -73,7 +73,8 @@ namespace XSharp
 
 		// ---- type information ----
 		public __UsualType Type => type;
-		public bool IsNil => type == __UsualType.Void;
+		// As X#'s IsNil: NIL, or a usual that holds a null reference (a NULL_ARRAY keeps its type ARRAY).
+		public bool IsNil => type == __UsualType.Void || (type == __UsualType.Array && o == null);
 		public bool IsArray => type == __UsualType.Array;
 		public bool IsString => type == __UsualType.String;
 		public bool IsLong => type == __UsualType.Long;
@@ -171,7 +172,8 @@ namespace XSharp
 		public static implicit operator __Usual(decimal v) => FromFloat((double)v, -1);
 		public static implicit operator __Usual(__Float v) => FromFloat(v.Value, v.Decimals);
 		public static implicit operator __Usual(string v) => v == null ? new __Usual(__UsualType.String, 0, 0, 0, "") : new __Usual(__UsualType.String, 0, 0, 0, v);
-		public static implicit operator __Usual(__Array v) => v == null ? _NIL : new __Usual(__UsualType.Array, 0, 0, 0, v);
+		// As in X#: NULL_ARRAY in a usual stays of type ARRAY (IsArray, ValType "A").
+		public static implicit operator __Usual(__Array v) => new __Usual(__UsualType.Array, 0, 0, 0, v);
 		public static implicit operator __Usual(__Symbol v) => new __Usual(__UsualType.Symbol, v.Id, 0, 0, null);
 		public static implicit operator __Usual(__Date v) => new __Usual(__UsualType.Date, v.DayNumber, 0, 0, null);
 		public static implicit operator __Usual(DateTime v) => (__Date)v;

@@ -21,7 +21,7 @@ namespace XSharp.VO
 			{
 				state = state * 1103515245 + 12345 + key[i % key.Length];
 				byte ks = (byte)((state >> 16) ^ key[(i * 7) % key.Length]);
-				r[i] = (char)(Ansi.ToByte(cSource[i]) ^ ks);
+				r[i] = Ansi.ToChar((byte)(Ansi.ToByte(cSource[i]) ^ ks));
 			}
 			return new string(r);
 		}
