@@ -9,7 +9,8 @@
  *   [variables]  name=value of the defined variables (list projects: written when they changed, before a row)
  *   [record N]   label/card projects: the variables at each LlPrint; list projects: the fields at each LlPrintFields
  *   [end]        records=N
- * Line breaks inside values are written as \n. Designer, dialogs and preview calls succeed without a window.
+ * Line breaks inside values are written as \n. Designer, dialogs and preview calls succeed without a window; the designer
+ * creates a project file that is not there yet ([Description] Text=? (default)), as saving a new project does.
  * Errors as the engine reports them: -1 bad job handle, -4 print call without a started print job, -22 project file not found
  * (a backslash in its path is a separator, as on Windows), -46 file not writable.
  */
@@ -214,11 +215,23 @@ EXPORT int32_t LlDefineChartFieldExtW(int32_t h, const uint16_t *name, const uin
 	return 0;
 }
 
-/* The designer: nothing to edit here, the call succeeds. */
+/* The designer: nothing to edit here, the call succeeds. A project file that is not there is created, as the designer
+ * saves a new project: in the plain form of the shipped ones, with the designer's default description. */
 EXPORT int32_t LlDefineLayoutW(int32_t h, void *hWnd, const uint16_t *title, uint32_t objType, const uint16_t *objName)
 {
-	(void)hWnd; (void)title; (void)objType; (void)objName;
-	return get(h) ? 0 : -1;
+	(void)hWnd; (void)title; (void)objType;
+	if (!get(h)) return -1;
+	char *file = u8(objName);
+	for (char *p = file; *p; p++) if (*p == '\\') *p = '/';
+	struct stat st;
+	int32_t r = 0;
+	if (*file && stat(file, &st) != 0) {
+		FILE *f = fopen(file, "wb");
+		if (f) { fputs("[Description]\r\nText=? (default)\r\n", f); fclose(f); }
+		else r = -46;
+	}
+	free(file);
+	return r;
 }
 
 EXPORT int32_t LlPrintStartW(int32_t h, uint32_t objType, const uint16_t *objName, int32_t options, int32_t reserved)
