@@ -501,14 +501,14 @@ namespace VO
 		[ClipperCallingConvention(new string[] { "symMethodName" })]
 		public virtual __Usual EnableSort(params __Usual[] args) { symSort = G.Sym(G.Arg(args, 0)); return true; }
 
-		/// <summary>Sorts the rows with the owner's method named by EnableSort (it gets two items, returns -1/0/1).</summary>
+		/// <summary>Sorts the rows with the list view's own method named by EnableSort (it gets two items, returns -1/0/1).</summary>
 		[ClipperCallingConvention(new string[] { })]
 		public virtual __Usual SortItems(params __Usual[] args)
 		{
 			string m = symSort.ToString();
-			if (m.Length == 0 || oParent == null || !RT.IsMethod(oParent, m)) return false;
+			if (m.Length == 0 || !RT.IsMethod(this, m)) return false;
 			var sorted = aItems.ToList();
-			sorted.Sort((a, b) => G.Int(RT.Send(oParent, m, new __Usual(a), new __Usual(b))));
+			sorted.Sort((a, b) => G.Int(RT.Send(this, m, new __Usual(a), new __Usual(b))));
 			aItems.Clear(); aItems.AddRange(sorted); Renumber();
 			return true;
 		}
