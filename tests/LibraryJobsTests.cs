@@ -229,7 +229,7 @@ namespace Tests
 			{
 				var seite = new PANRECHERCHETOP_TAB2(new ShellWindow());
 				seite.oDCsleSchlagwort.CurrentText = "Berlin";
-				Run("set sleFilterausdruck " + w2 + "\nkey sleFilterausdruck 66\nclick pshOK\n", () => seite.pshSchlagwoerter());
+				Run("set sleFilterausdruck " + w2.Substring(0, w2.Length - 1) + "\nkey sleFilterausdruck 66\nclick pshOK\n", () => seite.pshSchlagwoerter());	// B types the last letter
 				Assert.Equal("Berlin," + w2, (string)seite.oDCsleSchlagwort.CurrentText);
 			}
 			finally

@@ -169,6 +169,41 @@ namespace Tests
 			Assert.Matches(@"\n +><Leihstatus0\.jpg> \| <Buch_t\.jpg> \| 1000002 \| .*\| Krabat \|", shown.Replace("\r", ""));
 		}
 
+		// keys as on Windows: letters typed into the search field enter at the caret (WM_CHAR), Enter there searches (its
+		// WM_GETDLGCODE reaches sleRecherche.Dispatch); after a search Escape in the field is no longer taken, before one it
+		// ends the search window
+		[Fact]
+		public void Tasten_TippenUndEnterSuchen_EscapeBeendetNurVorDerSuche()
+		{
+			var screen = new StringWriter();
+			try
+			{
+				VO.Screen.Reset();
+				VO.Screen.Output = screen;
+				VO.Screen.Input = new StringReader("pick tabSuche PANRECHERCHETOP_TAB1\nset sleVolltext Kra\nkey sleVolltext B\nkey sleVolltext Shift+A\nkey sleVolltext t\nkey sleVolltext RETURN\n"
+					+ "key sleVolltext ESCAPE\n");
+				var w = new dlgRecherche(new __Usual((object)new VO.ShellWindow()), 1);
+				w.Show();
+				new VO.App().Exec();
+				var top = (panRechercheTop)__Usual.ToObject(w.oTopPane);
+				Assert.Equal("KrabAt", (string)top.oTPPANRECHERCHETOP_TAB1.oDCsleVolltext.CurrentText);
+				Assert.StartsWith("Treffer: 1 (", (string)top.oDCfixTreffer.CurrentText);
+				Assert.Equal("1000002", Gefunden(w));
+				Assert.Contains(w, VO.Screen.OpenWindows);
+				VO.Screen.Reset();
+				VO.Screen.Input = new StringReader("key sleVolltext ESCAPE\n");
+				var w2 = new dlgRecherche(new __Usual((object)new VO.ShellWindow()), 1);
+				w2.Show();
+				new VO.App().Exec();
+				Assert.DoesNotContain(w2, VO.Screen.OpenWindows);
+			}
+			finally
+			{
+				VO.Screen.Output = Screen;
+				VO.Screen.Input = new StringReader("");
+			}
+		}
+
 		// a keyword of a medium edited in the keyword grid of dlgSWort (double click: FabInputBox asks for the new word)
 		[Fact]
 		public void Schlagwort_DoppelklickFragtNachDemNeuenWort()

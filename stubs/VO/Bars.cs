@@ -47,6 +47,17 @@ namespace VO
 		internal HyperLabel __ItemHyperLabel(int id) => Item(id)?.HyperLabel;
 		internal MenuItem __Find(string nameOrId) => int.TryParse(nameOrId, out int n) ? Item(n) : Item(nameOrId);
 
+		/// <summary>The item whose caption is this (without the & of its access key and the shortcut text after a tab), also in sub menus.</summary>
+		internal MenuItem __FindCaption(string caption)
+		{
+			foreach (MenuItem i in aItems)
+			{
+				if (i.SubMenu is Menu m) { if (m.__FindCaption(caption) is MenuItem x) return x; continue; }
+				if (G.SameName(i.Text.Split('\t')[0].Replace("&", "").Trim(), caption.Replace("&", "").Trim())) return i;
+			}
+			return null;
+		}
+
 		[ClipperCallingConvention(new string[] { "nItemID" })]
 		public virtual void* Handle(params __Usual[] args) => hMenu;
 

@@ -253,6 +253,24 @@ namespace VO
 		public virtual __Usual __CurPos { get => nSelEnd; set { nSelStart = nSelEnd = G.Int(value); } }
 		public virtual __Usual Length => cText.Length;
 
+		/// <summary>Typed text: the caret stands after it.</summary>
+		internal override bool __UserSet(string c)
+		{
+			TextValue = c;
+			nSelStart = nSelEnd = cText.Length;
+			__Raise(NotifyKind.EditChange);
+			return true;
+		}
+
+		/// <summary>A typed character (a WM_CHAR the control's Dispatch left to the edit): it replaces the selection at the caret, the caret follows it, the owner hears EditChange.</summary>
+		internal void __TypeChar(char ch)
+		{
+			int s = Math.Min(nSelStart, cText.Length), e = Math.Min(Math.Max(nSelEnd, s), cText.Length);
+			TextValue = cText.Substring(0, s) + ch + cText.Substring(e);
+			nSelStart = nSelEnd = s + 1;
+			__Raise(NotifyKind.EditChange);
+		}
+
 		[ClipperCallingConvention(new string[] { "cNewString" })]
 		public virtual __Usual Paste(params __Usual[] args)
 		{
@@ -576,6 +594,22 @@ namespace VO
 		public virtual __Usual SelectedDate { get => Value; set => Value = value; }
 		protected override __Usual __TextToValue(string c) => RT.CToD(c);
 		internal override bool __UserSet(string c) { TextValue = c; __Raise(NotifyKind.DateChange); return true; }
+
+		/// <summary>Picks the day given as DD.MM.YYYY; the owner hears MonthCalSelectionChanged.</summary>
+		internal override bool __UserPick(string c)
+		{
+			if (!DateTime.TryParseExact(c.Trim(), "d.M.yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime d)) return false;
+			Value = new __Date(d);
+			__Raise(NotifyKind.DateChange);
+			return true;
+		}
+
+		/// <summary>A double click on the selected day: the left button goes down, up, double-clicks and up at the control's centre.</summary>
+		internal bool __UserDoubleClick()
+		{
+			Screen.Mouse(this, (WM_LBUTTONDOWN, nWidth / 2, nHeight / 2), (WM_LBUTTONUP, nWidth / 2, nHeight / 2), (WM_LBUTTONDBLCLK, nWidth / 2, nHeight / 2), (WM_LBUTTONUP, nWidth / 2, nHeight / 2));
+			return true;
+		}
 	}
 
 	/// <summary>A date (and time) picker; as in VO a TextControl: its text is the date in the set date format.</summary>

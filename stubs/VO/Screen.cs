@@ -35,7 +35,7 @@ namespace VO
 		private static TextWriter Out => Output ?? Console.Out;
 
 		/// <summary>Starts over (for tests): no windows, input not yet ended.</summary>
-		public static void Reset() { open.Clear(); modal.Clear(); posted.Clear(); anyOpened = false; EndOfInput = false; QuitRequested = false; Focused = null; }
+		public static void Reset() { open.Clear(); timers.Clear(); modal.Clear(); posted.Clear(); anyOpened = false; EndOfInput = false; QuitRequested = false; Focused = null; }
 
 		public static IList<Window> OpenWindows => open.ToList();
 
@@ -50,6 +50,18 @@ namespace VO
 		}
 
 		private static bool IsPageOrPane(Window w) => !(w is DialogWindow d && d.__OwnDialog) && w.__OwnerObject is Window o && !(o is ShellWindow) && open.Contains(o);
+
+		private static readonly List<Window> timers = new List<Window>();
+
+		/// <summary>A window registered a timer (RegisterTimer).</summary>
+		internal static void TimerRegistered(Window w) { if (!timers.Contains(w)) timers.Add(w); }
+
+		// an open window, or one whose owner chain leads to an open window
+		private static bool OnScreen(Window w)
+		{
+			for (object o = w; o is Window x; o = x.__OwnerObject) if (x.__IsOpen && open.Contains(x)) return true;
+			return false;
+		}
 
 		internal static void Open(Window w) { open.Remove(w); open.Add(w); anyOpened = true; }
 		internal static void Closed(Window w) { open.Remove(w); }
@@ -208,8 +220,9 @@ namespace VO
 						QuitRequested = true;
 						return;
 					case "timer":
-						foreach (Window t in open.ToList())
-							if (t.__HasTimer) { t.__TimerFired(); t.Dispatch(new Event(__Usual._NIL, __GuiObject.WM_TIMER)); }
+						// every window whose timer runs: the open ones and their child windows, pages and panes (shown or not)
+						foreach (Window t in timers.ToList())
+							if (t.__HasTimer && OnScreen(t)) { t.__TimerFired(); t.Dispatch(new Event(__Usual._NIL, __GuiObject.WM_TIMER)); }
 						return;
 					case "close":
 						if (w == null) { Out.WriteLine("?? no window"); return; }
@@ -218,7 +231,7 @@ namespace VO
 						return;
 					case "menu":
 						{
-							// the window's own menu (or its owners'), then the context menus of the focused control and of the window;
+							// the window's own menu (or its owners'), then the context menus of the focused control and of the window (also by an item's caption);
 							// a context menu's command goes to the window that owns the control
 							__GuiObject mw = w, target = w;
 							Menu m = null;
@@ -227,8 +240,8 @@ namespace VO
 							Control fc = w == null ? null : Surfaces(w).Distinct().SelectMany(s => s.__Controls).FirstOrDefault(c => ReferenceEquals(c, Focused));
 							if (it == null && fc != null)
 								foreach (Menu cm in fc.__ContextMenus())
-									if ((it = cm.__Find(l.Trim())) != null) { m = cm; mw = target = OwnerOf(fc); break; }
-							if (it == null && w != null && G.Obj(w.ContextMenu) is Menu wm && (it = wm.__Find(l.Trim())) != null) { m = wm; mw = target = w; }
+									if ((it = cm.__Find(l.Trim()) ?? cm.__FindCaption(l.Trim())) != null) { m = cm; mw = target = OwnerOf(fc); break; }
+							if (it == null && w != null && G.Obj(w.ContextMenu) is Menu wm && (it = wm.__Find(l.Trim()) ?? wm.__FindCaption(l.Trim())) != null) { m = wm; mw = target = w; }
 							if (it == null) { Out.WriteLine("?? no menu item " + l); return; }
 							if (it.Disabled) { Out.WriteLine("?? menu item disabled"); return; }
 							mw.Dispatch(new MenuInitEvent(m, mw) { uMsg = __GuiObject.WM_INITMENU });
@@ -241,20 +254,25 @@ namespace VO
 				{
 					string a = Word(ref l);
 					Control kc = l.Length > 0 ? Find(w, a) : null;
-					int code = Key(kc != null ? l : a);
-					if (kc is ListView) { var e = new ListViewKeyEvent(kc, __Usual._NIL, __GuiObject.WM_KEYDOWN, code) { __Notify = NotifyKind.ListKey }; e.wParam = (uint)code; OwnerOf(kc).Dispatch(e); }
-					else if (kc is TreeView) { var e = new ListViewKeyEvent(kc, __Usual._NIL, __GuiObject.WM_KEYDOWN, code) { __Notify = NotifyKind.TreeKey }; e.uMsg = __GuiObject.WM_NOTIFY; OwnerOf(kc).Dispatch(e); }
-					else if (kc != null)
+					if (l.Length > 0 && kc == null) { Out.WriteLine("?? no control " + a); return; }
+					string[] keys = (kc != null ? l : a).Trim().Split('+');
+					var mods = new List<int>();
+					foreach (string m in keys.Take(keys.Length - 1))
 					{
-						kc.Dispatch(new KeyEvent(kc, __GuiObject.WM_KEYDOWN, code));
-						kc.Dispatch(new KeyEvent(kc, __GuiObject.WM_KEYUP, code));
-						if (code == 13) CellDoubleClick(kc);
+						switch (m.Trim().ToUpperInvariant())
+						{
+							case "CTRL": case "STRG": mods.Add(0x11); break;	// VK_CONTROL
+							case "SHIFT": mods.Add(0x10); break;				// VK_SHIFT
+							case "ALT": mods.Add(0x12); break;					// VK_MENU
+							default: Out.WriteLine("?? unknown modifier " + m); return;
+						}
 					}
-					else
-					{
-						w.Dispatch(new KeyEvent(__Usual._NIL, __GuiObject.WM_KEYDOWN, code));
-						w.Dispatch(new KeyEvent(__Usual._NIL, __GuiObject.WM_KEYUP, code));
-					}
+					int code = Key(keys[keys.Length - 1]);
+					// the key goes to the focused control of the window (the one named, else the one that has the focus)
+					kc = kc ?? Surfaces(w).Distinct().SelectMany(s => s.__Controls).FirstOrDefault(x => ReferenceEquals(x, Focused));
+					foreach (int m in mods) VOWin32APILibrary.Functions.HoldKey(m, true);
+					try { PressKey(w, kc, code, mods); }
+					finally { foreach (int m in mods) VOWin32APILibrary.Functions.HoldKey(m, false); }
 					return;
 				}
 				string name = Word(ref l);
@@ -279,7 +297,7 @@ namespace VO
 							Mouse(c, steps.ToArray());
 							break;
 						}
-					case "dblclick": ok = c is ListView lv ? lv.__UserDoubleClick() : c is TreeView tv ? tv.__UserDoubleClick() : CellDoubleClick(c) || c.__UserClick(); break;
+					case "dblclick": ok = c is ListView lv ? lv.__UserDoubleClick() : c is TreeView tv ? tv.__UserDoubleClick() : c is MonthCalendar mc ? mc.__UserDoubleClick() : CellDoubleClick(c) || c.__UserClick(); break;
 					case "column": ok = c is ListView lc && lc.__UserColumnClick(l.Trim()); break;
 					case "focus":
 						{
@@ -294,6 +312,44 @@ namespace VO
 				if (!ok) Out.WriteLine("?? " + cmd + " not possible on " + name);
 			}
 			catch (Exception ex) { Report(ex); }
+		}
+
+		/// <summary>
+		/// A key pressed in a control as Windows hands it on: the dialog manager asks the control with WM_GETDLGCODE (the key
+		/// in wParam), then the control gets WM_KEYDOWN; a list or tree view that does not take the key itself (its Dispatch
+		/// answers 0) tells its owner (ListViewKeyDown/TreeViewKeyDown); a printable key without Ctrl or Alt follows as WM_CHAR
+		/// (TranslateMessage), which an edit enters at the caret unless its Dispatch takes it; then WM_KEYUP. Enter on a grid is
+		/// its CellDoubleClick. Without a control the window gets WM_KEYDOWN and WM_KEYUP.
+		/// </summary>
+		private static unsafe void PressKey(Window w, Control kc, int code, List<int> mods)
+		{
+			if (kc == null)
+			{
+				w.Dispatch(new KeyEvent(__Usual._NIL, __GuiObject.WM_KEYDOWN, code));
+				w.Dispatch(new KeyEvent(__Usual._NIL, __GuiObject.WM_KEYUP, code));
+				return;
+			}
+			Send(kc, new Event { hWnd = kc.Handle(), uMsg = WM_GETDLGCODE, wParam = (uint)code, oWindow = kc.__OwnerObject });
+			bool taken = Send(kc, new KeyEvent(kc, __GuiObject.WM_KEYDOWN, code));
+			if (!taken && (kc is ListView || kc is TreeView))
+			{
+				var e = new ListViewKeyEvent(kc, __Usual._NIL, __GuiObject.WM_NOTIFY, code) { __Notify = kc is ListView ? NotifyKind.ListKey : NotifyKind.TreeKey };
+				OwnerOf(kc).Dispatch(e);
+			}
+			char ch = mods.Contains(0x11) || mods.Contains(0x12) ? '\0' : code >= 'A' && code <= 'Z' ? (char)(mods.Contains(0x10) ? code : code + 32) : code == ' ' || code >= '0' && code <= '9' ? (char)code : '\0';
+			if (ch != '\0' && !Send(kc, new KeyEvent(kc, WM_CHAR, ch)) && kc is Edit ed && !(bool)ed.ReadOnly) ed.__TypeChar(ch);
+			Send(kc, new KeyEvent(kc, __GuiObject.WM_KEYUP, code));
+			if (code == 13) CellDoubleClick(kc);
+		}
+
+		private const uint WM_GETDLGCODE = 0x0087, WM_CHAR = 0x0102;
+
+		/// <summary>Sends a message to a control, as its window procedure: EventReturnValue starts at 0; true when Dispatch answers non-zero (the control took it).</summary>
+		private static bool Send(Control c, Event e)
+		{
+			c.EventReturnValue = 0;
+			__Usual r = c.Dispatch(e);
+			return G.IsNum(r) ? G.Int(r) != 0 : r.IsLogic && (bool)r;
 		}
 
 		private static void Guarded(Action action)
@@ -321,7 +377,7 @@ namespace VO
 			bool held = false;
 			while (VOWin32APILibrary.Functions.PeekMessage(&msg, h, __GuiObject.WM_MOUSEMOVE, __GuiObject.WM_LBUTTONDBLCLK, 1))
 			{
-				if (msg.message == __GuiObject.WM_LBUTTONDOWN) held = true;
+				if (msg.message == __GuiObject.WM_LBUTTONDOWN || msg.message == __GuiObject.WM_LBUTTONDBLCLK) held = true;
 				else if (msg.message == __GuiObject.WM_LBUTTONUP) held = false;
 				c.Dispatch(new MouseEvent(c, msg.message, held ? 1 : 0, msg.lParam));	// wParam MK_LBUTTON while the button is down
 			}

@@ -116,6 +116,7 @@ namespace VO
 		{
 			nTimerInterval = G.Int(G.Arg(args, 0));
 			lTimerOneTime = G.Logic(G.Arg(args, 1));
+			if (nTimerInterval > 0) Screen.TimerRegistered(this);
 			return true;
 		}
 
@@ -278,7 +279,7 @@ namespace VO
 				case NotifyKind.TreeKey: TreeViewKeyDown(ue); break;
 				case NotifyKind.TreeDoubleClick: TreeViewMouseButtonDoubleClick(ue); break;
 				case NotifyKind.TabSelect: TabSelect(ue); break;
-				case NotifyKind.DateChange: DateTimeSelectionChanged(ue); MonthCalSelectionChanged(ue); break;
+				case NotifyKind.DateChange: if (ctl is MonthCalendar) MonthCalSelectionChanged(ue); else DateTimeSelectionChanged(ue); break;
 			}
 		}
 

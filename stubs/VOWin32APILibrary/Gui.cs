@@ -162,7 +162,19 @@ namespace VOWin32APILibrary
 		public static bool WaitMessage() => true;
 		public static int CallWindowProc(void* lpPrevWndFunc, void* hWnd, uint Msg, uint wParam, int lParam) => 0;
 		public static bool GetCursorPos(_winPOINT* lpPoint) { if (lpPoint == null) return false; *lpPoint = cursor; return true; }
-		public static short GetKeyState(int nVirtKey) => 0;
+		private static readonly HashSet<int> keysDown = new HashSet<int>();
+
+		/// <summary>Set by the VO GUI stand-in's console while it dispatches a key pressed with a modifier (VK_SHIFT, VK_CONTROL, VK_MENU): the key is held down (its left-hand key too, as Windows reports it).</summary>
+		public static void HoldKey(int nVirtKey, bool lDown)
+		{
+			int left = nVirtKey == 0x10 ? 0xA0 : nVirtKey == 0x11 ? 0xA2 : nVirtKey == 0x12 ? 0xA4 : 0;
+			lock (keysDown)
+				foreach (int k in new[] { nVirtKey, left })
+					if (k != 0) { if (lDown) keysDown.Add(k); else keysDown.Remove(k); }
+		}
+
+		/// <summary>The high bit (negative) while the key is held down; no key is toggled.</summary>
+		public static short GetKeyState(int nVirtKey) { lock (keysDown) return keysDown.Contains(nVirtKey) ? unchecked((short)0x8000) : (short)0; }
 		public static void keybd_event(byte bVk, byte bScan, uint dwFlags, uint dwExtraInfo) { }
 		public static void* SetWindowsHookEx(int idHook, void* lpfn, void* hmod, uint dwThreadId) => NewHandle();
 		public static bool UnhookWindowsHookEx(void* hhk) => true;
