@@ -46,4 +46,11 @@ public unsafe partial class dlgRecherche
 		_oDisplayPane.Show();
 		_oTopPane.resetSuche();
 	}
+
+	// the result pane (a dtaGeneral) sends these to its owner on Activate/DeActivate: on to the shell, whose menu acts on it
+	[ClipperCallingConvention(new string[] { "oDtaWindow" })]
+	public virtual Usual enableItemsForDtaGeneral(params Usual[] args) => Send(Owner, "enableItemsForDtaGeneral", args);
+
+	[ClipperCallingConvention(new string[] { "oDtaWindow" })]
+	public virtual Usual disableItemsForDtaGeneral(params Usual[] args) => Send(Owner, "disableItemsForDtaGeneral", args);
 }

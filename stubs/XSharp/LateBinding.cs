@@ -31,11 +31,12 @@ namespace XSharp.RT
 		private static IEnumerable<MethodInfo> MethodsNamed(Type t, string name) =>
 			t.GetMethods(All).Where(m => !m.IsSpecialName && string.Equals(m.Name, name, StringComparison.OrdinalIgnoreCase));
 
-		private static PropertyInfo PropertyNamed(Type t, string name)
+		// as in X#, an ACCESS and an ASSIGN are found apart: a class that overrides only one of them keeps its parent's other one
+		private static PropertyInfo PropertyNamed(Type t, string name, bool lAssign)
 		{
 			for (Type x = t; x != null; x = x.BaseType)
 			{
-				PropertyInfo p = x.GetProperties(All | BindingFlags.DeclaredOnly).FirstOrDefault(q => q.GetIndexParameters().Length == 0 && string.Equals(q.Name, name, StringComparison.OrdinalIgnoreCase));
+				PropertyInfo p = x.GetProperties(All | BindingFlags.DeclaredOnly).FirstOrDefault(q => q.GetIndexParameters().Length == 0 && string.Equals(q.Name, name, StringComparison.OrdinalIgnoreCase) && (lAssign ? q.CanWrite : q.CanRead));
 				if (p != null) return p;
 			}
 			return null;
@@ -107,7 +108,7 @@ namespace XSharp.RT
 			if (o == null) throw new Error("Send " + name + ": target is NIL") { Gencode = 33, FuncSym = name };
 			MethodInfo m = MethodsNamed(o.GetType(), name).OrderBy(x => Fit(x, args.Length)).FirstOrDefault();
 			if (m != null) return Invoke(o, m, args);
-			if (args.Length == 0 && (PropertyNamed(o.GetType(), name)?.CanRead ?? false)) return IVarGet(o, name);
+			if (args.Length == 0 && PropertyNamed(o.GetType(), name, false) != null) return IVarGet(o, name);
 			MethodInfo no = MethodsNamed(o.GetType(), "NoMethod").FirstOrDefault();
 			if (no != null) return Invoke(o, no, new[] { (__Usual)new __Symbol(name) }.Concat(args).ToArray());
 			throw new Error("No exported method " + name.ToUpperInvariant() + " in class " + o.GetType().Name) { Gencode = 34, FuncSym = name, Args = new __Array(args) };
@@ -122,8 +123,8 @@ namespace XSharp.RT
 			string name = NameOf(symVar);
 			if (o == null) throw new Error("IVarGet " + name + ": target is NIL") { Gencode = 33, FuncSym = name };
 			Type t = o.GetType();
-			PropertyInfo p = PropertyNamed(t, name);
-			if (p != null && p.CanRead)
+			PropertyInfo p = PropertyNamed(t, name, false);
+			if (p != null)
 			{
 				try { return new __Usual(p.GetValue(o, null)); }
 				catch (TargetInvocationException e) when (e.InnerException != null) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
@@ -144,8 +145,8 @@ namespace XSharp.RT
 			string name = NameOf(symVar);
 			if (o == null) throw new Error("IVarPut " + name + ": target is NIL") { Gencode = 33, FuncSym = name };
 			Type t = o.GetType();
-			PropertyInfo p = PropertyNamed(t, name);
-			if (p != null && p.CanWrite)
+			PropertyInfo p = PropertyNamed(t, name, true);
+			if (p != null)
 			{
 				try { p.SetValue(o, ConvertTo(value, p.PropertyType), null); }
 				catch (TargetInvocationException e) when (e.InnerException != null) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
@@ -169,13 +170,13 @@ namespace XSharp.RT
 		public static bool IsAccess(object oObject, __Usual symVar)
 		{
 			object o = Target(oObject);
-			return o != null && (PropertyNamed(o.GetType(), NameOf(symVar))?.CanRead ?? false);
+			return o != null && PropertyNamed(o.GetType(), NameOf(symVar), false) != null;
 		}
 
 		public static bool IsAssign(object oObject, __Usual symVar)
 		{
 			object o = Target(oObject);
-			return o != null && (PropertyNamed(o.GetType(), NameOf(symVar))?.CanWrite ?? false);
+			return o != null && PropertyNamed(o.GetType(), NameOf(symVar), true) != null;
 		}
 
 		/// <summary>True when the object's class or one of its ancestors has the name (any case).</summary>
