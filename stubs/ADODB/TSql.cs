@@ -14,7 +14,8 @@ namespace Xs2Ado.Ado
     /// INFORMATION_SCHEMA.TABLES/COLUMNS → those of the current database; declare @v …; SELECT @v = …; if c set @v = e → user variables;
     /// STUFF(x, start, len, s) → INSERT, where x may be (SELECT [DISTINCT] a + b FROM … FOR XML PATH('')[, TYPE])[.value(…)]
     /// → (SELECT GROUP_CONCAT([DISTINCT] CONCAT(a, b) SEPARATOR '') FROM …). Schema: IDENTITY(1,1) → AUTO_INCREMENT; varchar(max) → LONGTEXT;
-    /// CREATE OR ALTER → CREATE OR REPLACE; SET IDENTITY_INSERT t ON|OFF → DO 0 (MariaDB takes given keys as they are). String literals are left untouched.
+    /// CREATE OR ALTER → CREATE OR REPLACE; SET IDENTITY_INSERT t ON|OFF → DO 0 (MariaDB takes given keys as they are); a + ' ' + b (a string
+    /// literal among the terms) → CONCAT(a, ' ', b). String literals are left untouched.
     /// </summary>
     internal static class TSql
     {
@@ -129,8 +130,55 @@ namespace Xs2Ado.Ado
                 }
                 sb.Append(c); i++;
             }
-            return Tops(sb.ToString());
+            return Tops(Concats(sb.ToString()));
         }
+
+        /// <summary>a + b + … at this level where one of the terms is a string literal: T-SQL joins strings with +, MariaDB adds numbers → CONCAT(a, b, …).</summary>
+        private static string Concats(string s)
+        {
+            if (s.IndexOf('+') < 0 || s.IndexOf('\'') < 0) return s;
+            var sb = new StringBuilder();
+            int i = 0;
+            while (i < s.Length)
+            {
+                int e = Term(s, i);
+                if (e == i) { sb.Append(s[i]); i++; continue; }
+                var terms = new List<string> { s.Substring(i, e - i) };
+                bool text = s[i] == '\'';
+                int end = e;
+                while (true)
+                {
+                    int p = end; while (p < s.Length && char.IsWhiteSpace(s[p])) p++;
+                    if (p >= s.Length || s[p] != '+') break;
+                    p++; while (p < s.Length && char.IsWhiteSpace(s[p])) p++;
+                    int q = Term(s, p);
+                    if (q == p) break;
+                    terms.Add(s.Substring(p, q - p));
+                    text |= s[p] == '\'';
+                    end = q;
+                }
+                sb.Append(terms.Count > 1 && text ? "CONCAT(" + string.Join(", ", terms) + ")" : s.Substring(i, end - i));
+                i = end;
+            }
+            return sb.ToString();
+        }
+
+        /// <summary>The end of the term starting at i (a string literal, a name or number with its call parentheses, a parenthesis), else i.</summary>
+        private static int Term(string s, int i)
+        {
+            if (i >= s.Length) return i;
+            char c = s[i];
+            if (c == '\'' || c == '"' || c == '[' || c == '`') return SkipQuoted(s, i);
+            if (c == '(') return Close(s, i) + 1;
+            if (!char.IsLetterOrDigit(c) && c != '_' && c != '@') return i;
+            int e = i; while (e < s.Length && (char.IsLetterOrDigit(s[e]) || s[e] == '_' || s[e] == '@' || s[e] == '#' || s[e] == '$' || s[e] == '.')) e++;
+            int p = e; while (p < s.Length && char.IsWhiteSpace(s[p])) p++;
+            return p < s.Length && s[p] == '(' && !Keywords.Contains(s.Substring(i, e - i)) ? Close(s, p) + 1 : e;
+        }
+
+        private static readonly HashSet<string> Keywords = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+            { "SELECT", "DISTINCT", "FROM", "WHERE", "AND", "OR", "NOT", "IN", "ON", "AS", "IS", "LIKE", "BETWEEN", "EXISTS", "VALUES", "SET",
+              "CASE", "WHEN", "THEN", "ELSE", "END", "BY", "HAVING", "JOIN", "INTO", "UNION", "ALL", "ANY", "SOME", "IF", "RETURN" };
 
         private static string Function(string name, List<string> a)
         {

@@ -111,6 +111,10 @@ namespace VO
 		[ClipperCallingConvention(new string[] { })]
 		public virtual __Usual __Update(params __Usual[] args) { uValue = __TextToValue(cText); return __Usual._NIL; }
 
+		/// <summary>The server and field the control is linked to (null when it is not).</summary>
+		internal object __LinkedServer => oServer.IsObject ? __Usual.ToObject(oServer) : null;
+		internal __Symbol __Field => symDataField.ToString().Length > 0 ? symDataField : symName;
+
 		/// <summary>Writes a changed value to the linked server field.</summary>
 		public virtual bool __Gather()
 		{

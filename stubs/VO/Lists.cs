@@ -787,7 +787,7 @@ namespace VO
 				p = new __Usual((object)RT.CreateInstance(p, G.U(oParent), 0));
 				row[2] = p;
 			}
-			if (__Usual.ToObject(p) is DataWindow dw && oParent is DataWindow ow) ow.__AddSubForm(dw);
+			__AddPageTo(__Usual.ToObject(p));
 			return p;
 		}
 
@@ -805,15 +805,20 @@ namespace VO
 		public virtual __Usual AppendTab(params __Usual[] args)
 		{
 			aPages.Add(new __Array(G.Sym(G.Arg(args, 0)), G.Arg(args, 1), G.Arg(args, 2), G.Arg(args, 3)));
+			__AddPageTo(G.Obj(args, 2));
 			if (aPages.Length == 1) __FocusPage(0);
 			return true;
 		}
+
+		// a data window page is a sub form of the data window that holds the tab control (a page given as a class name: when it is made)
+		private void __AddPageTo(object oPage) { if (oPage is DataWindow dw && oParent is DataWindow ow) ow.__AddSubForm(dw); }
 
 		[ClipperCallingConvention(new string[] { "nPosition", "symTabName", "cCaption", "xPage", "nImage" })]
 		public virtual __Usual InsertTab(params __Usual[] args)
 		{
 			int at = Math.Min(Math.Max(G.Int(G.Arg(args, 0)) - 1, 0), aPages.Length);
 			G.Ins(ref aPages, at, new __Array(G.Sym(G.Arg(args, 1)), G.Arg(args, 2), G.Arg(args, 3), G.Arg(args, 4)));
+			__AddPageTo(G.Obj(args, 3));
 			return true;
 		}
 

@@ -49,7 +49,7 @@ namespace VO
 			}
 		}
 
-		private static bool IsPageOrPane(Window w) => !(w is DialogWindow d && d.__OwnDialog) && w.__OwnerObject is Window o && !(o is ShellWindow) && open.Contains(o);
+		private static bool IsPageOrPane(Window w) => !(w is DialogWindow d && d.__OwnDialog) && w.__OwnerObject is Window o && !(o is ShellWindow) && (open.Contains(o) || o is DataWindow dw && dw.__HasSubForm(w));
 
 		internal static void Open(Window w) { open.Remove(w); open.Add(w); anyOpened = true; }
 		internal static void Closed(Window w) { open.Remove(w); }
@@ -264,10 +264,10 @@ namespace VO
 				bool ok = true;
 				switch (cmd)
 				{
-					case "set": ok = !(bool)c.ReadOnly && c.__UserSet(l); break;
+					case "set": ok = !(bool)c.ReadOnly && MoveFocus(c) && c.__UserSet(l); break;	// typing goes to the control that has the focus
 					case "pick": ok = c.__UserPick(l); break;
 					case "check": ok = c.__UserCheck(l, !(l.Trim().ToLowerInvariant() is string s && (s == "off" || s == "0" || s == "no" || s == "false"))); break;
-					case "click": ok = c.__UserClick(); break;
+					case "click": if (c is Button) MoveFocus(c); ok = c.__UserClick(); break;	// as Windows, a button clicked takes the focus
 					case "drag":
 						{
 							int[] p = l.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(x => int.TryParse(x, out int n) ? n : -1).ToArray();
@@ -281,14 +281,7 @@ namespace VO
 						}
 					case "dblclick": ok = c is ListView lv ? lv.__UserDoubleClick() : c is TreeView tv ? tv.__UserDoubleClick() : CellDoubleClick(c) || c.__UserClick(); break;
 					case "column": ok = c is ListView lc && lc.__UserColumnClick(l.Trim()); break;
-					case "focus":
-						{
-							// as Windows: the control that had the focus loses it, then this one gets it (edits tell their owner, too)
-							if (Focused is Control old && !ReferenceEquals(old, c) && old.__IsAlive) FocusChanged(old, false);
-							Focused = c;
-							FocusChanged(c, true);
-							break;
-						}
+					case "focus": MoveFocus(c); break;
 					default: Out.WriteLine("?? unknown command " + cmd); return;
 				}
 				if (!ok) Out.WriteLine("?? " + cmd + " not possible on " + name);
@@ -325,6 +318,16 @@ namespace VO
 				else if (msg.message == __GuiObject.WM_LBUTTONUP) held = false;
 				c.Dispatch(new MouseEvent(c, msg.message, held ? 1 : 0, msg.lParam));	// wParam MK_LBUTTON while the button is down
 			}
+		}
+
+		/// <summary>As Windows: the control that had the focus loses it, then this one gets it (edits tell their owner, too).</summary>
+		private static bool MoveFocus(Control c)
+		{
+			if (ReferenceEquals(Focused, c)) return true;
+			if (Focused is Control old && old.__IsAlive) FocusChanged(old, false);
+			Focused = c;
+			FocusChanged(c, true);
+			return true;
 		}
 
 		private static void FocusChanged(Control c, bool got)
@@ -405,7 +408,7 @@ namespace VO
 		}
 
 		// ---- printing
-		private static void Print(Window w, string indent)
+		private static void Print(Window w, string indent, object oShownServer = null)
 		{
 			Out.WriteLine(indent + "=== " + G.Str(w.Caption) + " [" + w.GetType().Name + "]" + (modal.Contains(w) ? " (modal)" : ""));
 			if (indent.Length == 0 && G.Obj(w.Menu) is Menu m)
@@ -422,7 +425,7 @@ namespace VO
 				foreach (string r in c.__ScreenRows()) Out.WriteLine(indent + "      " + r);
 				object srv = c is ListView ? null : G.Obj(c.Server);
 				if (srv != null && !ReferenceEquals(srv, G.Obj(w.Server))) PrintServer(srv, indent + "      ");
-				if (c is TabControl t && t.__CurrentPageWindow != null) Print(t.__CurrentPageWindow, indent + "    ");
+				if (c is TabControl t && t.__CurrentPageWindow != null) Print(t.__CurrentPageWindow, indent + "    ", G.Obj(w.Server));
 			}
 			if (w is SplitWindow sw)
 				foreach (var p in sw.__Panes)
@@ -438,7 +441,7 @@ namespace VO
 					}
 				}
 			object ws = G.Obj(w.Server);
-			if (ws != null) PrintServer(ws, indent + "  ");
+			if (ws != null && !ReferenceEquals(ws, oShownServer)) PrintServer(ws, indent + "  ");	// a page's own server, not its card's again
 			if (G.Obj(w.StatusBar) is StatusBar sb && sb.__ScreenValue.Trim().Length > 0) Out.WriteLine(indent + "status: " + sb.__ScreenValue);
 		}
 

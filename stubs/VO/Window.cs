@@ -499,8 +499,15 @@ namespace VO
 		public virtual __Usual CurrentControl { get => G.U(oDCCurrentControl); set => oDCCurrentControl = G.Obj(value); }
 		public virtual __Usual StatusMessageFont { get; set; }
 
-		/// <summary>Makes this window a sub form (page) of the owner window.</summary>
-		internal void __AddSubForm(object o) { foreach (__Usual u in aSubForms) if (ReferenceEquals(__Usual.ToObject(u), o)) return; aSubForms.Add(new __Usual(o)); }
+		internal bool __HasSubForm(object o) { foreach (__Usual u in aSubForms) if (ReferenceEquals(__Usual.ToObject(u), o)) return true; return false; }
+
+		/// <summary>Makes the window a sub form (page) of this window; as in VO, a sub form without a server of its own uses this window's.</summary>
+		internal void __AddSubForm(object o)
+		{
+			if (__HasSubForm(o)) return;
+			aSubForms.Add(new __Usual(o));
+			if (o is DataWindow dw && dw.oAttachedServer == null && oAttachedServer != null) dw.Use(new __Usual(oAttachedServer));
+		}
 
 		[ClipperCallingConvention(new string[] { "kShowState" })]
 		public override __Usual Show(params __Usual[] args)
@@ -516,8 +523,13 @@ namespace VO
 		[ClipperCallingConvention(new string[] { "oServer" })]
 		public override __Usual Use(params __Usual[] args)
 		{
+			object oOld = oAttachedServer;
 			base.Use(args);
 			foreach (Control c in __Controls) c.__LinkTo(oAttachedServer);
+			// the sub forms that shared this window's server (or had none) share the new one
+			foreach (__Usual u in aSubForms)
+				if (__Usual.ToObject(u) is DataWindow dw && (dw.oAttachedServer == null || ReferenceEquals(dw.oAttachedServer, oOld)) && !ReferenceEquals(dw.oAttachedServer, oAttachedServer))
+					dw.Use(new __Usual(oAttachedServer));
 			return true;
 		}
 
@@ -553,9 +565,18 @@ namespace VO
 		[ClipperCallingConvention(new string[] { })]
 		public virtual __Usual Delete(params __Usual[] args) => ServerCall("Delete");
 		[ClipperCallingConvention(new string[] { })]
-		public virtual __Usual Commit(params __Usual[] args) { __Gather(); return ServerCall("Commit"); }
+		public virtual __Usual Commit(params __Usual[] args) { __Gather(); aUndo.Clear(); return ServerCall("Commit"); }
+		/// <summary>Undoes the changes since the last commit or move: the fields the controls wrote get their values back, the controls show them.</summary>
 		[ClipperCallingConvention(new string[] { })]
-		public virtual __Usual UndoAll(params __Usual[] args) { __Scatter(); return true; }
+		public virtual __Usual UndoAll(params __Usual[] args)
+		{
+			lGathering = true;
+			try { foreach (var u in aUndo) RT.Send(u.Item1, "FIELDPUT", (__Usual)u.Item2, u.Item3); } finally { lGathering = false; aUndo.Clear(); }
+			__Scatter();
+			return true;
+		}
+		// {server, field, value before the window wrote it} since the last commit or move
+		private readonly List<Tuple<object, __Symbol, __Usual>> aUndo = new List<Tuple<object, __Symbol, __Usual>>();
 		[ClipperCallingConvention(new string[] { })]
 		public virtual __Usual CheckStatus(params __Usual[] args) => true;
 		[ClipperCallingConvention(new string[] { "oError" })]
@@ -565,6 +586,7 @@ namespace VO
 		public override __Usual Notify(params __Usual[] args)
 		{
 			if (!lGathering) __Scatter();	// field changes the window itself writes (__Gather) don't re-read its controls
+			if (G.Int(G.Arg(args, 0)) >= 3) aUndo.Clear();	// the server moved (NOTIFYRECORDCHANGE and after): nothing to undo
 			return true;
 		}
 		private bool lGathering;
@@ -583,6 +605,23 @@ namespace VO
 		}
 
 		internal void __Refresh() { foreach (Control c in __Controls) c.__Scatter(); }
+
+		/// <summary>As in VO, a data-aware control writes its changed value to the server when it loses the focus.</summary>
+		internal override void __ControlCommand(ControlEvent ce, __Usual ue)
+		{
+			if (ce is EditFocusChangeEvent fe && !fe.__GotFocus && __Usual.ToObject(ce.Control) is Control c && __Controls.Contains(c))
+			{
+				lGathering = true;
+				try
+				{
+					if ((bool)c.Modified && c.__LinkedServer is object srv && !aUndo.Exists(u => ReferenceEquals(u.Item1, srv) && u.Item2.ToString() == c.__Field.ToString()))
+						aUndo.Add(Tuple.Create(srv, c.__Field, RT.Send(srv, "FIELDGET", c.__Field)));
+					c.__Gather();
+				}
+				finally { lGathering = false; }
+			}
+			base.__ControlCommand(ce, ue);
+		}
 
 		[ClipperCallingConvention(new string[] { })]
 		public virtual __Usual __Unlink(params __Usual[] args)
