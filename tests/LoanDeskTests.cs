@@ -311,5 +311,25 @@ namespace Tests
 			t.pshWievielLiegt();
 			Assert.Contains("1 Medien", (string)t.oDCmleCommands.CurrentText);
 		}
+
+		// issue 25: the desk with netOPAC's shell as owner; Konto and Benutzerkartei go through the shell (AusleiheGebuehren,
+		// BenutzerKarteiOeffnen); the card's pages show the reader (they share its server) and a change typed on a page is saved
+		[Fact]
+		public void L36_ReaderCardAndAccountFromTheDeskThroughTheShell()
+		{
+			Exec("INSERT INTO ausleih (MNUM, BNUM, ADATUM, RDATUM, ASTATUS) VALUES ('" + m1 + "','" + b1 + "',CURDATE(),DATE_ADD(CURDATE(), INTERVAL 28 DAY),1)");
+			string screen = Run("set sleBNummer " + b1 + "\nclick pshBOk\nclick pshKonto\nshow\nclick pshAbbrechen\nclick pshBenutzerKartei\nshow\n"
+				+ "pick tabControl 3\nshow\nclick pshBearbeiten\npick tabControl 1\nset ORT Bonn\nclick pshBearbeiten\n", () =>
+			{
+				var shell = new winShell();
+				shell.Show();
+				new dlgNLeihverkehr(new __Usual((object)shell)).Show();
+				new App().Exec();
+			});
+			Assert.Contains("FIXBENUTZER FixedText: Karl Kind (" + b1 + ")", screen);
+			Assert.Contains("NACHNAME sleSelnovio: Kind", screen);
+			Assert.Contains("| " + m1 + " | Eins |", screen);
+			Assert.Equal("Bonn", (string)Value("SELECT ORT FROM benutzer WHERE BNUMMER='" + b1 + "'"));
+		}
 	}
 }
