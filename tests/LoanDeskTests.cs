@@ -319,7 +319,7 @@ namespace Tests
 		{
 			Exec("INSERT INTO ausleih (MNUM, BNUM, ADATUM, RDATUM, ASTATUS) VALUES ('" + m1 + "','" + b1 + "',CURDATE(),DATE_ADD(CURDATE(), INTERVAL 28 DAY),1)");
 			string screen = Run("set sleBNummer " + b1 + "\nclick pshBOk\nclick pshKonto\nshow\nclick pshAbbrechen\nclick pshBenutzerKartei\nshow\n"
-				+ "pick tabControl 3\nshow\nclick pshBearbeiten\npick tabControl 1\nset ORT Bonn\nclick pshBearbeiten\n", () =>
+				+ "pick tabControl 3\nshow\nclick pshBearbeiten\npick tabControl 1\nset ORT Bonn\npick tabControl 5\nset BEMINTERN Zahlt bar\nclick pshBearbeiten\n", () =>
 			{
 				var shell = new winShell();
 				shell.Show();
@@ -329,7 +329,7 @@ namespace Tests
 			Assert.Contains("FIXBENUTZER FixedText: Karl Kind (" + b1 + ")", screen);
 			Assert.Contains("NACHNAME sleSelnovio: Kind", screen);
 			Assert.Contains("| " + m1 + " | Eins |", screen);
-			Assert.Equal("Bonn", (string)Value("SELECT ORT FROM benutzer WHERE BNUMMER='" + b1 + "'"));
+			Assert.Equal("Bonn|Zahlt bar", (string)Value("SELECT CONCAT(ORT, '|', BEMINTERN) FROM benutzer WHERE BNUMMER='" + b1 + "'"));
 		}
 	}
 }

@@ -223,7 +223,6 @@ namespace Xs2Ado.Ado
                         {
                             if (isChar)
                             {
-                                if (style == "104" && (len == "" || int.Parse(len) > 10)) fmt = "%d.%m.%Y %H:%i:%s";
                                 string r = "DATE_FORMAT(" + x + ",'" + fmt + "')";
                                 return len != "" && len != "max" ? "LEFT(" + r + "," + len + ")" : r;
                             }

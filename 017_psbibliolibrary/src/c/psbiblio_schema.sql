@@ -166,6 +166,11 @@ CREATE TABLE benutzer (
   ANMDATUM date,
   GEAE_AM datetime,
   GEAE_DURCH varchar(30),
+  -- issue 25 (reader card): the columns its pages show (Basisangaben, Benachrichtigung, Interne Bemerkungen) and its save writes
+  TELEFON varchar(40) DEFAULT '',
+  EMAIL varchar(80) DEFAULT '',
+  USEEMAIL bit DEFAULT 0,
+  BEMINTERN text,
   RECID int IDENTITY(1,1) PRIMARY KEY
 );
 
