@@ -359,6 +359,9 @@ namespace VO
 	{
 		[ClipperCallingConvention(new string[] { "oOwner", "lManaged", "lImpl" })]
 		public ChildAppWindow(params __Usual[] args) : base(args) { }
+
+		// a child window without a menu of its own shows its owner's (the shell's) menu, and answers it
+		public override __Usual Menu { get => oMenu == null && oParent is Window w ? w.Menu : base.Menu; set => base.Menu = value; }
 	}
 
 	/// <summary>A window split into panes, each pane a window or control.</summary>
