@@ -169,6 +169,29 @@ namespace Tests
 			Assert.Matches(@"\n +><Leihstatus0\.jpg> \| <Buch_t\.jpg> \| 1000002 \| .*\| Krabat \|", shown.Replace("\r", ""));
 		}
 
+		// issue 26.1: the result pane shows its browse view, where VO hides the form (Neu, Löschen, …): the console neither prints
+		// nor clicks those buttons, nor the grid the pane hides before any search
+		[Fact]
+		public void Ergebnisfenster_InDerTabellenansichtOhneFormularknoepfe()
+		{
+			var screen = new StringWriter();
+			try
+			{
+				VO.Screen.Reset();
+				VO.Screen.Output = screen;
+				new dlgRecherche(__Usual._NIL, 1).Show();
+				foreach (string line in new[] { "show", "click pshNeu", "click Löschen" })
+					VO.Screen.Execute(line);
+			}
+			finally { VO.Screen.Output = Screen; }
+			string shown = screen.ToString();
+			Assert.Contains("=== Treffer [dtaMedien_Recherche]", shown);
+			Assert.DoesNotContain("!!", shown);
+			Assert.DoesNotContain("PSHNEU", shown);
+			Assert.DoesNotContain("BDATABROWSER_RECHERCHE", shown);
+			Assert.Contains("?? pshNeu is hidden\n?? Löschen is hidden", shown.Replace("\r", ""));
+		}
+
 		// a keyword of a medium edited in the keyword grid of dlgSWort (double click: FabInputBox asks for the new word)
 		[Fact]
 		public void Schlagwort_DoppelklickFragtNachDemNeuenWort()

@@ -82,6 +82,9 @@ namespace VO
 		public virtual __Usual Status { get => G.U(oHlStatus); set => oHlStatus = G.Obj(value) as HyperLabel; }
 		public virtual __Usual Style => nStyle;
 		public virtual __Usual IsReadOnly => lReadOnly;
+		/// <summary>As IsWindowVisible: FALSE when hidden, and for a control on a data window's form while the window shows its
+		/// browse view (VO hides the form surface; the browser and the window's tool and status bar stay).</summary>
+		public override __Usual IsVisible(params __Usual[] args) => (bool)base.IsVisible(args) && !(oParent is DataWindow dw && dw.__BrowseView && !(this is ToolBar) && !(this is StatusBar));
 
 		/// <summary>Turns typed text into the value (by the FieldSpec's type when there is one).</summary>
 		protected virtual __Usual __TextToValue(string c)

@@ -259,7 +259,7 @@ namespace VO
 				}
 				string name = Word(ref l);
 				Control c = Find(w, name);
-				if (c == null) { Out.WriteLine("?? no control " + name); return; }
+				if (c == null) { Out.WriteLine(Find(w, name, true) != null ? "?? " + name + " is hidden" : "?? no control " + name); return; }
 				if (!c.__Enabled && cmd != "focus") { Out.WriteLine("?? " + name + " is disabled"); return; }
 				bool ok = true;
 				switch (cmd)
@@ -385,7 +385,7 @@ namespace VO
 			if (w == null || depth > 5) yield break;
 			yield return w;
 			foreach (Control c in w.__Controls)
-				if (c is TabControl t && t.__CurrentPageWindow != null)
+				if (c is TabControl t && t.__CurrentPageWindow != null && (bool)t.IsVisible())
 					foreach (Window x in Surfaces(t.__CurrentPageWindow, depth + 1)) yield return x;
 			if (w is SplitWindow sw)
 				foreach (var p in sw.__Panes)
@@ -396,10 +396,12 @@ namespace VO
 					foreach (Window x in Surfaces(o, depth + 1)) yield return x;
 		}
 
-		private static Control Find(Window w, string name)
+		/// <summary>The control of that name or caption among those on the screen (or, with hidden, among the hidden ones).</summary>
+		private static Control Find(Window w, string name, bool hidden = false)
 		{
 			var all = Surfaces(w).Distinct().SelectMany(s => s.__Controls).ToList();
 			if (w is SplitWindow sw) all.AddRange(sw.__Panes.Select(p => p.Value).OfType<Control>());
+			all = all.Where(c => (bool)c.IsVisible() != hidden).ToList();
 			return all.FirstOrDefault(c => G.SameName(c.__ScreenName, name))
 				?? all.FirstOrDefault(c => G.SameName(G.Str(c.Caption).Replace("&", "").Trim(), name.Replace("&", "")));
 		}
@@ -416,8 +418,8 @@ namespace VO
 			if (G.Obj(w.ToolBar) is ToolBar tb) Out.WriteLine(indent + "toolbar: " + tb.__ScreenValue);
 			foreach (Control c in w.__Controls)
 			{
-				if (c is StatusBar || c is ToolBar) continue;
-				string flags = (c.__Enabled ? "" : " (disabled)") + ((bool)c.IsVisible() ? "" : " (hidden)") + ((bool)c.ReadOnly ? " (read-only)" : "");
+				if (c is StatusBar || c is ToolBar || !(bool)c.IsVisible()) continue;	// a hidden control is not on the screen
+				string flags = (c.__Enabled ? "" : " (disabled)") + ((bool)c.ReadOnly ? " (read-only)" : "");
 				Out.WriteLine(indent + "  " + c.__ScreenName + " " + c.GetType().Name + ": " + c.__ScreenValue + flags);
 				foreach (string r in c.__ScreenRows()) Out.WriteLine(indent + "      " + r);
 				object srv = c is ListView ? null : G.Obj(c.Server);

@@ -492,6 +492,8 @@ namespace VO
 		public virtual __Usual ViewAs(params __Usual[] args) { symView = G.Sym(G.Arg(args, 0)); return true; }
 		public virtual __Usual ViewForm(params __Usual[] args) { symView = new __Symbol("FORMVIEW"); return true; }
 		public virtual __Usual ViewTable(params __Usual[] args) { symView = new __Symbol("BROWSEVIEW"); return true; }
+		/// <summary>Shows its browse view: VO hides the form surface and its controls then.</summary>
+		internal bool __BrowseView => symView == new __Symbol("BROWSEVIEW");
 		public virtual __Usual Subforms => aSubForms;
 		public virtual __Usual SubForms => Subforms;
 		public virtual __Usual Surface => oSurface.IsNil ? new __Usual(this) : oSurface;
