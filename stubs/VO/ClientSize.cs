@@ -1,6 +1,6 @@
-// Stand-in for the VO GUI classes: tells the Win32 stand-in the client size of a window or control (GetClientRect), a
-// window's controls in order (GetWindow GW_CHILD / GW_HWNDNEXT) and keeps the window text that messages set and read
-// (WM_SETTEXT, WM_GETTEXT, WM_GETTEXTLENGTH).
+// Stand-in for the VO GUI classes: tells the Win32 stand-in the client size of a window or control (GetClientRect), whether
+// it is visible (IsWindowVisible), a window's controls in order (GetWindow GW_CHILD / GW_HWNDNEXT) and keeps the window text
+// that messages set and read (WM_SETTEXT, WM_GETTEXT, WM_GETTEXTLENGTH).
 using System;
 using XSharp;
 
@@ -12,6 +12,7 @@ namespace VO
 		internal static void Init()
 		{
 			VOWin32APILibrary.Functions.WindowSize = h => G.ByHandle((void*)h) is __GuiObject o && G.Obj(o.Size) is Dimension d ? new _winPOINT { x = (int)d.Width, y = (int)d.Height } : (_winPOINT?)null;
+			VOWin32APILibrary.Functions.WindowVisible = h => G.ByHandle((void*)h) is __GuiObject o ? (bool)o.IsVisible() : (bool?)null;
 			VOWin32APILibrary.Functions.WindowRelation = (h, uCmd) =>
 			{
 				object o = G.ByHandle((void*)h);

@@ -183,7 +183,7 @@ namespace VOWin32APILibrary
 		public static bool IsWindow(IntPtr hWnd) => hWnd != IntPtr.Zero;
 		public static bool IsChild(void* hWndParent, void* hWnd) => false;
 		public static bool IsIconic(void* hWnd) => false;
-		public static bool IsWindowVisible(void* hWnd) => hWnd != null;
+		public static bool IsWindowVisible(void* hWnd) => hWnd != null && (WindowVisible?.Invoke((IntPtr)hWnd) ?? true);
 		public static bool IsWindowEnabled(void* hWnd) => hWnd != null;
 		public static bool EnableWindow(void* hWnd, bool bEnable) => false;
 		public static bool ShowWindow(void* hWnd, int nCmdShow) => false;
@@ -194,6 +194,9 @@ namespace VOWin32APILibrary
 		public static bool InvalidateRect(void* hWnd, _winRECT* lpRect, bool bErase) => true;
 		/// <summary>Set by the VO GUI stand-in: the client size of the window behind a handle, if it knows it.</summary>
 		public static Func<IntPtr, _winPOINT?> WindowSize;
+
+		/// <summary>Set by the VO GUI stand-in: whether the window behind a handle is visible (Show/Hide), if it knows the window.</summary>
+		public static Func<IntPtr, bool?> WindowVisible;
 
 		/// <summary>Set by the VO GUI stand-in: the window related to a handle (uCmd GW_CHILD 5: the first control, GW_HWNDNEXT 2: the next sibling), or zero.</summary>
 		public static Func<IntPtr, uint, IntPtr> WindowRelation;
