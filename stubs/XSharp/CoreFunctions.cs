@@ -196,6 +196,7 @@ namespace XSharp.Core
 
 		public static bool FErase(string c)
 		{
+			if (!System.IO.File.Exists(c) && !System.IO.Directory.Exists(c)) { lastError = 2; return false; }	// as X#: no such file, FALSE and FError() 2
 			try { System.IO.File.Delete(c); lastError = System.IO.File.Exists(c) ? 5u : 0u; return lastError == 0; }
 			catch (Exception e) { lastError = ErrorOf(e); return false; }
 		}
