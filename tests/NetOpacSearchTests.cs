@@ -192,6 +192,26 @@ namespace Tests
 			Assert.Contains("?? pshNeu is hidden\n?? Löschen is hidden", shown.Replace("\r", ""));
 		}
 
+		// issue 26.2: a record move on the reader card (opened in the main window, as the media card's Bestandsdaten page opens it)
+		// writes its status bar's ControlText (the record's last change, here none) and the main window's (the record's place)
+		[Fact]
+		public void Leserkarte_SatzwechselSchreibtDieStatuszeilen()
+		{
+			var conn = (AdoConnection)__Usual.ToObject(brirevex.Functions.GetGlobal(new __Symbol("ADOCONNECTION")));
+			conn.Execute("INSERT INTO benutzer (BNUMMER, NACHNAME, VORNAME) VALUES ('0000001','Kind','Karl'),('0000002','Lustig','Lisa')", out int _);
+			try
+			{
+				var shell = new winShell(__Usual._NIL, false);
+				var karte = new dtaBenutzer(new __Usual((object)shell));
+				var status = (VO.StatusBar)__Usual.ToObject(karte.StatusBar);
+				status.ControlText = "alt";
+				karte.Skip(1);
+				Assert.Equal("", (string)status.ControlText);
+				Assert.Equal("Letzter Datensatz", (string)((VO.StatusBar)__Usual.ToObject(shell.StatusBar)).ControlText);
+			}
+			finally { conn.Execute("DELETE FROM benutzer", out int _); }
+		}
+
 		// a keyword of a medium edited in the keyword grid of dlgSWort (double click: FabInputBox asks for the new word)
 		[Fact]
 		public void Schlagwort_DoppelklickFragtNachDemNeuenWort()

@@ -2,7 +2,7 @@ using XSharp;
 using XSharp.Internal;
 using static XSharp.RT.Functions;
 
-/// <summary>Das Hauptfenster von netOPAC: Menü menOpac, Hilfe, globale WINSHELL; unlizenziert mit Erinnerung (Timer).</summary>
+/// <summary>Das Hauptfenster von netOPAC: Menü menOpac, Statuszeile, Hilfe, globale WINSHELL; unlizenziert mit Erinnerung (Timer).</summary>
 public partial class winShell
 {
 	[ClipperCallingConvention(new string[] { "oOwner", "lLizensiert" })]
@@ -14,6 +14,7 @@ public partial class winShell
 		oParent = __Usual.ToObject(oOwner);			// winShellAbstract reicht keinen Besitzer durch
 		brirevex.Functions.AddGlobal(GlobalSymbols._winshell, this);
 		this.Menu = new menOpac(this);
+		this.EnableStatusBar(true);						// die Datenfenster (dtaGeneral.Notify) schreiben in die Statuszeile des Hauptfensters
 		this.HelpDisplay = new VO.HelpDisplay("netopac.chm");
 		nTimer = 600;									// Sekunden bis zur nächsten Erinnerung
 		if (!(IsLogic(lLizensiert) && (bool)lLizensiert))

@@ -31,11 +31,12 @@ namespace XSharp.RT
 		private static IEnumerable<MethodInfo> MethodsNamed(Type t, string name) =>
 			t.GetMethods(All).Where(m => !m.IsSpecialName && string.Equals(m.Name, name, StringComparison.OrdinalIgnoreCase));
 
-		private static PropertyInfo PropertyNamed(Type t, string name)
+		// the nearest property that can be read (or written): a class that overrides only the assign keeps the access it inherits
+		private static PropertyInfo PropertyNamed(Type t, string name, bool write = false)
 		{
 			for (Type x = t; x != null; x = x.BaseType)
 			{
-				PropertyInfo p = x.GetProperties(All | BindingFlags.DeclaredOnly).FirstOrDefault(q => q.GetIndexParameters().Length == 0 && string.Equals(q.Name, name, StringComparison.OrdinalIgnoreCase));
+				PropertyInfo p = x.GetProperties(All | BindingFlags.DeclaredOnly).FirstOrDefault(q => q.GetIndexParameters().Length == 0 && string.Equals(q.Name, name, StringComparison.OrdinalIgnoreCase) && (write ? q.CanWrite : q.CanRead));
 				if (p != null) return p;
 			}
 			return null;
@@ -144,7 +145,7 @@ namespace XSharp.RT
 			string name = NameOf(symVar);
 			if (o == null) throw new Error("IVarPut " + name + ": target is NIL") { Gencode = 33, FuncSym = name };
 			Type t = o.GetType();
-			PropertyInfo p = PropertyNamed(t, name);
+			PropertyInfo p = PropertyNamed(t, name, true);
 			if (p != null && p.CanWrite)
 			{
 				try { p.SetValue(o, ConvertTo(value, p.PropertyType), null); }
@@ -175,7 +176,7 @@ namespace XSharp.RT
 		public static bool IsAssign(object oObject, __Usual symVar)
 		{
 			object o = Target(oObject);
-			return o != null && (PropertyNamed(o.GetType(), NameOf(symVar))?.CanWrite ?? false);
+			return o != null && (PropertyNamed(o.GetType(), NameOf(symVar), true)?.CanWrite ?? false);
 		}
 
 		/// <summary>True when the object's class or one of its ancestors has the name (any case).</summary>
