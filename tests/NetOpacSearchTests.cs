@@ -204,6 +204,49 @@ namespace Tests
 			}
 		}
 
+		// issue 26.1: the result pane shows its browse view, where VO hides the form (Neu, Löschen, …): the console neither prints
+		// nor clicks those buttons, nor the grid the pane hides before any search
+		[Fact]
+		public void Ergebnisfenster_InDerTabellenansichtOhneFormularknoepfe()
+		{
+			var screen = new StringWriter();
+			try
+			{
+				VO.Screen.Reset();
+				VO.Screen.Output = screen;
+				new dlgRecherche(__Usual._NIL, 1).Show();
+				foreach (string line in new[] { "show", "click pshNeu", "click Löschen" })
+					VO.Screen.Execute(line);
+			}
+			finally { VO.Screen.Output = Screen; }
+			string shown = screen.ToString();
+			Assert.Contains("=== Treffer [dtaMedien_Recherche]", shown);
+			Assert.DoesNotContain("!!", shown);
+			Assert.DoesNotContain("PSHNEU", shown);
+			Assert.DoesNotContain("BDATABROWSER_RECHERCHE", shown);
+			Assert.Contains("?? pshNeu is hidden\n?? Löschen is hidden", shown.Replace("\r", ""));
+		}
+
+		// issue 26.2: a record move on the reader card (opened in the main window, as the media card's Bestandsdaten page opens it)
+		// writes its status bar's ControlText (the record's last change, here none) and the main window's (the record's place)
+		[Fact]
+		public void Leserkarte_SatzwechselSchreibtDieStatuszeilen()
+		{
+			var conn = (AdoConnection)__Usual.ToObject(brirevex.Functions.GetGlobal(new __Symbol("ADOCONNECTION")));
+			conn.Execute("INSERT INTO benutzer (BNUMMER, NACHNAME, VORNAME) VALUES ('0000001','Kind','Karl'),('0000002','Lustig','Lisa')", out int _);
+			try
+			{
+				var shell = new winShell(__Usual._NIL, false);
+				var karte = new dtaBenutzer(new __Usual((object)shell));
+				var status = (VO.StatusBar)__Usual.ToObject(karte.StatusBar);
+				status.ControlText = "alt";
+				karte.Skip(1);
+				Assert.Equal("", (string)status.ControlText);
+				Assert.Equal("Letzter Datensatz", (string)((VO.StatusBar)__Usual.ToObject(shell.StatusBar)).ControlText);
+			}
+			finally { conn.Execute("DELETE FROM benutzer", out int _); }
+		}
+
 		// a keyword of a medium edited in the keyword grid of dlgSWort (double click: FabInputBox asks for the new word)
 		[Fact]
 		public void Schlagwort_DoppelklickFragtNachDemNeuenWort()
