@@ -43,7 +43,7 @@ namespace Tests
 				("PRUEFE_OB_MEDIUM_SCHON_AUSGELIEHEN_WAR", false), ("HISTORYTAGE", 30), ("NKONTOAUTOMATIK", 0), ("WAEHRUNG", "EUR"), ("USEKCODE", false),
 				("BNUMMERFORMAT", "9999999"), ("MNUMMERFORMAT", "99999999"), ("PSBIBLIO_GLOBAL_INI", Path.Combine(dir, "global.ini")) })
 				G.AddGlobal(new __Symbol(g.Item1), g.Item2);
-			(b1, b2, m1, m2, m3) = ((string)F.bgen("1"), (string)F.bgen("2"), (string)F.mgen("1"), (string)F.mgen("2"), (string)F.mgen("3"));
+			(b1, b2, m1, m2, m3) = ((string)F.bgen("1"), (string)F.bgen("2"), (string)F.mgen("2"), (string)F.mgen("3"), (string)F.mgen("4"));	// mgen("1") would need check digit 10: 2
 			Exec("INSERT INTO mcode (MCODE, ART, MTEXT, FRIST, VERLFRIST, MAXVERL, TARIF, MAXANZAHL, MAHNGEBTAG, MAHNGEBWOCHE, VORMERKGEB, NOCHMAL) VALUES (1,'MC','Buch',28,14,2,0.50,5,0.10,0,0.30,1)");
 			Exec("INSERT INTO fsk (ID, MINALTER, BESCHREIB) VALUES (16, 16, 'FSK 16')");
 			Exec("INSERT INTO benutzer (BNUMMER, NACHNAME, VORNAME, GEBDAT, KONTO, HISTORY) VALUES ('" + b1 + "','Kind','Karl',DATE_SUB(CURDATE(), INTERVAL 10 YEAR),5.00,1), ('" + b2 + "','Alt','Anna','1970-01-01',0,0)");
@@ -220,6 +220,20 @@ namespace Tests
 			Assert.True((bool)b.DeleteSQL());
 			Assert.Equal(0, (int)Value("SELECT COUNT(*) FROM benutzer WHERE BNUMMER='" + b1 + "'"));
 			Assert.True(File.Exists(Path.Combine(fotos, "Geloescht_" + b1 + ".jpg")));
+		}
+
+		// Issue 27.6: media numbers with check digit (7 digits weighted 7..1, as bgen/bpruef weight theirs by the format's length)
+		[Fact]
+		public void L33_NewMediaNumberWithCheckDigitAndEightCharReaderNumbers()
+		{
+			G.AddGlobal(new __Symbol("PRUEFZIFFER"), true);
+			Assert.Equal("00047114", (string)F.mgen("4711"));
+			string neu = (string)new ps_biblio_library.dbMedien().GetNewMNUM(m1);		// m2, m3 are taken
+			Assert.Equal("00000056", neu);
+			Assert.True((bool)F.mpruef(neu));
+			G.AddGlobal(new __Symbol("BNUMMERFORMAT"), "99999999");
+			Assert.Equal(new[] { "12345674", "12345683" }, new[] { (string)F.bgen("1234567"), (string)F.bgen("1234568") });
+			Assert.True((bool)F.bpruef("12345674") && (bool)F.bpruef("12345683") && !(bool)F.bpruef("12345684"));
 		}
 
 		[Fact]

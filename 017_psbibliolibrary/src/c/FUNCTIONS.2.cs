@@ -178,7 +178,7 @@ namespace c
 
 			for (nDigit = 1; nDigit <= nVorMul; nDigit++)
 			{
-				nChkSum = nChkSum + (int)(XSharp.RT.Functions.Val(XSharp.RT.Functions.SubStr(cBTest, nDigit, 1)) * (7 - nDigit));
+				nChkSum = nChkSum + (int)(XSharp.RT.Functions.Val(XSharp.RT.Functions.SubStr(cBTest, nDigit, 1)) * (nVorMul + 1 - nDigit));
 			}
 
 			if (nSoll == (nChkSum % 11 == 0 ? 0 : 11 - (nChkSum % 11)))

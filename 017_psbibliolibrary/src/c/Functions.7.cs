@@ -180,7 +180,7 @@ public static partial class Functions
 		int nLen = cZiffern.Length, nSum = 0;
 		for (int n = 1; n <= nLen; n++)
 		{
-			nSum += (cZiffern[n - 1] - '0') * (nLen + 2 - n);
+			nSum += (cZiffern[n - 1] - '0') * (nLen + 1 - n);
 		}
 		return nSum % 11 == 0 ? 0 : 11 - nSum % 11;
 	}
@@ -190,7 +190,7 @@ public static partial class Functions
 	public static __Usual mgen(__Usual cZahl)
 	{
 		int nLang = Math.Max(1, (int)Len(brirevex.Functions.GetGlobal(m._mnummerformat)) - 1);
-		double nZahl = (double)Val(AsString(cZahl));
+		long nZahl = (long)Val(AsString(cZahl));
 		string cZiffern = (string)StrZero(nZahl, nLang);
 		while (MPruefziffer(cZiffern) == 10)
 		{

@@ -111,7 +111,7 @@ namespace c
                         pz = 0;
                         for (n = 1; n <= nlang; n += 1)
                         {
-                            pz = pz + XSharp.RT.Functions.Val(XSharp.RT.Functions.SubStr(czahl, n, 1)) * (7 - n);
+                            pz = pz + XSharp.RT.Functions.Val(XSharp.RT.Functions.SubStr(czahl, n, 1)) * (nlang + 1 - n);
 
                         }
                         j = pz % 11 == 0 ? (XSharp.__Usual)0 : 11 - pz % 11;
