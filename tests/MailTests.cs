@@ -325,6 +325,41 @@ namespace Tests
 			Assert.True((bool)font.Bold);
 		}
 
+		// Issue 27.5: the toolbar window's menu commands reach their methods (a bold word, then normal again), the variables
+		// folder is filled, an abbreviation typed before a blank is replaced by its correction
+		[Fact]
+		public void L19_Editor_FormatCommandsVariablesAndAutocorrection()
+		{
+			VO.Screen.Reset();										// no window or dialog of an earlier test
+			var owner = new VO.DialogWindow(XSharp.__Usual._NIL, "dlgTest", false) { Caption = "Testbrief" };
+			var rtf = new rtfEmail(owner, new VO.HyperLabel(new XSharp.__Symbol("BODY")), new VO.Point(0, 0), new VO.Dimension(200, 100));
+			rtf.Html = true;
+			owner.Show();
+			VO.Screen.Execute("focus BODY");
+			VO.Screen.Execute("activate Textbausteine");
+			rtf.TextValue = "Hallo Welt";
+			Func<int, int, bool> bold = (s, e) => { rtf.Selection = new VO.Selection(s, e); return (bool)((VO.Font)XSharp.__Usual.ToObject(rtf.Font())).Bold; };
+			rtf.Selection = new VO.Selection(6, 10);
+			VO.Screen.Execute("menu BOLD");
+			Assert.True(bold(6, 10));
+			Assert.False(bold(0, 5));
+			bold(6, 10);
+			VO.Screen.Execute("menu NORMAL");
+			Assert.False(bold(6, 10));
+			rtf.Selection = new VO.Selection(10, 10);
+			VO.Screen.Execute("pick _oTV_Variables VARIABLEN1");
+			VO.Screen.Execute("dblclick _oTV_Variables");
+			Assert.Equal("Hallo Welt&Kopf", (string)rtf.TextValue);
+
+			rtf.TextValue = "Gruß MfG ";
+			rtf.Selection = new VO.Selection(9, 9);					// the caret after the blank just typed
+			VO.Screen.Execute("activate Testbrief");
+			foreach (string key in new[] { "77", "70", "71", "32" }) VO.Screen.Execute("key BODY " + key);	// M F G blank
+			Assert.Equal("Gruß Mit freundlichen Grüßen ", (string)rtf.TextValue);
+			Assert.Equal(29, (int)((VO.Selection)XSharp.__Usual.ToObject(rtf.Selection)).Start);
+			VO.Screen.Reset();										// no open toolbar window for the next test
+		}
+
 		[Fact]
 		public void L20_HtmlReport_IsWrittenToItsFile()
 		{

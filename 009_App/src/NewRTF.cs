@@ -96,6 +96,7 @@ public partial class NewRTF : VO.RichEdit
 			this.Selection = new XSharp.__Usual(new VO.Selection(
 				(XSharp.__Usual)checked(nStart - (lCrLf ? 1u : 0u)),
 				XSharp.RT.Functions.IVarGet(XSharp.__Usual.ToObject(this.Selection), "start") - (XSharp.__Usual)1));
+			this.Paste(match.cText);
 			nStart = checked(nStart + (XSharp.Core.Functions.SLen(match.cText) + 1u));
 			this.Selection = new XSharp.__Usual(new VO.Selection((XSharp.__Usual)nStart, (XSharp.__Usual)nStart));
 		}

@@ -536,7 +536,7 @@ public partial class winRichEdit : VO.SplitWindow
 		__Usual lMask2     = GetArg(a, 4);
 		__Usual lMask3     = GetArg(a, 5);
 		__Usual lToggle    = GetArg(a, 6);
-		VO.Font oFont = null;
+		VO.Font oFont = (VO.Font)__Usual.ToObject(((VO.Control)_oOwnerControl).Font());
 
 		lToggle = false;
 
@@ -555,6 +555,7 @@ public partial class winRichEdit : VO.SplitWindow
 			oFont.Underline = (bool)lToggle ? (__Usual)(!(bool)oFont.Underline) : lUnderline;
 		}
 
+		((VO.Control)_oOwnerControl).Font(oFont);
 		RestoreFocus();
 
 		return __Usual._NIL;

@@ -49,6 +49,10 @@ namespace VO
 						}
 					case 0x000E:	// WM_GETTEXTLENGTH
 						return o.__WindowText.Length;
+					case 0x00C7:	// EM_UNDO of an edit control
+						return o is Edit e ? (bool)e.Undo() ? 1 : 0 : (int?)null;
+					case 0x0454:	// EM_REDO of a rich edit
+						return o is RichEdit r ? r.__Redo() ? 1 : 0 : (int?)null;
 				}
 				return null;
 			};

@@ -307,11 +307,115 @@ namespace VO
 		public virtual __Usual LineCount => cText.Split('\n').Length;
 	}
 
-	/// <summary>A rich-text edit: the text is kept as it is given (RTF or plain).</summary>
+	/// <summary>A rich-text edit: the text is kept as it is given (RTF or plain). As in VO, Font works on the selection (the rich edit's
+	/// character format, EM_GETCHARFORMAT/EM_SETCHARFORMAT SCF_SELECTION): each character keeps its font; a font set on an empty
+	/// selection is the one the next typed text takes there; new text takes the font of the character before.</summary>
 	public class RichEdit : MultiLineEdit
 	{
+		protected readonly List<Font> aCharFonts = new List<Font>();	// per character; null: the default font
+		protected string cFormatted = "";								// the text aCharFonts belongs to
+		protected Font oInsertFont;										// set on the empty selection at nInsertAt
+		protected int nInsertAt = -1;
+
 		[ClipperCallingConvention(new string[] { "oOwner", "xID", "oPoint", "oDimension", "kStyle", "lDataAware" })]
 		public RichEdit(params __Usual[] args) : base(args) { }
+
+		/// <summary>Without a font: (a copy of) the font of the selection; with one: it becomes the selection's font.</summary>
+		[ClipperCallingConvention(new string[] { "oFont", "lRescale" })]
+		public override __Usual Font(params __Usual[] args)
+		{
+			__SyncFormats();
+			int s = Math.Min(nSelStart, cText.Length), e = Math.Min(Math.Max(nSelEnd, s), cText.Length);
+			if (args != null && args.Length > 0 && G.Obj(args[0]) is Font f)
+			{
+				if (e > s) { for (int i = s; i < e; i++) aCharFonts[i] = __CopyFont(f); }
+				else { oInsertFont = __CopyFont(f); nInsertAt = s; }
+				return f;
+			}
+			Font cur = e > s ? aCharFonts[s] : oInsertFont != null && nInsertAt == s ? oInsertFont : s > 0 ? aCharFonts[s - 1] : aCharFonts.Count > 0 ? aCharFonts[0] : null;
+			return __CopyFont(cur ?? __DefaultFont);
+		}
+
+		/// <summary>The control's font, else the dialog's.</summary>
+		protected Font __DefaultFont => (oFont as Font) ?? new Font(0, 8, "MS Sans Serif");
+
+		/// <summary>Keeps the fonts in step with a text changed by typing, pasting or setting: the unchanged start and end keep theirs.</summary>
+		protected void __SyncFormats()
+		{
+			if (cFormatted == cText) return;
+			int p = 0, q = 0;
+			while (p < cFormatted.Length && p < cText.Length && cFormatted[p] == cText[p]) p++;
+			while (q < cFormatted.Length - p && q < cText.Length - p && cFormatted[cFormatted.Length - 1 - q] == cText[cText.Length - 1 - q]) q++;
+			Font fNew = oInsertFont != null && nInsertAt == p ? oInsertFont : p > 0 ? aCharFonts[p - 1] : null;
+			aCharFonts.RemoveRange(p, cFormatted.Length - p - q);
+			for (int i = 0; i < cText.Length - p - q; i++) aCharFonts.Insert(p + i, fNew);
+			cFormatted = cText;
+			oInsertFont = null;
+		}
+
+		protected bool lUndone;
+		protected List<Font> aUndoFonts = new List<Font>();	// the fonts of the text Undo brings back
+
+		[ClipperCallingConvention(new string[] { "cNewString" })]
+		public override __Usual Paste(params __Usual[] args)
+		{
+			__SyncFormats();
+			aUndoFonts = new List<Font>(aCharFonts);
+			lUndone = false;
+			return base.Paste(args);
+		}
+
+		[ClipperCallingConvention(new string[] { })]
+		public override __Usual Undo(params __Usual[] args) { lUndone = true; return __Swap(); }
+
+		/// <summary>EM_REDO: takes back the last undo (this stand-in keeps one step).</summary>
+		internal bool __Redo()
+		{
+			if (!lUndone) return false;
+			__Swap();
+			lUndone = false;
+			return true;
+		}
+
+		private __Usual __Swap()
+		{
+			__SyncFormats();
+			List<Font> a = new List<Font>(aCharFonts);
+			__Usual u = base.Undo();
+			aCharFonts.Clear();
+			aCharFonts.AddRange(aUndoFonts);
+			aUndoFonts = a;
+			while (aCharFonts.Count < cText.Length) aCharFonts.Add(null);
+			if (aCharFonts.Count > cText.Length) aCharFonts.RemoveRange(cText.Length, aCharFonts.Count - cText.Length);
+			cFormatted = cText;
+			return u;
+		}
+
+		private static Font __CopyFont(Font f) => f == null ? null : new Font(f.__FontPitchAndFamily, f.PointSize, f.__FontFaceName) { Bold = f.Bold, Italic = f.Italic, Underline = f.Underline, Strikethru = f.Strikethru };
+
+		private static string __FontText(Font f) => G.Str(f.__FontFaceName) + " " + G.Int(f.PointSize) + ((bool)f.Bold ? " bold" : "") + ((bool)f.Italic ? " italic" : "") + ((bool)f.Underline ? " underline" : "");
+
+		/// <summary>On the console: the text, then the runs set in another font ("text": font), alignment and numbering when set.</summary>
+		internal override string __ScreenValue
+		{
+			get
+			{
+				__SyncFormats();
+				var parts = new List<string>();
+				for (int i = 0; i < aCharFonts.Count; )
+				{
+					int j = i;
+					while (j < aCharFonts.Count && __SameFont(aCharFonts[j], aCharFonts[i])) j++;
+					if (aCharFonts[i] != null && !__SameFont(aCharFonts[i], __DefaultFont)) parts.Add("\"" + cText.Substring(i, j - i) + "\": " + __FontText(aCharFonts[i]));
+					i = j;
+				}
+				if (G.IsNum(Alignment) && G.Int(Alignment) != 0) parts.Add("alignment " + G.Int(Alignment));
+				if (G.IsNum(Numbering) && G.Int(Numbering) != 0) parts.Add("numbering " + G.Int(Numbering));
+				return parts.Count == 0 ? cText : cText + "  [" + string.Join("; ", parts) + "]";
+			}
+		}
+
+		private static bool __SameFont(Font a, Font b) => a == null || b == null ? a == b : __FontText(a) == __FontText(b);
 
 		/// <summary>The same as ReadOnly (VO names are not case-sensitive).</summary>
 		public virtual __Usual readOnly { get => ReadOnly; set => ReadOnly = value; }

@@ -389,11 +389,20 @@ namespace VO
 		[ClipperCallingConvention(new string[] { "nPane" })]
 		public virtual __Usual GetPaneSize(params __Usual[] args) => aPaneSizes.TryGetValue(G.Int(G.Arg(args, 0), 1), out Dimension d) ? new Dimension(d.Width, d.Height) : new Dimension(0, 0);
 
+		/// <summary>Hides the pane's client (its window or control); ShowPane shows it again.</summary>
 		[ClipperCallingConvention(new string[] { "nPane" })]
-		public virtual __Usual HidePane(params __Usual[] args) => __Usual._NIL;
+		public virtual __Usual HidePane(params __Usual[] args)
+		{
+			if (aPanes.TryGetValue(G.Int(G.Arg(args, 0), 1), out object o) && o is __GuiObject g) g.Hide();
+			return __Usual._NIL;
+		}
 
 		[ClipperCallingConvention(new string[] { "nPane" })]
-		public virtual __Usual ShowPane(params __Usual[] args) => __Usual._NIL;
+		public virtual __Usual ShowPane(params __Usual[] args)
+		{
+			if (aPanes.TryGetValue(G.Int(G.Arg(args, 0), 1), out object o) && o is __GuiObject g) g.Show();
+			return __Usual._NIL;
+		}
 
 		[ClipperCallingConvention(new string[] { })]
 		public virtual __Usual Layout(params __Usual[] args) => __Usual._NIL;
