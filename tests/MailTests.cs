@@ -372,10 +372,10 @@ namespace Tests
 			VO.Screen.Execute("dblclick _oTV_Variables");
 			Assert.Equal("Hallo Welt&Kopf", (string)rtf.TextValue);
 
-			rtf.TextValue = "Gruß MfG ";
-			rtf.Selection = new VO.Selection(9, 9);					// the caret after the blank just typed
+			rtf.TextValue = "Gruß ";
+			rtf.Selection = new VO.Selection(5, 5);
 			VO.Screen.Execute("activate Testbrief");
-			foreach (string key in new[] { "77", "70", "71", "32" }) VO.Screen.Execute("key BODY " + key);	// M F G blank
+			foreach (string key in new[] { "Shift+M", "F", "Shift+G", "SPACE" }) VO.Screen.Execute("key BODY " + key);	// MfG blank, typed
 			Assert.Equal("Gruß Mit freundlichen Grüßen ", (string)rtf.TextValue);
 			Assert.Equal(29, (int)((VO.Selection)XSharp.__Usual.ToObject(rtf.Selection)).Start);
 			VO.Screen.Reset();										// no open toolbar window for the next test
