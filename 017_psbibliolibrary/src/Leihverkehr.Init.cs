@@ -3,8 +3,8 @@ using XSharp;
 using XSharp.Internal;
 using static XSharp.RT.Functions;
 
-// Init of the media record's pages "Vormerkungen" and "Leihhistorie" and of the RFID test dialog: the controls their
-// methods use.
+// Init of the media record's pages "Vormerkungen" and "Leihhistorie" (with the columns of their lists) and of the RFID
+// test dialog: the controls their methods use.
 public partial class tabVormerkungenMedium
 {
 	[ClipperCallingConvention(new string[] { "oWindow", "iCtlID", "oServer", "uExtra" })]
@@ -13,8 +13,19 @@ public partial class tabVormerkungenMedium
 		oDCFixedText2 = new FixedText(this, 100, new Point(8, 8), new Dimension(300, 16), "Vormerkungen für dieses Medium:");
 		oDClivVormerkungen = new livVormerkungen(this, 101, new Point(8, 28), new Dimension(560, 260), 1082163721);
 		oDClivVormerkungen.HyperLabel = new HyperLabel(new __Symbol("livVormerkungen"), "", "", "");
+		Spalten(oDClivVormerkungen, "LVC_BNUMMER", "Benutzernr.", 12, "LVC_NACHNAME", "Nachname", 20, "LVC_VORNAME", "Vorname", 16,
+			"LVC_VORMERKDATUM", "Vorgemerkt am", 12, "LVC_STATUS", "Status", 12);
 		oCCpshVormerkungLoeschen = new PushButton(this, 102, new Point(8, 296), new Dimension(160, 24), "Vormerkung &löschen");
 		oCCpshVormerkungLoeschen.HyperLabel = new HyperLabel(new __Symbol("pshVormerkungLoeschen"), "Vormerkung &löschen", "", "");
+	}
+
+	// die Spalten einer Liste (je Name, Überschrift, Breite), deren Namen UpdateListView und pshVormerkungLoeschen lesen
+	internal static void Spalten(ListView oListe, params object[] aSpalten)
+	{
+		for (int i = 0; i + 2 < aSpalten.Length; i += 3)
+		{
+			oListe.AddColumn(new ListViewColumn((int)aSpalten[i + 2], new HyperLabel(new __Symbol((string)aSpalten[i]), (string)aSpalten[i + 1])));
+		}
 	}
 }
 
@@ -26,6 +37,8 @@ public partial class tabLeihhistorieMedium
 		oDCGroupBox2 = new GroupBox(this, 100, new Point(8, 8), new Dimension(560, 220), "Ausleihen dieses Mediums");
 		oDClivMedienHistory = new livMedienHistory(this, 101, new Point(16, 28), new Dimension(540, 190), 1082163721);
 		oDClivMedienHistory.HyperLabel = new HyperLabel(new __Symbol("livMedienHistory"), "", "", "");
+		tabVormerkungenMedium.Spalten(oDClivMedienHistory, "LVC_BNUMMER", "Benutzernr.", 12, "LVC_NACHNAME", "Nachname", 20, "LVC_VORNAME", "Vorname", 16,
+			"LVC_ADATUM", "Ausgeliehen am", 12, "LVC_FRIST", "Rückgabe", 12);
 		oDCGroupBox4 = new GroupBox(this, 102, new Point(8, 236), new Dimension(270, 70), "Ausleihhäufigkeit");
 		oDCFixedText5 = new FixedText(this, 103, new Point(16, 256), new Dimension(150, 16), "insgesamt:");
 		oDCLFREQ = new FixedText(this, 104, new Point(170, 256), new Dimension(60, 16), "");

@@ -3,7 +3,7 @@ using XSharp;
 using static VOWin32APILibrary.Functions;
 using Functions = c.Functions;
 
-public class tabErweiterteAngaben_vo : tabWindow
+public partial class tabErweiterteAngaben_vo : tabWindow
 {
     public VO.PushButton oCCpshSWortAendern;
     public cmbStandard oDCMCode;
@@ -72,7 +72,7 @@ public class tabErweiterteAngaben_vo : tabWindow
 }
 
 
-public class tabInhalt_vo : tabWindow
+public partial class tabInhalt_vo : tabWindow
 {
     public VO.GroupBox oDCGroupBox1;
     public VO.GroupBox oDCGroupBox2;
@@ -148,8 +148,7 @@ public partial class TABINTERNEBEMERKUNGEN_VO : tabWindow
         dbQuery oQ;
         string cSQL = "";
         __Usual lastBnummer = brirevex.Functions.GetGlobal(new __Symbol("LASTBNUMMER"));
-        if (XSharp.RT.Functions.IsString(lastBnummer))
-            lastBnummer = ((string)lastBnummer).Replace("'", "''");
+        lastBnummer = XSharp.RT.Functions.IsString(lastBnummer) ? ((string)lastBnummer).Replace("'", "''") : "";	// noch kein Leser am Ausleihtisch: die Vorlage nennt "Benutzer"
         cSQL = (string)((__Usual)"DECLARE @BENUTZER VARCHAR(200); SELECT @BENUTZER=CONCAT(VORNAME, ' ', NACHNAME, ' (B-Nr.: ',RTRIM(BNUMMER),')') FROM BENUTZER WHERE BNUMMER='" + lastBnummer + "'; " +
                 "SELECT ID, REPLACE(BESCHREIB, '<BENUTZER>', IIF(@BENUTZER IS NULL, 'Benutzer', @BENUTZER)) AS BESCHREIB FROM VORLAGEN_BEMERKUNGEN_MEDIEN;");
         oQ = new dbQuery(cSQL);

@@ -1,7 +1,7 @@
 using System;
 using XSharp;
 
-public class TABBESTANDSDATEN_VO : tabWindow
+public partial class TABBESTANDSDATEN_VO : tabWindow
 {
 #pragma warning disable 0649
     public sleSelnovio oDCZUDATUM;

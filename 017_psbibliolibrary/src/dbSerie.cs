@@ -274,7 +274,7 @@ public class dbSysdata : psAdoServer
     }
 }
 
-public class dbVerlag : psAdoServer
+public partial class dbVerlag : psAdoServer
 {
     [XSharp.Internal.ClipperCallingConvention(new string[] { "cISBN" })]
     public virtual __Usual getVerlagByISBN(params __Usual[] args)

@@ -179,6 +179,7 @@ public partial class TABINTERNEBEMERKUNGEN_VO
 	{
 		oDCcmbVorlage = Dialoghilfe.Benannt(new cmbStandard(this, 100, Dialoghilfe.Punkt(8, 8), Dialoghilfe.Groesse(300, 22)), "cmbVorlage", "Vorlage");
 		oCCpshNeu = Dialoghilfe.Knopf(this, 101, 316, 8, "pshNeu", "Neu");
+		oDCFixedText1 = Dialoghilfe.Benannt(new VO.FixedText(this, 103, Dialoghilfe.Punkt(414, 10), Dialoghilfe.Groesse(294, 20), "Vorlage wählen oder mit 'Neu' beginnen"), "FixedText1");
 		oDCrtfBemerkung = Dialoghilfe.Benannt(new VO.MultiLineEdit(this, 102, Dialoghilfe.Punkt(8, 40), Dialoghilfe.Groesse(700, 360)), "BEMINTERN", "Bemerkung");
 	}
 }

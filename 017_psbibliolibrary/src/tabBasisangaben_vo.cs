@@ -1,7 +1,7 @@
 using System;
 using XSharp;
 
-public class tabBasisangaben_vo : tabWindow
+public partial class tabBasisangaben_vo : tabWindow
 {
     public sleSelnovio oDCMNUMMER;
     public VO.PushButton oCCpshSchreibeRFIDNummer;

@@ -8,7 +8,7 @@ namespace Xs2Ado.Ado
 {
     /// <summary>
     /// TOP (n) → LIMIT n; CONVERT(type, x [, style 104/108]) → CAST/STR_TO_DATE/DATE_FORMAT; DATEDIFF(unit, a, b) → TIMESTAMPDIFF;
-    /// IF [NOT] EXISTS (q) BEGIN s END → BEGIN NOT ATOMIC IF … THEN s; END IF; END; xDATUM ± n → DATE_ADD(xDATUM, INTERVAL ±n DAY);
+    /// IF [NOT] EXISTS (q) BEGIN s END → BEGIN NOT ATOMIC IF … THEN s; END IF; END (also IF [NOT] EXISTS (q) s1 ELSE s2); xDATUM ± n → DATE_ADD(xDATUM, INTERVAL ±n DAY);
     /// GETDATE() → NOW(); NEWID() → UUID(); IIF → IF; CHARINDEX → LOCATE; FORMAT(d, 'dd.MM.yyyy') → DATE_FORMAT;
     /// SERVERPROPERTY('ProductVersion') → VERSION(); SUBSTRING(x, 0, n) → LEFT(x, n-1); sp_pkeys 'table' → its key columns;
     /// INFORMATION_SCHEMA.TABLES/COLUMNS → those of the current database; declare @v …; SELECT @v = …; if c set @v = e → user variables;
@@ -46,10 +46,15 @@ namespace Xs2Ado.Ado
             if (m.Success)
             {
                 int close = Close(sql, m.Length - 1);
-                var b = BeginEnd.Match(sql.Substring(close + 1));
+                string rest = sql.Substring(close + 1);
+                var b = BeginEnd.Match(rest);
                 if (b.Success)
                     return "BEGIN NOT ATOMIC IF " + m.Groups[1].Value.ToUpperInvariant() + "EXISTS (" + Seq(sql.Substring(m.Length, close - m.Length)) + ") THEN "
                         + Seq(b.Groups[1].Value) + "; END IF; END";
+                int e = TopWord(rest, "ELSE");		// IF … s1 ELSE s2 (single statements)
+                if (e >= 0)
+                    return "BEGIN NOT ATOMIC IF " + m.Groups[1].Value.ToUpperInvariant() + "EXISTS (" + Seq(sql.Substring(m.Length, close - m.Length)) + ") THEN "
+                        + Seq(rest.Substring(0, e).Trim()) + "; ELSE " + Seq(rest.Substring(e + 4).Trim().TrimEnd(';')) + "; END IF; END";
             }
             return Seq(sql);
         }
@@ -279,6 +284,22 @@ namespace Xs2Ado.Ado
                 else if (c == ')' && --depth == 0) return j;
             }
             return s.Length - 1;
+        }
+
+        /// <summary>The position of the keyword at top level (outside quotes and parentheses), or -1.</summary>
+        private static int TopWord(string s, string word)
+        {
+            int depth = 0;
+            for (int j = 0; j < s.Length; j++)
+            {
+                char c = s[j];
+                if (c == '\'' || c == '"' || c == '[' || c == '`') { j = SkipQuoted(s, j) - 1; continue; }
+                if (c == '(') depth++;
+                else if (c == ')') depth--;
+                else if (depth == 0 && string.Compare(s, j, word, 0, word.Length, StringComparison.OrdinalIgnoreCase) == 0
+                    && (j == 0 || !char.IsLetterOrDigit(s[j - 1])) && (j + word.Length == s.Length || !char.IsLetterOrDigit(s[j + word.Length]))) return j;
+            }
+            return -1;
         }
 
         /// <summary>Splits at top-level commas (outside quotes and parentheses).</summary>

@@ -31,14 +31,17 @@ namespace XSharp.RT
 		private static IEnumerable<MethodInfo> MethodsNamed(Type t, string name) =>
 			t.GetMethods(All).Where(m => !m.IsSpecialName && string.Equals(m.Name, name, StringComparison.OrdinalIgnoreCase));
 
-		private static PropertyInfo PropertyNamed(Type t, string name)
+		// an override of only the ASSIGN (or ACCESS) keeps the base class's other half, as in X#: look on in the base classes
+		private static PropertyInfo PropertyNamed(Type t, string name, bool lAssign = false)
 		{
+			PropertyInfo first = null;
 			for (Type x = t; x != null; x = x.BaseType)
 			{
 				PropertyInfo p = x.GetProperties(All | BindingFlags.DeclaredOnly).FirstOrDefault(q => q.GetIndexParameters().Length == 0 && string.Equals(q.Name, name, StringComparison.OrdinalIgnoreCase));
-				if (p != null) return p;
+				if (p != null && (lAssign ? p.CanWrite : p.CanRead)) return p;
+				first = first ?? p;
 			}
-			return null;
+			return first;
 		}
 
 		private static FieldInfo FieldNamed(Type t, string name)
@@ -144,7 +147,7 @@ namespace XSharp.RT
 			string name = NameOf(symVar);
 			if (o == null) throw new Error("IVarPut " + name + ": target is NIL") { Gencode = 33, FuncSym = name };
 			Type t = o.GetType();
-			PropertyInfo p = PropertyNamed(t, name);
+			PropertyInfo p = PropertyNamed(t, name, true);
 			if (p != null && p.CanWrite)
 			{
 				try { p.SetValue(o, ConvertTo(value, p.PropertyType), null); }
@@ -175,7 +178,7 @@ namespace XSharp.RT
 		public static bool IsAssign(object oObject, __Usual symVar)
 		{
 			object o = Target(oObject);
-			return o != null && (PropertyNamed(o.GetType(), NameOf(symVar))?.CanWrite ?? false);
+			return o != null && (PropertyNamed(o.GetType(), NameOf(symVar), true)?.CanWrite ?? false);
 		}
 
 		/// <summary>True when the object's class or one of its ancestors has the name (any case).</summary>

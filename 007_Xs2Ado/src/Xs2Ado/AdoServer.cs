@@ -294,6 +294,7 @@ namespace Xs2Ado
 		public override __Usual EoF => !Used || oRs.EOF || oRs.RecordCount == 0;
 		public override __Usual BoF => !Used || lBof || oRs.BOF || oRs.RecordCount == 0;
 		public override __Usual RecCount => Used ? oRs.RecordCount : 0;
+		public virtual __Usual LastRec => RecCount;
 
 		public override __Usual RecNo
 		{

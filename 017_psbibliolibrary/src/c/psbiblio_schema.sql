@@ -129,6 +129,14 @@ CREATE TABLE liefer (
   RECID int IDENTITY(1,1) PRIMARY KEY
 );
 
+-- Publishers by ISBN prefix: the media card's publisher server (dbVerlag:getVerlagByISBN, "<ORT>: <VERLAG>")
+CREATE TABLE verlag (
+  ISBN varchar(20),
+  VERLAG varchar(120),
+  ORT varchar(60),
+  RECID int IDENTITY(1,1) PRIMARY KEY
+);
+
 CREATE TABLE etat (
   ETATNR int NOT NULL,
   KSTELLE varchar(60),

@@ -2,8 +2,9 @@ using XSharp;
 using XSharp.Internal;
 using static XSharp.RT.Functions;
 
-// Init of the media data windows: dtaGeneral (browser class, toolbar), dtaMedien_vo (buttons of the form),
-// dtaMedien (its media server and keyword server) and dtaMedien_Recherche (the result pane of the search window).
+// Init of the media data windows: dtaGeneral (browser class, toolbar), dtaMedien_vo (buttons of the form; the media card's
+// tab pages), dtaMedien (its media server, keyword, text and publisher servers) and dtaMedien_Recherche (the result pane of
+// the search window).
 namespace ps_biblio_library
 {
 	public abstract partial class dtaGeneral
@@ -69,6 +70,25 @@ public partial class dtaMedien_vo
 	{
 		oDCtabControl = new VO.TabControl(this, 2000, new VO.Point(8, 40), new VO.Dimension(760, 480));
 		oDCtabControl.HyperLabel = new VO.HyperLabel(new __Symbol("tabControl"), "", "", "");
+		if (!(this is ps_biblio_library.dtaMedien_Recherche))	// die Seiten der Medienkartei; der Ergebnisbereich der Recherche zeigt nur das Raster
+		{
+			oTPTABBASISANGABEN_VO = new tabBasisangaben_vo(this, 2010, __Usual._NIL, __Usual._NIL);
+			oTPTABERWEITERTEANGABEN_VO = new tabErweiterteAngaben_vo(this, 2011, __Usual._NIL, __Usual._NIL);
+			oTPTABBESTANDSDATEN_VO = new TABBESTANDSDATEN_VO(this, 2012, __Usual._NIL, __Usual._NIL);
+			oTPTABINHALT_VO = new tabInhalt_vo(this, 2013, __Usual._NIL, __Usual._NIL);
+			oTPTABLINKS_VO = new TABLINKS_VO(this);
+			oTPTABINTERNEBEMERKUNGEN_VO = new TABINTERNEBEMERKUNGEN_VO(this, 2015, __Usual._NIL, __Usual._NIL);
+			oTPTABLEIHHISTORIEMEDIUM = new tabLeihhistorieMedium(this, 2016, __Usual._NIL, __Usual._NIL);
+			oTPtabVormerkungenMedium = new tabVormerkungenMedium(this, 2017, __Usual._NIL, __Usual._NIL);
+			oDCtabControl.AppendTab(new __Symbol("TABBASISANGABEN_VO"), "Basisangaben", new __Usual((object)oTPTABBASISANGABEN_VO), 0);
+			oDCtabControl.AppendTab(new __Symbol("TABERWEITERTEANGABEN_VO"), "Erweiterte Angaben", new __Usual((object)oTPTABERWEITERTEANGABEN_VO), 0);
+			oDCtabControl.AppendTab(new __Symbol("TABBESTANDSDATEN_VO"), "Bestandsdaten", new __Usual((object)oTPTABBESTANDSDATEN_VO), 0);
+			oDCtabControl.AppendTab(new __Symbol("TABINHALT_VO"), "Inhalt", new __Usual((object)oTPTABINHALT_VO), 0);
+			oDCtabControl.AppendTab(new __Symbol("TABLINKS_VO"), "Links", new __Usual((object)oTPTABLINKS_VO), 0);
+			oDCtabControl.AppendTab(new __Symbol("TABINTERNEBEMERKUNGEN_VO"), "Interne Bemerkungen", new __Usual((object)oTPTABINTERNEBEMERKUNGEN_VO), 0);
+			oDCtabControl.AppendTab(new __Symbol("TABLEIHHISTORIEMEDIUM"), "Leihhistorie", new __Usual((object)oTPTABLEIHHISTORIEMEDIUM), 0);
+			oDCtabControl.AppendTab(new __Symbol("TABVORMERKUNGENMEDIUM"), "Vormerkungen", new __Usual((object)oTPtabVormerkungenMedium), 0);
+		}
 		oCCpshBearbeiten = new VO.PushButton(this, 2001, new VO.Point(8, 528), new VO.Dimension(100, 26), "&Bearbeiten");
 		oCCpshBearbeiten.HyperLabel = new VO.HyperLabel(new __Symbol("pshBearbeiten"), "&Bearbeiten", "", "");
 		oCCpshAbbrechen = new VO.PushButton(this, 2002, new VO.Point(116, 528), new VO.Dimension(100, 26), "&Abbrechen");
@@ -101,6 +121,18 @@ namespace ps_biblio_library
 			else
 			{
 				_oSWortServer = new dbSWort();
+			}
+			if (!(this is dtaMedien_Recherche))
+			{
+				oDBTServer = new dbMedienDBT();		// Inhalt und Kurzbeschreibung (MEDIENDBT)
+				_oVerlagServer = new dbVerlag();
+				if ((bool)brirevex.Functions.GetGlobal(new __Symbol("SHOWMEDIENKARTEIRECHNUNGENLIEFERUNGEN")))
+				{
+					oTPTABMEDIENRECHNUNGEN = new TABMEDIENRECHNUNGEN(this, 2018, __Usual._NIL, __Usual._NIL);
+					oTPTABMEDIENERGAENZUNGEN = new TABMEDIENERGAENZUNGEN(this, 2019, __Usual._NIL, __Usual._NIL);
+					oDCtabControl.AppendTab(new __Symbol("TABMEDIENRECHNUNGEN"), "Rechnungen", new __Usual((object)oTPTABMEDIENRECHNUNGEN), 0);
+					oDCtabControl.AppendTab(new __Symbol("TABMEDIENERGAENZUNGEN"), "Ergänzungen", new __Usual((object)oTPTABMEDIENERGAENZUNGEN), 0);
+				}
 			}
 		}
 
