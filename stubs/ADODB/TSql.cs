@@ -25,7 +25,7 @@ namespace Xs2Ado.Ado
         private static readonly Regex DayOffset = new Regex(@"\G\s*([-+])\s*(\d+)(?![\w.])");
 
         private static readonly Regex PKeys = new Regex(@"^\s*(?:EXEC(?:UTE)?\s+)?sp_pkeys\s+('(?:[^']|'')*')\s*;?\s*$", RegexOptions.IgnoreCase);
-        private static readonly Regex Declare = new Regex(@"^\s*DECLARE\s+(@\w+)\s+\w+(\s*\([^)]*\))?\s*$", RegexOptions.IgnoreCase);
+        private static readonly Regex Declare = new Regex(@"^\s*DECLARE\s+(@\w+)\s+(\w+)(\s*\([^)]*\))?\s*$", RegexOptions.IgnoreCase);
         private static readonly Regex SelectVar = new Regex(@"^(\s*SELECT\s+)(@\w+)\s*=(?!=)", RegexOptions.IgnoreCase);
         private static readonly Regex IfSet = new Regex(@"^\s*IF\s+(.+?)\s+SET\s+(@\w+)\s*=\s*(.+?)\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
         private static readonly Regex SchemaView = new Regex(@"\G\.(TABLES|COLUMNS)\b", RegexOptions.IgnoreCase);
@@ -59,7 +59,7 @@ namespace Xs2Ado.Ado
             return Seq(sql);
         }
 
-        /// <summary>A batch with T-SQL variables → MariaDB user variables: declare @v t → SET @v = NULL; SELECT @v = x → SELECT @v := x;
+        /// <summary>A batch with T-SQL variables → MariaDB user variables: declare @v t → SET @v = NULL (of type CHAR for a text type); SELECT @v = x … → SELECT x INTO @v …;
         /// if c set @v = e → SET @v = IF(c, e, @v).</summary>
         private static string Variables(string sql)
         {
@@ -70,9 +70,21 @@ namespace Xs2Ado.Ado
                 bool semi = st.EndsWith(";");
                 if (semi) st = st.Substring(0, st.Length - 1);
                 Match m;
-                if ((m = Declare.Match(st)).Success) st = "SET " + m.Groups[1].Value + " = NULL";
+                if ((m = Declare.Match(st)).Success)	// a text variable is text (MariaDB takes an untyped NULL variable as binary)
+                    st = "SET " + m.Groups[1].Value + (Regex.IsMatch(m.Groups[2].Value, "^n?(var)?char$|^n?text$", RegexOptions.IgnoreCase) ? " = CAST(NULL AS CHAR)" : " = NULL");
                 else if ((m = IfSet.Match(st)).Success) st = "SET " + m.Groups[2].Value + " = IF(" + Seq(m.Groups[1].Value) + ", " + Seq(m.Groups[3].Value) + ", " + m.Groups[2].Value + ")";
-                else st = SelectVar.Replace(Seq(st), "$1$2 :=");
+                else
+                {
+                    // SELECT @v = x [FROM …] → SELECT x INTO @v [FROM …]: as on SQL Server, an assignment gives no result set
+                    st = Seq(st);
+                    if ((m = SelectVar.Match(st)).Success)
+                    {
+                        string rest = st.Substring(m.Length);
+                        int from = TopWord(rest, "FROM");
+                        st = m.Groups[1].Value + (from < 0 ? rest.Trim() + " INTO " + m.Groups[2].Value
+                            : rest.Substring(0, from).Trim() + " INTO " + m.Groups[2].Value + " " + rest.Substring(from));
+                    }
+                }
                 if (st.Length > 0) sb.Append(st).Append(semi ? "; " : "");
             }
             return sb.ToString().TrimEnd();

@@ -35,9 +35,12 @@ namespace VO
 		public virtual __Usual Caption { get => cCaption; set => cCaption = G.Str(value); }
 		public virtual __Usual Message { get => cText; set => cText = G.Str(value); }
 
-		/// <summary>Shows the box; returns the button: IDOK 1, IDCANCEL 2, IDABORT 3, IDRETRY 4, IDIGNORE 5, IDYES 6, IDNO 7.</summary>
+		/// <summary>Shows the box; returns VO's reply for the button (not Windows' IDOK … IDNO): BOXREPLYABORT 0, BOXREPLYCANCEL 1,
+		/// BOXREPLYIGNORE 2, BOXREPLYNO 3, BOXREPLYOKAY 4, BOXREPLYRETRY 5, BOXREPLYYES 6.</summary>
 		[ClipperCallingConvention(new string[] { })]
-		public virtual __Usual Show(params __Usual[] args) => Screen.MessageBox(cCaption, cText, kType);
+		public virtual __Usual Show(params __Usual[] args) => aReply[Screen.MessageBox(cCaption, cText, kType)];
+
+		private static readonly int[] aReply = { 0, 4, 1, 0, 5, 2, 6, 3 };	// by IDOK 1, IDCANCEL 2, IDABORT 3, IDRETRY 4, IDIGNORE 5, IDYES 6, IDNO 7
 	}
 
 	public class WarningBox : TextBox

@@ -54,7 +54,8 @@ namespace VO
 		[ClipperCallingConvention(new string[] { })]
 		public virtual __Usual GetAllChildren(params __Usual[] args) => Controls;
 
-		internal void __AddControl(Control c) { if (!__Controls.Contains(c)) aControls.Add(new __Usual(c)); }
+		internal void __AddControl(Control c) { if (!__Controls.Contains(c)) { aControls.Add(new __Usual(c)); __ControlAdded(c); } }
+		internal virtual void __ControlAdded(Control c) { }
 
 		internal void __RemoveControl(Control c)
 		{
@@ -498,6 +499,13 @@ namespace VO
 		public virtual __Usual FormFrame => oFormFrame.IsNil ? new __Usual(this) : oFormFrame;
 		public virtual __Usual CurrentControl { get => G.U(oDCCurrentControl); set => oDCCurrentControl = G.Obj(value); }
 		public virtual __Usual StatusMessageFont { get; set; }
+
+		// as the dialog manager gives a new dialog's first control that takes the focus (no static text, group box or picture)
+		// the focus, that control is the data window's current control until another one gets it
+		internal override void __ControlAdded(Control c)
+		{
+			if (oDCCurrentControl == null && !(c is FixedText || c is GroupBox || c is FixedIcon || c is FixedBitmap)) oDCCurrentControl = c;
+		}
 
 		/// <summary>Makes this window a sub form (page) of the owner window.</summary>
 		internal void __AddSubForm(object o) { foreach (__Usual u in aSubForms) if (ReferenceEquals(__Usual.ToObject(u), o)) return; aSubForms.Add(new __Usual(o)); }

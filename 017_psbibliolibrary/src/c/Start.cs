@@ -105,6 +105,10 @@ public static partial class Functions
 		{
 			brirevex.Functions.AddGlobal(StartSym.ANWSTATUS, 1);
 		}
+		if (IsNil(brirevex.Functions.GetGlobal(m._username)))		// angemeldeter Anwender (Signatur der Bemerkungen, geae_durch): noch keiner
+		{
+			brirevex.Functions.AddGlobal(m._username, "");
+		}
 
 		// Voreinstellungen der Recherche (dlgRecherche:QueryClose schreibt sie zurück)
 		brirevex.Functions.AddGlobal(StartSym.RECHERCHE_TABIMVORDERGRUND, IniText("Recherche_TabImVordergrund"));
