@@ -293,6 +293,53 @@ namespace Tests
 			}
 		}
 
+		// the shell's members the card's buttons send (enable/disable its toolbar items): here no-ops
+		class Schale : winShell
+		{
+			public Schale() : base(__Usual._NIL, false) { EnableStatusBar(true); }
+			public virtual __Usual enableItemsForDtaGeneral(params __Usual[] a) => __Usual._NIL;
+			public virtual __Usual disableItemsForDtaGeneral(params __Usual[] a) => __Usual._NIL;
+			public virtual __Usual enableToolbarForDtaGeneral(params __Usual[] a) => __Usual._NIL;
+			public virtual __Usual disableToolbarForDtaGeneral(params __Usual[] a) => __Usual._NIL;
+		}
+
+		// issue 25.3/25.4: the media card opened at a medium as the search window's ShowKatalog does; its pages show the record,
+		// the loan history and the reservations; contents, internal remarks and a link are saved; a new record needs a number
+		[Fact]
+		public void MediaCard_PagesShowTheMediumAndSaveAChange()
+		{
+			Exec("INSERT INTO history (BNUMMER, MNUMMER, ADATUM, RDATUM) VALUES ('" + b1 + "','" + m2 + "','2024-01-01','2024-01-20')");
+			Exec("INSERT INTO ausleih (MNUM, BNUM, ADATUM, ASTATUS) VALUES ('" + m2 + "','" + b2 + "',CURDATE(),2)");
+			try
+			{
+				string screen = Run("show\npick tabControl TABLEIHHISTORIEMEDIUM\nshow\npick tabControl TABVORMERKUNGENMEDIUM\nshow\nclick pshBearbeiten\n"
+					+ "pick tabControl TABINHALT_VO\nset rtfInhalt Zwei Freunde\npick tabControl TABINTERNEBEMERKUNGEN_VO\nset BEMINTERN Rücken geklebt\n"
+					+ "pick tabControl TABLINKS_VO\nclick pshNewHyperlink\nset sleHyperlink https://example.org/zwei\nclick pshOK\nclick pshBearbeiten\n"
+					+ "click pshNeu\npick tabControl TABBASISANGABEN_VO\nset MNUMMER\nclick pshBearbeiten\nclick pshAbbrechen\nclick pshSchliessen\n", () =>
+				{
+					var karte = new ps_biblio_library.dtaMedien(new Schale());
+					foreach (Window seite in new Window[] { karte.oTPTABBASISANGABEN_VO, karte.oTPTABLEIHHISTORIEMEDIUM })
+						if (seite.Server.IsNil) ((DataWindow)seite).Use(karte.Server);		// until the pages share the card's server (issue 25.2)
+					XSharp.RT.Functions.Send(karte.Server, "SetOrder", "MNUMMER");
+					XSharp.RT.Functions.Send(karte.Server, "Seek", m2);
+					karte.Show();
+					new App().Exec();
+				});
+				Assert.Contains("TITEL sleSelnovio: Zwei", screen);
+				Assert.Contains("| " + b1 + " | Kind | Karl | 01.01.2024 | 20.01.2024", screen);
+				Assert.Contains("| " + b2 + " | Alt | Anna | " + XSharp.RT.Functions.DToC(XSharp.RT.Functions.Today()) + " | vorgemerkt", screen);
+				Assert.Contains("Die Mediennummer darf nicht leer sein!", screen);
+				Assert.Equal("Zwei Freunde", (string)Value("SELECT INHALT FROM mediendbt WHERE MNUMMER='" + m2 + "'"));
+				Assert.Equal("Rücken geklebt", (string)Value("SELECT BEMERKUNG FROM medien WHERE MNUMMER='" + m2 + "'"));
+				Assert.Equal("https://example.org/zwei", (string)Value("SELECT HYPERLINK FROM hyperlinks WHERE MNUMMER='" + m2 + "'"));
+				Assert.Equal(3, (int)Value("SELECT COUNT(*) FROM medien"));		// the new record went with Abbrechen
+			}
+			finally
+			{
+				foreach (string t in new[] { "mediendbt", "hyperlinks" }) Exec("DELETE FROM " + t);
+			}
+		}
+
 		[Fact]
 		public void L35_RfidStackIsReadAndAMediumCheckedOut()
 		{
