@@ -349,6 +349,40 @@ namespace Tests
 			Assert.Equal(1, (int)Value("SELECT COUNT(*) FROM ausleih WHERE MNUM='" + m1 + "'"));
 		}
 
+		// issue 25.3/25.4: the desk's Medienkartei goes through the shell (MedienKarteiOeffnen) and opens the media card at the
+		// medium just lent; its pages show the record and the loan history; contents, internal remarks and a link are saved; a new
+		// record needs a number
+		[Fact]
+		public void MediaCard_PagesShowTheMediumAndSaveAChange()
+		{
+			Exec("INSERT INTO history (BNUMMER, MNUMMER, ADATUM, RDATUM) VALUES ('" + b1 + "','" + m2 + "','2024-01-01','2024-01-20')");
+			try
+			{
+				string screen = Run("set sleBNummer " + b1 + "\nclick pshBOk\nset sleBNummer " + m2 + "\nclick pshBOk\nclick pshMedienKartei\nshow\n"
+					+ "pick tabControl TABLEIHHISTORIEMEDIUM\nshow\nclick pshBearbeiten\npick tabControl TABBASISANGABEN_VO\nset TITEL Zwei Freunde\n"
+					+ "pick tabControl TABINHALT_VO\nset rtfInhalt Zwei Freunde\npick tabControl TABINTERNEBEMERKUNGEN_VO\nset BEMINTERN Rücken geklebt\n"
+					+ "pick tabControl TABLINKS_VO\nclick pshNewHyperlink\nset sleHyperlink https://example.org/zwei\nclick pshOK\nclick pshBearbeiten\n"
+					+ "click pshNeu\npick tabControl TABBASISANGABEN_VO\nset MNUMMER\nclick pshBearbeiten\nclick pshAbbrechen\nclick pshSchliessen\n", () =>
+				{
+					var shell = new winShell();
+					shell.Show();
+					new dlgNLeihverkehr(new __Usual((object)shell)).Show();
+					new App().Exec();
+				});
+				Assert.Contains("TITEL sleSelnovio: Zwei", screen);
+				Assert.Contains("| " + b1 + " | Kind | Karl | 01.01.2024 | 20.01.2024", screen);
+				Assert.Contains("Die Mediennummer darf nicht leer sein!", screen);
+				Assert.Equal("Zwei Freunde", (string)Value("SELECT INHALT FROM mediendbt WHERE MNUMMER='" + m2 + "'"));
+				Assert.Equal("Zwei Freunde|Rücken geklebt", (string)Value("SELECT CONCAT(TITEL, '|', BEMERKUNG) FROM medien WHERE MNUMMER='" + m2 + "'"));
+				Assert.Equal("https://example.org/zwei", (string)Value("SELECT HYPERLINK FROM hyperlinks WHERE MNUMMER='" + m2 + "'"));
+				Assert.Equal(3, (int)Value("SELECT COUNT(*) FROM medien"));		// the new record went with Abbrechen
+			}
+			finally
+			{
+				foreach (string t in new[] { "mediendbt", "hyperlinks" }) Exec("DELETE FROM " + t);
+			}
+		}
+
 		[Fact]
 		public void L35_RfidStackIsReadAndAMediumCheckedOut()
 		{
