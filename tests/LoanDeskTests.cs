@@ -403,13 +403,13 @@ namespace Tests
 		}
 
 		// issue 25: the desk with netOPAC's shell as owner; Konto and Benutzerkartei go through the shell (AusleiheGebuehren,
-		// BenutzerKarteiOeffnen); the card's pages show the reader (they share its server) and a change typed on a page is saved
+		// BenutzerKarteiOeffnen); the card's pages (picked by number or tab text) show the reader (they share its server) and a change typed on a page is saved
 		[Fact]
 		public void L36_ReaderCardAndAccountFromTheDeskThroughTheShell()
 		{
 			Exec("INSERT INTO ausleih (MNUM, BNUM, ADATUM, RDATUM, ASTATUS) VALUES ('" + m1 + "','" + b1 + "',CURDATE(),DATE_ADD(CURDATE(), INTERVAL 28 DAY),1)");
 			string screen = Run("set sleBNummer " + b1 + "\nclick pshBOk\nclick pshKonto\nshow\nclick pshAbbrechen\nclick pshBenutzerKartei\nshow\n"
-				+ "pick tabControl 3\nshow\nclick pshBearbeiten\npick tabControl 1\nset ORT Bonn\npick tabControl 5\nset BEMINTERN Zahlt bar\nclick pshBearbeiten\n", () =>
+				+ "pick tabControl Ausleihen\nshow\nclick pshBearbeiten\npick tabControl 1\nset ORT Bonn\npick tabControl 5\nset BEMINTERN Zahlt bar\nclick pshBearbeiten\n", () =>
 			{
 				var shell = new winShell();
 				shell.Show();

@@ -904,6 +904,8 @@ namespace VO
 			__Symbol s = new __Symbol(c.Trim());
 			int n = __GetIndexFromSymbol(s);
 			if (n < 0 && int.TryParse(c, out int k)) n = k - 1;
+			for (int i = 0; n < 0 && i < aPages.Length; i++)	// else by the tab's text, as the user reads it
+				if (string.Equals(G.Str(((__Array)aPages[i])[1]).Replace("&", "").Trim(), c.Trim(), StringComparison.OrdinalIgnoreCase)) n = i;
 			if (n < 0 || n >= aPages.Length || !(bool)IsEnabled(__GetSymbolFromIndex(n))) return false;
 			if (__GetSymbolFromIndex(n) == symSelected) return true;	// the current tab: no change
 			__FocusPage(n);
