@@ -904,8 +904,10 @@ namespace VO
 			__Symbol s = new __Symbol(c.Trim());
 			int n = __GetIndexFromSymbol(s);
 			if (n < 0 && int.TryParse(c, out int k)) n = k - 1;
-			for (int i = 0; n < 0 && i < aPages.Length; i++)	// else by the tab's text, as the user reads it
-				if (string.Equals(G.Str(((__Array)aPages[i])[1]).Replace("&", "").Trim(), c.Trim(), StringComparison.OrdinalIgnoreCase)) n = i;
+			// else by the tab's text as the user reads it (no '&'): the tab of that text, else the first whose text holds it
+			Func<int, string> text = i => G.Str(((__Array)aPages[i])[1]).Replace("&", "").Trim();
+			for (int i = 0; n < 0 && i < aPages.Length; i++) if (string.Equals(text(i), c.Trim(), StringComparison.OrdinalIgnoreCase)) n = i;
+			for (int i = 0; n < 0 && c.Trim().Length > 0 && i < aPages.Length; i++) if (text(i).IndexOf(c.Trim(), StringComparison.OrdinalIgnoreCase) >= 0) n = i;
 			if (n < 0 || n >= aPages.Length || !(bool)IsEnabled(__GetSymbolFromIndex(n))) return false;
 			if (__GetSymbolFromIndex(n) == symSelected) return true;	// the current tab: no change
 			__FocusPage(n);
