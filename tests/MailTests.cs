@@ -378,6 +378,13 @@ namespace Tests
 			foreach (string key in new[] { "Shift+M", "F", "Shift+G", "SPACE" }) VO.Screen.Execute("key BODY " + key);	// MfG blank, typed
 			Assert.Equal("Gruß Mit freundlichen Grüßen ", (string)rtf.TextValue);
 			Assert.Equal(29, (int)((VO.Selection)XSharp.__Usual.ToObject(rtf.Selection)).Start);
+			VO.Screen.Execute("activate Textbausteine");
+			VO.Screen.Output = new StringWriter();
+			foreach (string line in new[] { "menu MINIMIZE", "show" }) VO.Screen.Execute(line);	// the panes go, Maximize's button (13535) replaces Minimize's
+			string shown = VO.Screen.Output.ToString();
+			Assert.DoesNotContain("_OTV_VARIABLES", shown);
+			Assert.Contains("[13535]", shown);
+			Assert.DoesNotContain("[13536]", shown);
 			VO.Screen.Reset();										// no open toolbar window for the next test
 		}
 

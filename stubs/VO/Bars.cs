@@ -209,10 +209,12 @@ namespace VO
 		public virtual __Usual DisableItem(params __Usual[] args) => true;
 		[ClipperCallingConvention(new string[] { "nMenuItemID", "symTB" })]
 		public virtual __Usual DeleteItem(params __Usual[] args) => true;
+		// the buttons hidden by HideItem (TB_HIDEBUTTON): not on the screen until ShowItem
+		private readonly HashSet<int> aHiddenItems = new HashSet<int>();
 		[ClipperCallingConvention(new string[] { "nMenuItemID", "symTB" })]
-		public virtual __Usual HideItem(params __Usual[] args) => true;
+		public virtual __Usual HideItem(params __Usual[] args) { aHiddenItems.Add(G.Int(G.Arg(args, 0))); return true; }
 		[ClipperCallingConvention(new string[] { "nMenuItemID", "symTB" })]
-		public virtual __Usual ShowItem(params __Usual[] args) => true;
+		public virtual __Usual ShowItem(params __Usual[] args) { aHiddenItems.Remove(G.Int(G.Arg(args, 0))); return true; }
 
 		[ClipperCallingConvention(new string[] { "symToolBar", "nPosition", "nWidth", "kStyle" })]
 		public virtual __Usual AddSubToolBarBand(params __Usual[] args)
@@ -258,7 +260,7 @@ namespace VO
 		[ClipperCallingConvention(new string[] { "nMenuItemID", "lDisable", "symTB" })]
 		public virtual __Usual SetState(params __Usual[] args) => true;
 
-		internal override string __ScreenValue => string.Join(" ", aUpdates.Select(u => __Usual.ToObject(u) is __VOToolBarUpdate x && x.nButtonID >= 0 ? "[" + x.nMenuItemID + "]" : "").Where(s => s.Length > 0));
+		internal override string __ScreenValue => string.Join(" ", aUpdates.Select(u => __Usual.ToObject(u) is __VOToolBarUpdate x && x.nButtonID >= 0 && !aHiddenItems.Contains(x.nMenuItemID) ? "[" + x.nMenuItemID + "]" : "").Where(s => s.Length > 0));
 		internal override bool __UserSet(string c) => false;
 	}
 

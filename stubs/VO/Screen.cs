@@ -478,6 +478,7 @@ namespace VO
 			foreach (Control c in w.__Controls)
 			{
 				if (c is StatusBar || c is ToolBar || !(bool)c.IsVisible()) continue;	// a hidden control is not on the screen
+				if (w is SplitWindow cw && cw.__Panes.Any(p => ReferenceEquals(p.Value, c))) continue;	// a pane's control: printed as its pane
 				string flags = (c.__Enabled ? "" : " (disabled)") + ((bool)c.ReadOnly ? " (read-only)" : "");
 				Out.WriteLine(indent + "  " + c.__ScreenName + " " + c.GetType().Name + ": " + c.__ScreenValue + flags);
 				foreach (string r in c.__ScreenRows()) Out.WriteLine(indent + "      " + r);
@@ -488,6 +489,7 @@ namespace VO
 			if (w is SplitWindow sw)
 				foreach (var p in sw.__Panes)
 				{
+					if (p.Value is Control hc && !(bool)hc.IsVisible()) continue;	// a pane hidden by HidePane is not on the screen
 					Out.WriteLine(indent + "  pane " + p.Key + ":");
 					if (p.Value is Window pw) Print(pw, indent + "    ");
 					else if (p.Value is Control pc)
