@@ -1,6 +1,7 @@
 // Stand-in for the VO GUI window classes (Window, AppWindow, ShellWindow, TopAppWindow, ChildAppWindow, DialogWindow, DataWindow, DataDialog, SplitWindow).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using XSharp;
 using XSharp.Internal;
 using RT = XSharp.RT.Functions;
@@ -608,7 +609,11 @@ namespace VO
 		[ClipperCallingConvention(new string[] { "kNotification", "uDescription" })]
 		public override __Usual Notify(params __Usual[] args)
 		{
-			if (!lGathering) __Scatter();	// field changes the window itself writes (__Gather) don't re-read its controls
+			// field changes the window itself writes (__Gather) don't re-read its controls; as VO, a field change (NOTIFYFIELDCHANGE)
+			// refreshes the controls of that field only, so a value typed in another control stays
+			if (!lGathering && G.Int(G.Arg(args, 0)) == -1 && G.Arg(args, 1).IsSymbol)
+				foreach (Control c in __Controls.Where(c => c.__Field.ToString() == G.Arg(args, 1).ToString())) c.__Scatter();
+			else if (!lGathering) __Scatter();
 			if (G.Int(G.Arg(args, 0)) >= 3) aUndo.Clear();	// the server moved (NOTIFYRECORDCHANGE and after): nothing to undo
 			return true;
 		}
@@ -629,10 +634,12 @@ namespace VO
 
 		internal void __Refresh() { foreach (Control c in __Controls) c.__Scatter(); }
 
-		/// <summary>As in VO, a data-aware control writes its changed value to the server when it loses the focus.</summary>
+		/// <summary>As in VO, a data-aware control writes its changed value to the server when it loses the focus, a check box or
+		/// radio button when it is clicked (ButtonClick), a list or combo box when an item is selected (ListBoxSelect).</summary>
 		internal override void __ControlCommand(ControlEvent ce, __Usual ue)
 		{
-			if (ce is EditFocusChangeEvent fe && !fe.__GotFocus && __Usual.ToObject(ce.Control) is Control c && __Controls.Contains(c))
+			bool lWrite = ce is EditFocusChangeEvent fe ? !fe.__GotFocus : ce.__Notify == NotifyKind.ListSelect || ce.__Notify == NotifyKind.Click && __Usual.ToObject(ce.Control) is Button && !(__Usual.ToObject(ce.Control) is PushButton);
+			if (lWrite && __Usual.ToObject(ce.Control) is Control c && __Controls.Contains(c))
 			{
 				lGathering = true;
 				try

@@ -92,7 +92,7 @@ CREATE TABLE mcode (
 );
 
 CREATE TABLE sachgru (
-  GRUPPE int NOT NULL,
+  GRUPPE varchar(20) NOT NULL,
   GRUPPETEXT varchar(80),
   RECID int IDENTITY(1,1) PRIMARY KEY
 );
