@@ -71,12 +71,14 @@ namespace XSharp.RT
 			else { dec = 0; len = 10; }
 		}
 
-		/// <summary>Number as text of the given length and decimals (default: 10 digits, SetDecimal for floats).</summary>
+		/// <summary>Number as text of the given length and decimals (default: 10 digits, SetDecimal for floats; a length without
+		/// decimals: none, as Str2).</summary>
 		public static string Str(params __Usual[] args)
 		{
 			__Usual nNumber = args != null && args.Length > 0 ? args[0] : __Usual._NIL, nLength = args != null && args.Length > 1 ? args[1] : __Usual._NIL, nDecimals = args != null && args.Length > 2 ? args[2] : __Usual._NIL;
 			if (!nNumber.IsNumeric) throw __Usual.TypeError("Str", nNumber);
 			NumberLayout(nNumber, out int len, out int dec);
+			if (!nLength.IsNil && nDecimals.IsNil) dec = 0;
 			if (!nDecimals.IsNil && (int)nDecimals >= 0) dec = (int)nDecimals; // -1: the default decimals
 			if (!nLength.IsNil) len = (int)nLength;
 			else if (!nDecimals.IsNil) len = 10 + (dec > 0 ? dec + 1 : 0);
