@@ -68,10 +68,11 @@ namespace VO
 			get => cText;
 			set { cText = G.Str(value); uValue = __TextToValue(cText); lChanged = true; lValueChanged = true; }
 		}
+		/// <summary>As VO, a value the program assigns is written to the linked server like a typed one (lChanged); __Value is not.</summary>
 		public virtual __Usual Value
 		{
 			get => uValue;
-			set { uValue = value; cText = __ValueToText(value); lValueChanged = true; }
+			set { uValue = value; cText = __ValueToText(value); lChanged = true; lValueChanged = true; }
 		}
 		public virtual __Usual __Value { get => uValue; set { uValue = value; cText = __ValueToText(value); } }
 		public virtual __Usual ReadOnly { get => lReadOnly; set => lReadOnly = G.Logic(value); }
@@ -502,7 +503,7 @@ namespace VO
 
 		protected override void __InitText(string c) { cCaption = c; cText = c; }
 		public virtual __Usual Checked { get => lChecked; set { lChecked = G.Logic(value); uValue = lChecked; } }
-		public override __Usual Value { get => lChecked; set { lChecked = G.Logic(value); uValue = lChecked; lValueChanged = true; } }
+		public override __Usual Value { get => lChecked; set { lChecked = G.Logic(value); uValue = lChecked; lChanged = true; lValueChanged = true; } }
 		public override __Usual __Value { get => lChecked; set { lChecked = G.Logic(value); uValue = lChecked; } }
 		public override __Usual TextValue { get => lChecked ? "T" : "F"; set { Checked = G.Str(value).Trim().ToUpperInvariant().StartsWith("T"); lChanged = true; } }
 

@@ -36,7 +36,7 @@ namespace VO
 			get => nCurrent > 0 ? aRetValues[nCurrent - 1] : uValue;
 			set
 			{
-				uValue = value; lValueChanged = true;
+				uValue = value; lChanged = true; lValueChanged = true;
 				for (int i = 0; i < aRetValues.Length; i++) if (aRetValues[i] == value) { nCurrent = i + 1; cText = G.Str(aDisplayValues[i]); return; }
 				nCurrent = 0; cText = __ValueToText(value);
 			}

@@ -610,7 +610,13 @@ namespace VO
 		public override __Usual Notify(params __Usual[] args)
 		{
 			// field changes the window itself writes (__Gather) don't re-read its controls; as VO, a field change (NOTIFYFIELDCHANGE)
-			// refreshes the controls of that field only, so a value typed in another control stays
+			// refreshes the controls of that field only, so a value typed in another control stays; before the server moves or
+			// commits (NOTIFYINTENTTOMOVE) the window writes its changed controls
+			if (G.Int(G.Arg(args, 0)) == 2)
+			{
+				if (!lGathering) __Write(__Controls.ToArray());
+				return true;
+			}
 			if (!lGathering && G.Int(G.Arg(args, 0)) == -1 && G.Arg(args, 1).IsSymbol)
 				foreach (Control c in __Controls.Where(c => c.__Field.ToString() == G.Arg(args, 1).ToString())) c.__Scatter();
 			else if (!lGathering) __Scatter();
@@ -639,18 +645,24 @@ namespace VO
 		internal override void __ControlCommand(ControlEvent ce, __Usual ue)
 		{
 			bool lWrite = ce is EditFocusChangeEvent fe ? !fe.__GotFocus : ce.__Notify == NotifyKind.ListSelect || ce.__Notify == NotifyKind.Click && __Usual.ToObject(ce.Control) is Button && !(__Usual.ToObject(ce.Control) is PushButton);
-			if (lWrite && __Usual.ToObject(ce.Control) is Control c && __Controls.Contains(c))
+			if (lWrite && __Usual.ToObject(ce.Control) is Control c && __Controls.Contains(c)) __Write(c);
+			base.__ControlCommand(ce, ue);
+		}
+
+		// writes the controls' changed values to the server, keeping the values they replace for UndoAll
+		private void __Write(params Control[] aControls)
+		{
+			lGathering = true;
+			try
 			{
-				lGathering = true;
-				try
+				foreach (Control c in aControls)
 				{
 					if ((bool)c.Modified && c.__LinkedServer is object srv && !aUndo.Exists(u => ReferenceEquals(u.Item1, srv) && u.Item2.ToString() == c.__Field.ToString()))
 						aUndo.Add(Tuple.Create(srv, c.__Field, RT.Send(srv, "FIELDGET", c.__Field)));
 					c.__Gather();
 				}
-				finally { lGathering = false; }
 			}
-			base.__ControlCommand(ce, ue);
+			finally { lGathering = false; }
 		}
 
 		[ClipperCallingConvention(new string[] { })]

@@ -441,6 +441,10 @@ namespace Xs2Ado
 		[ClipperCallingConvention(new string[] { })]
 		public override __Usual Commit(params __Usual[] args)
 		{
+			if (Used && !(bool)Notify(NOTIFYINTENTTOMOVE))		// as a DbServer's Commit: the clients (data windows) write their changes first
+			{
+				return false;
+			}
 			return !Used || oRs.EditMode == 0 || __Do("COMMIT", () => oRs.Update());
 		}
 
