@@ -79,6 +79,7 @@ public class tabBenutzerBasis : tabWindow
 		oDCTELEFON = Dialoghilfe.Benannt(new sleSelnovio(this, 107, Dialoghilfe.Punkt(140, 204), Dialoghilfe.Groesse(240, 22)), "TELEFON", "Telefon");
 		oDCEMAIL = Dialoghilfe.Benannt(new sleSelnovio(this, 108, Dialoghilfe.Punkt(140, 232), Dialoghilfe.Groesse(240, 22)), "EMAIL", "E-Mail");
 		oDCimgFoto = Dialoghilfe.Benannt(new ccImageDeluxe(this, 109, Dialoghilfe.Punkt(420, 8), Dialoghilfe.Groesse(150, 200)), "imgFoto");
+		oDCimgFoto.ContextMenu = new Usual((object)new menBild(new Usual((object)this)));	// Bild* der Kartei (dtaGeneral)
 		oCCpshInventurZurueckSetzen = Dialoghilfe.Knopf(this, 110, 420, 216, "pshInventurZurueckSetzen", "Inventur zurücksetzen", 150, 24);
 	}
 }

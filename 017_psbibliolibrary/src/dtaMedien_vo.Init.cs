@@ -93,6 +93,7 @@ public partial class tabBasisangaben_vo
 		oDCicoIstPraesenz = Dialoghilfe.Benannt(new VO.FixedIcon(this, D.TABBASISANGABEN_VO_ICOISTPRAESENZ, Dialoghilfe.Punkt(388, 344), Dialoghilfe.Groesse(24, 24)), "icoIstPraesenz", "Präsenzbestand");
 		oCCpshAntolin = Dialoghilfe.Benannt(new pushAntolin(this, D.TABBASISANGABEN_VO_PSHANTOLIN, Dialoghilfe.Punkt(420, 344), Dialoghilfe.Groesse(100, 24), "Antolin"), "pshAntolin", "Antolin");
 		oDCimgFoto = Dialoghilfe.Benannt(new ccImageDeluxe(this, D.TABBASISANGABEN_VO_IMGFOTO, Dialoghilfe.Punkt(540, 8), Dialoghilfe.Groesse(200, 260)), "imgFoto");
+		oDCimgFoto.ContextMenu = new Usual((object)new menBild(new Usual((object)this)));	// Bild* der Kartei (dtaGeneral, dtaMedien)
 		this.PostInit(args);
 	}
 }

@@ -321,6 +321,8 @@ namespace VO
 		public virtual __Usual SetMessage(params __Usual[] args) { cText = G.Str(G.Arg(args, 0)); return true; }
 
 		public virtual __Usual CurrentText { get => cText; set => cText = G.Str(value); }
+		// an error message, shown in the message area (as SetMessage with MESSAGEERROR)
+		public virtual __Usual ErrorText { get => cText; set => cText = G.Str(value); }
 		// the message area's text about the current control (or record), as VO's ControlText
 		public virtual __Usual ControlText { get => cControlText; set => cControlText = G.Str(value); }
 		protected string cControlText = "";
