@@ -99,6 +99,8 @@ public static partial class Functions
 		brirevex.Functions.AddGlobal(new __Symbol("DIR_DRUCKVORLAGEN"), IniVerzeichnis("DIR_DRUCKVORLAGEN", Path.Combine(cPrgDir, "Druckvorlagen")).TrimEnd('\\', '/'));	// ohne Trenner: die Aufrufer hängen "\Leihlisten\…" an
 		brirevex.Functions.AddGlobal(StartSym.ADOERRORLOGFILE, cTempDir + "adoerror.log");
 		brirevex.Functions.AddGlobal(StartSym.USEFOTOINMBROWSER, (int)psQueryRTRegInt("USEFOTOINMBROWSER") == 1);
+		brirevex.Functions.AddGlobal(new __Symbol("USEFOTOINMKARTEI"), (int)psQueryRTRegInt("USEFOTOINMKARTEI") == 1);	// Bild in der Medienkartei (dtaMedien:Notify)
+		brirevex.Functions.AddGlobal(new __Symbol("USEFOTOINBKARTEI"), (int)psQueryRTRegInt("USEFOTOINBKARTEI") == 1);	// Bild in der Benutzerkartei (dtaBenutzer:Notify)
 		brirevex.Functions.AddGlobal(new __Symbol("BRASAZO_GLOBAL_INI"), IniText("BRASAZO_GLOBAL_INI") != "" ? IniText("BRASAZO_GLOBAL_INI") : cDataDir + "psbiblio_global.ini");	// dtaMedien:pshBearbeiten merkt sich dort beim Speichern eines neuen Mediums LastMNUM
 		brirevex.Functions.AddGlobal(m._psbiblio_global_ini, IniText("PSBIBLIO_GLOBAL_INI") != "" ? IniText("PSBIBLIO_GLOBAL_INI") : cDataDir + "psbiblio_global.ini");	// dbMedien/dbBenutzer lesen dort LastMNUM/LastBNUM
 		brirevex.Functions.AddGlobal(m._bnummerformat, IniText("BNUMMERFORMAT") != "" ? IniText("BNUMMERFORMAT") : "9999999");	// Picture der Benutzernummer

@@ -35,7 +35,7 @@ CREATE TABLE medien (
   ETATNR int,
   AUFLAGE varchar(30),
   EXEMPLAR int,
-  BEMERKUNG varchar(250),
+  BEMERKUNG varchar(250) DEFAULT '',
   BANDNR varchar(20),
   FSK int,
   PRAESENZ bit DEFAULT 0,
