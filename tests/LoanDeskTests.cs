@@ -350,19 +350,22 @@ namespace Tests
 		}
 
 		// issue 25.3/25.4: the desk's Medienkartei goes through the shell (MedienKarteiOeffnen) and opens the media card at the
-		// medium just lent; its pages show the record and the loan history; contents, internal remarks and a link are saved; a new
-		// record needs a number
+		// medium just lent; its pages show the record (its Sachgruppe by its text code) and the loan history; contents, Sachgruppe,
+		// a remark template and a link are saved; a new record gets the next number and needs one
 		[Fact]
 		public void MediaCard_PagesShowTheMediumAndSaveAChange()
 		{
 			Exec("INSERT INTO history (BNUMMER, MNUMMER, ADATUM, RDATUM) VALUES ('" + b1 + "','" + m2 + "','2024-01-01','2024-01-20')");
+			Exec("INSERT INTO sachgru (GRUPPE, GRUPPETEXT) VALUES ('1','Kinderbuch'),('2','Jugendbuch'); INSERT INTO vorlagen_bemerkungen_medien (BESCHREIB) VALUES ('Rücken geklebt')");
+			Exec("UPDATE medien SET GRUPPE2='2' WHERE MNUMMER='" + m2 + "'");
 			try
 			{
 				string screen = Run("set sleBNummer " + b1 + "\nclick pshBOk\nset sleBNummer " + m2 + "\nclick pshBOk\nclick pshMedienKartei\nshow\n"
-					+ "pick tabControl TABLEIHHISTORIEMEDIUM\nshow\nclick pshBearbeiten\npick tabControl TABBASISANGABEN_VO\nset TITEL Zwei Freunde\n"
-					+ "pick tabControl TABINHALT_VO\nset rtfInhalt Zwei Freunde\npick tabControl TABINTERNEBEMERKUNGEN_VO\nset BEMINTERN Rücken geklebt\n"
+					+ "pick tabControl TABLEIHHISTORIEMEDIUM\nshow\npick tabControl TABERWEITERTEANGABEN_VO\nshow\nclick pshBearbeiten\npick GRUPPE2 Kinderbuch\n"
+					+ "pick tabControl TABBASISANGABEN_VO\nset TITEL Zwei Freunde\npick tabControl TABINHALT_VO\nset rtfInhalt Zwei Freunde\n"
+					+ "pick tabControl TABINTERNEBEMERKUNGEN_VO\npick cmbVorlage 1\n"
 					+ "pick tabControl TABLINKS_VO\nclick pshNewHyperlink\nset sleHyperlink https://example.org/zwei\nclick pshOK\nclick pshBearbeiten\n"
-					+ "click pshNeu\npick tabControl TABBASISANGABEN_VO\nset MNUMMER\nclick pshBearbeiten\nclick pshAbbrechen\nclick pshSchliessen\n", () =>
+					+ "click pshNeu\npick tabControl TABBASISANGABEN_VO\nshow\nset MNUMMER\nclick pshBearbeiten\nclick pshAbbrechen\nclick pshSchliessen\n", () =>
 				{
 					var shell = new winShell();
 					shell.Show();
@@ -371,16 +374,46 @@ namespace Tests
 				});
 				Assert.Contains("TITEL sleSelnovio: Zwei", screen);
 				Assert.Contains("| " + b1 + " | Kind | Karl | 01.01.2024 | 20.01.2024", screen);
+				Assert.Contains("GRUPPE2 cmbStandard: <Jugendbuch>", screen);
+				Assert.Contains("MNUMMER sleSelnovio: " + (DateTime.Today.Year % 100).ToString("00") + "000001", screen);	// dbMedien.GetNewMNUM: year and number
 				Assert.Contains("Die Mediennummer darf nicht leer sein!", screen);
 				Assert.Equal("Zwei Freunde", (string)Value("SELECT INHALT FROM mediendbt WHERE MNUMMER='" + m2 + "'"));
-				Assert.Equal("Zwei Freunde|Rücken geklebt", (string)Value("SELECT CONCAT(TITEL, '|', BEMERKUNG) FROM medien WHERE MNUMMER='" + m2 + "'"));
+				Assert.Equal("Zwei Freunde|1", (string)Value("SELECT CONCAT(TITEL, '|', GRUPPE2) FROM medien WHERE MNUMMER='" + m2 + "'"));
+				Assert.Contains("\r\nRücken geklebt\r\n", (string)Value("SELECT BEMERKUNG FROM medien WHERE MNUMMER='" + m2 + "'"));
 				Assert.Equal("https://example.org/zwei", (string)Value("SELECT HYPERLINK FROM hyperlinks WHERE MNUMMER='" + m2 + "'"));
 				Assert.Equal(3, (int)Value("SELECT COUNT(*) FROM medien"));		// the new record went with Abbrechen
 			}
 			finally
 			{
-				foreach (string t in new[] { "mediendbt", "hyperlinks" }) Exec("DELETE FROM " + t);
+				foreach (string t in new[] { "mediendbt", "hyperlinks", "sachgru", "vorlagen_bemerkungen_medien" }) Exec("DELETE FROM " + t);
 			}
+		}
+
+		// issue 25.4: on the media card, fill by ISBN (pshInternetComplete) against the local Z39.50 server and the cover server
+		// (BUCHCOVER_URL): the title and the ISBN the card shows are saved, the cover becomes the medium's photo; the picture's
+		// context menu removes it and looks the cover up again
+		[Fact]
+		public void MediaCard_FillByIsbnFromTheLocalServersAndThePictureMenu()
+		{
+			byte[] jpg = new byte[2000];
+			for (int i = 0; i < jpg.Length; i++) jpg[i] = (byte)(i * 3);
+			jpg[0] = 0xFF; jpg[1] = 0xD8;
+			LookupTests.Serve("cover/x", "");
+			foreach (string isbn in new[] { "3826612345", "9783826612343" }) File.WriteAllBytes(Path.Combine(LookupTests.Dir, "www", "cover", isbn + ".jpg"), jpg);
+			Exec("DELETE FROM z3950; INSERT INTO z3950 (PROVIDER, ADDRESS, ISBNPREFIX, HYPHER, [ORDER], AKTIV) VALUES ('Lokal', '127.0.0.1:" + LookupTests.Z3950Port + "/Default', '', 0, 1, 1)");
+			File.AppendAllText(Path.Combine(dir, "psbiblio_lokal.ini"), "BUCHCOVER_URL=" + LookupTests.Http + "cover/{ISBN}.jpg\r\n");
+			string screen = Run("set sleBNummer " + b1 + "\nclick pshBOk\nset sleBNummer " + m2 + "\nclick pshBOk\nclick pshMedienKartei\nclick pshBearbeiten\n"
+				+ "set ISBN13 9783826612343\nset TITEL\nclick pshInternetComplete\nclick pshBearbeiten\nfocus imgFoto\nmenu Entfernen\nyes\nshow\nmenu Buchcover online suchen\nshow\n", () =>
+			{
+				var shell = new winShell();
+				shell.Show();
+				new dlgNLeihverkehr(new __Usual((object)shell)).Show();
+				new App().Exec();
+			});
+			Assert.Equal("How to program a computer|9783826612343", (string)Value("SELECT CONCAT(TITEL, '|', ISBN13) FROM medien WHERE MNUMMER='" + m2 + "'"));
+			Assert.DoesNotContain("Konnte die Datei", screen);
+			Assert.Contains("** Suche erfolgreich **", screen);
+			Assert.Equal(jpg, File.ReadAllBytes(Path.Combine(dir, "medienfotos", m2 + ".jpg")));	// DIR_MEDIENFOTOS, default <data folder>/medienfotos
 		}
 
 		[Fact]
