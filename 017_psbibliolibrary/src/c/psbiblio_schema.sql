@@ -35,7 +35,7 @@ CREATE TABLE medien (
   ETATNR int,
   AUFLAGE varchar(30),
   EXEMPLAR int,
-  BEMERKUNG varchar(250),
+  BEMERKUNG varchar(250) DEFAULT '',
   BANDNR varchar(20),
   FSK int,
   PRAESENZ bit DEFAULT 0,
@@ -92,7 +92,7 @@ CREATE TABLE mcode (
 );
 
 CREATE TABLE sachgru (
-  GRUPPE int NOT NULL,
+  GRUPPE varchar(20) NOT NULL,
   GRUPPETEXT varchar(80),
   RECID int IDENTITY(1,1) PRIMARY KEY
 );
