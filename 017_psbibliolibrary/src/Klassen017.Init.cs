@@ -466,7 +466,7 @@ public class TABABOBASISDATEN : tabWindow
 	[ClipperCallingConvention(new string[] { })]
 	public virtual Usual refreshLieferant(params Usual[] args)
 	{
-		oDCLIEFERANT.FillUsing(Dialoghilfe.Zeilen("SELECT NAME, LIEFERNR FROM liefer ORDER BY NAME", 2));
+		oDCLIEFERANT.FillUsing(Dialoghilfe.Zeilen("SELECT LIEFNAME, LIEFNUM FROM liefer ORDER BY LIEFNAME", 2));
 		return Usual._NIL;
 	}
 }
