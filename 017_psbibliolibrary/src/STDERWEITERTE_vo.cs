@@ -148,7 +148,8 @@ public partial class TABINTERNEBEMERKUNGEN_VO : tabWindow
         dbQuery oQ;
         string cSQL = "";
         __Usual lastBnummer = brirevex.Functions.GetGlobal(new __Symbol("LASTBNUMMER"));
-        lastBnummer = XSharp.RT.Functions.IsString(lastBnummer) ? ((string)lastBnummer).Replace("'", "''") : "";	// noch kein Leser am Ausleihtisch: die Vorlage nennt "Benutzer"
+        if (XSharp.RT.Functions.IsString(lastBnummer))
+            lastBnummer = ((string)lastBnummer).Replace("'", "''");
         cSQL = (string)((__Usual)"DECLARE @BENUTZER VARCHAR(200); SELECT @BENUTZER=CONCAT(VORNAME, ' ', NACHNAME, ' (B-Nr.: ',RTRIM(BNUMMER),')') FROM BENUTZER WHERE BNUMMER='" + lastBnummer + "'; " +
                 "SELECT ID, REPLACE(BESCHREIB, '<BENUTZER>', IIF(@BENUTZER IS NULL, 'Benutzer', @BENUTZER)) AS BESCHREIB FROM VORLAGEN_BEMERKUNGEN_MEDIEN;");
         oQ = new dbQuery(cSQL);

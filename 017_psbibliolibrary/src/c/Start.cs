@@ -106,6 +106,12 @@ public static partial class Functions
 		brirevex.Functions.AddGlobal(m._bnummerformat, IniText("BNUMMERFORMAT") != "" ? IniText("BNUMMERFORMAT") : "9999999");	// Picture der Benutzernummer
 		brirevex.Functions.AddGlobal(new __Symbol("MNUMMERFORMAT"), IniText("MNUMMERFORMAT") != "" ? IniText("MNUMMERFORMAT") : "99999999");	// Picture der Mediennummer (Medienkartei)
 
+		// der letzte Leser am Ausleihtisch (dlgNLeihverkehr setzt ihn): noch keiner
+		if (IsNil(brirevex.Functions.GetGlobal(m._lastbnummer)))
+		{
+			brirevex.Functions.AddGlobal(m._lastbnummer, "");
+		}
+
 		// Anwenderstatus: im OPAC (und solange sich niemand angemeldet hat) nur lesen
 		if (IsNil(brirevex.Functions.GetGlobal(StartSym.ANWSTATUS)) || brirevex.Functions.GetGlobal(StartSym.ISTOPAC) == true)
 		{
