@@ -441,8 +441,9 @@ namespace Tests
 		public void L36_ReaderCardAndAccountFromTheDeskThroughTheShell()
 		{
 			Exec("INSERT INTO ausleih (MNUM, BNUM, ADATUM, RDATUM, ASTATUS) VALUES ('" + m1 + "','" + b1 + "',CURDATE(),DATE_ADD(CURDATE(), INTERVAL 28 DAY),1)");
+			string b7 = (string)F.bgen("7");								// his new number: his loan follows (trigger benutzer_bnummer)
 			string screen = Run("set sleBNummer " + b1 + "\nclick pshBOk\nclick pshKonto\nshow\nclick pshAbbrechen\nclick pshBenutzerKartei\nshow\n"
-				+ "pick tabControl Ausleihen\nshow\nclick pshBearbeiten\npick tabControl 1\nset ORT Bonn\npick tabControl 5\nset BEMINTERN Zahlt bar\nclick pshBearbeiten\n", () =>
+				+ "pick tabControl Ausleihen\nshow\nclick pshBearbeiten\npick tabControl 1\nset ORT Bonn\nset BNUMMER " + b7 + "\npick tabControl 5\nset BEMINTERN Zahlt bar\nclick pshBearbeiten\n", () =>
 			{
 				var shell = new winShell();
 				shell.Show();
@@ -452,7 +453,7 @@ namespace Tests
 			Assert.Contains("FIXBENUTZER FixedText: Karl Kind (" + b1 + ")", screen);
 			Assert.Contains("NACHNAME sleSelnovio: Kind", screen);
 			Assert.Contains("| " + m1 + " | Eins |", screen);
-			Assert.Equal("Bonn|Zahlt bar", (string)Value("SELECT CONCAT(ORT, '|', BEMINTERN) FROM benutzer WHERE BNUMMER='" + b1 + "'"));
+			Assert.Equal("Bonn|Zahlt bar|" + m1, (string)Value("SELECT CONCAT(ORT, '|', BEMINTERN, '|', MNUM) FROM benutzer JOIN ausleih ON BNUM=BNUMMER WHERE BNUMMER='" + b7 + "'"));
 		}
 	}
 }

@@ -15,7 +15,8 @@ namespace Xs2Ado.Ado
     /// STUFF(x, start, len, s) → INSERT, where x may be (SELECT [DISTINCT] a + b FROM … FOR XML PATH('')[, TYPE])[.value(…)]
     /// → (SELECT GROUP_CONCAT([DISTINCT] CONCAT(a, b) SEPARATOR '') FROM …). Schema: IDENTITY(1,1) → AUTO_INCREMENT; varchar(max) → LONGTEXT;
     /// CREATE OR ALTER → CREATE OR REPLACE; SET IDENTITY_INSERT t ON|OFF → DO 0 (MariaDB takes given keys as they are); a + ' ' + b (a string
-    /// literal among the terms) → CONCAT(a, ' ', b). String literals are left untouched.
+    /// literal among the terms) → CONCAT(a, ' ', b). String literals are left untouched. A trigger AFTER UPDATE whose statements are
+    /// UPDATE a SET c = i.k FROM t a JOIN deleted d ON a.c = d.k JOIN inserted i ON i.key = d.key → FOR EACH ROW UPDATE t SET c = NEW.k WHERE c = OLD.k.
     /// </summary>
     internal static class TSql
     {
@@ -32,6 +33,9 @@ namespace Xs2Ado.Ado
         private static readonly Regex SchemaView = new Regex(@"\G\.(TABLES|COLUMNS)\b", RegexOptions.IgnoreCase);
         private static readonly Regex OrAlter = new Regex(@"\G\s+OR\s+ALTER\b", RegexOptions.IgnoreCase);
         private static readonly Regex IdentityInsert = new Regex(@"\G\s+IDENTITY_INSERT\s+[\w.\[\]]+\s+(ON|OFF)\b", RegexOptions.IgnoreCase);
+        private static readonly Regex Trigger = new Regex(@"^(?:\s*--[^\n]*\n)*\s*CREATE\s+(OR\s+ALTER\s+)?TRIGGER\s+(\w+)\s+ON\s+(\w+)\s+AFTER\s+UPDATE\s+AS\s+(.+?)\s*;?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+        private static readonly Regex TriggerUpdate = new Regex(@"\G\s*UPDATE\s+(\w+)\s+SET\s+(\w+)\s*=\s*i\.(\w+)\s+FROM\s+(\w+)\s+\1\s+JOIN\s+deleted\s+d\s+ON\s+\1\.\2\s*=\s*d\.(\w+)\s+JOIN\s+inserted\s+i\s+ON\s+i\.(\w+)\s*=\s*d\.\6\s*;?",
+            RegexOptions.IgnoreCase);
         private static readonly Regex AliasNext = new Regex(@"\G\s+(?:AS\s+)?(?!(?:WHERE|ORDER|GROUP|HAVING|UNION|JOIN|INNER|LEFT|RIGHT|CROSS|ON)\b)[A-Za-z_]", RegexOptions.IgnoreCase);
 
         internal static string Translate(string sql)
@@ -41,6 +45,20 @@ namespace Xs2Ado.Ado
             if (pk.Success)
                 return "SELECT COLUMN_NAME, ORDINAL_POSITION AS KEY_SEQ FROM information_schema.KEY_COLUMN_USAGE WHERE TABLE_SCHEMA = DATABASE() AND TABLE_NAME = "
                     + pk.Groups[1].Value + " AND CONSTRAINT_NAME = 'PRIMARY' ORDER BY ORDINAL_POSITION";
+            var tr = Trigger.Match(sql);
+            if (tr.Success)
+            {
+                // T-SQL's trigger sees the changed rows in inserted/deleted; MariaDB's runs per row with NEW/OLD
+                var sb = new StringBuilder("CREATE " + (tr.Groups[1].Success ? "OR REPLACE " : "") + "TRIGGER " + tr.Groups[2].Value + " AFTER UPDATE ON " + tr.Groups[3].Value + " FOR EACH ROW BEGIN ");
+                string body = tr.Groups[4].Value;
+                int at = 0;
+                for (Match u = TriggerUpdate.Match(body, 0); u.Success && u.Index == at; u = TriggerUpdate.Match(body, at))
+                {
+                    sb.Append("UPDATE " + u.Groups[4].Value + " SET " + u.Groups[2].Value + " = NEW." + u.Groups[3].Value + " WHERE " + u.Groups[2].Value + " = OLD." + u.Groups[5].Value + "; ");
+                    at = u.Index + u.Length;
+                }
+                if (at > 0 && body.Substring(at).Trim().Length == 0) return sb.Append("END").ToString();
+            }
             if (Declare.IsMatch(SplitTop(sql, ';')[0].TrimEnd(';'))) return Variables(sql);
             // IF [NOT] EXISTS (q) BEGIN stmt END → a compound statement (MariaDB runs IF only inside BEGIN NOT ATOMIC … END)
             var m = IfExists.Match(sql);

@@ -243,8 +243,8 @@ public static partial class Functions
 
 	/// <summary>
 	/// Bringt die Struktur der verbundenen Datenbank auf den Stand von psbiblio_schema.sql: fehlende Tabellen und
-	/// Spalten werden angelegt, die Sichten bei einer Änderung (oder wenn sie fehlen) neu erstellt. Liefert die Zahl
-	/// der ausgeführten Änderungen; 0, wenn die Datenbank aktuell ist.
+	/// Spalten werden angelegt, die Sichten bei einer Änderung (oder wenn sie fehlen) neu erstellt, die Trigger jedes Mal
+	/// (CREATE OR ALTER, keine Änderung). Liefert die Zahl der ausgeführten Änderungen; 0, wenn die Datenbank aktuell ist.
 	/// </summary>
 	[ClipperCallingConvention(new string[] { })]
 	public static __Usual checkForDatabaseUpdates(params __Usual[] args)
@@ -273,6 +273,7 @@ public static partial class Functions
 		internal string cText = "";
 		internal string cTabelle;
 		internal string cSicht;
+		internal string cTrigger;	// CREATE OR ALTER TRIGGER: bei jeder Nachführung
 		internal string cDaten;		// Zeilen (INSERT, SET IDENTITY_INSERT) dieser Tabelle, nur beim Anlegen
 		internal readonly List<KeyValuePair<string, string>> aSpalten = new List<KeyValuePair<string, string>>();
 	}
@@ -293,6 +294,7 @@ public static partial class Functions
 			Match mKopf = Regex.Match(cZeile, @"^\s*CREATE\s+TABLE\s+(\w+)", RegexOptions.IgnoreCase);
 			Match mSicht = Regex.Match(cZeile, @"^\s*CREATE\s+(?:OR\s+ALTER\s+)?VIEW\s+(\w+)", RegexOptions.IgnoreCase);
 			Match mDaten = Regex.Match(cZeile, @"^\s*(?:INSERT\s+INTO|SET\s+IDENTITY_INSERT)\s+(\w+)", RegexOptions.IgnoreCase);
+			Match mTrigger = Regex.Match(cZeile, @"^\s*CREATE\s+OR\s+ALTER\s+TRIGGER\s+(\w+)", RegexOptions.IgnoreCase);
 			if (mKopf.Success)
 			{
 				oAktuell.cTabelle = mKopf.Groups[1].Value;
@@ -304,6 +306,10 @@ public static partial class Functions
 			else if (mDaten.Success)
 			{
 				oAktuell.cDaten = mDaten.Groups[1].Value;
+			}
+			else if (mTrigger.Success)
+			{
+				oAktuell.cTrigger = mTrigger.Groups[1].Value;
 			}
 			else if (oAktuell.cTabelle != null && !cZeile.EndsWith(";"))
 			{
@@ -353,6 +359,10 @@ public static partial class Functions
 				nAenderungen++;
 			}
 			else if (oAnw.cDaten != null && aNeu.Contains(oAnw.cDaten))
+			{
+				Ausfuehren(oConn, oAnw.cText);
+			}
+			else if (oAnw.cTrigger != null)
 			{
 				Ausfuehren(oConn, oAnw.cText);
 			}

@@ -1,4 +1,4 @@
--- ps-biblio database schema (SQL Server): the tables, columns and views that netOPAC reads and writes, and the rows a new
+-- ps-biblio database schema (SQL Server): the tables, columns, views and triggers that netOPAC reads and writes, and the rows a new
 -- database starts with. Read by createDatabase and checkForDatabaseUpdates (c/Start.cs). Layout the code relies on: one
 -- statement per block, ending with ";" at the end of a line; in CREATE TABLE one column per line; a missing column is added
 -- with its line; INSERT and SET IDENTITY_INSERT of a table run only when that table is created.
@@ -326,6 +326,13 @@ CREATE TABLE history (
   RDATUM datetime,
   RECID int IDENTITY(1,1) PRIMARY KEY
 );
+
+-- L33 (reader card): a reader's new number follows into his loans, fees and history (the card's Speichern renames the row of
+-- benutzer alone; dbBenutzer:setNeueBNummer: "das regeln jetzt die Trigger"). Run by every schema update (CREATE OR ALTER).
+CREATE OR ALTER TRIGGER benutzer_bnummer ON benutzer AFTER UPDATE AS
+UPDATE x SET BNUM = i.BNUMMER FROM ausleih x JOIN deleted d ON x.BNUM = d.BNUMMER JOIN inserted i ON i.RECID = d.RECID
+UPDATE x SET BNUMMER = i.BNUMMER FROM gebuehren x JOIN deleted d ON x.BNUMMER = d.BNUMMER JOIN inserted i ON i.RECID = d.RECID
+UPDATE x SET BNUMMER = i.BNUMMER FROM history x JOIN deleted d ON x.BNUMMER = d.BNUMMER JOIN inserted i ON i.RECID = d.RECID;
 
 CREATE TABLE statist (
   ATAG date NOT NULL,
