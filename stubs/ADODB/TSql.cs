@@ -103,18 +103,10 @@ namespace Xs2Ado.Ado
         {
             var m = SelectVar.Match(st);
             if (!m.Success) return st;
-            int from = st.Length, depth = 0;
-            for (int j = m.Length; j < st.Length; j++)
-            {
-                char c = st[j];
-                if (c == '\'' || c == '"' || c == '[' || c == '`') { j = SkipQuoted(st, j) - 1; continue; }
-                if (c == '(') depth++;
-                else if (c == ')') depth--;
-                else if (depth == 0 && (c == 'F' || c == 'f') && (j == 0 || !(char.IsLetterOrDigit(st[j - 1]) || st[j - 1] == '_' || st[j - 1] == '@'))
-                         && string.Compare(st, j, "FROM", 0, 4, StringComparison.OrdinalIgnoreCase) == 0
-                         && (j + 4 == st.Length || !(char.IsLetterOrDigit(st[j + 4]) || st[j + 4] == '_'))) { from = j; break; }
-            }
-            return m.Groups[1].Value + st.Substring(m.Length, from - m.Length).Trim() + " INTO " + m.Groups[2].Value + (from < st.Length ? " " + st.Substring(from) : "");
+            string rest = st.Substring(m.Length);
+            int from = TopWord(rest, "FROM");
+            return m.Groups[1].Value + (from < 0 ? rest.Trim() + " INTO " + m.Groups[2].Value
+                : rest.Substring(0, from).Trim() + " INTO " + m.Groups[2].Value + " " + rest.Substring(from));
         }
 
         private static string Seq(string s)
@@ -382,10 +374,12 @@ namespace Xs2Ado.Ado
                 if (c == '(') depth++;
                 else if (c == ')') depth--;
                 else if (depth == 0 && string.Compare(s, j, word, 0, word.Length, StringComparison.OrdinalIgnoreCase) == 0
-                    && (j == 0 || !char.IsLetterOrDigit(s[j - 1])) && (j + word.Length == s.Length || !char.IsLetterOrDigit(s[j + word.Length]))) return j;
+                    && (j == 0 || !NameChar(s[j - 1])) && (j + word.Length == s.Length || !NameChar(s[j + word.Length]))) return j;
             }
             return -1;
         }
+
+        private static bool NameChar(char c) => char.IsLetterOrDigit(c) || c == '_' || c == '@';
 
         /// <summary>Splits at top-level commas (outside quotes and parentheses).</summary>
         private static List<string> Split(string s)
