@@ -101,10 +101,10 @@ public static partial class Functions
 		brirevex.Functions.AddGlobal(StartSym.USEFOTOINMBROWSER, (int)psQueryRTRegInt("USEFOTOINMBROWSER") == 1);
 		brirevex.Functions.AddGlobal(new __Symbol("USEFOTOINMKARTEI"), (int)psQueryRTRegInt("USEFOTOINMKARTEI") == 1);	// Bild in der Medienkartei (dtaMedien:Notify)
 		brirevex.Functions.AddGlobal(new __Symbol("USEFOTOINBKARTEI"), (int)psQueryRTRegInt("USEFOTOINBKARTEI") == 1);	// Bild in der Benutzerkartei (dtaBenutzer:Notify)
-		brirevex.Functions.AddGlobal(new __Symbol("BRASAZO_GLOBAL_INI"), IniText("BRASAZO_GLOBAL_INI") != "" ? IniText("BRASAZO_GLOBAL_INI") : cDataDir + "psbiblio_global.ini");	// dtaMedien:pshBearbeiten merkt sich dort beim Speichern eines neuen Mediums LastMNUM
-		brirevex.Functions.AddGlobal(m._psbiblio_global_ini, IniText("PSBIBLIO_GLOBAL_INI") != "" ? IniText("PSBIBLIO_GLOBAL_INI") : cDataDir + "psbiblio_global.ini");	// dbMedien/dbBenutzer lesen dort LastMNUM/LastBNUM
-		brirevex.Functions.AddGlobal(m._bnummerformat, IniText("BNUMMERFORMAT") != "" ? IniText("BNUMMERFORMAT") : "9999999");	// Picture der Benutzernummer
-		brirevex.Functions.AddGlobal(new __Symbol("MNUMMERFORMAT"), IniText("MNUMMERFORMAT") != "" ? IniText("MNUMMERFORMAT") : "99999999");	// Picture der Mediennummer (Medienkartei)
+		brirevex.Functions.AddGlobal(new __Symbol("BRASAZO_GLOBAL_INI"), IniText("BRASAZO_GLOBAL_INI", cDataDir + "psbiblio_global.ini"));	// dtaMedien:pshBearbeiten merkt sich dort beim Speichern eines neuen Mediums LastMNUM
+		brirevex.Functions.AddGlobal(m._psbiblio_global_ini, IniText("PSBIBLIO_GLOBAL_INI", cDataDir + "psbiblio_global.ini"));	// dbMedien/dbBenutzer lesen dort LastMNUM/LastBNUM
+		brirevex.Functions.AddGlobal(m._bnummerformat, IniText("BNUMMERFORMAT", "9999999"));	// Picture der Benutzernummer
+		brirevex.Functions.AddGlobal(new __Symbol("MNUMMERFORMAT"), IniText("MNUMMERFORMAT", "99999999"));	// Picture der Mediennummer (Medienkartei)
 
 		// der letzte Leser am Ausleihtisch (dlgNLeihverkehr setzt ihn): noch keiner
 		if (IsNil(brirevex.Functions.GetGlobal(m._lastbnummer)))
@@ -131,10 +131,11 @@ public static partial class Functions
 		return __Usual._NIL;
 	}
 
-	private static string IniText(string cEintrag)
+	// der Text eines Eintrags von psbiblio_lokal.ini, ohne ihn die Vorgabe
+	private static string IniText(string cEintrag, string cVorgabe = "")
 	{
 		__Usual u = psQueryRTRegString(cEintrag);
-		return IsString(u) ? (string)u : "";
+		return IsString(u) && ((string)u).Length > 0 ? (string)u : cVorgabe;
 	}
 
 	private static string GlobalText(__Symbol sym)
@@ -145,11 +146,7 @@ public static partial class Functions
 
 	private static string IniVerzeichnis(string cEintrag, string cVorgabe)
 	{
-		string cDir = IniText(cEintrag);
-		if (cDir.Length == 0)
-		{
-			cDir = cVorgabe;
-		}
+		string cDir = IniText(cEintrag, cVorgabe);
 		return cDir.EndsWith("\\") || cDir.EndsWith("/") ? cDir : cDir + Path.DirectorySeparatorChar;
 	}
 
@@ -358,11 +355,7 @@ public static partial class Functions
 				aNeu.Add(oAnw.cTabelle);
 				nAenderungen++;
 			}
-			else if (oAnw.cDaten != null && aNeu.Contains(oAnw.cDaten))
-			{
-				Ausfuehren(oConn, oAnw.cText);
-			}
-			else if (oAnw.cTrigger != null)
+			else if (oAnw.cDaten != null && aNeu.Contains(oAnw.cDaten) || oAnw.cTrigger != null)	// Zeilen einer neuen Tabelle; Trigger jedes Mal
 			{
 				Ausfuehren(oConn, oAnw.cText);
 			}
