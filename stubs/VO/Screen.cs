@@ -261,9 +261,9 @@ namespace VO
 					{
 						switch (m.Trim().ToUpperInvariant())
 						{
-							case "CTRL": case "STRG": mods.Add(0x11); break;	// VK_CONTROL
-							case "SHIFT": mods.Add(0x10); break;				// VK_SHIFT
-							case "ALT": mods.Add(0x12); break;					// VK_MENU
+							case "CTRL": case "STRG": mods.Add(VOWin32APILibrary.Functions.VK_CONTROL); break;
+							case "SHIFT": mods.Add(VOWin32APILibrary.Functions.VK_SHIFT); break;
+							case "ALT": mods.Add(VOWin32APILibrary.Functions.VK_MENU); break;
 							default: Out.WriteLine("?? unknown modifier " + m); return;
 						}
 					}
@@ -322,20 +322,20 @@ namespace VO
 				w.Dispatch(new KeyEvent(__Usual._NIL, __GuiObject.WM_KEYUP, code));
 				return;
 			}
-			Send(kc, new Event { hWnd = kc.Handle(), uMsg = WM_GETDLGCODE, wParam = (uint)code, oWindow = kc.__OwnerObject });
+			Send(kc, new Event { hWnd = kc.Handle(), uMsg = VOWin32APILibrary.Functions.WM_GETDLGCODE, wParam = (uint)code, oWindow = kc.__OwnerObject });
 			bool taken = Send(kc, new KeyEvent(kc, __GuiObject.WM_KEYDOWN, code));
 			if (!taken && (kc is ListView || kc is TreeView))
 			{
 				var e = new ListViewKeyEvent(kc, __Usual._NIL, __GuiObject.WM_NOTIFY, code) { __Notify = kc is ListView ? NotifyKind.ListKey : NotifyKind.TreeKey };
 				OwnerOf(kc).Dispatch(e);
 			}
-			char ch = mods.Contains(0x11) || mods.Contains(0x12) ? '\0' : code >= 'A' && code <= 'Z' ? (char)(mods.Contains(0x10) ? code : code + 32) : code == ' ' || code >= '0' && code <= '9' ? (char)code : '\0';
+			char ch = mods.Contains(VOWin32APILibrary.Functions.VK_CONTROL) || mods.Contains(VOWin32APILibrary.Functions.VK_MENU) ? '\0' : code >= 'A' && code <= 'Z' ? (char)(mods.Contains(VOWin32APILibrary.Functions.VK_SHIFT) ? code : code + 32) : code == ' ' || code >= '0' && code <= '9' ? (char)code : '\0';
 			if (ch != '\0' && !Send(kc, new KeyEvent(kc, WM_CHAR, ch)) && kc is Edit ed && !(bool)ed.ReadOnly) ed.__TypeChar(ch);
 			Send(kc, new KeyEvent(kc, __GuiObject.WM_KEYUP, code));
 			if (code == 13) CellDoubleClick(kc);
 		}
 
-		private const uint WM_GETDLGCODE = 0x0087, WM_CHAR = 0x0102;
+		private const uint WM_CHAR = 0x0102;
 
 		/// <summary>Sends a message to a control, as its window procedure: EventReturnValue starts at 0; true when Dispatch answers non-zero (the control took it).</summary>
 		private static bool Send(Control c, Event e)

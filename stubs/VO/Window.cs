@@ -612,15 +612,16 @@ namespace VO
 			// field changes the window itself writes (__Gather) don't re-read its controls; as VO, a field change (NOTIFYFIELDCHANGE)
 			// refreshes the controls of that field only, so a value typed in another control stays; before the server moves or
 			// commits (NOTIFYINTENTTOMOVE) the window writes its changed controls
-			if (G.Int(G.Arg(args, 0)) == 2)
+			int kNotification = G.Int(G.Arg(args, 0));
+			if (kNotification == DataServer.NOTIFYINTENTTOMOVE)
 			{
 				if (!lGathering) __Write(__Controls.ToArray());
 				return true;
 			}
-			if (!lGathering && G.Int(G.Arg(args, 0)) == -1 && G.Arg(args, 1).IsSymbol)
+			if (!lGathering && kNotification == DataServer.NOTIFYFIELDCHANGE && G.Arg(args, 1).IsSymbol)
 				foreach (Control c in __Controls.Where(c => c.__Field.ToString() == G.Arg(args, 1).ToString())) c.__Scatter();
 			else if (!lGathering) __Scatter();
-			if (G.Int(G.Arg(args, 0)) >= 3) aUndo.Clear();	// the server moved (NOTIFYRECORDCHANGE and after): nothing to undo
+			if (kNotification >= DataServer.NOTIFYRECORDCHANGE) aUndo.Clear();	// the server moved: nothing to undo
 			return true;
 		}
 		private bool lGathering;

@@ -13,10 +13,10 @@ namespace VO
 	/// </summary>
 	public class DataServer : VObject
 	{
-		protected const int NOTIFYFIELDCHANGE = -1;
+		public const int NOTIFYFIELDCHANGE = -1;
 		protected const int NOTIFYCLOSE = 0;
-		protected const int NOTIFYINTENTTOMOVE = 2;
-		protected const int NOTIFYRECORDCHANGE = 3;
+		public const int NOTIFYINTENTTOMOVE = 2;
+		public const int NOTIFYRECORDCHANGE = 3;
 		protected const int NOTIFYGOBOTTOM = 4;
 		protected const int NOTIFYGOTOP = 5;
 		protected const int NOTIFYDELETE = 6;

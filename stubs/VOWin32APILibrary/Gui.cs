@@ -167,7 +167,7 @@ namespace VOWin32APILibrary
 		/// <summary>Set by the VO GUI stand-in's console while it dispatches a key pressed with a modifier (VK_SHIFT, VK_CONTROL, VK_MENU): the key is held down (its left-hand key too, as Windows reports it).</summary>
 		public static void HoldKey(int nVirtKey, bool lDown)
 		{
-			int left = nVirtKey == 0x10 ? 0xA0 : nVirtKey == 0x11 ? 0xA2 : nVirtKey == 0x12 ? 0xA4 : 0;
+			int left = nVirtKey == VK_SHIFT ? 0xA0 : nVirtKey == VK_CONTROL ? 0xA2 : nVirtKey == VK_MENU ? 0xA4 : 0;	// VK_LSHIFT, VK_LCONTROL, VK_LMENU
 			lock (keysDown)
 				foreach (int k in new[] { nVirtKey, left })
 					if (k != 0) { if (lDown) keysDown.Add(k); else keysDown.Remove(k); }
