@@ -56,7 +56,7 @@ namespace solreTor.bBrowser
 			iRowHeightMax = 18;
 			iCaptionHeight = 20;
 			iSelectorWidth = 12;
-			iFlags = welveDor.Functions.BF_SELECTOR;
+			iFlags = welveDor.Functions.BF_SELECTOR | welveDor.Functions.BF_COLUMNRESIZABLE | welveDor.Functions.BF_COLUMNMOVABLE;
 			iInfoVisible = 1;
 			uTopRecNo = uBottomRecNo = uEoFRecNo = uRecCount = uRowCount = 0;
 			uFirstRow = uLastRow = uFirstRecNo = uCurrentRow = uCurrentRecNo = 0;
@@ -388,6 +388,84 @@ namespace solreTor.bBrowser
 			bool lOn = args == null || args.Length == 0 || IsNil(args[0]) || (bool)args[0];
 			iFlags = lOn ? iFlags | iFlag : iFlags & ~iFlag;
 			return lOld;
+		}
+
+		// ---- the caption row under the mouse: a drag from a column's right edge resizes it (BF_COLUMNRESIZABLE), a drag of
+		// a caption onto another moves the column there (BF_COLUMNMOVABLE); ColumnResize/ColumnMove report the change.
+
+		private int iCaptionDragColumn;
+		private int iCaptionDragX;
+		private bool lCaptionDragResize;
+
+		public override __Usual MouseButtonDown(params __Usual[] args)
+		{
+			int lParam = ((Event)__Usual.ToObject(args[0])).lParam;
+			bool lEdge = false;
+			iCaptionDragColumn = GetCaptionColumn(lParam, ref lEdge);
+			lCaptionDragResize = lEdge && (iFlags & welveDor.Functions.BF_COLUMNRESIZABLE) != 0u && ((bBrowserColumn)__Usual.ToObject(aoColumnOpen[iCaptionDragColumn - 1])).Resizable;
+			iCaptionDragX = XSharp.Core.Functions.LoWord((uint)lParam);
+			return base.MouseButtonDown(args);
+		}
+
+		public override __Usual MouseButtonUp(params __Usual[] args)
+		{
+			int lParam = ((Event)__Usual.ToObject(args[0])).lParam;
+			bool lEdge = false;
+			int iColumn = iCaptionDragColumn;
+			iCaptionDragColumn = 0;
+			if (iColumn > 0 && lCaptionDragResize)
+			{
+				bBrowserColumn oColumn = (bBrowserColumn)__Usual.ToObject(aoColumnOpen[iColumn - 1]);
+				Range oRange = (Range)__Usual.ToObject(CalculateColumnResizeRange(new __Usual(oColumn)));
+				int iWidthOld = (int)oColumn.Width;
+				int iWidthNew = Math.Max((int)oRange.Min, iWidthOld + XSharp.Core.Functions.LoWord((uint)lParam) - iCaptionDragX);
+				if ((int)oRange.Max > 0)
+				{
+					iWidthNew = Math.Min((int)oRange.Max, iWidthNew);
+				}
+				if (iWidthNew != iWidthOld)
+				{
+					oColumn.Width = (uint)iWidthNew;
+					Redraw();
+					ColumnResize(oColumn, iWidthOld, iWidthNew);
+				}
+			}
+			else if (iColumn > 0 && (iFlags & welveDor.Functions.BF_COLUMNMOVABLE) != 0u)
+			{
+				int iPosition = GetCaptionColumn(lParam, ref lEdge);
+				if (iPosition > 0 && iPosition != iColumn)
+				{
+					__Usual uColumn = aoColumnOpen[iColumn - 1];
+					ADel(aoColumnOpen, (uint)iColumn);
+					AIns(aoColumnOpen, (uint)iPosition);
+					aoColumnOpen[iPosition - 1] = uColumn;
+					Redraw();
+					ColumnMove(__Usual.ToObject(uColumn), iColumn, iPosition);
+				}
+			}
+			return base.MouseButtonUp(args);
+		}
+
+		// the open column whose caption is at lParam (x, y), 0 when none; lEdge: within 3 pixels of its right edge
+		private int GetCaptionColumn(int lParam, ref bool lEdge)
+		{
+			int iX = XSharp.Core.Functions.LoWord((uint)lParam);
+			int iY = XSharp.Core.Functions.HiWord((uint)lParam);
+			int iRight = srcCaptionArea.left;
+			if (iY < srcCaptionArea.top || iY >= srcCaptionArea.bottom || iX < iRight)
+			{
+				return 0;
+			}
+			for (int i = 1; i <= iColumnOpenCount; i++)
+			{
+				iRight += (int)((bBrowserColumn)__Usual.ToObject(aoColumnOpen[i - 1])).Width;
+				if (iX <= iRight + 3)
+				{
+					lEdge = iX >= iRight - 3;
+					return i;
+				}
+			}
+			return 0;
 		}
 
 		/// <summary>Sizes a column to the width of its caption.</summary>
