@@ -137,6 +137,22 @@ namespace Tests
 			Assert.Contains("vorzeitig fällig", shown);
 		}
 
+		// "Alles verlängern" (F9): the reader's two loans get the renewal date; the medium he has only reserved stays with its borrower
+		[Fact]
+		public void L31_AllesVerlaengernRenewsTheLoansNotTheReservation()
+		{
+			Exec("INSERT INTO ausleih (MNUM, BNUM, ADATUM, RDATUM, ASTATUS) VALUES ('" + m1 + "','" + b1 + "',DATE_SUB(CURDATE(), INTERVAL 20 DAY),DATE_ADD(CURDATE(), INTERVAL 8 DAY),1),"
+				+ " ('" + m2 + "','" + b1 + "',DATE_SUB(CURDATE(), INTERVAL 20 DAY),DATE_ADD(CURDATE(), INTERVAL 8 DAY),1),"
+				+ " ('" + m3 + "','" + b2 + "',DATE_SUB(CURDATE(), INTERVAL 20 DAY),DATE_ADD(CURDATE(), INTERVAL 8 DAY),3), ('" + m3 + "','" + b1 + "',DATE_SUB(CURDATE(), INTERVAL 5 DAY),CURDATE(),2)");
+			Run("set sleBNummer " + b1 + "\nclick pshBOk\nclick pshAllesVerlaengern\nyes\nyes\nclick pshSchliessen\n", () =>	// the second yes: "Rückgabe?"
+			{
+				new dlgNLeihverkehr(__Usual._NIL).Show();
+				new App().Exec();
+			});
+			Assert.Equal(2, (int)Value("SELECT COUNT(*) FROM ausleih WHERE BNUM='" + b1 + "' AND ASTATUS=1 AND ANZ_VERL=1 AND RDATUM>DATE_ADD(CURDATE(), INTERVAL 8 DAY)"));
+			Assert.Equal(1, (int)Value("SELECT COUNT(*) FROM ausleih WHERE MNUM='" + m3 + "' AND BNUM='" + b2 + "' AND ASTATUS=3"));
+		}
+
 		[Fact]
 		public void Rules_MaxCountAgeCheckAndReservationByAnotherReaderRefuse()
 		{

@@ -58,7 +58,7 @@ using Functions = c.Functions;
                         continue;
                     }
                     dMahndat = (__Date)XSharp.RT.Functions.IVarGet(__Usual.ToObject(Functions.getMCode((int)((VO.DataServer)_oMedienServer).FIELDGET("mcode"))), "dVerlDatum");
-                    if (((int)((VO.DataServer)_oAusleihServer).FIELDGET("astatus")) % 2 == 1 || (__Date)((VO.DataServer)_oAusleihServer).FIELDGET("adatum") == XSharp.RT.Functions.Today() || (__Date)((VO.DataServer)_oAusleihServer).FIELDGET("rdatum") == dMahndat)
+                    if (((int)((VO.DataServer)_oAusleihServer).FIELDGET("astatus")) % 2 == 0 || (__Date)((VO.DataServer)_oAusleihServer).FIELDGET("adatum") == XSharp.RT.Functions.Today() || (__Date)((VO.DataServer)_oAusleihServer).FIELDGET("rdatum") == dMahndat)
                     {
                     	((VO.DataServer)_oAusleihServer).Skip();
                         continue; // nur nicht verlaengerte Medien zurueckgeben
