@@ -40,7 +40,8 @@ namespace Tests
 				"INSERT INTO synonyme (SYNONYME) VALUES ('Zauberei=Magie=Hexerei')",
 				"INSERT INTO mcode (MCODE, MTEXT, ART) VALUES (1,'Buch','MC'),(2,'Hörbuch','MC')",
 				"INSERT INTO zweigstellen (ID, ZWSTNAME) VALUES (1,'Hauptstelle')",
-				"INSERT INTO sachgru (GRUPPE, GRUPPETEXT) VALUES (1,'Kinderbuch'),(2,'Jugendbuch')" })
+				"INSERT INTO sachgru (GRUPPE, GRUPPETEXT) VALUES (1,'Kinderbuch'),(2,'Jugendbuch')",
+				"INSERT INTO liefer (LIEFNUM, LIEFNAME) VALUES (7,'Buchhandlung Müller')", "UPDATE medien SET LIEFERANT=7 WHERE MNUMMER='1000002'" })
 				c.Execute(s, out int _);
 			Xs2Ado_Runtime.Functions.AdoSetConnection(c);
 			brirevex.Functions.AddGlobal(new __Symbol("ADOCONNECTION"), new __Usual((object)c));
@@ -165,7 +166,7 @@ namespace Tests
 			}
 			string shown = screen.ToString();
 			shown = shown.Substring(shown.LastIndexOf("Treffer [dtaMedien_Recherche]"));
-			Assert.Contains("BDATABROWSER_RECHERCHE bDataBrowser_Recherche: 42 columns, current record 1\n", shown.Replace("\r", ""));
+			Assert.Contains("BDATABROWSER_RECHERCHE bDataBrowser_Recherche: 43 columns, current record 1\n", shown.Replace("\r", ""));
 			Assert.Matches(@"\n +><Leihstatus0\.jpg> \| <Buch_t\.jpg> \| 1000002 \| .*\| Krabat \|", shown.Replace("\r", ""));
 		}
 
@@ -305,6 +306,7 @@ namespace Tests
 				VO.Screen.Execute("show");
 			}
 			finally { brirevex.Functions.AddGlobal(new __Symbol("USEFOTOINMBROWSER"), false); }
+			Assert.Contains("| Buchhandlung Müller |", Screen.ToString());		// the hit's supplier (LIEFERANT) by its name
 			var thumb = new FabPaintLib.FabPaintLib();
 			Assert.True(thumb.CreateFromFile(fotos + "1000002_t.jpg"));
 			Assert.Equal(70u, Math.Max(thumb.Width, thumb.Height));

@@ -157,6 +157,9 @@ namespace Tests
 				Assert.True((int)F.checkForDatabaseUpdates() >= 2);		// the column, then the views
 				Exec("SELECT ISBN13, SWOERTER, RECID FROM medien_meta");
 				Assert.Equal(0, (int)F.checkForDatabaseUpdates());
+				Exec("CREATE OR REPLACE VIEW medien_meta AS SELECT MNUMMER, RECID FROM medien");	// a view of an earlier build: the update brings its new columns
+				F.checkForDatabaseUpdates();
+				Exec("SELECT LIEFERANT FROM medien_meta");
 				Assert.Contains("ungültig", Run("", () => Assert.False(F.createDatabase("x; DROP DATABASE " + Db))));
 			}
 			finally

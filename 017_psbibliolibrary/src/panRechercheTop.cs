@@ -374,6 +374,7 @@ public partial class panRechercheTop : panRechercheTop2_vo
 
 			Send(IVar(IVar(Owner, "oDisplayPane"), "Browser"), "Use", new __Usual((object)oErgebnisServer));
 			Send(IVar(Owner, "oDisplayPane"), "AddPicsToBrowser");
+			Send(IVar(Owner, "oDisplayPane"), "createBrowser");		// Use legt die Spalten neu an: ihre Nachschlagelisten (LIEFERANT) wieder setzen
 			Send(IVar(IVar(Owner, "oDisplayPane"), "Browser"), "Refresh");
 			if (IVar(Owner, "nMode") == 0)
 			{

@@ -240,8 +240,8 @@ public static partial class Functions
 
 	/// <summary>
 	/// Bringt die Struktur der verbundenen Datenbank auf den Stand von psbiblio_schema.sql: fehlende Tabellen und
-	/// Spalten werden angelegt, die Sichten bei einer Änderung (oder wenn sie fehlen) neu erstellt, die Trigger jedes Mal
-	/// (CREATE OR ALTER, keine Änderung). Liefert die Zahl der ausgeführten Änderungen; 0, wenn die Datenbank aktuell ist.
+	/// Spalten werden angelegt, die Sichten und die Trigger jedes Mal neu erstellt (CREATE OR ALTER; eine Sicht zählt als
+	/// Änderung, wenn sie fehlte oder Tabellen geändert wurden). Liefert die Zahl der Änderungen; 0, wenn die Datenbank aktuell ist.
 	/// </summary>
 	[ClipperCallingConvention(new string[] { })]
 	public static __Usual checkForDatabaseUpdates(params __Usual[] args)
@@ -373,9 +373,9 @@ public static partial class Functions
 		}
 		foreach (SchemaAnweisung oAnw in aSichten)
 		{
+			Ausfuehren(oConn, oAnw.cText);		// CREATE OR ALTER jedes Mal: so kommt auch eine geänderte Sicht in die Datenbank
 			if (nAenderungen > 0 || !aVorhanden.Contains(oAnw.cSicht))
 			{
-				Ausfuehren(oConn, oAnw.cText);
 				nAenderungen++;
 			}
 		}
