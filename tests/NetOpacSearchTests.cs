@@ -29,11 +29,11 @@ namespace Tests
 			foreach (string s in schema.Split(new[] { ";\n" }, StringSplitOptions.RemoveEmptyEntries))
 				if (s.Trim().Length > 0) c.Execute(s, out int _);
 			foreach (string s in new[] {
-				"INSERT INTO medien (MNUMMER, AUTOR, TITEL, UTITEL, ISBN, ZUDATUM, MCODE, ZWST, GRUPPE1) VALUES " +
-				"('1000001','Kästner, Erich','Emil und die Detektive','','3-7915-3012-8','2019-03-15',1,1,1)," +
-				"('1000002','Preußler, Otfried','Krabat','Roman','3-522-17534-6','2020-01-10',1,1,1)," +
-				"('1000003','Ende, Michael','Die unendliche Geschichte','','3522128001','2021-06-01',2,1,2)," +
-				"('1000004','Funke, Cornelia','Tintenherz','','3-7915-0465-8','2018-11-20',1,1,2)",
+				"INSERT INTO medien (MNUMMER, AUTOR, TITEL, UTITEL, ISBN, ZUDATUM, MCODE, ZWST, GRUPPE1, SZAHL) VALUES " +
+				"('1000001','Kästner, Erich','Emil und die Detektive','','3-7915-3012-8','2019-03-15',1,1,1,120)," +
+				"('1000002','Preußler, Otfried','Krabat','Roman','3-522-17534-6','2020-01-10',1,1,1,400)," +
+				"('1000003','Ende, Michael','Die unendliche Geschichte','','3522128001','2021-06-01',2,1,2,480)," +
+				"('1000004','Funke, Cornelia','Tintenherz','','3-7915-0465-8','2018-11-20',1,1,2,560)",
 				"INSERT INTO mediendbt (MNUMMER, KURZBESCHR, INHALT) VALUES ('1000002','Ein Müllerbursche lernt Zauberei','')",
 				"INSERT INTO swort (INVNUM, WORT) VALUES ('1000001','Berlin'),('1000002','Zauberei'),('1000004','Zauberei'),('1000004','Buch')",
 				"INSERT INTO wortstop (STOPWORT) VALUES ('DIE'),('UND')",
@@ -104,25 +104,25 @@ namespace Tests
 			Assert.Equal("1000001,1000002,1000004", Gefunden(w));
 		}
 
+		// from the console as the user searches: two rows joined by UND and by ODER on a date, a number and an ISBN (with or
+		// without hyphens); each set/pick/click moves the focus out of a combo of the page (cmbStandard's WM_KILLFOCUS)
 		[Fact]
 		public void J5_ProfiDatumUndIsbnMitOderOhneBindestriche()
 		{
 			var w = new dlgRecherche(new __Usual((object)new VO.ShellWindow()), 1);		// SucheProfi focuses the main window
-			var tab3 = ((panRechercheTop)__Usual.ToObject(w.oTopPane)).oTPPANRECHERCHETOP_TAB3;
-			tab3.oDCcmbFeld1.CurrentItem = "Zugangsdatum";
-			tab3.oDCcmbOp1.CurrentItem = "größer als";
-			tab3.oDCcmbFeld1_Suche.CurrentText = "01.01.2020";
-			Assert.StartsWith("Treffer: 2 (", Suche(w, "PANRECHERCHETOP_TAB3"));
-			Assert.Equal("1000002,1000003", Gefunden(w));
-			tab3.oDCcmbFeld1_Suche.CurrentText = "";
-			tab3.oDCcmbFeld2.CurrentItem = "ISBN";
-			tab3.oDCcmbOp2.CurrentItem = "ist gleich";
-			foreach (string isbn in new[] { "3522128001", "3-522-12800-1" })
+			w.Show();
+			VO.Screen.Execute("pick tabSuche PANRECHERCHETOP_TAB3");
+			string Profi(string feld1, string op1, string wert1, string bool1, string feld2, string op2, string wert2)
 			{
-				tab3.oDCcmbFeld2_Suche.CurrentText = isbn;
-				Assert.StartsWith("Treffer: 1 (", Suche(w, "PANRECHERCHETOP_TAB3"));
-				Assert.Equal("1000003", Gefunden(w));
+				foreach (string line in new[] { "pick cmbFeld1 " + feld1, "pick cmbOp1 " + op1, "set cmbFeld1_Suche " + wert1, "pick cmbBool1 " + bool1,
+					"pick cmbFeld2 " + feld2, "pick cmbOp2 " + op2, "set cmbFeld2_Suche " + wert2, "click pshSuchen" })
+					VO.Screen.Execute(line);
+				return Gefunden(w);
 			}
+			Assert.Equal("1000002", Profi("Zugangsdatum", "größer als", "01.01.2020", "UND", "Seitenzahl", "kleiner als", "450"));
+			Assert.Equal("1000001,1000002,1000003", Profi("Zugangsdatum", "größer als", "01.01.2020", "ODER", "Seitenzahl", "kleiner als", "450"));
+			Assert.Equal("1000003,1000004", Profi("ISBN", "ist gleich", "3-522-12800-1", "ODER", "Seitenzahl", "größer als", "500"));
+			Assert.Equal("1000003", Profi("ISBN", "ist gleich", "3522128001", "UND", "Zugangsdatum", "größer als", "01.01.2020"));
 		}
 
 		[Fact]

@@ -119,7 +119,7 @@ public partial class cmbStandard : ComboBox
 
 			if (RT.IsAccess(__Usual.ToObject(this.Owner), (string)SymbolNames._valid) && (bool)RT.IVarGet(__Usual.ToObject(this.Owner), "Valid"))
 			{
-				this.Background = (__Usual)(object)null;
+				this.Background = new __Usual((object)null);
 			}
 		}
 		else if (RT.IVarGet(__Usual.ToObject(dpEvent), "message") == (__Usual)WM_GETDLGCODE && RT.IVarGet(__Usual.ToObject(dpEvent), "wParam") == (__Usual)VK_RETURN)

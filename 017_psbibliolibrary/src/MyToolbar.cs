@@ -34,14 +34,14 @@ public class MyToolbar : SEToolbarXP
 
 		for (uint i = 1; i <= XSharp.RT.Functions.ALen(_aDropDownMenus); i++)
 		{
-			if (__Usual.__InexactNotEquals(_aDropDownMenus[(int)i - 1], (__Usual)(object)null))
+			if (__Usual.__InexactNotEquals(_aDropDownMenus[(int)i - 1], new __Usual((object)null)))
 			{
 				XSharp.RT.Functions.Send(_aDropDownMenus[(int)i - 1], "Destroy");
 				// A slot is set to NIL only outside a garbage collection run. Either way, each
 				// non-NIL menu gets Destroy sent once per call.
 				if (!XSharp.RT.Functions.InCollect())
 				{
-					_aDropDownMenus[(int)i - 1] = (__Usual)(object)null;
+					_aDropDownMenus[(int)i - 1] = new __Usual((object)null);
 				}
 			}
 		}
