@@ -436,13 +436,14 @@ namespace Tests
 		}
 
 		// issue 25: the desk with netOPAC's shell as owner; Konto and Benutzerkartei go through the shell (AusleiheGebuehren,
-		// BenutzerKarteiOeffnen); the card's pages (picked by number or tab text) show the reader (they share its server) and a change typed on a page is saved
+		// BenutzerKarteiOeffnen); after a deposit in the account dialog the desk shows the stored balance; the card's pages
+		// (picked by number or tab text) show the reader (they share its server) and a change typed on a page is saved
 		[Fact]
 		public void L36_ReaderCardAndAccountFromTheDeskThroughTheShell()
 		{
 			Exec("INSERT INTO ausleih (MNUM, BNUM, ADATUM, RDATUM, ASTATUS) VALUES ('" + m1 + "','" + b1 + "',CURDATE(),DATE_ADD(CURDATE(), INTERVAL 28 DAY),1)");
 			string b7 = (string)F.bgen("7");								// his new number: his loan follows (trigger benutzer_bnummer)
-			string screen = Run("set sleBNummer " + b1 + "\nclick pshBOk\nclick pshKonto\nshow\nclick pshAbbrechen\nclick pshBenutzerKartei\nshow\n"
+			string screen = Run("set sleBNummer " + b1 + "\nclick pshBOk\nclick pshKonto\nshow\nset sleEinzahlung 5\nclick pshOK\nshow\nclick pshBenutzerKartei\nshow\n"
 				+ "pick tabControl Ausleihen\nshow\nclick pshBearbeiten\npick tabControl 1\nset ORT Bonn\nset BNUMMER " + b7 + "\npick tabControl 5\nset BEMINTERN Zahlt bar\nclick pshBearbeiten\n", () =>
 			{
 				var shell = new winShell();
@@ -451,6 +452,7 @@ namespace Tests
 				new App().Exec();
 			});
 			Assert.Contains("FIXBENUTZER FixedText: Karl Kind (" + b1 + ")", screen);
+			Assert.Contains("FIXKONTO fixStandard: 10.00 EUR", screen);
 			Assert.Contains("NACHNAME sleSelnovio: Kind", screen);
 			Assert.Contains("| " + m1 + " | Eins |", screen);
 			Assert.Equal("Bonn|Zahlt bar|" + m1, (string)Value("SELECT CONCAT(ORT, '|', BEMINTERN, '|', MNUM) FROM benutzer JOIN ausleih ON BNUM=BNUMMER WHERE BNUMMER='" + b7 + "'"));

@@ -51,7 +51,7 @@ public partial class winShell
 		return KarteiOeffnen(oKartei, "MNUMMER", AmSchalter("cAktuelleMedienNummer"));
 	}
 
-	// the account dialog (dlgKonto) of the reader on the desk
+	// the account dialog (dlgKonto) of the reader on the desk; then the desk shows his balance as stored
 	[ClipperCallingConvention(new string[] { })]
 	public virtual __Usual AusleiheGebuehren(params __Usual[] args)
 	{
@@ -60,7 +60,9 @@ public partial class winShell
 		{
 			return false;
 		}
-		new dlgKonto(this.GetActiveChild(), cBNummer).Show();
+		__Usual oSchalter = this.GetActiveChild();
+		new dlgKonto(oSchalter, cBNummer).Show();
+		Send(IVarGet(__Usual.ToObject(oSchalter), "oDetailPane"), "setNeuerKontoStand", Send(oSchalter, "getKontostand", cBNummer));
 		return true;
 	}
 
