@@ -32,6 +32,8 @@ namespace Tests
 			Assert.Equal(new[] { "Devices", "intl" }, Names(ini.GetSections()));
 			Assert.Equal(new[] { "Drucker", "Anzahl" }, Names(ini.GetEntries("Devices")));
 			Assert.Contains("[intl]\r\nsCountry=Deutschland", File.ReadAllText(Path.Combine(dir, "WIN.INI")));
+			ini.SetString("intl", "sOrt", "Bücherei – Süd, 2 €");							// the ANSI code page (1252), as Windows
+			Assert.Equal("Bücherei – Süd, 2 €", (string)ini.GetString("intl", "sOrt"));
 
 			ini.DeleteEntry("Devices", "Anzahl");
 			Assert.Equal(new[] { "Drucker" }, Names(ini.GetEntries("Devices")));

@@ -24,8 +24,9 @@ namespace VOWin32APILibrary
 		/// <summary>The file the profile functions (Get/WriteProfileString, GetProfileInt) use.</summary>
 		public static string WinIniPath => Path.Combine(WindowsDirectory, "WIN.INI");
 
-		// INI files are read and written byte-transparent, like the ANSI strings of the psz functions.
-		private static readonly Encoding IniEncoding = Encoding.GetEncoding(28591);
+		// INI files are read and written in the ANSI code page (Windows-1252), as Windows' ANSI profile calls and the psz strings do.
+		private static readonly Encoding IniEncoding = AnsiEncoding();
+		private static Encoding AnsiEncoding() { try { return Encoding.GetEncoding(1252); } catch (Exception) { return Encoding.GetEncoding(28591); } }
 		private static readonly object IniLock = new object();
 
 		private static string IniFileName(string file)
