@@ -272,13 +272,14 @@ namespace Tests
 			Setup("127.0.0.1");
 			var screen = new StringWriter();
 			VO.Screen.Output = screen;
-			VO.Screen.Input = new StringReader("pick tabControl 2\nshow\nmenu TAB3\nshow\nfocus BODY\nfocus AN\n");
+			VO.Screen.Input = new StringReader("pick tabControl 2\nshow\nmenu TAB3\nshow\nfocus BODY\npick tabControl 1\nfocus BODY\nfocus AN\n");
 			new dlgEMail().Show();
 			(VOGUIClasses.Functions.GetAppObject() ?? new VO.App()).Exec();
 			string[] shown = screen.ToString().Replace("\r", "").Split(new[] { "=== E-Mail-Explorer [dlgEMail]\n" }, StringSplitOptions.None);
 			Assert.Equal(3, shown.Length);
 			Assert.Contains("PSH3 PushButton: [&Alle senden]", shown[1]);			// Postausgang
 			Assert.Contains("PSH2 PushButton: [-> &Postausgang]", shown[2]);		// Gesendet
+			Assert.Contains("?? BODY is hidden", shown[2]);							// the E-Mail page is not in front
 			Assert.DoesNotContain("!! ", screen.ToString());
 		}
 

@@ -811,7 +811,11 @@ namespace VO
 		}
 
 		// a data window page is a sub form of the data window that holds the tab control (a page given as a class name: when it is made)
-		private void __AddPageTo(object oPage) { if (oPage is DataWindow dw && oParent is DataWindow ow) ow.__AddSubForm(dw); }
+		private void __AddPageTo(object oPage)
+		{
+			if (oPage is Window pw) pw.__PageOf = this;
+			if (oPage is DataWindow dw && oParent is DataWindow ow) ow.__AddSubForm(dw);
+		}
 
 		[ClipperCallingConvention(new string[] { "nPosition", "symTabName", "cCaption", "xPage", "nImage" })]
 		public virtual __Usual InsertTab(params __Usual[] args)
@@ -917,5 +921,7 @@ namespace VO
 
 		/// <summary>The page window shown under the tabs.</summary>
 		internal Window __CurrentPageWindow => oCurrentPage;
+		/// <summary>The page windows made so far (a page given as a class name is made when its tab is first selected).</summary>
+		internal IEnumerable<Window> __PageWindows => aPages.Select(r => __Usual.ToObject(((__Array)r)[2])).OfType<Window>().ToList();
 	}
 }

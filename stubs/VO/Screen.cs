@@ -438,29 +438,33 @@ namespace VO
 			return k.Length == 1 ? k[0] : 0;
 		}
 
-		/// <summary>The windows whose controls count as the active window's: itself, its tab pages and panes, and windows it owns.</summary>
-		private static IEnumerable<Window> Surfaces(Window w, int depth = 0)
+		/// <summary>The windows whose controls count as the active window's: itself, the selected page of its tab controls, its panes,
+		/// and the other windows it owns; with pages, also the pages not selected (as on Windows, they are not on the screen).</summary>
+		private static IEnumerable<Window> Surfaces(Window w, bool pages = false, int depth = 0)
 		{
 			if (w == null || depth > 5) yield break;
 			yield return w;
 			foreach (Control c in w.__Controls)
-				if (c is TabControl t && t.__CurrentPageWindow != null && (bool)t.IsVisible())
-					foreach (Window x in Surfaces(t.__CurrentPageWindow, depth + 1)) yield return x;
+				if (c is TabControl t && (pages || (bool)t.IsVisible()))
+					foreach (Window page in pages ? t.__PageWindows : new[] { t.__CurrentPageWindow })
+						if (page != null)
+							foreach (Window x in Surfaces(page, pages, depth + 1)) yield return x;
 			if (w is SplitWindow sw)
 				foreach (var p in sw.__Panes)
 					if (p.Value is Window pw)
-						foreach (Window x in Surfaces(pw, depth + 1)) yield return x;
+						foreach (Window x in Surfaces(pw, pages, depth + 1)) yield return x;
 			foreach (Window o in open.ToList())
-				if (!ReferenceEquals(o, w) && ReferenceEquals(o.__OwnerObject, w) && !(w is ShellWindow))
-					foreach (Window x in Surfaces(o, depth + 1)) yield return x;
+				if (!ReferenceEquals(o, w) && ReferenceEquals(o.__OwnerObject, w) && !(w is ShellWindow) && (pages || o.__PageOf == null))
+					foreach (Window x in Surfaces(o, pages, depth + 1)) yield return x;
 		}
 
-		/// <summary>The control of that name or caption among those on the screen (or, with hidden, among the hidden ones).</summary>
+		/// <summary>The control of that name or caption among those on the screen (or, with hidden, among the hidden ones: hidden, or on a page not selected).</summary>
 		private static Control Find(Window w, string name, bool hidden = false)
 		{
-			var all = Surfaces(w).Distinct().SelectMany(s => s.__Controls).ToList();
-			if (w is SplitWindow sw) all.AddRange(sw.__Panes.Select(p => p.Value).OfType<Control>());
-			all = all.Where(c => (bool)c.IsVisible() != hidden).ToList();
+			var panes = w is SplitWindow sw ? sw.__Panes.Select(p => p.Value).OfType<Control>().ToList() : new List<Control>();
+			var shown = Surfaces(w).Distinct().SelectMany(s => s.__Controls).Concat(panes).ToList();
+			var all = hidden ? Surfaces(w, true).Distinct().SelectMany(s => s.__Controls).Concat(panes).Where(c => !(bool)c.IsVisible() || !shown.Contains(c)).ToList()
+				: shown.Where(c => (bool)c.IsVisible()).ToList();
 			return all.FirstOrDefault(c => G.SameName(c.__ScreenName, name))
 				?? all.FirstOrDefault(c => G.SameName(G.Str(c.Caption).Replace("&", "").Trim(), name.Replace("&", "")));
 		}

@@ -51,6 +51,8 @@ namespace VO
 			get { var l = new List<Control>(); foreach (__Usual u in aControls) if (__Usual.ToObject(u) is Control c) l.Add(c); return l; }
 		}
 		internal bool __IsOpen => lVisible && !lDestroyed;
+		/// <summary>A tab control's page: on the screen only while it is that tab control's selected page.</summary>
+		internal TabControl __PageOf;
 
 		[ClipperCallingConvention(new string[] { })]
 		public virtual __Usual GetAllChildren(params __Usual[] args) => Controls;
