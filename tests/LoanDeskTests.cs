@@ -357,7 +357,7 @@ namespace Tests
 		{
 			Exec("INSERT INTO history (BNUMMER, MNUMMER, ADATUM, RDATUM) VALUES ('" + b1 + "','" + m2 + "','2024-01-01','2024-01-20')");
 			Exec("INSERT INTO sachgru (GRUPPE, GRUPPETEXT) VALUES ('1','Kinderbuch'),('2','Jugendbuch'); INSERT INTO vorlagen_bemerkungen_medien (BESCHREIB) VALUES ('Rücken geklebt')");
-			Exec("UPDATE medien SET GRUPPE2='2' WHERE MNUMMER='" + m2 + "'");
+			Exec("UPDATE medien SET GRUPPE2='2', LFREQ=2 WHERE MNUMMER='" + m2 + "'");
 			try
 			{
 				string screen = Run("set sleBNummer " + b1 + "\nclick pshBOk\nset sleBNummer " + m2 + "\nclick pshBOk\nclick pshMedienKartei\nshow\n"
@@ -374,6 +374,7 @@ namespace Tests
 				});
 				Assert.Contains("TITEL sleSelnovio: Zwei", screen);
 				Assert.Contains("| " + b1 + " | Kind | Karl | 01.01.2024 | 20.01.2024", screen);
+				Assert.Contains("LFREQ FixedText: 3", screen);					// the history page's count, one more by the loan
 				Assert.Contains("GRUPPE2 cmbStandard: <Jugendbuch>", screen);
 				Assert.Contains("MNUMMER sleSelnovio: " + (DateTime.Today.Year % 100).ToString("00") + "000001", screen);	// dbMedien.GetNewMNUM: year and number
 				Assert.Contains("Die Mediennummer darf nicht leer sein!", screen);

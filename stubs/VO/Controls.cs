@@ -228,7 +228,7 @@ namespace VO
 		public bool lUseDrawText;
 
 		[ClipperCallingConvention(new string[] { "oOwner", "xID", "oPoint", "oDimension", "cText", "lDataAware" })]
-		public FixedText(params __Usual[] args) : base(args) { lDataAware = false; }
+		public FixedText(params __Usual[] args) : base(args) { lDataAware = G.Logic(G.Arg(args, 5), true); }	// as VO: data aware unless told not
 
 		public override __Usual Caption { get => cText; set { cCaption = G.Str(value); cText = cCaption; uValue = cText; } }
 		internal override bool __UserSet(string c) => false;
