@@ -379,7 +379,10 @@ namespace Tests
 			foreach (string key in new[] { "Shift+M", "F", "Shift+G", "SPACE" }) VO.Screen.Execute("key BODY " + key);	// MfG blank, typed
 			Assert.Equal("Gruß Mit freundlichen Grüßen ", (string)rtf.TextValue);
 			Assert.Equal(29, (int)((VO.Selection)XSharp.__Usual.ToObject(rtf.Selection)).Start);
+			VO.Screen.Execute("key BODY Shift+A");
 			VO.Screen.Execute("activate Textbausteine");
+			VO.Screen.Execute("menu UNDOACTION");										// takes back the typing, not the autocorrection before it
+			Assert.Equal("Gruß Mit freundlichen Grüßen ", (string)rtf.TextValue);
 			VO.Screen.Output = new StringWriter();
 			foreach (string line in new[] { "menu MINIMIZE", "show" }) VO.Screen.Execute(line);	// the panes go, Maximize's button (13535) replaces Minimize's
 			string shown = VO.Screen.Output.ToString();

@@ -248,6 +248,7 @@ namespace VO
 	{
 		protected int nSelStart, nSelEnd;
 		protected string cUndo = "";
+		protected bool lTyping;	// characters typed since the last undo step (paste, undo, caret moved): one undo step, as in a Windows edit
 
 		[ClipperCallingConvention(new string[] { "oOwner", "xID", "oPoint", "oDimension", "kStyle", "lDataAware" })]
 		public Edit(params __Usual[] args) : base(args) { }
@@ -255,7 +256,7 @@ namespace VO
 		public virtual __Usual Selection
 		{
 			get => new Selection(nSelStart, nSelEnd);
-			set { if (G.Obj(value) is Selection s) { nSelStart = (int)s.Start; nSelEnd = (int)s.Finish; } }
+			set { if (G.Obj(value) is Selection s) { nSelStart = (int)s.Start; nSelEnd = (int)s.Finish; lTyping = false; } }
 		}
 		public virtual __Usual SelectedText => nSelEnd > nSelStart && nSelStart < cText.Length ? cText.Substring(nSelStart, Math.Min(nSelEnd, cText.Length) - nSelStart) : "";
 		public virtual __Usual __CurPos { get => nSelEnd; set { nSelStart = nSelEnd = G.Int(value); } }
@@ -273,6 +274,7 @@ namespace VO
 		/// <summary>A typed character (a WM_CHAR the control's Dispatch left to the edit): it replaces the selection at the caret, the caret follows it, the owner hears EditChange.</summary>
 		internal void __TypeChar(char ch)
 		{
+			if (!lTyping) { __UndoStep(); lTyping = true; }
 			int s = Math.Min(nSelStart, cText.Length), e = Math.Min(Math.Max(nSelEnd, s), cText.Length);
 			TextValue = cText.Substring(0, s) + ch + cText.Substring(e);
 			nSelStart = nSelEnd = s + 1;
@@ -284,7 +286,7 @@ namespace VO
 		{
 			string ins = args != null && args.Length > 0 ? G.Str(args[0]) : Clipboard.__Text;
 			int s = Math.Min(nSelStart, cText.Length), e = Math.Min(Math.Max(nSelEnd, s), cText.Length);
-			cUndo = cText;
+			__UndoStep();
 			TextValue = cText.Substring(0, s) + ins + cText.Substring(e);
 			nSelStart = nSelEnd = s + ins.Length;
 			return true;
@@ -300,7 +302,10 @@ namespace VO
 		public virtual __Usual Clear(params __Usual[] args) => Paste("");
 
 		[ClipperCallingConvention(new string[] { })]
-		public virtual __Usual Undo(params __Usual[] args) { string c = cUndo; cUndo = cText; TextValue = c; return true; }
+		public virtual __Usual Undo(params __Usual[] args) { string c = cUndo; cUndo = cText; lTyping = false; TextValue = c; return true; }
+
+		/// <summary>Begins an undo step: Undo brings back the text as it is now.</summary>
+		protected virtual void __UndoStep() { cUndo = cText; lTyping = false; }
 
 		[ClipperCallingConvention(new string[] { })]
 		public virtual __Usual SelectAll(params __Usual[] args) { nSelStart = 0; nSelEnd = cText.Length; return true; }
@@ -382,13 +387,12 @@ namespace VO
 		protected bool lUndone;
 		protected List<Font> aUndoFonts = new List<Font>();	// the fonts of the text Undo brings back
 
-		[ClipperCallingConvention(new string[] { "cNewString" })]
-		public override __Usual Paste(params __Usual[] args)
+		protected override void __UndoStep()
 		{
 			__SyncFormats();
 			aUndoFonts = new List<Font>(aCharFonts);
 			lUndone = false;
-			return base.Paste(args);
+			base.__UndoStep();
 		}
 
 		[ClipperCallingConvention(new string[] { })]
