@@ -222,26 +222,25 @@ namespace XMLParser2
         public virtual void GetFileTime(ref __Date dDate, ref __Float fSecs, uint dwType)
         {
             VO._WINFILETIME _creationTime = default, _lastAccessTime = default, _lastWriteTime = default;
-            double dblValue = 0;
+            ulong qwValue = 0;	// 100-ns steps since 1601, whole: a double loses the fraction of the seconds (about 2 µs)
             uint dwDays;
 
             VOWin32APILibrary.Functions.GetFileTime(ptrHandle, &_creationTime, &_lastAccessTime, &_lastWriteTime);
             if (dwType == 1)
             {
-                dblValue = _creationTime.dwLowDateTime + _creationTime.dwHighDateTime * Math.Pow(Convert.ToDouble(2), Convert.ToDouble(32));
+                qwValue = (ulong)_creationTime.dwHighDateTime << 32 | _creationTime.dwLowDateTime;
             }
             else if (dwType == 2)
             {
-                dblValue = _lastAccessTime.dwLowDateTime + _lastAccessTime.dwHighDateTime * Math.Pow(Convert.ToDouble(2), Convert.ToDouble(32));
+                qwValue = (ulong)_lastAccessTime.dwHighDateTime << 32 | _lastAccessTime.dwLowDateTime;
             }
             else if (dwType == 3)
             {
-                dblValue = _lastWriteTime.dwLowDateTime + _lastWriteTime.dwHighDateTime * Math.Pow(Convert.ToDouble(2), Convert.ToDouble(32));
+                qwValue = (ulong)_lastWriteTime.dwHighDateTime << 32 | _lastWriteTime.dwLowDateTime;
             }
-            dblValue *= Math.Pow(Convert.ToDouble(10), Convert.ToDouble(-7));
-            dwDays = Convert.ToUInt32(Math.Floor(dblValue / 86400));
+            dwDays = (uint)(qwValue / 864000000000UL);
             dDate = new __Date(1601, 1, 1) + dwDays;
-            fSecs = (__Float)(dblValue - (double)dwDays * 24 * 3600);
+            fSecs = (__Float)((qwValue - (ulong)dwDays * 864000000000UL) * 1e-7);
         }
 
         /// <summary>
@@ -380,14 +379,14 @@ namespace XMLParser2
         /// <returns>True if successful, False otherwise.</returns>
         public virtual bool SetFileTime(__Date dDate, __Float fSeconds, uint dwType)
         {
-            double dblValue;
+            ulong qwValue;
             VO._WINFILETIME FTValue;
             uint dwHigh, dwLow;
             bool lOK = false;
 
-            dblValue = ((double)(uint)(dDate - new __Date(1601, 1, 1)) * 24 * 3600 + (double)fSeconds) * Math.Pow(Convert.ToDouble(10), Convert.ToDouble(7));
-            dwHigh = Convert.ToUInt32(Math.Floor(dblValue / Math.Pow(Convert.ToDouble(2), Convert.ToDouble(32))));
-            dwLow = Convert.ToUInt32(dblValue - dwHigh * Math.Pow(Convert.ToDouble(2), Convert.ToDouble(32)));
+            qwValue = (ulong)(uint)(dDate - new __Date(1601, 1, 1)) * 864000000000UL + (ulong)Math.Round((double)fSeconds * 1e7);	// whole 100-ns steps, as in GetFileTime
+            dwHigh = (uint)(qwValue >> 32);
+            dwLow = (uint)qwValue;
             FTValue.dwHighDateTime = dwHigh;
             FTValue.dwLowDateTime = dwLow;
             if (dwType == 1)
