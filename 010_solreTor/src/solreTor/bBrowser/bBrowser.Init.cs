@@ -436,10 +436,8 @@ namespace solreTor.bBrowser
 				if (iPosition > 0 && iPosition != iColumn)
 				{
 					__Usual uColumn = aoColumnOpen[iColumn - 1];
-					ADel(aoColumnOpen, (uint)iColumn);
-					AIns(aoColumnOpen, (uint)iPosition);
-					aoColumnOpen[iPosition - 1] = uColumn;
-					Redraw();
+					CloseColumn(uColumn, false);
+					OpenColumn(uColumn, iPosition);
 					ColumnMove(__Usual.ToObject(uColumn), iColumn, iPosition);
 				}
 			}
