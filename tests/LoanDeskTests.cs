@@ -390,7 +390,7 @@ namespace Tests
 				});
 				Assert.Contains("TITEL sleSelnovio: Zwei", screen);
 				Assert.Contains("| " + b1 + " | Kind | Karl | 01.01.2024 | 20.01.2024", screen);
-				Assert.Contains("LFREQ FixedText: 3", screen);					// the history page's count, one more by the loan
+				Assert.Matches(@"seit Jahresbeginn:\s+LFREQ FixedText: 3\s+FIXEDTEXT6 FixedText: insgesamt:", screen);	// this year's count, one more by the loan, under its caption
 				Assert.Contains("GRUPPE2 cmbStandard: <Jugendbuch>", screen);
 				Assert.Contains("MNUMMER sleSelnovio: " + (DateTime.Today.Year % 100).ToString("00") + "000001", screen);	// dbMedien.GetNewMNUM: year and number
 				Assert.Contains("Die Mediennummer darf nicht leer sein!", screen);

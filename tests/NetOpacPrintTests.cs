@@ -35,7 +35,7 @@ namespace Tests
 				"INSERT INTO sachgru (GRUPPE, GRUPPETEXT) VALUES (1,'Kinderbuch')",
 				"INSERT INTO mcode (MCODE, MTEXT, ART) VALUES (1,'Buch','MC')",
 				"INSERT INTO benutzer (BNUMMER, NACHNAME, VORNAME, KLASSE) VALUES ('A100','Ohne','Olga','5a'), ('B100','Muster','Max','5a')",
-				"INSERT INTO ausleih (MNUM, BNUM, ADATUM, RDATUM, ASTATUS) VALUES ('2000001','B100','2024-01-05','2024-02-02',1)",
+				"INSERT INTO ausleih (MNUM, BNUM, ADATUM, RDATUM, ASTATUS) VALUES ('2000001','B100','2024-01-05','2024-02-02',3)",
 				"INSERT INTO abonnement (ABOID, ABONAME) VALUES (7,'Geolino')",
 				"INSERT INTO zeitschriftenumlauf (ABOID, BNUMMER, ORDERID) VALUES (7,'B100',1)" })
 				c.Execute(s, out int _);
@@ -97,7 +97,8 @@ namespace Tests
 			Assert.Equal("Kästner, Erich", Feld(w, "oDCfixAutor"));
 			Assert.Equal("Hauptstelle", Feld(w, "oDCfixZweigstelle"));
 			Assert.Equal("Kinderbuch", Feld(w, "oDCfixSachgruppe"));
-			Assert.Equal("ausgeliehen", Feld(w, "oDCfixStatus"));
+			Assert.Equal("ausgeliehen", Feld(w, "oDCfixStatus"));		// lent and reserved (ASTATUS 3): as in the hit list
+			Assert.Equal("bis " + RT.DToC(RT.ConDate(2024, 2, 2)), Feld(w, "oDCfixBis"));
 			string wer = WerHat(w);
 			Assert.Contains("Muster, Max", wer);
 			Assert.Contains("Klasse: 5a", wer);

@@ -30,7 +30,7 @@ namespace Tests
 				if (s.Trim().Length > 0) c.Execute(s, out int _);
 			foreach (string s in new[] {
 				"INSERT INTO medien (MNUMMER, AUTOR, TITEL, UTITEL, ISBN, ZUDATUM, MCODE, ZWST, GRUPPE1, SZAHL) VALUES " +
-				"('1000001','Kästner, Erich','Emil und die Detektive','','3-7915-3012-8','2019-03-15',1,1,1,120)," +
+				"('1000001','Kästner, Erich','Emil und die Detektive','','3-7915-3012-8','2019-03-15',1,1,1,98)," +
 				"('1000002','Preußler, Otfried','Krabat','Roman','3-522-17534-6','2020-01-10',1,1,1,400)," +
 				"('1000003','Ende, Michael','Die unendliche Geschichte','','3522128001','2021-06-01',2,1,2,480)," +
 				"('1000004','Funke, Cornelia','Tintenherz','','3-7915-0465-8','2018-11-20',1,1,2,560)",

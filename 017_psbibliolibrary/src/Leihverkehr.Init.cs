@@ -40,10 +40,10 @@ public partial class tabLeihhistorieMedium
 		tabVormerkungenMedium.Spalten(oDClivMedienHistory, "LVC_BNUMMER", "Benutzernr.", 12, "LVC_NACHNAME", "Nachname", 20, "LVC_VORNAME", "Vorname", 16,
 			"LVC_ADATUM", "Ausgeliehen am", 12, "LVC_FRIST", "Rückgabe", 12);
 		oDCGroupBox4 = new GroupBox(this, 102, new Point(8, 236), new Dimension(270, 70), "Ausleihhäufigkeit");
-		oDCFixedText5 = new FixedText(this, 103, new Point(16, 256), new Dimension(150, 16), "insgesamt:");
+		oDCFixedText5 = new FixedText(this, 103, new Point(16, 256), new Dimension(150, 16), "seit Jahresbeginn:");
 		oDCLFREQ = new FixedText(this, 104, new Point(170, 256), new Dimension(60, 16), "");
 		oDCLFREQ.HyperLabel = new HyperLabel(new __Symbol("LFREQ"), "", "", "");
-		oDCFixedText6 = new FixedText(this, 105, new Point(16, 276), new Dimension(150, 16), "seit Jahresbeginn:");
+		oDCFixedText6 = new FixedText(this, 105, new Point(16, 276), new Dimension(150, 16), "insgesamt:");
 		oDCLFREQ2 = new FixedText(this, 106, new Point(170, 276), new Dimension(60, 16), "");
 		oDCLFREQ2.HyperLabel = new HyperLabel(new __Symbol("LFREQ2"), "", "", "");
 		oDCGroupBox5 = new GroupBox(this, 107, new Point(290, 236), new Dimension(278, 140), "Ausleihen je Jahr");

@@ -12,7 +12,7 @@ CREATE TABLE medien (
   BAND varchar(120),
   VERLAG varchar(120),
   EJAHR varchar(10),
-  SZAHL varchar(30),
+  SZAHL int,
   ISBN varchar(20),
   ISBN13 varchar(20),
   ZWST int,

@@ -108,16 +108,19 @@ public partial class dlgRecherche_Detailansicht_vo
 			oDCfixMedientyp.Caption = Wert(oRS, "MEDIENART");
 			oDCfixZweigstelle.Caption = Wert(oRS, "ZWSTNAME");
 			oDCfixStandort.Caption = Wert(oRS, "STANDORT");
-			if (Wert(oRS, "AKT_AUSLEIHER") != "")
+			// ausgeliehen, auch wenn vorgemerkt (ASTATUS 1 und 3, wie in der Trefferliste)
+			Xs2Ado.AdoRecordSet oLeihe = dbAusleih.Abfrage("SELECT RDATUM FROM ausleih WHERE MNUM=? AND (ASTATUS=1 OR ASTATUS=3)", cMNUMMER);
+			if (!oLeihe.EOF)
 			{
 				oDCfixStatus.Caption = "ausgeliehen";
-				oDCfixBis.Caption = "bis " + Wert(oRS, "RDATUM");
+				oDCfixBis.Caption = "bis " + Wert(oLeihe, "RDATUM");
 			}
 			else
 			{
 				oDCfixStatus.Caption = "verfügbar";
 				oDCfixBis.Caption = "";
 			}
+			oLeihe.Close();
 		}
 		oRS.Close();
 
@@ -132,7 +135,7 @@ public partial class dlgRecherche_Detailansicht_vo
 	}
 
 	// Feldinhalt als Text: Datum als Datum, NIL (NULL) als ""
-	private static string Wert(psAdoRecordSet oRS, string cFeld)
+	private static string Wert(Xs2Ado.AdoRecordSet oRS, string cFeld)
 	{
 		__Usual u = oRS.FieldGet(new __Symbol(cFeld));
 		if (u.IsNil)
