@@ -617,7 +617,7 @@ namespace VO
 			int kNotification = G.Int(G.Arg(args, 0));
 			if (kNotification == DataServer.NOTIFYINTENTTOMOVE)
 			{
-				if (!lGathering) __Write(__Controls.ToArray());
+				if (!lGathering) __Gather();
 				return true;
 			}
 			if (!lGathering && kNotification == DataServer.NOTIFYFIELDCHANGE && G.Arg(args, 1).IsSymbol)
@@ -636,8 +636,7 @@ namespace VO
 		[ClipperCallingConvention(new string[] { })]
 		public virtual __Usual __Gather(params __Usual[] args)
 		{
-			lGathering = true;
-			try { foreach (Control c in __Controls) c.__Gather(); } finally { lGathering = false; }
+			__Write(__Controls.ToArray());
 			return true;
 		}
 

@@ -104,7 +104,7 @@ public static partial class Functions
 		brirevex.Functions.AddGlobal(new __Symbol("BRASAZO_GLOBAL_INI"), IniText("BRASAZO_GLOBAL_INI", cDataDir + "psbiblio_global.ini"));	// dtaMedien:pshBearbeiten merkt sich dort beim Speichern eines neuen Mediums LastMNUM
 		brirevex.Functions.AddGlobal(m._psbiblio_global_ini, IniText("PSBIBLIO_GLOBAL_INI", cDataDir + "psbiblio_global.ini"));	// dbMedien/dbBenutzer lesen dort LastMNUM/LastBNUM
 		brirevex.Functions.AddGlobal(m._bnummerformat, IniText("BNUMMERFORMAT", "9999999"));	// Picture der Benutzernummer
-		brirevex.Functions.AddGlobal(new __Symbol("MNUMMERFORMAT"), IniText("MNUMMERFORMAT", "99999999"));	// Picture der Mediennummer (Medienkartei)
+		brirevex.Functions.AddGlobal(m._mnummerformat, IniText("MNUMMERFORMAT", "99999999"));	// Picture der Mediennummer (Medienkartei)
 
 		// der letzte Leser am Ausleihtisch (dlgNLeihverkehr setzt ihn): noch keiner
 		if (IsNil(brirevex.Functions.GetGlobal(m._lastbnummer)))
