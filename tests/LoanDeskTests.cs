@@ -412,9 +412,7 @@ namespace Tests
 		[Fact]
 		public void MediaCard_FillByIsbnFromTheLocalServersAndThePictureMenu()
 		{
-			byte[] jpg = new byte[2000];
-			for (int i = 0; i < jpg.Length; i++) jpg[i] = (byte)(i * 3);
-			jpg[0] = 0xFF; jpg[1] = 0xD8;
+			byte[] jpg = LookupTests.Jpeg();
 			LookupTests.Serve("cover/x", "");
 			foreach (string isbn in new[] { "3826612345", "9783826612343" }) File.WriteAllBytes(Path.Combine(LookupTests.Dir, "www", "cover", isbn + ".jpg"), jpg);
 			Exec("DELETE FROM z3950; INSERT INTO z3950 (PROVIDER, ADDRESS, ISBNPREFIX, HYPHER, [ORDER], AKTIV) VALUES ('Lokal', '127.0.0.1:" + LookupTests.Z3950Port + "/Default', '', 0, 1, 1)");

@@ -39,6 +39,15 @@ namespace Tests
 			return name;
 		}
 
+		/// <summary>A cover picture to serve: 2000 bytes that begin as a JPEG does.</summary>
+		internal static byte[] Jpeg()
+		{
+			byte[] jpg = new byte[2000];
+			for (int i = 0; i < jpg.Length; i++) jpg[i] = (byte)(i * 3);
+			jpg[0] = 0xFF; jpg[1] = 0xD8;
+			return jpg;
+		}
+
 		/// <summary>The HTTP server's log lines ("METHOD direct|proxy PATH") for this path.</summary>
 		internal static string[] Requests(string path) => File.ReadAllLines(Path.Combine(Dir, "http.log")).Where(l => l.EndsWith(" " + path)).ToArray();
 
@@ -273,9 +282,7 @@ namespace Tests
 		[Fact]
 		public void L30_BookCover_IsSavedAsTheMediumsPhoto()
 		{
-			byte[] jpg = new byte[2000];
-			for (int i = 0; i < jpg.Length; i++) jpg[i] = (byte)(i * 3);
-			jpg[0] = 0xFF; jpg[1] = 0xD8;
+			byte[] jpg = LookupTests.Jpeg();
 			LookupTests.Serve("cover/x", "");
 			File.WriteAllBytes(Path.Combine(LookupTests.Dir, "www", "cover", "3826612345.jpg"), jpg);
 			Assert.True((bool)c.Functions.completeBookCover("3-8266-1234-5", "00000042", false));

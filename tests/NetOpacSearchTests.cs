@@ -332,27 +332,12 @@ namespace Tests
 			Directory.CreateDirectory(run);
 			File.WriteAllText(Path.Combine(run, "psbiblio_lokal.ini"), "[LOCAL_MACHINE]\r\nSQL_DATENBANKSERVER=127.0.0.1\r\nSQL_DATENBANKNAME=" + Db
 				+ "\r\nSQL_AUTH_MODUS=1\r\nSQL_VerwendeServer=1\r\nUSEFOTOINMBROWSER=1\r\nDIR_MEDIENFOTOS=" + run + "\r\n");
-			string screen = NetOpac(run, "activate Recherche im\nset sleVolltext Krabat\nclick pshSuchen\nshow\nquit\n");
+			string screen = NetOpacStartTests.NetOpac(run, "activate Recherche im\nset sleVolltext Krabat\nclick pshSuchen\nshow\nquit\n");
 			Directory.Delete(run, true);
 			Assert.Contains("><Leihstatus0.jpg> |  | <keinCoverKlein.jpg> | 1000002 |", screen);
 		}
 
 		// netOPAC started in the folder run, the console lines of script typed in; what the console printed
-		static string NetOpac(string run, string script)
-		{
-			var start = new System.Diagnostics.ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "netOpac.exe") + "\"")
-				{ WorkingDirectory = run, UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true };
-			start.EnvironmentVariables["MONO_IOMAP"] = "all";
-			using (var p = System.Diagnostics.Process.Start(start))
-			{
-				p.StandardInput.Write(script);
-				p.StandardInput.Close();
-				string screen = p.StandardOutput.ReadToEnd();
-				p.WaitForExit();
-				return screen;
-			}
-		}
-
 		// J6: with OPAC_DATENSPALTEN_GROESSE/_POS = 1 a drag on the hit list's caption row resizes a column (from its right edge)
 		// and moves one (a caption onto another); closing saves both and the next start shows them; with the settings off
 		// the same drags change nothing. Caption row y 0..19; from x 12 (row selector): Status 32, Art 30, M-Nr. 200, Signatur 400.
@@ -365,13 +350,13 @@ namespace Tests
 			File.WriteAllText(ini, "[LOCAL_MACHINE]\r\nSQL_DATENBANKSERVER=127.0.0.1\r\nSQL_DATENBANKNAME=" + Db
 				+ "\r\nSQL_AUTH_MODUS=1\r\nSQL_VerwendeServer=1\r\nOPAC_DATENSPALTEN_GROESSE=1\r\nOPAC_DATENSPALTEN_POS=1\r\n");
 			const string suche = "activate Recherche im\nset sleVolltext Krabat\nclick pshSuchen\n";
-			string screen = NetOpac(run, suche + "drag bDataBrowser_Recherche 274 10 324 10\ndrag bDataBrowser_Recherche 500 10 100 10\nshow\nclose\nquit\n");
+			string screen = NetOpacStartTests.NetOpac(run, suche + "drag bDataBrowser_Recherche 274 10 324 10\ndrag bDataBrowser_Recherche 500 10 100 10\nshow\nclose\nquit\n");
 			Assert.Contains(" Status | Art | Signatur | M-Nr. | Autor | Titel |", screen);
 			Assert.Contains("BROWSER_WIDTH_MEDIEN_META=|400|250|", File.ReadAllText(ini));
 
 			// the settings off: the saved order and widths come back (M-Nr.'s right edge at 12+32+30+400+250), the drags do nothing
 			File.WriteAllText(ini, File.ReadAllText(ini).Replace("OPAC_DATENSPALTEN_GROESSE=1", "").Replace("OPAC_DATENSPALTEN_POS=1", ""));
-			screen = NetOpac(run, suche + "drag bDataBrowser_Recherche 724 10 824 10\ndrag bDataBrowser_Recherche 100 10 800 10\nshow\nclose\nquit\n");
+			screen = NetOpacStartTests.NetOpac(run, suche + "drag bDataBrowser_Recherche 724 10 824 10\ndrag bDataBrowser_Recherche 100 10 800 10\nshow\nclose\nquit\n");
 			Assert.Contains(" Status | Art | Signatur | M-Nr. | Autor | Titel |", screen);
 			Assert.Contains("BROWSER_WIDTH_MEDIEN_META=|400|250|", File.ReadAllText(ini));
 			Directory.Delete(run, true);

@@ -188,23 +188,32 @@ namespace Tests
 			}
 		}
 
+		// netOPAC itself in the folder run, the script as its console input: what it printed, once it ended (within 30 s)
+		internal static string NetOpac(string run, string script)
+		{
+			var start = new System.Diagnostics.ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "netOpac.exe") + "\"")
+				{ WorkingDirectory = run, UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true };
+			start.EnvironmentVariables["MONO_IOMAP"] = "all";
+			using (var p = System.Diagnostics.Process.Start(start))
+			{
+				p.StandardInput.Write(script);
+				p.StandardInput.Close();
+				var screen = p.StandardOutput.ReadToEndAsync();
+				bool ended = p.WaitForExit(30000);
+				if (!ended) p.Kill();
+				Assert.True(ended, "the program still ran after: " + script);
+				return screen.Result;
+			}
+		}
+
 		// the program itself: after Abbrechen its start loop opens the connection dialog again; quit ends the program there,
 		// the end of the input when the dialog comes again (no endless loop)
 		[Fact]
 		public void J2_QuitOrEndOfInputInTheConnectionDialogEndsTheProgram()
 		{
-			string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "netOpac.exe");
 			foreach (string script in new[] { "click pshAbbrechen\nquit\n", "click pshAbbrechen\n" })
 			{
-				var p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono", "\"" + exe + "\"")
-					{ UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true, WorkingDirectory = dir });
-				p.StandardInput.Write(script);
-				p.StandardInput.Close();
-				var output = p.StandardOutput.ReadToEndAsync();
-				bool ended = p.WaitForExit(30000);
-				if (!ended) p.Kill();
-				Assert.True(ended, "the program still ran after: " + script);
-				string[] lines = output.Result.Replace("\r", "").Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+				string[] lines = NetOpac(dir, script).Replace("\r", "").Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
 				Assert.InRange(lines.Count(l => l.StartsWith("=== Verbindung zur Datenbank [dlgEnterConnectionString_vo] opened")), 2, 3);
 				Assert.EndsWith("; the program ends", lines.Last());
 			}
