@@ -206,16 +206,16 @@ namespace Tests
 			}
 		}
 
-		// the program itself: after Abbrechen its start loop opens the connection dialog again; quit ends the program there,
-		// the end of the input when the dialog comes again (no endless loop)
+		// the program itself: Abbrechen in the connection dialog ends the program with its message (no second dialog);
+		// quit there ends it too
 		[Fact]
-		public void J2_QuitOrEndOfInputInTheConnectionDialogEndsTheProgram()
+		public void J2_AbbrechenOrQuitInTheConnectionDialogEndsTheProgram()
 		{
-			foreach (string script in new[] { "click pshAbbrechen\nquit\n", "click pshAbbrechen\n" })
+			foreach (var (script, last) in new[] { ("click pshAbbrechen\nquit\n", "Die Datenbankverbindung kann nicht hergestellt werden."), ("quit\n", "; the program ends") })
 			{
 				string[] lines = NetOpac(dir, script).Replace("\r", "").Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
-				Assert.InRange(lines.Count(l => l.StartsWith("=== Verbindung zur Datenbank [dlgEnterConnectionString_vo] opened")), 2, 3);
-				Assert.EndsWith("; the program ends", lines.Last());
+				Assert.Equal(1, lines.Count(l => l.StartsWith("=== Verbindung zur Datenbank [dlgEnterConnectionString_vo] opened")));
+				Assert.EndsWith(last, lines.Last());
 			}
 		}
 

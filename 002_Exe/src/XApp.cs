@@ -44,6 +44,8 @@ public unsafe class XApp : VO.App
 			if (!(oDlg.Show(3) == 0))
 			{
 				brirevex.Functions.FehlerBox("Die Datenbankverbindung kann nicht hergestellt werden.");
+				brirevex.Functions.AxitGlobal();
+				return XSharp.__Usual._NIL;
 			}
 		}
 
