@@ -155,12 +155,12 @@ namespace XMLParser2
         {
             get
             {
-                void* ptrTemp;
+                int iPos;
                 int iRet;
 
-                ptrTemp = ptrHandle;
+                iPos = FSeek3((IntPtr)ptrHandle, 0, FS_RELATIVE);
                 iRet = FSeek3((IntPtr)ptrHandle, 0, FS_END);
-                ptrHandle = ptrTemp;
+                FSeek3((IntPtr)ptrHandle, iPos, FS_SET);
                 return iRet;
             }
         }
@@ -179,7 +179,12 @@ namespace XMLParser2
         /// <returns>True if successful, False otherwise.</returns>
         public virtual bool Close()
         {
-            return FClose((IntPtr)ptrHandle);
+            bool lOK = FClose((IntPtr)ptrHandle);
+            if (lOK)
+            {
+                lFileOpen = false;
+            }
+            return lOK;
         }
 
         /// <summary>
