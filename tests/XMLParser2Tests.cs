@@ -47,6 +47,19 @@ namespace Tests
 		}
 
 		[Fact]
+		public void KeepsSelfClosingElementsAndTheirAttributes()
+		{
+			string file = Path.Combine(dir, "leer.xml");
+			File.WriteAllText(file, "<katalog><buch id=\"1\"/><leer/><titel>Emil</titel></katalog>", Encoding.GetEncoding(28591));
+			var x = NewParser();
+			Assert.True(x.LoadFile(file));
+			uint* root = x.RootElement;
+			Assert.Equal(3u, x.AantalSubElementen(root));
+			Assert.Equal("1", x.StringValue(x.GetAttributeOnName(x.GetElementOnName(root, new __Symbol("buch")), new __Symbol("id"))));
+			Assert.Equal("Emil", x.StringValue(x.GetElementOnName(root, new __Symbol("titel"))));
+		}
+
+		[Fact]
 		public void BuildsATreeAndSavesAndLoadsItEncrypted()
 		{
 			var x = NewParser();

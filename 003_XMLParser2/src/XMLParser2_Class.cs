@@ -408,6 +408,7 @@ public unsafe class XMLParser2_Class
 				{
 					dwStartEndSearch = (uint)ptrPtrReturn;
 					dwVarLength = dwLength - (dwStartEndSearch - dwBufferStart);
+					ptrRetElement = AddElement(ptrParent, symElName, "");
 					ptrStartAt = (byte*)Rt.MemChr((IntPtr)ptrPtrReturn, 60, dwVarLength).ToPointer(); // 60 = "<"
 				}
 				else
@@ -465,7 +466,7 @@ public unsafe class XMLParser2_Class
 			while (ptrStartQuote != null)
 			{
 				ptrStart = ptrStartQuote;
-				dwVarLength = dwEndSearch - dwSmallerEnd;
+				dwVarLength = dwEndSearch - (uint)ptrStart;
 				ptrStartSearch = (byte*)Rt.MemChr((IntPtr)ptrStart, 61, dwVarLength).ToPointer(); // 61 = "="
 				if (ptrStartSearch == null)
 				{
@@ -631,6 +632,10 @@ public unsafe class XMLParser2_Class
 		{
 			lSuccessfull = true;
 			dwLength = (uint)oTargetFile.Size;
+			if (ptrReadBuffer != null)
+			{
+				Rt.MemFree((IntPtr)ptrReadBuffer);
+			}
 			ptrReadBuffer = Rt.MemAlloc(dwLength).ToPointer();
 			oTargetFile.GoTop();
 			oTargetFile.ReadIntoPtr(ptrReadBuffer, dwLength);
@@ -676,8 +681,8 @@ public unsafe class XMLParser2_Class
 				{
 					ptrStartAt = ptrVarLine + 2;
 				}
-				dwVarLength = dwLength - ((uint)ptrVarLine - dwBufferStart);
 				ptrVarLine = ptrVarLine + 1;
+				dwVarLength = dwLength - ((uint)ptrVarLine - dwBufferStart);
 				ptrReturn = (byte*)Rt.MemChr((IntPtr)ptrVarLine, 63, dwVarLength).ToPointer();
 				ptrVarLine = ptrReturn;
 			}
@@ -749,6 +754,11 @@ public unsafe class XMLParser2_Class
 			{
 				// Forward to filestart
 				oTargetFile.Goto(50, 0);
+				dwLength -= 50;
+				if (ptrReadBuffer != null)
+				{
+					Rt.MemFree((IntPtr)ptrReadBuffer);
+				}
 				ptrReadBuffer = Rt.MemAlloc(dwLength).ToPointer();
 				oTargetFile.ReadIntoPtr(ptrReadBuffer, dwLength);
 				oTargetFile.Close();
@@ -797,8 +807,8 @@ public unsafe class XMLParser2_Class
 					{
 						ptrStartAt = ptrVarLine + 2;
 					}
-					dwVarLength = dwLength - ((uint)ptrVarLine - dwBufferStart);
 					ptrVarLine = ptrVarLine + 1;
+					dwVarLength = dwLength - ((uint)ptrVarLine - dwBufferStart);
 					ptrReturn = (byte*)Rt.MemChr((IntPtr)ptrVarLine, 63, dwVarLength).ToPointer();
 					ptrVarLine = ptrReturn;
 				}
@@ -806,6 +816,10 @@ public unsafe class XMLParser2_Class
 				CreateElement(null);
 				Vo.DynUnLock();
 				Rt.CollectForced();
+			}
+			else
+			{
+				oTargetFile.Close();
 			}
 		}
 		return lSuccessfull;
