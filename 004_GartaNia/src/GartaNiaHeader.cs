@@ -425,11 +425,11 @@ namespace GartaNia
         }
 
         /// <summary>
-        /// Stops once the first visible position reaches 0. LastVisibleItem is not changed here.
+        /// Stops once the first visible position reaches 1. LastVisibleItem is not changed here.
         /// </summary>
         public virtual bool ScrollUp( params __Usual[] args )
         {
-            if (_iFirstVisibleItem > 0)
+            if (_iFirstVisibleItem > 1)
             {
                 _iFirstVisibleItem --;
                 return true;
