@@ -30,7 +30,7 @@ namespace Xs2Ado
             {
                 try
                 {
-                    oRecord.ActiveConnection = (Xs2Ado.Ado.Connection)(Ado.ConnectionClass)Xs2Ado_Runtime.Functions.AdoUsual2Object((__Usual)value, false);
+                    oRecord.ActiveConnection = value;
                 }
                 catch (Exception e)
                 {
@@ -310,8 +310,8 @@ namespace Xs2Ado
                 {
                     if (XSharp.RT.Functions.IsString(value))
                         __SetSourceString((string)value);
-                    else if (XSharp.RT.Functions.IsObject(value) && (__Usual.ToObject(value) is AdoConnection))
-                        __SetSourceObject((AdoConnection)__Usual.ToObject(value));
+                    else if (XSharp.RT.Functions.IsObject(value) && (__Usual.ToObject(value) is AdoObject))
+                        __SetSourceObject((AdoObject)__Usual.ToObject(value));
                 }
                 catch (Exception e)
                 {
