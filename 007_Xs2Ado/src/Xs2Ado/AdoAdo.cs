@@ -554,7 +554,7 @@ namespace Xs2Ado
 
 		public override void Destroy()
 		{
-			if (this.State == (int)Xs2Ado.Ado.ObjectStateEnum.adStateOpen)
+			if (this.State == (int)Xs2Ado.Ado.ObjectStateEnum.adStateOpen || (this.State & (int)Xs2Ado.Ado.ObjectStateEnum.adStateExecuting) != 0)
 			{
 				this.Cancel();
 			}
