@@ -32,7 +32,12 @@ namespace Xs2Ado
         {
             DateTime = (System.DateTime)dDate;
             TimeSpan tsTime;
-            TimeSpan.TryParse(cTime, out tsTime);
+            if (!TimeSpan.TryParse(cTime, out tsTime))
+            {
+                System.DateTime dtTime;
+                if (System.DateTime.TryParse(cTime, out dtTime))
+                    tsTime = dtTime.TimeOfDay;
+            }
             DateTime = DateTime.Add(tsTime);
         }
 
@@ -88,7 +93,12 @@ namespace Xs2Ado
                 TimeSpan tsTime;
                 __Date dDate = (__Date)DateTime;
                 DateTime = (System.DateTime)dDate;
-                TimeSpan.TryParse(value, out tsTime);
+                if (!TimeSpan.TryParse(value, out tsTime))
+                {
+                    System.DateTime dtTime;
+                    if (System.DateTime.TryParse(value, out dtTime))
+                        tsTime = dtTime.TimeOfDay;
+                }
                 DateTime = DateTime.Add(tsTime);
             }
         }
