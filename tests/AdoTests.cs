@@ -181,6 +181,23 @@ namespace Tests
 		}
 
 		[Fact]
+		public void L6_DeleteWithoutArgumentRemovesOnlyTheCurrentRecord()
+		{
+			var c = Open();
+			string t = Table(c, "ID int PRIMARY KEY, NAME varchar(20)", "(1,'Anna'),(2,'Bert'),(3,'Carl')");
+			try
+			{
+				var rs = new AdoRecordSet();
+				rs.Open("SELECT * FROM " + t + " ORDER BY ID", new __Usual((object)c), 1, 3, 1);
+				rs.MoveNext();
+				rs.Delete();
+				rs.Close();
+				Assert.Equal("1,3", Scalar(c, "SELECT GROUP_CONCAT(ID ORDER BY ID) FROM " + t).ToString());
+			}
+			finally { c.Execute("DROP TABLE " + t, out int _); c.Close(); }
+		}
+
+		[Fact]
 		public void L8_RecordOfAFileIsTheSourceOfAStream_AMissingFileRaisesAnXs2AdoError()
 		{
 			string file = Path.Combine(Path.GetTempPath(), "s" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".txt");

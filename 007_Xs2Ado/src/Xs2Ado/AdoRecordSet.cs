@@ -505,7 +505,7 @@ namespace Xs2Ado
             }
         }
 
-        public virtual void Delete() { Delete(3); }
+        public virtual void Delete() { Delete(1); }
 
         public virtual void Delete(int lAffectRecords)
         {
@@ -996,7 +996,7 @@ namespace Xs2Ado
                 Default(ref uSeekOption, (int)Xs2Ado.Ado.SeekEnum.SeekFirstEQ); // 1
                 lSeekOption = (SeekEnum)(int)uSeekOption;
 
-                oRs.Seek(aKeys, lSeekOption);
+                oRs.Seek(AdoUsual2Object(aKeys, true), lSeekOption);
             }
             catch (Exception e)
             {
