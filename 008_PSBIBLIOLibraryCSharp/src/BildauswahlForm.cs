@@ -53,6 +53,8 @@ namespace PS_BIBLIO_Library_C_Sharp
 
         private void Abbrechen_Click(object sender, EventArgs e)
         {
+            this.selectedImage = null;
+            this.DialogResult = DialogResult.Cancel;
             this.Close();
         }
 
