@@ -30,7 +30,7 @@ namespace PS_BIBLIO_Library_C_Sharp
             this.proxyPassword = proxyPassword;
             this.lastError = "";
 
-            if (proxyType == "socks4" || proxyType == "socks5")
+            if (this.proxyType == "socks4" || this.proxyType == "socks5")
             {
                 // Falls SOCKS4/5, 127.0.0.1 als lokalen Proxy starten
                 StartTitaniumProxy();
