@@ -11,9 +11,10 @@ namespace PS_BIBLIO_Library_C_Sharp
             Bitmap bitmap;
             using (Stream bmpStream = File.Open(fileName, FileMode.Open))
             {
-                Image image = Image.FromStream(bmpStream);
-
-                bitmap = new Bitmap(image);
+                using (Image image = Image.FromStream(bmpStream))
+                {
+                    bitmap = new Bitmap(image);
+                }
             }
             return bitmap;
         }
