@@ -94,7 +94,7 @@ namespace App.Mail
 		public const int MAPI_TO = 1;
 		public const string IDC_Caption = "E-Mail-Explorer";
 		// Methods 
-		[DllImport("wininet", ExactSpelling = true, CharSet = System.Runtime.InteropServices.CharSet.Auto, SetLastError = true)]
+		[DllImport("wininet", ExactSpelling = true, CharSet = System.Runtime.InteropServices.CharSet.Ansi, SetLastError = true)]
 		[System.Security.SuppressUnmanagedCodeSecurity()]
 		public unsafe static extern int InternetDial(void* hwndParent, string pszConiID, int dwFlags, void* hCon, int dwReserved);
 		[DllImport("wininet", ExactSpelling = true, CharSet = System.Runtime.InteropServices.CharSet.Auto, SetLastError = true)]
@@ -165,13 +165,16 @@ namespace App.Mail
 			}
 			return (__Usual)hWindow;
 		}
+		[UnmanagedFunctionPointer(CallingConvention.StdCall)]
+		private delegate int DllRegisterServerProc();
 		public unsafe static int RegisterServer(string cFullPath)
 		{
 			int retcode;
 			var hDLL = VOWin32APILibrary.Functions.LoadLibrary(new __Psz(cFullPath));
-			if (((System.IntPtr)VOWin32APILibrary.Functions.GetProcAddress(hDLL, new __Psz("DllRegisterServer")) != System.IntPtr.Zero))
+			var pRegister = (System.IntPtr)VOWin32APILibrary.Functions.GetProcAddress(hDLL, new __Psz("DllRegisterServer"));
+			if ((pRegister != System.IntPtr.Zero))
 			{
-				retcode = 0;
+				retcode = ((DllRegisterServerProc)Marshal.GetDelegateForFunctionPointer(pRegister, typeof(DllRegisterServerProc)))();
 			}
 			else
 			{
@@ -519,8 +522,9 @@ namespace App.Mail
             try
             {
                 var cSysDir = Core.Functions.Buffer(144);
-                var retValue = (VOWin32APILibrary.Functions.GetSystemDirectory(new __Psz(XSharp.Internal.CompilerServices.String2Psz(cSysDir,psz)), 144));
-                return Core.Functions.Left(cSysDir, (ushort)retValue) + "\\";
+                var pszSysDir = new __Psz(XSharp.Internal.CompilerServices.String2Psz(cSysDir,psz));
+                var retValue = (VOWin32APILibrary.Functions.GetSystemDirectory(pszSysDir, 144));
+                return Core.Functions.Left(RT.Functions.Psz2String(pszSysDir), (ushort)retValue) + "\\";
             }
             finally
             {
@@ -533,7 +537,9 @@ namespace App.Mail
 			var pszTempDir = "";
 			pszTempDir = Core.Functions.Space(144);
 
-			var nTempDrive = VOWin32APILibrary.Functions.GetTempPath(144, new __Psz(pszTempDir));
+			var pszTempBuf = new __Psz(pszTempDir);
+			var nTempDrive = VOWin32APILibrary.Functions.GetTempPath(144, pszTempBuf);
+			pszTempDir = RT.Functions.Psz2String(pszTempBuf);
 			if (RT.Functions.Empty(pszTempDir))
 			{
 				return "";
@@ -546,8 +552,17 @@ namespace App.Mail
 		{
 			string szTemp = "";
 			szTemp = Core.Functions.Space(144);
-			VOWin32APILibrary.Functions.GetTempFileName(new __Psz(TempDirectory()), MapiStrings.ProVerbAlt, 0, new __Psz(szTemp));
-			return Core.Functions.Trim(szTemp);
+			List<IntPtr> psz = new List<IntPtr>();
+			try
+			{
+				var pszTemp = new __Psz(XSharp.Internal.CompilerServices.String2Psz(szTemp, psz));
+				VOWin32APILibrary.Functions.GetTempFileName(new __Psz(XSharp.Internal.CompilerServices.String2Psz(TempDirectory(), psz)), MapiStrings.ProVerbAlt, 0, pszTemp);
+				return Core.Functions.Trim(RT.Functions.Psz2String(pszTemp));
+			}
+			finally
+			{
+				XSharp.Internal.CompilerServices.String2PszRelease(psz);
+			}
 		}
 		[ClipperCallingConvention(new string[] { })]
 		public static string WindowsDirectory([CompilerGenerated()] params __Usual[] a)
@@ -556,8 +571,9 @@ namespace App.Mail
             try
             {
                 var cWinDir = Core.Functions.Buffer(144);
-                var retValue = (VOWin32APILibrary.Functions.GetWindowsDirectory(new __Psz(XSharp.Internal.CompilerServices.String2Psz(cWinDir, psz)), 144));
-                return Core.Functions.Left(cWinDir, (ushort)retValue) + "\\";
+                var pszWinDir = new __Psz(XSharp.Internal.CompilerServices.String2Psz(cWinDir, psz));
+                var retValue = (VOWin32APILibrary.Functions.GetWindowsDirectory(pszWinDir, 144));
+                return Core.Functions.Left(RT.Functions.Psz2String(pszWinDir), (ushort)retValue) + "\\";
             }
             finally 
             {
@@ -658,6 +674,7 @@ namespace App.Mail
 							}
 
 							RT.Functions.MemFree((System.IntPtr)(*pStru).lpszSubject);
+							RT.Functions.MemFree((System.IntPtr)(*pStru).lpszNoteText);
 							RT.Functions.MemFree((System.IntPtr)pStru);
 
 							for (i = 1; i <= nCount; i++)
