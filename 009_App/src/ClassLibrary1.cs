@@ -78,7 +78,7 @@ public class rtfZoom : rtfStandard
 		bool lShift = GetKeyState( VK_SHIFT ) < 0;
 		bool lCtrl  = GetKeyState( VK_CONTROL ) < 0;
 		bool lAlt   = GetKeyState( VK_MENU ) < 0;
-		bool lUp = HiWord(oEvent.wParam) == WHEEL_DELTA;
+		bool lUp = (short)HiWord(oEvent.wParam) > 0;
 
 		if (lCtrl)
 		{
@@ -131,7 +131,7 @@ public class trvZoom : trvStandard
 		bool lShift = GetKeyState( VK_SHIFT ) < 0;
 		bool lCtrl  = GetKeyState( VK_CONTROL ) < 0;
 		bool lAlt   = GetKeyState( VK_MENU ) < 0;
-		bool lUp = HiWord(oEvent.wParam) == WHEEL_DELTA;
+		bool lUp = (short)HiWord(oEvent.wParam) > 0;
 
 		if (lCtrl)
 		{
@@ -180,7 +180,7 @@ public class livZoom : livStandard
 		bool lShift = GetKeyState( VK_SHIFT ) < 0;
 		bool lCtrl  = GetKeyState( VK_CONTROL ) < 0;
 		bool lAlt   = GetKeyState( VK_MENU ) < 0;
-		bool lUp = HiWord(oEvent.wParam) == WHEEL_DELTA;
+		bool lUp = (short)HiWord(oEvent.wParam) > 0;
 
 		if (lCtrl)
 		{
