@@ -325,6 +325,23 @@ namespace Tests
 			Assert.Equal(2, (int)d.DbEmails.RecNo);
 		}
 
+		// an HTML mail, zipped, opened with "Bearbeiten" and saved again keeps FORMAT and ZIPPED
+		[Fact]
+		public void L18_EditedHtmlMail_KeepsItsFormatWhenSavedAgain()
+		{
+			Setup("127.0.0.1");
+			var conn = (Xs2Ado.AdoConnection)XSharp.__Usual.ToObject(c.Functions.getAdoConnection());
+			conn.Execute("DELETE FROM emails", out int _);
+			conn.Execute("INSERT INTO emails (AN, BETREFF, MODUS, FORMAT, ZIPPED, BODY, CREATED_AM, CREATED_UM, CHANGED_AM, CHANGED_UM) VALUES ('x@example.org','Html','0','1','1','Text',CURDATE(),'10:00',CURDATE(),'10:00')", out int _);
+			var d = new dlgEMail();
+			d.Show();
+			foreach (string line in new[] { "pick tabControl 2", "pick livEmails 1", "click PSH1", "click PSH1" })	// Bearbeiten, Speichern
+				VO.Screen.Execute(line);
+			d.DbEmails.GoTop();
+			Assert.Equal("1", ((string)d.DbEmails.FIELDGET(new XSharp.__Symbol("FORMAT"))).Trim());
+			Assert.Equal("1", ((string)d.DbEmails.FIELDGET(new XSharp.__Symbol("ZIPPED"))).Trim());
+		}
+
 		[Fact]
 		public void L19_Editor_ToolbarOnFocusWithTextBlocksAndFont()
 		{

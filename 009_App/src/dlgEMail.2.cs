@@ -214,7 +214,7 @@ public partial class dlgEMail_EMail : dlgEMail_EMail_vo
         {
             oDCEINFUEGEN.TextValue = "";
         }
-        else
+        else if (!RT.Empty(dlgOpen.FileName))
         {
             oDCEINFUEGEN.TextValue += ", ";
         }
@@ -254,8 +254,8 @@ public partial class dlgEMail_EMail : dlgEMail_EMail_vo
                     RT.IVarPut(__Usual.ToObject(aControls[checked((int)i - 1)]), "value", oDB.FIELDGET(nFPos));
                 }
             }
-            oDCchkHtml.Checked = false;
-            oDCchkZip.Checked = false;
+            oDCchkHtml.Checked = Core.AllTrim((string)oDB.FIELDGET(ResourceSymbols._format)) == "1";
+            oDCchkZip.Checked = Core.AllTrim((string)oDB.FIELDGET(ResourceSymbols._zipped)) == "1";
             oDCtxtModus.Caption = "Modus: " + ((IIndexer)__Usual.ToObject(RT.IVarGet(__Usual.ToObject(this.Owner), "Mode")))[checked((int)nModus - 1)];
             oDCBODY.Html = oDCchkHtml.Checked;
             GetSize();
