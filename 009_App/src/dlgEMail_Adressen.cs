@@ -19,7 +19,7 @@ public partial class dlgEMail_Adressen : dlgEMail_Adressen_vo
             for (a = 1; a <= o; a++)
             {
                 oItem = (VO.ListViewItem)__Usual.ToObject(((VO.ListView)oDClivItems).GetItemAttributes((__Usual)a));
-                if (oItem != null && oItem.GetValue((__Usual)ResourceSymbols.To) > (__Usual)0)
+                if (oItem != null && oItem.GetValue((__Usual)ResourceSymbols._pos) > (__Usual)0)
                 {
                     XSharp.RT.Functions.AAdd(aAdressen, new __Usual((object)oItem));
                 }
@@ -54,7 +54,7 @@ public partial class dlgEMail_Adressen : dlgEMail_Adressen_vo
             for (a = 1; a <= o; a++)
             {
                 oItem = (VO.ListViewItem)__Usual.ToObject(((VO.ListView)oDClivItems).GetItemAttributes((__Usual)a));
-                if (oItem != null && oItem.GetValue((__Usual)ResourceSymbols.To) > (__Usual)0)
+                if (oItem != null && oItem.GetValue((__Usual)ResourceSymbols._pos) > (__Usual)0)
                 {
                     if ((bool)oItem.Selected || oItem.StateImageIndex == (__Usual)2)
                     {
