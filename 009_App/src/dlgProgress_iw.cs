@@ -82,7 +82,7 @@ public class dlgProgress_iw : dlgProgress_iw_vo
     {
         if (!_lClose)
         {
-            _lCancel = false;
+            _lCancel = true;
         }
         return _lClose;
     }
