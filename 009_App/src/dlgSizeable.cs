@@ -71,8 +71,6 @@ public partial class dlgSizeable : dlgWindow
                     pRect->bottom = checked(pRect->top + (int)_oMinSize.Height);
                 }
             }
-            Rt.MemFree((System.IntPtr)pRect);
-
             return 1;
         }
         return base.Dispatch(oEvent);
