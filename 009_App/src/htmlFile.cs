@@ -20,7 +20,7 @@ public partial class htmlFile : VO.FileSpec {
     }
     public virtual unsafe void WriteHeader(string cWrite) {
         string cRaw = "";
-        cRaw = "<html>\r\n<head>\r\n<title>" + cWrite + "</title>\r\n</head>\r\n<body gbcolor=\"white\" text=\"black\">\r\n";
+        cRaw = "<html>\r\n<head>\r\n<title>" + cWrite + "</title>\r\n</head>\r\n<body bgcolor=\"white\" text=\"black\">\r\n";
         XSharp.Core.Functions.FWrite((IntPtr)this._hFile, cRaw);
     }
     public virtual unsafe void WriteRaw(string cWrite) {
