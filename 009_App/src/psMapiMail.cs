@@ -44,7 +44,7 @@ public class psMapiMail
         // sent.
         MapiRecipDesc[] pMapiRecip = new MapiRecipDesc[100];
         MapiFileDesc[] pMapiFileda = new MapiFileDesc[100];
-        uint dwRecipCount, dwFileCount, wi;
+        uint dwRecipCount, dwFileCount, wi, nSent = 0u;
         bool llRet = true;
 
         // An empty queue returns false without a MAPI logon.
@@ -136,6 +136,10 @@ public class psMapiMail
                         // Flag 1 again allows client UI, and a result of 0 is success. The strings
                         // are freed after the call whatever the result.
                         llRet = App.Mail.Functions.MAPISendMail(pSession, 0u, (void*)pcMsg, 1u, 0u) == 0u;
+                        if (llRet)
+                        {
+                            nSent++;
+                        }
                         XSharp.RT.Functions.MemFree((IntPtr)pcMsg->lpszSubject);
                         XSharp.RT.Functions.MemFree((IntPtr)pcMsg->lpszNoteText);
                         XSharp.RT.Functions.MemFree((IntPtr)pcMsg);
@@ -150,6 +154,12 @@ public class psMapiMail
                         }
                     }
                 }
+                // The sent mails leave the queue: the first nSent, as a failed mail skips every later one.
+                for (wi = 1u; wi <= nSent; wi++)
+                {
+                    XSharp.RT.Functions.ADel(aMails, (XSharp.__Usual)1);
+                }
+                XSharp.RT.Functions.ASize(aMails, (XSharp.__Usual)(XSharp.RT.Functions.ALen(aMails) - nSent));
                 // Logoff runs even after a failed logon, with a session of 0.
                 App.Mail.Functions.MAPILogoff(pSession, 0u, 0u, 0u);
             }
