@@ -47,7 +47,12 @@ public class pshStandard : VO.PushButton
             // at the end of the list.
             if ((liRet = XSharp.RT.Functions.AScan(liOwner, new XSharp.__Usual((object)this))) > 0u)
             {
-                while (!brirevex.Functions.IsEnabled((VO.Control)XSharp.__Usual.ToObject(liOwner[(int)liRet])))
+                uint liSelf = liRet - 1u;
+                if (liRet >= XSharp.RT.Functions.ALen(liOwner))
+                {
+                    liRet = 0u;
+                }
+                while (liRet != liSelf && !brirevex.Functions.IsEnabled((VO.Control)XSharp.__Usual.ToObject(liOwner[(int)liRet])))
                 {
                     liRet++;
                     if (liRet >= XSharp.RT.Functions.ALen(liOwner))
@@ -55,7 +60,10 @@ public class pshStandard : VO.PushButton
                         liRet = 0u;
                     }
                 }
-                XSharp.RT.Functions.Send(liOwner[(int)liRet], "setFocus");
+                if (liRet != liSelf)
+                {
+                    XSharp.RT.Functions.Send(liOwner[(int)liRet], "setFocus");
+                }
             }
         }
         return base.Dispatch(oEvent);
