@@ -538,7 +538,7 @@ public partial class winRichEdit : VO.SplitWindow
 		__Usual lToggle    = GetArg(a, 6);
 		VO.Font oFont = (VO.Font)__Usual.ToObject(((VO.Control)_oOwnerControl).Font());
 
-		lToggle = false;
+		RT.Default(ref lToggle, false);
 
 		if ((bool)lMask1)
 		{
