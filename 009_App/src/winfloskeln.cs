@@ -327,7 +327,7 @@ public class winFloskeln : SplitWindow
 				CompilerServices.EnterBeginSequence();
 				if (Rt.IsMethod(_oOwner, (string)ResourceSymbols._pastephrase))
 				{
-					Rt.Send(ToUsual(_oOwner), ResourceSymbols._pastephrase, Rt.Eval(bVar));
+					Rt.Send(ToUsual(_oOwner), ResourceSymbols._pastephrase, Rt.Eval(bVar, ToUsual(_oServer)));
 				}
 				else
 				{
