@@ -199,6 +199,7 @@ public partial class CSMTPAuthentication : VO.CSmtp
         if (_hFile != Core.F_ERROR)
         {
             Core.FClose(_hFile);
+            _hFile = Core.F_ERROR;
         }
 
         return l;
