@@ -228,7 +228,7 @@ namespace solreTor.bBrowser
                         return (Xs.__Usual) false;
                     }
                 }
-                if (uColumn > (Xs.__Usual) iFreeze && uColumn <= (Xs.__Usual) iColumnOpenCount)
+                if (uColumn > (Xs.__Usual) 0 && uColumn <= (Xs.__Usual) iColumnOpenCount)
                 {
                     if ( uColumn <= (Xs.__Usual) iFreeze)
                     {
