@@ -204,7 +204,7 @@ namespace solreTor.bBrowser
 							if (nColumn != iCurrentColumn)
 							{
 									this.SelectionChange(this.SelectionFlags(false, true, false), nColumn, uCurrentRow, uCurrentRecNo);
-									iCurrentColumn = value;
+									iCurrentColumn = nColumn;
 							}
 						}
 						else if (iFreeze > nOldFreeze)
@@ -229,7 +229,7 @@ namespace solreTor.bBrowser
 									if (nColumn != iCurrentColumn)
 									{
 										this.SelectionChange(this.SelectionFlags(false, true, false), nColumn, uCurrentRow, uCurrentRecNo);
-										iCurrentColumn = value;
+										iCurrentColumn = nColumn;
 									}
 							}
 							else
