@@ -65,6 +65,7 @@ namespace solreTor.bBrowser
             uint dwTickNow = 0u;
             uint dwTickDiff = 0u;
             bool lInfoVisibleSwitched = false;
+            bool lSequenceOpen = false;
             int iInfoVisibleSaved = 0;
             bool isRecordGroupBrowse = false;
             XSharp.__Array aSave = null;
@@ -256,6 +257,7 @@ namespace solreTor.bBrowser
                 lInfoVisibleSwitched = false;
                 isRecordGroupBrowse = ExistRecordGroups();
                 BeginSequence();
+                lSequenceOpen = true;
                 //
                 // Record Save and Goto
                 //
@@ -803,6 +805,30 @@ namespace solreTor.bBrowser
                 }
                 lInFillBuffer = false;
                 return true;
+            }
+            catch
+            {
+                try
+                {
+                    if (!IsNil(aSave))
+                    {
+                        RecordRestore(aSave);
+                    }
+                    if (lSequenceOpen)
+                    {
+                        EndSequence();
+                    }
+                    if (lInfoVisibleSwitched)
+                    {
+                        iInfoVisible = iInfoVisibleSaved;
+                        Redraw(Symbols._data, false);
+                    }
+                }
+                finally
+                {
+                    lInFillBuffer = false;
+                }
+                throw;
             }
             finally
             {
