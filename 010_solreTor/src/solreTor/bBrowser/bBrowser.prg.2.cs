@@ -98,7 +98,7 @@ namespace solreTor.bBrowser
                 }
                 else
                 {
-                    CalculateColumnResizeRange(new __Usual(oColumn), w); // Recursion
+                    y = (VO.Range)__Usual.ToObject(CalculateColumnResizeRange(new __Usual(oColumn), w)); // Recursion
                 }
             }
             // Without a group column this is just the column's own range.
