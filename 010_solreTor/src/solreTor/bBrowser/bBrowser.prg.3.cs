@@ -102,7 +102,7 @@ namespace solreTor.bBrowser
                 int iCount = Math.Min(iRowVisible, (int)ALen(auRecord));
                 for (int i = 0; i < iCount; i++)
                     iTop += (int)auRecord[i, 2];
-                iTop = (int)(iTop + (uRowNo - (uFirstRow - iRowVisible)) * iRowHeight);
+                iTop = (int)(iTop + (uRowNo - (uFirstRow + iRowVisible)) * iRowHeight);
                 checked
                 {
                     SetRect(srcArea, srcSelectorArea.left, srcSelectorArea.top + iTop, srcSelectorArea.right, srcSelectorArea.top + iTop + iRowHeight);
