@@ -235,9 +235,13 @@ namespace solreTor.bBrowser
 
             lInSynchronize = true;
 
+            try
+            {
             if (iSuspendSynchronization == 0)
             {
                 SuspendSynchronization();
+                try
+                {
 
                 if (iFlag == SyncCurrentColumn)
                 {
@@ -846,10 +850,17 @@ namespace solreTor.bBrowser
 
                     lRet = true;
                 }
-                ResetSynchronization();
+                }
+                finally
+                {
+                    ResetSynchronization();
+                }
             }
-
-            lInSynchronize = false;
+            }
+            finally
+            {
+                lInSynchronize = false;
+            }
 
             return lRet;
         }
