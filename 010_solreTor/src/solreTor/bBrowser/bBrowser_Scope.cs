@@ -58,9 +58,9 @@ namespace solreTor.bBrowser
 						// rows with iStart 1 and iCount -1 give 10-1-1+1 = 9.
 						iCount = XSharp.RT.Functions.Max(0, (__Usual)XSharp.RT.Functions.ALen(auRecord) + iCount - iStart + 1);
 					}
-					// In this loop iCount is compared as the last position to check, and positions
+					// In this loop iCount is the number of positions to check from iStart, and positions
 					// are 1-based. The result is the first match found, or 0 when there is none.
-					for (iSour = (uint)iStart; (__Usual)iSour <= iCount; iSour = checked(iSour + 1u))
+					for (iSour = (uint)iStart; (__Usual)iSour < iStart + iCount; iSour = checked(iSour + 1u))
 					{
 						if (__Usual.__InexactEquals(auRecord[(int)iSour - 1, 6], oRecordGroupItem))
 						{
@@ -116,7 +116,7 @@ namespace solreTor.bBrowser
 					{
 						iCount = XSharp.RT.Functions.Max(0, (__Usual)XSharp.RT.Functions.ALen(auRecord) + iCount - iStart + 1);
 					}
-					for (iSour = (uint)iStart; (__Usual)iSour <= iCount; iSour = checked(iSour + 1u))
+					for (iSour = (uint)iStart; (__Usual)iSour < iStart + iCount; iSour = checked(iSour + 1u))
 					{
 						if (__Usual.__InexactEquals(auRecord[(int)iSour - 1, 4], uRowNo))
 						{
