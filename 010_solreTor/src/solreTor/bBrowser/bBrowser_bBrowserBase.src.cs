@@ -250,6 +250,13 @@ namespace solreTor.bBrowser
                             iReturn += iWidthMin;
                         }
                     }
+
+                    // Drop a column whose width cannot change any further
+                    if ((int)IVarGet(oColumn, "Width") == iWidthDiff)
+                    {
+                        ADel(aoColumn, (uint)iColumn);
+                        ASize(aoColumn, ALen(aoColumn) - 1u);
+                    }
                 }
             }
 
