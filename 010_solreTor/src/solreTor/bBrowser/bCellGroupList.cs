@@ -237,6 +237,10 @@ namespace solreTor.bBrowser
 
 			cBuffer = RT.NTrim(iEndRow) + "," + RT.NTrim(iEndCol) + "\r\n" + cBuffer;
 			dwFileHandle = Core.FCreate((string)cFilename, 0u);
+			if (dwFileHandle == (IntPtr)(-1))
+			{
+				return false;
+			}
 			RT.FWriteText(dwFileHandle, cBuffer);
 			Core.FClose(dwFileHandle);
 
