@@ -247,8 +247,14 @@ namespace solreTor.bBrowser
 					else
 					{
 						XSharp.RT.Functions.VoDbSetSelect((int)XSharp.RT.Functions.IVarGet(oServer, "WorkArea"));
-						uReturn = __Eval();
-						XSharp.RT.Functions.VoDbSetSelect((int)uOldArea);
+						try
+						{
+							uReturn = __Eval();
+						}
+						finally
+						{
+							XSharp.RT.Functions.VoDbSetSelect((int)uOldArea);
+						}
 					}
 				}
 				else
