@@ -338,7 +338,7 @@ namespace solreTor.bBrowser
 			{
 				aRange.chrg.cpMin = (int)XSharp.RT.Functions.Max(0, oCharRange.Min - 1);
 
-				if (oCharRange.Min == -1)
+				if (oCharRange.Max == -1)
 				{
 					aRange.chrg.cpMax = -1;
 				}
