@@ -67,6 +67,10 @@ namespace solreTor.bBrowser
 			{
 				uValue = Functions.__InternalSend(this.uValue, "Eval", new __Usual[]{});
 			}
+			else if (Functions.IsCodeBlock(this.uValue))
+			{
+				uValue = Functions.__InternalSend(this.uValue, "Eval", new __Usual[]{});
+			}
 			else
 			{
 				uValue = this.uValue;
