@@ -208,7 +208,7 @@ namespace welveDor
 			byte* pos = (byte*)rtfDoc.__Stream;
 			XSharp.RT.Functions.MemCopy((IntPtr)pos, (IntPtr)pbBuff, cb);
 			pos = pos + cb;
-			pos[1] = 0;
+			pos[0] = 0;
 			*pcb = cb;
 			// remember new position
 			rtfDoc.__Stream = pos;
