@@ -127,8 +127,8 @@ namespace solreTor.bBrowser
                                     }
                                 }
                             }
-                            this.UpdateVerticalScrollValues(true, true);
                         }
+                        this.UpdateVerticalScrollValues(true, true);
                         // The owner is notified after the grid and the scroll bar are updated.
                         // Linked grids then receive the item's value and the same options.
                         this.RecordGroupItemOpen(oRecordGroupItem.RecNo);
