@@ -322,6 +322,7 @@ namespace welveDor
 										{
 											uValue = ((XSharp.IIndexer)(uConvertRule))[(int)n - 1, (int)0];
 											lRet = true;
+											break;
 										}
 									}
 								}
