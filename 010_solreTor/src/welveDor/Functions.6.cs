@@ -124,7 +124,7 @@ namespace welveDor
 			{
 				if (XSharp.RT.Functions.IsString(uSearch))
 				{
-					uSearch = (__Usual)"{|cChar| cChar=" + uSearch + (__Usual)"}";
+					uSearch = XSharp.RT.Functions.MCompile("{|cChar| cChar=\"" + (string)uSearch + "\"}");
 				}
 				if (XSharp.RT.Functions.IsNil(iStart))
 				{
@@ -257,7 +257,7 @@ namespace welveDor
 					}
 					if (dwIndex < 2u)
 					{
-						cBuffer += XSharp.Core.Functions.Left(XSharp.RT.Functions.NTrim((__Usual)XSharp.RT.Functions.Day(dDate)), dwIndex);
+						cBuffer += XSharp.RT.Functions.NTrim((__Usual)XSharp.RT.Functions.Day(dDate));
 					}
 					else
 					{
@@ -274,7 +274,7 @@ namespace welveDor
 					}
 					if (dwIndex < 2u)
 					{
-						cBuffer += XSharp.Core.Functions.Right(XSharp.RT.Functions.NTrim((__Usual)XSharp.RT.Functions.Month(dDate)), dwIndex);
+						cBuffer += XSharp.RT.Functions.NTrim((__Usual)XSharp.RT.Functions.Month(dDate));
 					}
 					else
 					{
