@@ -261,7 +261,7 @@ namespace welveDor
 
                     if ((iOptions & BGCELL_OMIT_BOTTOM) == 0)
                     {
-                        MoveToEx(hDC, srcArea->right, srcArea->bottom - 1, null);
+                        MoveToEx(hDC, srcArea->right - 1, srcArea->bottom - 1, null);
 
                         LineTo(hDC, srcArea->left, srcArea->bottom - 1);
                     }
@@ -880,7 +880,7 @@ namespace welveDor
                                         }
                                         else
                                         {
-                                            bvsDrawThemeBackground(oThemeControl, hDC, 3, 3, srcArea, null);
+                                            bvsDrawThemeBackground(oThemeControl, hDC, 3, 1, srcArea, null);
                                         }
 
                                         // The flip runs before the edges, so the edges themselves
