@@ -378,6 +378,7 @@ public partial class ArrayServer : DataServer
             {
                 _dwRecNo = 1;
                 _lBoF = true;
+                _lEoF = false;
                 _aRecord = ACloneShallow((__Array)_aData[(int)_dwRecNo - 1]);
             }
             else if (_dwRecNo > _dwLastRec)
@@ -478,7 +479,7 @@ public partial class ArrayServer : DataServer
     {
         if (!_lEoF)
         {
-            _aRecord = (__Array)_aData[(int)_dwRecNo - 1];
+            _aRecord = ACloneShallow((__Array)_aData[(int)_dwRecNo - 1]);
             Notify(NotifyRecordChange);
         }
         return true;
@@ -520,6 +521,7 @@ public partial class ArrayServer : DataServer
 
                 if (nSkip == 0)
                 {
+                    _lEoF = _dwRecNo > _dwLastRec;
                     Refresh();
                 }
                 else if (nSkip > 0)
