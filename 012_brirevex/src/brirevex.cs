@@ -104,7 +104,7 @@ public partial class winShellAbstract : SETopAppWindow
         __Usual symChild = args != null && args.Length >= 1 ? args[0] : __Usual._NIL;
         VO.Window oWin;
         uint nPos = AScan(_aChildWindows, new __Usual((object)new CodeBlock(
-            new ValueTransform<__Usual, __Usual>(oChild => (__Usual)ClassName(__Usual.ToObject(oChild)) == symChild),
+            new ValueTransform<__Usual, __Usual>(oChild => symChild == __Usual._NIL || (__Usual)ClassName(__Usual.ToObject(oChild)) == symChild),
             "       { | oWin | ClassName (oWin) == symChild }")));
         if (nPos > 0u)
         {
