@@ -488,13 +488,13 @@ namespace brirevex
 		public static unsafe bool MenuIsChecked(VO.Menu oMenu, XSharp.__Symbol symName)
 		{
 			void* hMenu = oMenu.Handle();
-			return VOWin32APILibrary.Functions.GetMenuState(hMenu, MenuGetID(new XSharp.__Usual((object)oMenu), (XSharp.__Usual)symName), 0u) == 8u;	// MFS_CHECKED
+			return (VOWin32APILibrary.Functions.GetMenuState(hMenu, MenuGetID(new XSharp.__Usual((object)oMenu), (XSharp.__Usual)symName), 0u) & 8u) != 0u;	// MFS_CHECKED
 		}
 
 		public static unsafe bool MenuIsEnabled(object oMenu, XSharp.__Symbol symName)
 		{
 			void* hMenu = (void*)XSharp.RT.Functions.__InternalSend(new XSharp.__Usual(oMenu), "handle");
-			return VOWin32APILibrary.Functions.GetMenuState(hMenu, MenuGetID(new XSharp.__Usual(oMenu), (XSharp.__Usual)symName), 0u) == 0u;	// MFS_ENABLED
+			return (VOWin32APILibrary.Functions.GetMenuState(hMenu, MenuGetID(new XSharp.__Usual(oMenu), (XSharp.__Usual)symName), 0u) & 3u) == 0u;	// MFS_ENABLED
 		}
 
 		[XSharp.Internal.ClipperCallingConvention(new string[] { "aToken", "cTrenn" })]
@@ -654,7 +654,7 @@ namespace brirevex
 				int nIndex = oTabControl.__GetIndexFromSymbol(symTabName);
 				if (nIndex != -1)
 				{
-					TCI.mask = 3u /*TCIF_TEXT | TCIF_IMAGE*/;
+					TCI.mask = 1u /*TCIF_TEXT*/;
 					TCI.cchTextMax = 128;
 					TCI.pszText = new XSharp.__Psz(XSharp.Internal.CompilerServices.String2Psz(cCaption, aPszStr));
 					VOWin32APILibrary.Functions.TabCtrl_SetItem(oTabControl.Handle(), nIndex, &TCI);
