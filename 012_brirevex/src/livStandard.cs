@@ -758,7 +758,7 @@ public unsafe partial class livStandard : VO.ListView
 		this.Handle();
 		bool lSort = false;
 		uint dwAnz = (uint)ItemCount;
-		// Up to 200 items sort without asking. Over 5000 the sort is refused with a message. From
+		// Up to 2000 items sort without asking. Over 5000 the sort is refused with a message. From
 		// 2001 to 5000 the user must confirm.
 		if (dwAnz <= 200)
 		{
@@ -772,6 +772,10 @@ public unsafe partial class livStandard : VO.ListView
 		else if (ItemCount > 2000)
 		{
 			lSort = new TextBox(__Usual._NIL, "", "Das Sortieren von " + RT.NTrim(dwAnz) + " Elementen kann einige Minuten dauern!\r\nTrotzdem sortieren?", BUTTON_YESNO).Show() == REPLY_YES;
+		}
+		else
+		{
+			lSort = true;
 		}
 		if (lSort)
 		{
