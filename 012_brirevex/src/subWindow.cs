@@ -10,7 +10,10 @@ public class subWindow : dtaAbstract {
 		base.EditFocusChange(oEvent);
 		if ((bool)IVarGet(__Usual.ToObject(oEvent), "gotFocus")) {
 			object oStatusBar = __Usual.ToObject(IVarGet(brirevex.Functions.GetShell(__Usual.ToObject(this.Owner)), "statusBar"));
-			IVarPut(oStatusBar, "controlText", IVarGet(__Usual.ToObject(IVarGet(__Usual.ToObject(oEvent), "hyperLabel")), "description"));
+			object oHyperLabel = __Usual.ToObject(IVarGet(__Usual.ToObject(oEvent), "hyperLabel"));
+			if (oStatusBar != null && oHyperLabel != null) {
+				IVarPut(oStatusBar, "controlText", IVarGet(oHyperLabel, "description"));
+			}
 		}
 		return default(__Usual);
 	}
