@@ -18,7 +18,7 @@ public class tabWindow_external_class : tabWindow
 			{
 				IVarPut(__Usual.ToObject(aControls[(int)i - 1]), "readOnly", true);
 			}
-			else if (IVarGet(__Usual.ToObject(IVarGet(__Usual.ToObject(aControls[(int)i - 1]), "Hyperlabel")), "NameSym") != (__Usual)SymbolNames._fixswort)
+			else if (__Usual.ToObject(IVarGet(__Usual.ToObject(aControls[(int)i - 1]), "Hyperlabel")) == null || IVarGet(__Usual.ToObject(IVarGet(__Usual.ToObject(aControls[(int)i - 1]), "Hyperlabel")), "NameSym") != (__Usual)SymbolNames._fixswort)
 			{
 				Send(aControls[(int)i - 1], "disable");
 			}
