@@ -395,12 +395,16 @@ public unsafe partial class tabStandard : VO.TabControl
 		__Usual cCaption = args != null && args.Length >= 2 ? args[1] : __Usual._NIL;
 		__Usual oPage = args != null && args.Length >= 3 ? args[2] : __Usual._NIL;
 		__Usual nImage = args != null && args.Length >= 4 ? args[3] : __Usual._NIL;
-		if (oPage == __Usual._NIL)
+		bool lPlaceholder = oPage == __Usual._NIL;
+		if (lPlaceholder)
 		{
 			oPage = new VO.Window(this.Owner);
 		}
 		base.AppendTab(symTabName, cCaption, oPage, nImage);
-		RT.Send(oPage, "Destroy");
+		if (lPlaceholder)
+		{
+			RT.Send(oPage, "Destroy");
+		}
 		return __Usual._NIL;
 	}
 
