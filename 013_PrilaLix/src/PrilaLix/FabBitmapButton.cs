@@ -1,6 +1,8 @@
 using VO;
 using XSharp;
 using static VOWin32APILibrary.Functions;
+using System;
+using System.Runtime.InteropServices;
 
 namespace PrilaLix
 {
@@ -15,6 +17,7 @@ namespace PrilaLix
         private const uint BM_SETSTATE = 0x00F3;
         private const uint BM_CLICK = 0x00F5;
         private const uint WM_LBUTTONUP = 0x0202;
+        private const uint WM_KEYDOWN = 0x0100;
         private const uint VK_RETURN = 0x0D;
         private const uint VK_SPACE = 0x20;
         private const int DLGC_BUTTON = 0x2000;
@@ -276,7 +279,9 @@ namespace PrilaLix
             }
             else if (oWinMsg.Message == WM_GETDLGCODE)
             {
-                if (oWinMsg.wParam == VK_RETURN || oWinMsg.wParam == VK_SPACE)
+                IntPtr pKeyMsg = (IntPtr)oWinMsg.lParam;
+                if ((oWinMsg.wParam == VK_RETURN || oWinMsg.wParam == VK_SPACE)
+                    && (pKeyMsg == IntPtr.Zero || (uint)Marshal.ReadInt32(pKeyMsg, IntPtr.Size) == WM_KEYDOWN))
                 {
                     if (XSharp.RT.Functions.IsMethodUsual(Owner, (string)NameSym))
                     {
