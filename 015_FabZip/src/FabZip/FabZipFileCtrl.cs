@@ -40,7 +40,7 @@ namespace FabZip
 						// Marks that the next bytes event is the first for this entry, so NEW goes
 						// out before any UPDATE.
 						this.lStartNew = true;
-						break;
+						return;
 					case Ionic.Zip.ZipProgressEventType.Extracting_AfterExtractEntry:
 						Msg = ZipSymbols._end;
 						strFullPath = "";
@@ -91,7 +91,7 @@ namespace FabZip
 				{
 					case Ionic.Zip.ZipProgressEventType.Saving_BeforeWriteEntry:
 						this.lStartNew = true;
-						break;
+						return;
 					case Ionic.Zip.ZipProgressEventType.Saving_AfterWriteEntry:
 						Msg = ZipSymbols._end;
 						strFullPath = "";
