@@ -224,7 +224,7 @@ namespace MELVENOR
 			void* hX;
 			void* hLast = null;
 
-			for (int i = 0; i <= r; i++)
+			for (int i = 0; i < r; i++)
 			{
 				iRed = iStartRed + __WIN32.MulDiv(iDiffRed, i, r);
 				iGreen = iStartGreen + __WIN32.MulDiv(iDiffGreen, i, r);
