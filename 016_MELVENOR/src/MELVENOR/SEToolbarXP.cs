@@ -57,14 +57,14 @@ namespace MELVENOR
                 if (_dwArrow == TBARROW_DOUBLE || (lImage && !lBtnText))
                 {
                     x = sRect->right + (_dwArrow == TBARROW_DOUBLE ? 4 : -1);
-                    y = (sRect->bottom - sRect->top) / 2 - 1;
+                    y = sRect->top + (sRect->bottom - sRect->top) / 2 - 1;
                 }
                 else
                 {
                     if (_lList)
                     {
                         x = sRect->right - 9;
-                        y = (sRect->bottom - sRect->top) / 2 - 1;
+                        y = sRect->top + (sRect->bottom - sRect->top) / 2 - 1;
                     }
                     else
                     {
