@@ -248,6 +248,7 @@ public class SEMenuList
 						{
 							ADel(_aMenu, dwIndex);
 							dwALen--;
+							dwIndex--;
 						}
 					}
 					if (dwALen < dwALen2)
