@@ -533,7 +533,7 @@ public unsafe partial class SEToolBar : ToolBar
 				}
 				liI++;
 			}
-			if (dwCmd == 2)
+			if (dwCmd == 2 && dwIndex != 0)
 			{
 				ADel(_aMenuBar, dwIndex);
 				if (liCount == 1)
@@ -1495,7 +1495,7 @@ public unsafe partial class SEToolBar : ToolBar
 					_aConfig[(int)nIndex - 1, 1] = new __Usual(oC);
 				}
 			}
-			else
+			else if (oC != null)
 			{
 				if ((object)_aConfig == null)
 				{
