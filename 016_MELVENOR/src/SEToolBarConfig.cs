@@ -631,7 +631,7 @@ public class SEToolBarConfig
 				_hWndTB = ((Control)_oToolBar).Handle(symTB);
 			}
 
-			((Control)_oToolBar).SetStyle(CCS_ADJUSTABLE, true, _symTB);
+			((Control)_oToolBar).SetStyle(CCS_ADJUSTABLE, _lAdjustable, _symTB);
 			((Control)_oToolBar).SetExStyle(128, true, _symTB);
 
 			__SetImageList();
