@@ -305,9 +305,9 @@ public unsafe partial class CalendarControl : CustomControl
                 MouseX = (int)XSharp.RT.Functions.IVarGet(__Usual.ToObject(XSharp.RT.Functions.IVarGet(__Usual.ToObject(oME), "Position")), "x");
                 MouseY = (int)(XSharp.RT.Functions.IVarGet(__Usual.ToObject(Size), "height") - XSharp.RT.Functions.IVarGet(__Usual.ToObject(XSharp.RT.Functions.IVarGet(__Usual.ToObject(oME), "Position")), "y"));
                 ddate = (__Date)CurrentDate;
-                Row = Convert.ToInt32((double)((MouseY - nHead) / (nHeight / 7.0)));
+                Row = (int)((MouseY - nHead) / (nHeight / 7.0));
                 // Arrays are 1..n
-                Column = checked(Convert.ToInt32((double)(MouseX / (nWidth / 7.0))) + 1);
+                Column = checked((int)(MouseX / (nWidth / 7.0)) + 1);
                 if (MouseY <= nHead)
                 {
                     if (MouseX < 20)
@@ -328,14 +328,15 @@ public unsafe partial class CalendarControl : CustomControl
                     {
                         hDC = VOWin32APILibrary.Functions.GetDC(Handle());
                         UnHighlightDay();
-                        CurrentDate = clickedDate;
+                        dCurrent = clickedDate;
                         HighlightDay();
                         VOWin32APILibrary.Functions.ReleaseDC(Handle(), hDC);
+                        hDC = null;
+                        if (lMoveDayMethod && clickedDate != ddate)
+                        {
+                            XSharp.RT.Functions.Send(Owner, "datechanged", dCurrent);
+                        }
                     }
-                }
-                if (lMoveDayMethod)
-                {
-                    XSharp.RT.Functions.Send(Owner, "datechanged", dCurrent);
                 }
             }
             else if ((bool)XSharp.RT.Functions.IVarGet(__Usual.ToObject(oME), "IsRightButton"))
@@ -365,9 +366,14 @@ public unsafe partial class CalendarControl : CustomControl
                 {
                     hDC = VOWin32APILibrary.Functions.GetDC(Handle());
                     UnHighlightDay();
-                    CurrentDate = newdate;
+                    dCurrent = newdate;
                     HighlightDay();
                     VOWin32APILibrary.Functions.ReleaseDC(Handle(), hDC);
+                    hDC = null;
+                    if (lMoveDayMethod)
+                    {
+                        XSharp.RT.Functions.Send(Owner, "datechanged", dCurrent);
+                    }
                 }
             }
         }
