@@ -265,7 +265,7 @@ public ISBN(params __Usual[] args) {
 		if (Len(cInput) == 13) {
 			if (isISBN13Valid(cInput)) {
 				cISBN13 = cInput;
-				cISBN10 = ISBN13toISBN10(cISBN13);
+				cISBN10 = StrTran(ISBN13toISBN10(cISBN13),"-","");
 				cHISBN13 = ISBN10toISBN13(cISBN10); // hier alte ISBN 10 von isbn13  nehmen
 				cHISBN10 = hyphernateISBN10(cISBN10);
 				return;
@@ -377,10 +377,12 @@ public virtual __Usual isISSN(params __Usual[] args) {
 	cISBN = AllTrim((string)cISBN);
 	if (Len(cISBN) == 9) {
 		for (int i = 1; i <= 9; ++i) {
-			if (!IsDigit((string)cISBN)) {
-				if (!(i == 5 && Left((string)cISBN, 1) == "-")) {
+			if (i == 5) {
+				if (Left((string)cISBN, 1) != "-") {
 					lOK = false;
 				}
+			} else if (!IsDigit((string)cISBN) && !(i == 9 && Left((string)cISBN, 1) == "X")) {
+				lOK = false;
 			}
 			cISBN = Right((string)cISBN, Len(cISBN) - 1);
 		}
