@@ -640,8 +640,15 @@ public unsafe class JsonParser
                }
                else
                {
-                     var iVal    = (int) RT.Val(cValue);
-                     oJV         = new JsonValue(iVal);
+                     var iVal    = (double) RT.Val(cValue);
+                     if (iVal >= int.MinValue && iVal <= int.MaxValue)
+                     {
+                           oJV         = new JsonValue((int) iVal);
+                     }
+                     else
+                     {
+                           oJV         = new JsonValue(iVal);      // Too large for int, keep as real
+                     }
                }
          }
       }
