@@ -110,6 +110,5 @@ public class MLPushButtonBmp : MLPushButton
             uButton = this._oButtonUp;
         }
         VOWin32APILibrary.Functions.EndPaint(hWnd, &zenrivan);
-        VOWin32APILibrary.Functions.ReleaseDC(hWnd, hMemDC);
     }
 }
