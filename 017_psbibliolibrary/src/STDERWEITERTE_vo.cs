@@ -202,7 +202,7 @@ public partial class TABLINKS_VO : tabWindow
         if (oListViewItem != null)
         {
             cLink = (string)oListViewItem.GetValue(new __Symbol("LINK"));
-            ShellExecute((void*)XSharp.RT.Functions.Send(this.Owner, "Handle"), SE_ERR_FNF, new __Psz(cLink), IntPtr.Zero, IntPtr.Zero, SW_SHOWNORMAL);
+            ShellExecute((void*)XSharp.RT.Functions.Send(this.Owner, "Handle"), new __Psz("open"), new __Psz(cLink), IntPtr.Zero, IntPtr.Zero, SW_SHOWNORMAL);
         }
         return __Usual._NIL;
     }
@@ -250,6 +250,7 @@ public partial class TABLINKS_VO : tabWindow
                 cRecid = XSharp.Core.Functions.AllTrim(XSharp.RT.Functions.Str(oRs.FieldGet(new __Symbol("RECID"))));
 
                 Functions.adoExec("UPDATE HYPERLINKS SET HYPERLINK='" + cLink.Replace("'", "''") + "', BESCHREIB='" + cBeschreib.Replace("'", "''") + "' WHERE RECID=" + cRecid);
+                XSharp.RT.Functions.Send(this.Owner, "RefreshHyperLinkListView");
             }
         }
         return __Usual._NIL;
