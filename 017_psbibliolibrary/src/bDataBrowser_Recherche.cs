@@ -167,6 +167,7 @@ public partial class dlgRecherche : VO.SplitWindow
 			XSharp.RT.Functions.AAdd(aWoerter, XSharp.Core.Functions.AllTrim((string)oRS.FieldGet(new __Symbol("STOPWORT"))));
 			oRS.MoveNext();
 		}
+		XSharp.RT.Functions.Send(new Usual(oRS), "Close");
 
 		return aWoerter;
 	}
