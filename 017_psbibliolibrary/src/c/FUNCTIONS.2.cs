@@ -126,7 +126,7 @@ namespace c
 				cErrorlog = (string)brirevex.Functions.GetGlobal(ToSymbol("adoerrorlogfile"));
 				if (!XSharp.Core.Functions.File(cErrorlog))
 				{
-					XSharp.Core.Functions.FCreate(cErrorlog);
+					XSharp.Core.Functions.FClose(XSharp.Core.Functions.FCreate(cErrorlog));
 				}
 				fHandle = XSharp.Core.Functions.FOpen2(cErrorlog, 1u);
 				XSharp.RT.Functions.FSeek(fHandle, 0, 2); // FS_END
