@@ -160,7 +160,7 @@ public static __Usual GetFilterFields(params __Usual[] args)
 		AddFilterField(oFieldArray, "Abschreibungsgrund", "A_GRUND", "N");
 		AddFilterField(oFieldArray, "weitere Verwendung", "A_NUTZUNG", "N");
 	}
-	else
+	else if (oServer != null)
 	{
 		oFieldArray = XSharp.RT.Functions.ArrayNew(new __Usual[] { ((VO.DataServer)oServer).FCount, (__Usual)2 });
 		aStruct = (__Array)((VO.DataServer)oServer).DBStruct;
