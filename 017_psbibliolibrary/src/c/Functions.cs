@@ -2056,7 +2056,7 @@ namespace c
 
         [global::System.Runtime.InteropServices.DllImport("CMLL17", CharSet = global::System.Runtime.InteropServices.CharSet.Unicode, SetLastError = true, EntryPoint = "LlConvertBLOBToStringW", ExactSpelling = true)]
         [global::System.Security.SuppressUnmanagedCodeSecurity]
-        public static extern unsafe global::System.Int32 LlConvertBLOBToString(global::System.Byte pBytes, global::System.UInt32 nBytes, void* cBuffer, global::System.UInt32 nBufSize, global::System.Boolean bWithCompression);
+        public static extern unsafe global::System.Int32 LlConvertBLOBToString(ref global::System.Byte pBytes, global::System.UInt32 nBytes, void* cBuffer, global::System.UInt32 nBufSize, global::System.Boolean bWithCompression);
 
 
         [global::System.Runtime.InteropServices.DllImport("CMLL17", CharSet = global::System.Runtime.InteropServices.CharSet.Unicode, SetLastError = true, EntryPoint = "LlConvertStringToBLOBW", ExactSpelling = true)]
@@ -2986,7 +2986,7 @@ namespace c
 
         [global::System.Runtime.InteropServices.DllImport("CMLL17", CharSet = global::System.Runtime.InteropServices.CharSet.Unicode, SetLastError = true, EntryPoint = "LlRTFDisplay", ExactSpelling = true)]
         [global::System.Security.SuppressUnmanagedCodeSecurity]
-        public static extern unsafe global::System.Int32 LlRTFDisplay(global::System.Int32 hLlJob, global::System.UInt32 hRTF, void* hDC, ref RECT* pRC, global::System.Boolean bRestart, ref global::System.UInt32 pnState);
+        public static extern unsafe global::System.Int32 LlRTFDisplay(global::System.Int32 hLlJob, global::System.UInt32 hRTF, void* hDC, RECT* pRC, global::System.Boolean bRestart, ref global::System.UInt32 pnState);
 
 
         [global::System.Runtime.InteropServices.DllImport("CMLL17", CharSet = global::System.Runtime.InteropServices.CharSet.Unicode, SetLastError = true, EntryPoint = "LlRTFEditObject", ExactSpelling = true)]
