@@ -116,10 +116,6 @@ namespace c
             {
                 cError = cError + "Anzahl Versuche: " + NTrim(IVarGet(oError, "Tries")) + "\r\n";
             }
-            if ((bool)IVarGet(oError, "CanSubstitute"))
-            {
-                cError = cError + "Ersetzbar durch: " + TypeString((uint)IVarGet(oError, "SubstituteType")) + "\r\n";
-            }
 
             int gLOC_nLastModal = (int)brirevex.Functions.GetGlobal(m._asked_to_supress_errors);
 
@@ -135,7 +131,7 @@ namespace c
 
 
 
-                    if (Instr("CONNECTIONWRITE", Upper(cError)) || Instr("CONNECTIONREAD", Upper(cError)))
+                    else if (Instr("CONNECTIONWRITE", Upper(cError)) || Instr("CONNECTIONREAD", Upper(cError)))
                     {
                         FehlerBox("Die Verbindung zur Datenbank scheint nicht möglich zu sein. Bitte überprüfen Sie, ob Ihr Datenbankserver noch verfügbar ist.");
                     }
@@ -204,7 +200,7 @@ namespace c
             {
                 if (SLen(sChaine) > 0U && wKette == wPos)
                 {
-                    sRet = (string)SubStr(sChaine, wStart);
+                    sRet = (string)SubStr(sChaine, wStart - 1);
                 }
             }
             else
@@ -344,6 +340,7 @@ namespace c
 
                     VOWin32APILibrary.Functions.GetExitCodeProcess(proc.hProcess, &nRet);
                     VOWin32APILibrary.Functions.CloseHandle(proc.hProcess);
+                    VOWin32APILibrary.Functions.CloseHandle(proc.hThread);
                 }
                 else
                 {
