@@ -532,16 +532,21 @@ namespace c
             XSharp.__Usual oField1 = (a != null && a.Length >= 2 ? a[1] : XSharp.__Usual._NIL);
             XSharp.__Usual oField2 = (a != null && a.Length >= 3 ? a[2] : XSharp.__Usual._NIL);
             XSharp.__Usual oWert = (a != null && a.Length >= 4 ? a[3] : XSharp.__Usual._NIL);
-            XSharp.__Array aTemp = null;
+            XSharp.__Array aTemp = new XSharp.__Array(new XSharp.__Usual[0]);
 
             XSharp.RT.Functions.Send(oServer, "GoTop");
+            XSharp.RT.Functions.Send(oServer, "Seek", oWert);
 
             while (!(bool)XSharp.RT.Functions.IVarGet(XSharp.__Usual.ToObject(oServer), "EOF"))
             {
-                XSharp.RT.Functions.Send(oServer, "Seek", oWert);
                 if ((bool)XSharp.RT.Functions.IVarGet(XSharp.__Usual.ToObject(oServer), "Found"))
                 {
-                    XSharp.RT.Functions.AAdd(aTemp, new XSharp.__Array(new XSharp.__Usual[] { XSharp.RT.Functions.Send(oServer, "FIELDGET", m._ofield1), XSharp.RT.Functions.Send(oServer, "FIELDGET", m._ofield2), XSharp.RT.Functions.IVarGet(XSharp.__Usual.ToObject(oServer), "RecNo") }));
+                    XSharp.RT.Functions.AAdd(aTemp, new XSharp.__Array(new XSharp.__Usual[] { XSharp.RT.Functions.Send(oServer, "FIELDGET", oField1), XSharp.RT.Functions.Send(oServer, "FIELDGET", oField2), XSharp.RT.Functions.IVarGet(XSharp.__Usual.ToObject(oServer), "RecNo") }));
+                    XSharp.RT.Functions.Send(oServer, "Skip");
+                }
+                else
+                {
+                    break;
                 }
             }
             return aTemp;
