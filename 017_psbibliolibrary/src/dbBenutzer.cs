@@ -250,7 +250,7 @@ public class dbBenutzer : psAdoServer
 	{
 		string cBnum;
 		cBnum = Core.AllTrim((string)this.FIELDGET(new __Symbol("BNUMMER")));
-		if (RT.IsNil(cBnum))
+		if (RT.Empty(cBnum))
 		{
 			Lib.logWrite("Fehler: istVormerkungDa() liefert leere Benutzernummer");
 			return false;
