@@ -26,6 +26,8 @@ public class dbHistory : psAdoServer {
 		GoTop();
 		Seek(cBNummer);
 		if(!Found ||Empty(cBNummer)){
+			RecNo=nAktRec;
+			SetOrder(cAktIndex);
 			return new __Array();
 		}
 
