@@ -24,7 +24,7 @@ public class dbHyperlinks : psAdoServer {
 		return 4;
 		}
 
-		if(!Instr("WWW.", cLink)){
+		if(Instr("WWW.", cLink) || Instr("HTTP://", cLink)){
 		if(Instr("HTTP://", cLink)){
 		return 5;
 		}
