@@ -37,6 +37,8 @@ public partial class dbNulltag : psAdoServer
 			FIELDPUT(m._datum, dDatum);
 			Commit();
 		}
+		else
+			return false;
 
 		return true;
 
