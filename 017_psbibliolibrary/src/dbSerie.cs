@@ -97,6 +97,7 @@ public partial class dbSWort : psAdoServer
             cReturn += Core.AllTrim((string)oRS.FieldGet(new __Symbol("WORT"))) + ", ";
             oRS.MoveNext();
         }
+        oRS.Close();
 
         if (!RT.Empty(cReturn))
         {
@@ -309,6 +310,7 @@ public partial class dbVerlag : psAdoServer
         {
             Verlag = "";
         }
+        oRs.Close();
 
         return Verlag;
     }
@@ -345,8 +347,10 @@ public partial class dbZ3950 : psAdoServer
             ((VO.DataServer)this).RecNo = nOldRecNo;
             RT.ASort(aAllActiveServers, __Usual._NIL, __Usual._NIL, new OrderComparer());
         }
-        catch (Exception)
+        catch (Exception e)
         {
+            ((VO.DataServer)this).RecNo = nOldRecNo;
+            psFunctions.FehlerBox(e.Message);
         }
         return aAllActiveServers;
     }
