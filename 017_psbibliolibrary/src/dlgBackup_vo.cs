@@ -110,7 +110,8 @@ public partial class dlgBackup_vo : DialogWindow
                     if (VOWin32APILibrary.Functions.GetLastError() == ERROR_GEN_FAILURE)
                     {
                         FabMessageStop("Datenträger ist nicht formatiert.");
-                        continue;
+                        lNeedCancel = true;
+                        break;
                     }
                     FabTools.Functions.FabMessageAlert("Fehler", "Datenträger ist nicht zum schreiben bereit.");
                     logWrite("Datenträger nicht zum Schreiben bereit");
@@ -154,8 +155,9 @@ public partial class dlgBackup_vo : DialogWindow
                             if (!FabMessageOkCancel("Datenträger voll", "Der Speicherplatz auf dem Datenträger reicht nicht aus. Bitte wechseln...", 1))
                             {
                                 // Cancel
-                                break;
+                                lNeedCancel = true;
                             }
+                            break;
                         }
                         else
                         {
@@ -176,6 +178,7 @@ public partial class dlgBackup_vo : DialogWindow
                                 FabTools.Functions.FabMessageAlert("Kann nicht auf den Datenträger schreiben.\r\nBitte wechseln Sie den Datenträger oder überprüfen Sie Ihre Schreibrechte.", "Fehler");
                                 logWrite("Kann nicht auf den Datenträger schreiben.");
                                 nTotal = nNum;
+                                Core.FSeek3(ptrSrc, (int)(nFileSize - nNum), 0u);
                                 break;
                             }
 
@@ -208,7 +211,7 @@ public partial class dlgBackup_vo : DialogWindow
                     nResult = -3;
                     break;
                 }
-                if (lNeedCancel)
+                if (lNeedCancel || nResult != 0)
                 {
                     break;
                 }
@@ -319,7 +322,7 @@ public partial class dlgBackup_vo : DialogWindow
         }
         else
         {
-            EndDialog(1);
+            EndDialog(0);
         }
         return __Usual._NIL;
     }
@@ -380,6 +383,12 @@ public partial class dlgBackup_vo : DialogWindow
 
                 base.Show(nMode);
                 nRet = (int)Result;
+            }
+            else
+            {
+                logWrite("Nicht genügend Speicherplatz für die temporäre Datei");
+                FabTools.Functions.FabMessageAlert("Nicht genügend Speicherplatz für die temporäre Datei.", "Fehler");
+                nRet = -1;
             }
         }
         else
