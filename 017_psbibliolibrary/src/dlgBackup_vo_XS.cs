@@ -120,6 +120,7 @@ public virtual void InitializeForm(params __Usual[] args)
 			this.opshAbbrechen.Size = new System.Drawing.Size(75, 23);
 			this.opshAbbrechen.TabIndex = 1;
 			this.opshAbbrechen.Text = "Button";
+			this.opshAbbrechen.Click += (s, ev) => this.pshAbbrechen();
 			this.Controls.Add(this.opshAbbrechen);
 			// 
 			// ProgressBar1
@@ -189,7 +190,7 @@ public virtual __Usual DoBackup(params __Usual[] args)
 		this.oWork.Text = "Kopiere auf Datenträger";
 		this.oFileText.Text = (string)this.Target;
 		this.oProgressBar1.Maximum = 100;
-		this.oProgressBar1.Minimum = 1;
+		this.oProgressBar1.Minimum = 0;
 		this.oProgressBar1.Step = 1;
 		this.oProgressBar1.Value = 1;
 		logWrite("Kopiere auf Datenträger");
@@ -215,7 +216,8 @@ public virtual __Usual DoBackup(params __Usual[] args)
 				if (GetLastError() == 31u)
 				{
 					c.Functions.FabMessageStop("Datenträger ist nicht formatiert.");
-					continue;
+					this.lNeedCancel = true;
+					break;
 				}
 				FabMessageAlert("Fehler", "Datenträger ist nicht zum schreiben bereit.");
 				logWrite("Datenträger nicht zum Schreiben bereit");
@@ -252,8 +254,9 @@ public virtual __Usual DoBackup(params __Usual[] args)
 					{
 						if (! c.Functions.FabMessageOkCancel((__Usual)"Datenträger voll",(__Usual)"Der Speicherplatz auf dem Datenträger reicht nicht aus. Bitte wechseln...",(__Usual)1))
 						{
-							break; // exit from while
+							this.lNeedCancel = true;
 						}
+						break; // exit from while
 					}
 					else
 					{
@@ -270,6 +273,7 @@ public virtual __Usual DoBackup(params __Usual[] args)
 						{
 							FabMessageAlert("Kann nicht auf den Datenträger schreiben.\r\nBitte wechseln Sie den Datenträger oder überprüfen Sie Ihre Schreibrechte.", "Fehler");
 							logWrite("Kann nicht auf den Datenträger schreiben.");
+							FSeek3(l, (int)(o - cb), FS_SET);
 							by = cb;
 							break; // exit from while
 						}
@@ -294,7 +298,7 @@ public virtual __Usual DoBackup(params __Usual[] args)
 				e = -3;
 				break; // exit from while
 			}
-			if (lNeedCancel)
+			if (lNeedCancel || e != 0)
 			{
 				break; // exit from while
 			}
@@ -413,6 +417,7 @@ public virtual void Show(params __Usual[] args)
 			if (IsString((__Usual)this.Files))
 			{
 				logWrite((__Usual)"self:Files=" + this.Files);
+				this.Files = new __Array();
 				AAdd((__Array)this.Files,(__Usual)(PathCorrect((__Usual) GetGlobal(new __Symbol("DATADIR")))+"\\datenbanken\\medien"));
 				logWrite("Array1 ist: "+Array2String((__Usual)this.Files,(__Usual)"; "));
 			}
@@ -436,6 +441,8 @@ public virtual void Show(params __Usual[] args)
 			}
 			else
 			{
+				logWrite("Nicht genügend Speicherplatz für die temporäre Datei");
+				FabMessageAlert("Nicht genügend Speicherplatz für die temporäre Datei.", "Fehler");
 				o = -1;
 			}
 		}
