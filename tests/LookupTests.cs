@@ -203,13 +203,23 @@ namespace Tests
 			.Select(i => ((Xs2Ado.AdoRecordSet)dbAusleih.Abfrage("SELECT " + fields + " FROM z3950 WHERE RECID=" + recid)).FieldGet(i).ToString().Trim()));
 
 		// the source list dialog driven from the VO console: its buttons open dtaZ3950_Edit_vo on the selected row
-		static void Dialog(params string[] script)
+		static string Dialog(params string[] script)
 		{
 			VO.Screen.Reset();
-			VO.Screen.Output = new StringWriter();
+			var screen = new StringWriter();
+			VO.Screen.Output = screen;
 			VO.Screen.Input = new StringReader(string.Join("\n", script) + "\nclick pshOK\n");
 			try { new dlgErweitert(XSharp.__Usual._NIL).Show(); }
 			finally { VO.Screen.Input = null; VO.Screen.Output = null; }
+			return screen.ToString();
+		}
+
+		[Fact]
+		public void L28_SourceList_DeleteWithoutSelectionKeepsTheList()
+		{
+			Server("Bleibt", "a:210/x", 1);
+			Assert.DoesNotContain("!!", Dialog("click pshDelete", "yes"));   // no row picked: nothing happens
+			Assert.Equal("1", Z3950("RECID", "COUNT(*)"));
 		}
 
 		[Fact]

@@ -117,10 +117,14 @@ public partial class dlgErweitert : dlgErweitert_vo
     {
         if (c.Functions.FabMessageYesNo("Möchten Sie diesen Server wirklich aus der Liste löschen?", "Löschen?", 1))
         {
-            int intItem = (int)XSharp.RT.Functions.Send(((ListView)this.oDClivServer2).GetSelectedItem(), "getValue", new __Symbol("lvcanbieter"));
+            __Usual uSelItem = ((ListView)this.oDClivServer2).GetSelectedItem();
+            if (__Usual.__InexactNotEquals(uSelItem, new __Usual((object)null)))
+            {
+                int intItem = (int)XSharp.RT.Functions.Send(uSelItem, "getValue", new __Symbol("lvcanbieter"));
 
-            c.Functions.adoExec("DELETE FROM Z3950 WHERE RECID=" + XSharp.Core.Functions.AllTrim(XSharp.RT.Functions.Str(intItem)));
-            this.FillZ3950List();
+                c.Functions.adoExec("DELETE FROM Z3950 WHERE RECID=" + XSharp.Core.Functions.AllTrim(XSharp.RT.Functions.Str(intItem)));
+                this.FillZ3950List();
+            }
         }
         return __Usual._NIL;
     }
