@@ -124,7 +124,7 @@ public partial class dlgNLeihverkehr : SplitWindow
 
         clearWarnung();
         // Abbruch wanne der bNummer == bNummer im Server ist?
-        if (_oDetailPane.oDCfixBenName.CurrentText == (__Usual)XSharp.Core.Functions.AllTrim((string)((DataServer)_oBenutzerServer).FIELDGET(m._bnummer)))
+        if (_oDetailPane.oDCfixBenNummer.CurrentText == (__Usual)XSharp.Core.Functions.AllTrim((string)((DataServer)_oBenutzerServer).FIELDGET(m._bnummer)))
         {
             return __Usual._NIL;
         }
