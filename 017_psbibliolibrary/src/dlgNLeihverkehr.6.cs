@@ -293,7 +293,7 @@ public partial class dlgNLeihverkehr : SplitWindow
 		// astatus 1 or 3 get the new dates.
 		adoExec("UPDATE ausleih set rdatum=convert(date, '" + DToC((__Date)dBis) + "', 104), GEPL_MAHNDAT1=convert(date, '" + DToC(this.oAusleihtage.dMahndat1) + "',104), GEPL_MAHNDAT2=convert(date, '" + DToC(this.oAusleihtage.dMahndat2) + "',104),  GEPL_MAHNDAT3=convert(date, '" + DToC(this.oAusleihtage.dMahndat3) + "',104), GEPL_SPERRDAT=convert(date, '" + DToC(this.oAusleihtage.dMahndat4) + "',104)    where mnum='" + cMNummerSql + "' and bnum='" + cBNummerSql + "' and (astatus=1 or astatus=3)");
 
-		adoExec("UPDATE ausleih set ANZ_VERL=ANZ_VERL+1 WHERE mnum='" + cMNummerSql + "' AND bnum='" + cBNummerSql + "'");
+		adoExec("UPDATE ausleih set ANZ_VERL=ANZ_VERL+1 WHERE mnum='" + cMNummerSql + "' AND bnum='" + cBNummerSql + "' AND (astatus=1 or astatus=3)");
 
 		adoExec("UPDATE medien set lfreq=lfreq+1, lfreq2=lfreq2+1, ldatum=convert(date, GETDATE()) where mnummer='" + cMNummerSql + "'");
 
