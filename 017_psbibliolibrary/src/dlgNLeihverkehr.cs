@@ -19,7 +19,10 @@ public partial class dlgNLeihverkehr : VO.SplitWindow
 
 		XSharp.RT.Functions.Default(ref lForce, false);
 
-		leereStack();
+		if ((bool)lForce)
+		{
+			leereStack();
+		}
 		bool lAusweisZuBeginn;
 		lAusweisZuBeginn = false;
 		if ((bool)lForce)
