@@ -127,7 +127,11 @@ public partial class dlgRestore_vo : DialogWindow
         }
         oDCProgressBar1.Range = new Range(1, aFilesAll.Len);
         oDCFabZIPCtrl.ZipFile.Extract();
-        if (nError != 0)
+        if (lNeedCancel)
+        {
+            EndDialog(0);
+        }
+        else if (nError != 0)
         {
             EndDialog(nError);
         }
@@ -188,7 +192,7 @@ public partial class dlgRestore_vo : DialogWindow
         }
         else
         {
-            this.EndDialog(1);
+            this.EndDialog(0);
         }
         return __Usual._NIL;
     }
@@ -248,7 +252,7 @@ public partial class dlgRestore_vo : DialogWindow
     public virtual __Usual SetConfirmation(params __Usual[] args)
     {
         __Usual lConfirmation = args != null && args.Length >= 1 ? args[0] : __Usual._NIL;
-        lConfirmation = !lConfirmation;
+        this.lConfirmation = (bool)lConfirmation;
         return __Usual._NIL;
     }
 
