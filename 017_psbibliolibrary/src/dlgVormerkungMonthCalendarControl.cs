@@ -11,7 +11,6 @@ public class dlgVormerkungMonthCalendarControl : VO.MonthCalendar
 	public override __Usual MouseButtonDoubleClick(params __Usual[] a)
 	{
 		__Usual oEvent = a != null && a.Length >= 1 ? a[0] : __Usual._NIL;
-		FehlerBox("dblclk");
 		// call pshOK of owner dialog
 		Send(this.Owner, "pshOK");
 		return base.MouseButtonDoubleClick(oEvent);
