@@ -231,6 +231,7 @@ public class Z3950ListView   : DataListView
             symField = (__Symbol)XSharp.RT.Functions.IVarGet(XSharp.__Usual.ToObject(aColumns[i - 1]), "NameSym");
 
 
+            temp = "";
             if (oDLVServer.FieldPos(symField) != 0)
             {
                 temp = XSharp.RT.Functions.Transform(FIELDGET(symField), "");
