@@ -47,6 +47,8 @@ namespace galmeto.biblio                 // namespace galmeto.biblio
         {
             this._result = "";
 
+            this.oBenutzerServer.Close();
+
             this.EndDialog();                 // schliesst Dialog
 
             return __Usual._NIL;
