@@ -83,5 +83,25 @@ namespace Tests
 				c.Close();
 			}
 		}
+
+		[Fact]
+		public void L43_RecordsetToCsvWritesDatesAndLeavesNullDatesEmpty()
+		{
+			brirevex.Functions.AddGlobal(new XSharp.__Symbol("ERRORBLOCK"), XSharp.RT.Functions.ErrorBlock());
+			var c = new Xs2Ado.AdoConnection();
+			c.Open(ConnStr, "", "", -1);
+			string t = "x" + Guid.NewGuid().ToString("N").Substring(0, 10);
+			c.Execute("CREATE TABLE " + t + " (ID int, DATUM date)", out int _);
+			c.Execute("INSERT INTO " + t + " VALUES (1,'2024-03-05'),(2,NULL)", out int _);
+			string file = Path.GetTempFileName();
+			try
+			{
+				var rs = new galmeto.biblio.psAdoRecordSet();
+				rs.Open("SELECT * FROM " + t + " ORDER BY ID", new XSharp.__Usual((object)c), 3, 3, 1);
+				Assert.True((bool)rs.export2csv(file, "|", "\n"));
+				Assert.Equal("1|" + XSharp.RT.Functions.DToC(XSharp.RT.Functions.ConDate(2024, 3, 5)) + "|\n2||\n", File.ReadAllText(file));
+			}
+			finally { File.Delete(file); c.Execute("DROP TABLE " + t, out int _); c.Close(); }
+		}
 	}
 }

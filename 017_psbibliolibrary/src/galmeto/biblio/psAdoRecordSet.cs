@@ -50,7 +50,7 @@ namespace galmeto.biblio                 // namespace galmeto.biblio
             {
                 if ( this.FieldGet(new __Symbol("gebdat")) != (__Usual)__Date.NullDate() )
                 {
-                    if ( (Year( Today() ) - Year( (__Date)(this.FieldGet(new __Symbol("gebdat"))) )) < 18 )
+                    if ( isMinor( (__Date)(this.FieldGet(new __Symbol("gebdat"))) ) )
                         return ("Lieber " + AllTrim( (string)this.FieldGet(new __Symbol("vorname"))) + ", ");
                     else
                         return ("Sehr geehrter Herr " + cTitel + AllTrim( (string)this.FieldGet(new __Symbol("nachname"))) + ", ");
@@ -59,7 +59,7 @@ namespace galmeto.biblio                 // namespace galmeto.biblio
             else                              // Annahme: eine 'w' ist eingetragen worden
                 if ( (cGenus == "W") && (this.FieldGet(new __Symbol("gebdat")) != (__Usual)__Date.NullDate()) )
             {
-                if ( (Year( Today() ) - Year( (__Date)(this.FieldGet(new __Symbol("gebdat"))) )) < 18 )
+                if ( isMinor( (__Date)(this.FieldGet(new __Symbol("gebdat"))) ) )
                     return ("Liebe " + AllTrim( (string)this.FieldGet(new __Symbol("vorname"))) + ", ");
                 else
                     return ("Sehr geehrte Frau " + cTitel + AllTrim( (string)this.FieldGet(new __Symbol("nachname"))) + ", ");
@@ -68,6 +68,14 @@ namespace galmeto.biblio                 // namespace galmeto.biblio
             return "Sehr geehrte Damen und Herren, ";
         }                                 // getAnrede([p1]) CLASS psAdoRecordSet
                                           // return value not specified
+
+        private static bool isMinor( __Date dGeb )
+        {
+            __Date dHeute = Today();
+            int nHeute = (int)Year( dHeute ) * 10000 + (int)Month( dHeute ) * 100 + (int)Day( dHeute );
+            int nGeb = (int)Year( dGeb ) * 10000 + (int)Month( dGeb ) * 100 + (int)Day( dGeb );
+            return (nHeute - nGeb) < 180000;
+        }
 
         // ============================================================
         public virtual void commit()      // commit() 
@@ -201,6 +209,8 @@ namespace galmeto.biblio                 // namespace galmeto.biblio
                                     else
                                         cValue = "0";
                                 }
+                                else if ( IsDate( uffield ) && !Empty( uffield ) )
+                                    cValue = DToC( (__Date)uffield );
                             }
                         }
 
@@ -510,6 +520,8 @@ namespace galmeto.biblio                 // namespace galmeto.biblio
                 return __Usual._NIL;
 
             aResult = ArrayNew((__Usual)this.RecordCount, (__Usual)ALen(aFields));
+
+            this.MoveFirst();
 
             for ( int i = 1; (i <= this.RecordCount); i += 1)
             {
