@@ -109,7 +109,7 @@ public class livVormerkungen : livStandard
         string cMNr = AsString(cMNummer).Replace("'", "''");
 
         psAdoRecordSet oRs;
-        oRs = (psAdoRecordSet)__Usual.ToObject(Functions.getRecordset("select b.BNUMMER as 'BNummer', b.nachname as 'Nachname', b.vorname as 'Vorname', FORMAT(a.adatum, 'dd.MM.yyyy') as 'Vormerkdatum', iif(astatus=2, 'vorgemerkt', 'abholbereit') AS 'Status', MNum as 'MNummer', astatus from ausleih a join  benutzer b on a.bnum=b.bnummer where a.mnum='" + cMNr + "' AND (a.astatus=2 or a.astatus=4)  order by 'Vormerkdatum' desc;"));
+        oRs = (psAdoRecordSet)__Usual.ToObject(Functions.getRecordset("select b.BNUMMER as 'BNummer', b.nachname as 'Nachname', b.vorname as 'Vorname', FORMAT(a.adatum, 'dd.MM.yyyy') as 'Vormerkdatum', iif(astatus=2, 'vorgemerkt', 'abholbereit') AS 'Status', MNum as 'MNummer', astatus from ausleih a join  benutzer b on a.bnum=b.bnummer where a.mnum='" + cMNr + "' AND (a.astatus=2 or a.astatus=4)  order by a.adatum desc;"));
         while (!oRs.EOF)
         {
             oLI = new ListViewItem();
