@@ -54,7 +54,11 @@ public partial class livLeihverkehr : livStandard
         {
             // Renews the selected row by its item number, then keeps focus on the list so the next
             // Enter renews again.
-            Send(Owner, "VerlaengerungMedium", Send(GetSelectedItem(), "GetText", LeihverkehrSymbols.LvcMNummer));
+            __Usual oSelected = GetSelectedItem();
+            if (__Usual.ToObject(oSelected) != null)
+            {
+                Send(Owner, "VerlaengerungMedium", Send(oSelected, "GetText", LeihverkehrSymbols.LvcMNummer));
+            }
             SetFocus();
             return 1;
         }
