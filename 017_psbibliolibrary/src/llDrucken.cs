@@ -191,6 +191,10 @@ public partial class llDrucken
 				 }
 				return XSharp.__Usual._NIL;
 			}
+			if(returncode == (int)-998)
+			{
+				continue;
+			}
 			z += 1;
 			if(lSelect)
 			{
@@ -338,6 +342,7 @@ public partial class llDrucken
 		{
 			dlgMemoField oDlg = new dlgMemoField(new XSharp.__Usual(oOwner), getFehlerText(returncode));
 			oDlg.Show(3);
+			c.Functions.LlJobClose(hJob );
 			return XSharp.__Usual._NIL;
 		}
 		c.Functions.LlJobClose(hJob );
@@ -602,6 +607,11 @@ public partial class llDrucken
 					type = 268435456;
 					content = (string)XSharp.RT.Functions.__InternalSend(oServer, "FIELDGET", new XSharp.__Usual[]{i});
 				}
+				else
+				{
+					type = 268435456;
+					content = XSharp.RT.Functions.AsString(XSharp.RT.Functions.__InternalSend(oServer, "FIELDGET", new XSharp.__Usual[]{i}));
+				}
 				if (XSharp.__Usual.__InexactEquals((XSharp.__Usual)(bAsField), (XSharp.__Usual)(false)))
 				{
 					returncode = c.Functions.LlDefineVariableExt((int)hJob, (string)new XSharp.__Psz(XSharp.Internal.CompilerServices.String2Psz((string)aField[i-1], a)), (string)new XSharp.__Psz(XSharp.Internal.CompilerServices.String2Psz(content, a)), (int)type, null);
@@ -659,6 +669,7 @@ public partial class llDrucken
 			XSharp.__Array aFields = ((Xs2Ado.AdoFields)XSharp.__Usual.ToObject(XSharp.RT.Functions.__InternalSend(oRecordSet, "getFields", new XSharp.__Usual[0]))).AsArray();
 			for (i= 1; i <= XSharp.RT.Functions.ALen(aFields); i++)
 			{
+				cType="";
 				cFieldname = (string)XSharp.RT.Functions.IVarGet(XSharp.__Usual.ToObject(aFields[i-1]),"Name");
 				uint nType = (uint)XSharp.RT.Functions.IVarGet(XSharp.__Usual.ToObject(aFields[i-1]),"Type");
 				uint nLen = (uint)XSharp.RT.Functions.IVarGet(XSharp.__Usual.ToObject(aFields[i-1]),"DefinedSize");
@@ -770,6 +781,12 @@ public partial class llDrucken
 						content = (string)XSharp.RT.Functions.__InternalSend(oRecordSet, "FIELDGET", new XSharp.__Usual[]{i});
 						break;
 					}
+					default:
+					{
+						type = 268435456;
+						content = XSharp.RT.Functions.AsString(XSharp.RT.Functions.__InternalSend(oRecordSet, "FIELDGET", new XSharp.__Usual[]{i}));
+						break;
+					}
 				}
 				if (XSharp.__Usual.__InexactEquals(bAsField, (XSharp.__Usual)false))
 				{
@@ -814,7 +831,7 @@ public partial class llDrucken
 		c.Functions.LlDefineFieldStart(hJob);
 		for (int i = 1; i <= XSharp.RT.Functions.ALen((XSharp.__Array)aFieldServer); i++)
 		{
-			this.RegisterServer(hJob,new XSharp.__Usual(this),aFieldServer[i-1][0],false,aFieldServer[i-1][1],aFieldServer[i-1][2],aFieldServer[i-1][3],aFieldServer[i-1][4]);
+			this.RegisterServer(hJob,new XSharp.__Usual(this),aFieldServer[i-1][0],true,aFieldServer[i-1][1],aFieldServer[i-1][2],aFieldServer[i-1][3],aFieldServer[i-1][4]);
 		}
 		if ((bool)lDesign)
 		{
@@ -828,6 +845,7 @@ public partial class llDrucken
 			{
 				dlgMemoField oDlg = new dlgMemoField((XSharp.__Usual)oOwnerHandle, getFehlerText(returncode));
 				oDlg.Show(3);
+				c.Functions.LlJobClose(hJob );
 				return (int)-1;
 			}
 		}
