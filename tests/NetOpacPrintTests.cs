@@ -225,5 +225,26 @@ namespace Tests
 			Assert.Contains("NACHNAME=Muster", umlauf);
 			Assert.Contains("records=1", umlauf);
 		}
+
+		// only the second reader sort set: the loan list per reader still prints, sorted by it
+		[Fact]
+		public void L36_LeihlisteNurMitZweiterLeserSortierung()
+		{
+			string datei = Path.Combine(Out, "Leihliste_Benutzer.lst.txt");
+			File.Delete(datei);
+			c.Functions.psSetRTRegString("LEIHLISTE_SORTIERUNG_BENUTZER_FELD2", "NACHNAME");
+			c.Functions.psSetRTRegString("LEIHLISTE_SORTIERUNG_BENUTZER_REIHENFOLGE2", "ASC");
+			try
+			{
+				VO.Screen.Input = new StringReader("");
+				new llLeihliste(new __Usual((object)new dlgMemoField(__Usual._NIL, ""))).DruckeLeihliste(false, 3, "", "", __Usual._NIL);
+				Assert.Contains("NACHNAME=Muster", File.ReadAllText(datei));
+			}
+			finally
+			{
+				c.Functions.psSetRTRegString("LEIHLISTE_SORTIERUNG_BENUTZER_FELD2", "");
+				c.Functions.psSetRTRegString("LEIHLISTE_SORTIERUNG_BENUTZER_REIHENFOLGE2", "");
+			}
+		}
 	}
 }

@@ -99,7 +99,7 @@ public class llLeihliste
 		}
 		if (!Empty(nBenutzerOrder2) && !Empty(cBenutzerOrderField2))
 		{
-			cBenutzerOrder = cBenutzerOrder + ", " + cBenutzerOrderField2 + " " + nBenutzerOrder2;
+			cBenutzerOrder = (Empty(cBenutzerOrder) ? " ORDER BY " : cBenutzerOrder + ", ") + cBenutzerOrderField2 + " " + nBenutzerOrder2;
 		}
 
 		this.oLL = new llDrucken(new __Usual(oOwner));
@@ -200,7 +200,10 @@ public class llLeihliste
 		else
 		{
 			jobResult = LlPrintStart(hJob, 2, i, 2048, 0);
-			jobResult = LlPrintOptionsDialog(hJob, (void*)Send(this.oOwner, "handle"), "Wählen Sie ein Ziel aus...");
+			if (jobResult == 0)
+			{
+				jobResult = LlPrintOptionsDialog(hJob, (void*)Send(this.oOwner, "handle"), "Wählen Sie ein Ziel aus...");
+			}
 		}
 
 		if (jobResult != 0)
@@ -289,6 +292,7 @@ public class llLeihliste
 		else if (jobResult != 0)
 		{
 			new dlgMemoField(__Usual._NIL, this.oLL.getFehlerText(jobResult)).Show(3);
+			LlJobClose(hJob);
 			return __Usual._NIL;
 		}
 		LlJobClose(hJob);
@@ -350,6 +354,8 @@ public class llLeihliste
 
 		if (!(bool)this.feedLL("select * from abonnement a where a.aboid='" + AllTrim(Str(nAboID)) + "'", "select * from zeitschriftenumlauf z join benutzer b on z.bnummer=b.bnummer where z.aboid='" + AllTrim(Str(nAboID)) + "' order by z.orderid asc"))
 		{
+			LlPrintEnd(hJob, 0);
+			LlJobClose(hJob);
 			return __Usual._NIL;
 		}
 
@@ -367,6 +373,7 @@ public class llLeihliste
 		else if (jobResult != 0)
 		{
 			new dlgMemoField(__Usual._NIL, this.oLL.getFehlerText(jobResult)).Show(3);
+			LlJobClose(hJob);
 			return __Usual._NIL;
 		}
 		LlJobClose(hJob);
@@ -426,8 +433,13 @@ public class llLeihliste
 
 			if (ps2.RecordCount == 0)
 			{
-				FehlerBox("Benutzer hat keine Medien ausgeliehen.");
-				return false;
+				if (nDatensaetze == 1)
+				{
+					FehlerBox("Benutzer hat keine Medien ausgeliehen.");
+					return false;
+				}
+				i.MoveNext();
+				continue;
 			}
 
 			ps2.MoveFirst();
