@@ -46,6 +46,10 @@ public partial class myCHttp : CHttp
             {
                 if (this.hConnect == null || this.cHostAddress != cIP)
                 {
+                    if (this.hConnect != null)
+                    {
+                        VOWin32APILibrary.Functions.InternetCloseHandle(this.hConnect);
+                    }
                     this.cHostAddress = cIP;
                     // 3 = INTERNET_SERVICE_HTTP
                     this.hConnect = VOWin32APILibrary.Functions.InternetConnect(this.hSession,
@@ -75,7 +79,7 @@ public partial class myCHttp : CHttp
                             XSharp.Core.Functions.SLen(cHeader), 0x20000000u);
                         dwLength = XSharp.Core.Functions.SLen(cData);
 
-                        if (VOWin32APILibrary.Functions.HttpSendRequest(this.hRequest, default(__Psz), 0u, (void*)new __Psz(cData), dwLength))
+                        if (VOWin32APILibrary.Functions.HttpSendRequest(this.hRequest, default(__Psz), 0u, (void*)new __Psz(XSharp.Internal.CompilerServices.String2Psz(cData, aPsz)), dwLength))
                         {
                             cResponseHeader = (string)this.GetResponseHeader();
                             this.setFileSize(cResponseHeader);
@@ -139,6 +143,7 @@ public partial class myCHttp : CHttp
         __Usual nFlags = args != null && args.Length >= 3 ? args[2] : __Usual._NIL;
         string cr;
         string g;
+        List<IntPtr> aPsz = new List<IntPtr>();
 
         cr = "";
         // 0x04000000 = INTERNET_FLAG_NO_CACHE_WRITE
@@ -159,11 +164,12 @@ public partial class myCHttp : CHttp
         this.hRequest = VOWin32APILibrary.Functions.InternetOpenUrl(
                             this.hSession,
                             cURL,
-                            new __Psz(g),
+                            new __Psz(XSharp.Internal.CompilerServices.String2Psz(g, aPsz)),
                             XSharp.Core.Functions.SLen(g),
                             (uint)nFlags,
                             (uint)this.__GetStatusContext()
                         );
+        XSharp.Internal.CompilerServices.String2PszRelease(aPsz);
 
         if (!(this.hRequest == null))
         {
