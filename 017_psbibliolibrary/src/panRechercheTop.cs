@@ -364,7 +364,7 @@ public partial class panRechercheTop : panRechercheTop2_vo
 		VOGUIClasses.Functions.ApplicationExec(1);
 		if (mRueck)
 		{
-			i = ((__Float)GetTickCountLow() - i) / (__Float)10000;
+			i = ((__Float)GetTickCountLow() - i) / (__Float)1000;
 			mInhalt = AllTrim(Str(i, 10, 3));
 			nGefunden = (int)oErgebnisServer.RecCount;
 			oDCfixTreffer.CurrentText = "Treffer: " + AllTrim(Str(nGefunden)) + " (" + mInhalt + " Sekunden)";
