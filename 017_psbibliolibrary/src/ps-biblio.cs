@@ -66,11 +66,20 @@ public unsafe partial class dlgFehlerAnBelbevelSenden : dlgWindow
         text2 = XSharp.Core.Functions.AllTrim((string)oDCsleEmail.CurrentText);
         c.Functions.psSetRTRegString("SCHUTZENGEL_MAIL", text2, VOWin32APILibrary.Functions.HKEY_LOCAL_MACHINE);
         text = (string)(oDCmleDetails.CurrentText + "\r\n" + "\r\n" + "Antwortmail: " + text2);
-        System.Net.WebClient webClient = new System.Net.WebClient();
-        System.Collections.Specialized.NameValueCollection nameValueCollection = new System.Collections.Specialized.NameValueCollection();
-        nameValueCollection[""] = text;
-        System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls | System.Net.SecurityProtocolType.Tls11 | System.Net.SecurityProtocolType.Tls12;
-        webClient.UploadValues(cURL, nameValueCollection);
+        try
+        {
+            using (System.Net.WebClient webClient = new System.Net.WebClient())
+            {
+                System.Collections.Specialized.NameValueCollection nameValueCollection = new System.Collections.Specialized.NameValueCollection();
+                nameValueCollection[""] = text;
+                System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls | System.Net.SecurityProtocolType.Tls11 | System.Net.SecurityProtocolType.Tls12;
+                webClient.UploadValues(cURL, nameValueCollection);
+            }
+        }
+        catch (System.Net.WebException ex)
+        {
+            c.Functions.logWrite("Fehlerbericht konnte nicht gesendet werden: " + ex.Message);
+        }
         EndDialog();
         return default(__Usual);
     }
@@ -383,6 +392,10 @@ public partial class InternetPool : Pool
             if (num != 0)
             {
                 uint num2 = XSharp.Core.Functions.At3("\n", text3, (uint)(num + 1));
+                if (num2 == 0)
+                {
+                    num2 = (uint)text3.Length + 2u;
+                }
                 text4 = (string)XSharp.RT.Functions.SubStr(text3, num, checked((int)(num2 - 1u) - num));
                 cAutor = (__Usual)(flag ? c.Functions.getMarcToken("a", (__Usual)text4) : ((__Usual)text4));
             }
@@ -394,6 +407,10 @@ public partial class InternetPool : Pool
             if (num3 != 0)
             {
                 uint num4 = XSharp.Core.Functions.At3("\n", text3, (uint)(num3 + 1));
+                if (num4 == 0)
+                {
+                    num4 = (uint)text3.Length + 2u;
+                }
                 text4 = (string)XSharp.RT.Functions.SubStr(text3, num3, checked((int)(num4 - 1u) - num3));
                 cTitel = (__Usual)(flag ? c.Functions.getMarcToken("a", (__Usual)text4) : ((__Usual)text4));
             }
@@ -430,6 +447,10 @@ public partial class InternetPool : Pool
                         break;
                     }
                     int num2 = (int)XSharp.Core.Functions.At3(">", text, (uint)num3);
+                    if (num2 == 0)
+                    {
+                        break;
+                    }
                     cLine = XSharp.RT.Functions.SubStr(cLine, 1, num3 - 1) + XSharp.RT.Functions.SubStr(cLine, num2 + 1, XSharp.RT.Functions.Len(cLine));
                     text = XSharp.Core.Functions.Upper((string)cLine);
                     num3 = (int)XSharp.Core.Functions.At("</A>", text);
