@@ -177,11 +177,14 @@ public unsafe partial class psBBrowser : solreTor.bBrowser.bBrowser
         __Array aTempOrder;
         string cTempOrder = "";
 
-        FehlerBox("createColumns!");
+        logWrite("createColumns!");
         aTempOrder = new __Array();
         if (IsAccess(__Usual.ToObject(this.Server), "FieldArray"))
         {
-            cTempOrder = (string)(psQueryRTRegString("BROWSER_ORDER_" + XSharp.Core.Functions.AllTrim((string)IVarGet(__Usual.ToObject(Server), "name")), HKEY_LOCAL_MACHINE));
+            string cOrderTableName = XSharp.Core.Functions.AllTrim((string)IVarGet(__Usual.ToObject(Server), "name"));
+            if (IsAccess(__Usual.ToObject(Server), "cAlternateServerName") && (!Empty(IVarGet(__Usual.ToObject(Server), "cAlternateServerName"))))
+                cOrderTableName = (string)IVarGet(__Usual.ToObject(Server), "cAlternateServerName");
+            cTempOrder = (string)(psQueryRTRegString("BROWSER_ORDER_" + cOrderTableName, HKEY_LOCAL_MACHINE));
             if (!Empty(cTempOrder))
             {
                 aTempOrder = (__Array)TrennString2Array(cTempOrder);
@@ -208,7 +211,7 @@ public unsafe partial class psBBrowser : solreTor.bBrowser.bBrowser
         {
             for (int i = 1; i <= ALen((__Array)IVarGet(__Usual.ToObject(Server), "FieldArray")); i++)
             {
-                if (ALen((__Array)((__Array)IVarGet(__Usual.ToObject(Server), "FieldArray"))[i - 1]) > 5
+                if (ALen((__Array)((__Array)IVarGet(__Usual.ToObject(Server), "FieldArray"))[i - 1]) > 6
                     && ((__Array)((__Array)IVarGet(__Usual.ToObject(Server), "FieldArray"))[i - 1])[6] == false)
                 {
                     // is NOT Browse Element?
