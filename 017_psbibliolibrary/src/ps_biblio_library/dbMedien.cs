@@ -128,6 +128,7 @@ namespace ps_biblio_library
 
 			if (!(bool)oMD.Found)
 			{
+				((VO.DataServer)oMD).Close();
 				return false;
 			}
 
@@ -447,8 +448,7 @@ namespace ps_biblio_library
 					if (oADO.EOF)
 					{
 						//keine weitere Lücke mehr vorhanden im Bestand des Mediendateibestands
-						CLAStMnum = Core.AllTrim(RT.Str(RT.Val(cNummer) + 1));
-						break; //Abbruch-Kriterium
+						lCheckForLueckenViaSQL = false;
 					}
 					i = cNummer;
 				}
@@ -552,6 +552,7 @@ namespace ps_biblio_library
 			usual cBNummer = getParam(args, 2);
 			string cSQL = "";
 			string cWhere = "";
+			string cOrder = "";
 
 			if (!(bool)lFuerMahnungen)
 			{
@@ -580,8 +581,8 @@ namespace ps_biblio_library
 			if (!RT.IsNil(lFuerMahnungen) && lFuerMahnungen == (usual)true && !RT.IsNil(cBNummer))
 			{
 				cBNummer = Core.AllTrim((string)cBNummer);
-				cSQL = "select * from (" + cSQL + " WHERE a.BNUM='" + sqlQuote((string)cBNummer) + "') hilfstabelle where MAHNHAERTE_MEDIUM>=1 order " +
-					"by titel";
+				cSQL = "select * from (" + cSQL + " WHERE a.BNUM='" + sqlQuote((string)cBNummer) + "') hilfstabelle where MAHNHAERTE_MEDIUM>=1";
+				cOrder = " order by titel";
 			}
 
 			if (!RT.IsNil(cMNummer))
@@ -591,7 +592,7 @@ namespace ps_biblio_library
 				cSQL = cSQL + " WHERE MNUMMER='" + sqlQuote((string)cMNummer) + "'";
 			}
 
-			return c.Functions.getRecordset(cSQL);
+			return c.Functions.getRecordset(cSQL + cOrder);
 		}
 		//---------------------------------------------------------------------------------
 		[ClipperCallingConvention(new string[] { })]
@@ -762,6 +763,7 @@ namespace ps_biblio_library
 			c.Functions.adoExec("UPDATE ausleih set MNUM='" + sqlQuote(cNeueMNummer) + "' where MNUM='" + sqlQuote(cMNummer) + "'");
 			c.Functions.adoExec("UPDATE swort set INVNUM='" + sqlQuote(cNeueMNummer) + "' where INVNUM='" + sqlQuote(cMNummer) + "'");
 			c.Functions.adoExec("UPDATE mediendbt set MNUMMER='" + sqlQuote(cNeueMNummer) + "' where MNUMMER='" + sqlQuote(cMNummer) + "'");
+			dbAusleih.Ausfuehren("UPDATE hyperlinks set MNUMMER=? where MNUMMER=?", cNeueMNummer, cMNummer);
 			return true;
 		}
 		//---------------------------------------------------------------------------------
