@@ -199,6 +199,10 @@ public partial class dlgNLeihverkehr : VO.SplitWindow {
 			else
 			{
 				// bisher normale Ausleihe, jetzt DAUERausleihe
+				if (!Empty(cDroegesMedium))
+				{
+					return default(__Usual);
+				}
 				adoExec("UPDATE ausleih set istDauer=1 where BNUM='" + cSqlBenutzer + "' AND MNUM='" + cSqlMNummer + "' AND ASTATUS=1");
 				// listview aktualisieren
 				if (!IsNil(oLVItem))
