@@ -267,6 +267,9 @@ namespace Tests
 				Assert.Contains("[Schlagwort editieren] Bitte ändern Sie das Schlagwort: (Fantasie)", Screen.ToString());
 				var q = new dbQuery("SELECT WORT FROM swort WHERE INVNUM='1000003'", "SWORT");
 				Assert.Equal("Phantasie", ((string)q.FIELDGET("WORT")).Trim());
+				VO.Screen.Input = new StringReader("\n");			// an empty answer keeps the keyword
+				VO.Screen.Execute("dblclick brwSWort");
+				Assert.Equal("Phantasie", ((string)new dbQuery("SELECT WORT FROM swort WHERE INVNUM='1000003'", "SWORT").FIELDGET("WORT")).Trim());
 			}
 			finally
 			{

@@ -90,6 +90,10 @@ namespace ps_biblio_library
 			intRecNo = (int)XSharp.RT.Functions.Send(this.Server, "Fieldget", FormSymbols.RECID);
 			strCHGNEWWORD = FabTools.Functions.FabInputBox("Schlagwort editieren", "Bitte ändern Sie das Schlagwort:", strCHGNEWWORD, true,
 				"&Ok", "&Cancel", __Usual._NIL);
+			if (XSharp.RT.Functions.Empty(XSharp.Core.Functions.AllTrim(strCHGNEWWORD)))
+			{
+				return true;
+			}
 			Functions.adoExec("UPDATE SWORT SET WORT='" + SqlText.Quote(strCHGNEWWORD) + "' WHERE RECID=" + XSharp.Core.Functions.AllTrim(XSharp.RT.Functions.Str(intRecNo)));
 
 			XSharp.RT.Functions.Send(this.Server, "requery");
@@ -448,7 +452,7 @@ namespace ps_biblio_library
 			__Usual uDescription = count > 1 ? args[1] : __Usual._NIL;
 			int iAboID;
 
-			if (kEvent >= 3 && kEvent <= 5)
+			if ((kEvent >= 3 && kEvent <= 5) || kEvent == NOTIFY_ABO_REFRESH)
 			{
 				iAboID = (int)XSharp.RT.Functions.Send(this.Server, "fieldget", FormSymbols.ABOID);
 
