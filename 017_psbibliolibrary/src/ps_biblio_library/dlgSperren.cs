@@ -64,8 +64,13 @@ namespace ps_biblio_library
 
 		public virtual __Usual entsperreBenutzer(string cBNummer)
 		{
+			cBNum = "";
 			oDCsleBNummer.CurrentText = Core.AllTrim(cBNummer);
 			pshBOk();
+			if (string.IsNullOrEmpty(cBNum))
+			{
+				return default(__Usual);
+			}
 			oCCpshAufheben.SetFocus();
 			pshAufheben();
 			return default(__Usual);
@@ -93,12 +98,11 @@ namespace ps_biblio_library
 			string cString;
 			string cString2;
 			string cString3;
-			cString = Core.AllTrim((string)oBenutzerServer.FIELDGET(symBnummer)) + ": \t" +
+			cString = Core.AllTrim((string)oBenutzerServer.FIELDGET(symBnummer)) + ": " +
 				Core.Trim((string)oBenutzerServer.FIELDGET(symNachname)) + ", " +
-				Core.Trim((string)oBenutzerServer.FIELDGET(symVorname)) + "\t" +
-				RT.DToC((__Date)oBenutzerServer.FIELDGET(symGebdat));
+				Core.Trim((string)oBenutzerServer.FIELDGET(symVorname));
 			cString = Core.AllTrim(cString);
-			cString2 = Core.Space(checked((uint)(66 - cString.Length))) + RT.DToC((__Date)oBenutzerServer.FIELDGET(symGebdat));
+			cString2 = Core.Space(checked((uint)System.Math.Max(0, 66 - cString.Length))) + RT.DToC((__Date)oBenutzerServer.FIELDGET(symGebdat));
 			cString3 = cString + cString2;
 			RT.AAdd(aInitArray, new __Array(new __Usual[] { cString3, oBenutzerServer.RecNo }));
 			oBenutzerServer.Skip();
@@ -108,7 +112,7 @@ namespace ps_biblio_library
 					Core.Trim((string)oBenutzerServer.FIELDGET(symNachname)) + ", " +
 					Core.Trim((string)oBenutzerServer.FIELDGET(symVorname));
 				cString = Core.AllTrim(cString);
-				cString2 = Core.Space(checked((uint)(66 - cString.Length))) + RT.DToC((__Date)oBenutzerServer.FIELDGET(symGebdat));
+				cString2 = Core.Space(checked((uint)System.Math.Max(0, 66 - cString.Length))) + RT.DToC((__Date)oBenutzerServer.FIELDGET(symGebdat));
 				cString3 = cString + cString2;
 				RT.AAdd(aInitArray, new __Array(new __Usual[] { cString3, oBenutzerServer.RecNo }));
 				oBenutzerServer.Skip();
@@ -166,6 +170,7 @@ namespace ps_biblio_library
 
 			if (!igefunden)
 			{
+				cBNum = "";
 				oDCsleBNummer.CurrentText = "";
 				oDCsleBNummer.Value = "";
 				oDCsleBNummer.TextValue = "";
@@ -246,8 +251,13 @@ namespace ps_biblio_library
 
 		public virtual __Usual sperreBenutzer(string cBNummer)
 		{
+			cBNum = "";
 			oDCsleBNummer.CurrentText = Core.AllTrim(cBNummer);
 			pshBOk();
+			if (string.IsNullOrEmpty(cBNum))
+			{
+				return default(__Usual);
+			}
 			oDCsleSperrdatum.CurrentText = RT.DToC(RT.Today());
 			oDCcmbAbBis.CurrentItemNo = 2;
 			oCCpshSperren.SetFocus();
