@@ -230,6 +230,7 @@ namespace ps_biblio_library
                     dbStatistikGruppe oStatistikGruppe = new dbStatistikGruppe(true, true);
                     oColumn.ValueTransformList = oStatistikGruppe.getValueTransformList(String2Symbol("GRUPPE"), String2Symbol("GRUPPETEXT"));
                     AAdd((__Array)oColumn.ValueTransformList, (__Usual)new __Array(new __Usual[] { "-", 0 }));
+                    oStatistikGruppe.Close();
                 }
                 oColumn = (bDataColumn)__Usual.ToObject(Send(Browser, "getColumn", String2Symbol("GRUPPE2")));
                 if (oColumn != null)
@@ -238,6 +239,7 @@ namespace ps_biblio_library
                     dbSachGruppe oSachGruppe = new dbSachGruppe(true, true);
                     oColumn.ValueTransformList = oSachGruppe.getValueTransformList(String2Symbol("GRUPPE"), String2Symbol("GRUPPETEXT"));
                     AAdd((__Array)oColumn.ValueTransformList, (__Usual)new __Array(new __Usual[] { "-", "" }));
+                    oSachGruppe.Close();
                 }
                 oColumn = (bDataColumn)__Usual.ToObject(Send(Browser, "getColumn", String2Symbol("ETATNR")));
                 if (oColumn != null)
@@ -246,6 +248,7 @@ namespace ps_biblio_library
                     dbQuery oEtatQuery = new dbQuery("SELECT ETATNR, CONCAT(RTRIM(KSTELLE), ' / ', RTRIM(ABT), ' / ', JAHR) as ETATBEZ FROM ETAT ");
                     oColumn.ValueTransformList = oEtatQuery.getValueTransformList(String2Symbol("ETATNR"), String2Symbol("ETATBEZ"));
                     AAdd((__Array)oColumn.ValueTransformList, (__Usual)new __Array(new __Usual[] { "-", 0 }));
+                    oEtatQuery.Close();
                 }
             }
             return this;
@@ -420,6 +423,7 @@ namespace ps_biblio_library
                     Functions.FehlerBox("Konnte die Datei " + cBilddatei + " nicht löschen!");
                     return __Usual._NIL;
                 }
+                XSharp.Core.Functions.FErase(cBilddateiThumb);
                 this.Notify(3);
             }
             return __Usual._NIL;
@@ -662,6 +666,10 @@ namespace ps_biblio_library
                 Send(Server, "requery");
                 Send(Browser, "Refresh");
             }
+            else
+            {
+                Send(Server, "Resetnotification");
+            }
             return __Usual._NIL;
         }
         public virtual __Usual DisableToolbar(params __Usual[] uPar)
@@ -708,11 +716,11 @@ namespace ps_biblio_library
             {
                 cErrMsg += XSharp.Core.Functions.Left(cArgValue, 40);
             }
-            if (IsNil(IVarGet(__Usual.ToObject(oError), "SubCodeText")))
+            if (!IsNil(IVarGet(__Usual.ToObject(oError), "SubCodeText")))
             {
-                cErrMsg = (string)IVarGet(__Usual.ToObject(oError), "SubCodeText");
+                cErrMsg += (string)IVarGet(__Usual.ToObject(oError), "SubCodeText");
             }
-            Functions.logWrite(cSubCodeText);
+            Functions.logWrite(cErrMsg);
             base.Error(oError);
             return __Usual._NIL;
         }
