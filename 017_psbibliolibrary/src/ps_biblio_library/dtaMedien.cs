@@ -268,9 +268,12 @@ public partial class dtaMedien : dtaMedien_vo
 
         if (eCode != "")
         {
-            FehlerBox(eCode);
+            if (!(bool)lSuppressMessages)
+            {
+                FehlerBox(eCode);
+            }
 
-            return __Usual._NIL;
+            return false;
 
         }
 
@@ -465,7 +468,11 @@ public partial class dtaMedien : dtaMedien_vo
             {
                 oDCcb.ViewValueAs = new __Symbol("COMBOBOX");
 
-                oDCcb.ValueTransformList = new dbStatistikGruppe(true, true).getValueTransformList(new __Symbol("GRUPPE"), new __Symbol("GRUPPETEXT"));
+                dbStatistikGruppe oStatistik = new dbStatistikGruppe(true, true);
+
+                oDCcb.ValueTransformList = oStatistik.getValueTransformList(new __Symbol("GRUPPE"), new __Symbol("GRUPPETEXT"));
+
+                oStatistik.Close();
 
                 AAdd((Array)oDCcb.ValueTransformList, new Array(new __Usual[] { "-", "0" }));
 
@@ -477,7 +484,11 @@ public partial class dtaMedien : dtaMedien_vo
             {
                 oDCcb.ViewValueAs = new __Symbol("COMBOBOX");
 
-                oDCcb.ValueTransformList = new dbSachGruppe(true, true).getValueTransformList(new __Symbol("GRUPPE"), new __Symbol("GRUPPETEXT"));
+                dbSachGruppe oSachGruppe = new dbSachGruppe(true, true);
+
+                oDCcb.ValueTransformList = oSachGruppe.getValueTransformList(new __Symbol("GRUPPE"), new __Symbol("GRUPPETEXT"));
+
+                oSachGruppe.Close();
 
                 AAdd((Array)oDCcb.ValueTransformList, new Array(new __Usual[] { "-", "" }));
 
@@ -489,7 +500,11 @@ public partial class dtaMedien : dtaMedien_vo
             {
                 oDCcb.ViewValueAs = new __Symbol("COMBOBOX");
 
-                oDCcb.ValueTransformList = new dbLesealter(true, true).getValueTransformList(new __Symbol("LALTER"), new __Symbol("BESCHREIB"));
+                dbLesealter oLesealter = new dbLesealter(true, true);
+
+                oDCcb.ValueTransformList = oLesealter.getValueTransformList(new __Symbol("LALTER"), new __Symbol("BESCHREIB"));
+
+                oLesealter.Close();
 
                 AAdd((Array)oDCcb.ValueTransformList, new Array(new __Usual[] { "-", 0 }));
 
@@ -501,7 +516,11 @@ public partial class dtaMedien : dtaMedien_vo
             {
                 oDCcb.ViewValueAs = new __Symbol("COMBOBOX");
 
-                oDCcb.ValueTransformList = new dbZweigstellen(true, true).getValueTransformList(new __Symbol("ID"), new __Symbol("ZWSTNAME"));
+                dbZweigstellen oZweigstellen = new dbZweigstellen(true, true);
+
+                oDCcb.ValueTransformList = oZweigstellen.getValueTransformList(new __Symbol("ID"), new __Symbol("ZWSTNAME"));
+
+                oZweigstellen.Close();
 
                 AAdd((Array)oDCcb.ValueTransformList, new Array(new __Usual[] { "-", 0 }));
 
@@ -513,7 +532,11 @@ public partial class dtaMedien : dtaMedien_vo
             {
                 oDCcb.ViewValueAs = new __Symbol("COMBOBOX");
 
-                oDCcb.ValueTransformList = new dbSprache(true, true).getValueTransformList(new __Symbol("ID"), new __Symbol("SPRACHE"));
+                dbSprache oSprache = new dbSprache(true, true);
+
+                oDCcb.ValueTransformList = oSprache.getValueTransformList(new __Symbol("ID"), new __Symbol("SPRACHE"));
+
+                oSprache.Close();
 
                 AAdd((Array)oDCcb.ValueTransformList, new Array(new __Usual[] { "-", 0 }));
 
@@ -525,7 +548,11 @@ public partial class dtaMedien : dtaMedien_vo
             {
                 oDCcb.ViewValueAs = new __Symbol("COMBOBOX");
 
-                oDCcb.ValueTransformList = new dbLiefer().getValueTransformList(new __Symbol("LIEFNUM"), new __Symbol("LIEFNAME"));
+                dbLiefer oLiefer = new dbLiefer();
+
+                oDCcb.ValueTransformList = oLiefer.getValueTransformList(new __Symbol("LIEFNUM"), new __Symbol("LIEFNAME"));
+
+                oLiefer.Close();
 
                 AAdd((Array)oDCcb.ValueTransformList, new Array(new __Usual[] { "-", 0 }));
 
