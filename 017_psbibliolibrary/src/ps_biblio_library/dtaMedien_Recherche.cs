@@ -10,6 +10,7 @@ public partial class dtaMedien_Recherche : dtaMedien
 {
   private const int Key_Down = 34;
   private const int Key_Up = 33;
+  private const int WM_KEYDOWN = 0x0100;
   private const int SHOW_MODELESS = 3;
   private const int ARRANGE_HORIZ = 2;
 
@@ -17,14 +18,12 @@ public partial class dtaMedien_Recherche : dtaMedien
   public override __Usual Dispatch(params __Usual[] a)
   {
 	__Usual oEvent = (a != null ? a.Length : 0) >= 1 ? a[0] : __Usual._NIL;
-	if (XSharp.RT.Functions.IVarGet(__Usual.ToObject(oEvent), "wParam") == Key_Down)
+	if (XSharp.RT.Functions.IVarGet(__Usual.ToObject(oEvent), "Message") == WM_KEYDOWN && XSharp.RT.Functions.IVarGet(__Usual.ToObject(oEvent), "wParam") == Key_Down)
 	{
-		Functions.FehlerBox("Down");
 		this.SkipNext();
 	}
-	else if (XSharp.RT.Functions.IVarGet(__Usual.ToObject(oEvent), "wParam") == Key_Up)
+	else if (XSharp.RT.Functions.IVarGet(__Usual.ToObject(oEvent), "Message") == WM_KEYDOWN && XSharp.RT.Functions.IVarGet(__Usual.ToObject(oEvent), "wParam") == Key_Up)
 	{
-		Functions.FehlerBox("KeyUp");
 		this.SkipPrevious();
 	}
 	return base.Dispatch(oEvent);
