@@ -94,9 +94,13 @@ namespace ps_biblio_library2
                 {
                     oDClstVorlagen.FillUsing(aEtiketten);
                     oDClstVorlagen.CurrentItemNo = 1;
+                    oCCrdbEtiketten.Pressed = true;
                 }
 
-                oCCrdbListen.Pressed = true;
+                if (!oCCrdbEtiketten.Pressed)
+                {
+                    oCCrdbListen.Pressed = true;
+                }
             }
             else if (oCCrdbEtiketten.Pressed == true && ((__Array)aEtiketten[0])[0] != __Usual._NIL)
             {
@@ -242,6 +246,7 @@ namespace ps_biblio_library2
 
                 if (oDClstVorlagen.GetItemValue(oDClstVorlagen.CurrentItemNo) == __Usual._NIL)
                 {
+                    ErrorBlock((Codeblock)errorOld);
                     return __Usual._NIL;
                 }
                 Version = (string)oDClstVorlagen.GetItemValue(oDClstVorlagen.CurrentItemNo);
