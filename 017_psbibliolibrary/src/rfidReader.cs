@@ -26,7 +26,7 @@ public class rfidReader
   public virtual __Usual istStapelVeraendert(params __Usual[] args)
   {
 	// Kontrolle, ob sich der Stapel auf dem Leser seit der aktuellen Anzahl der Objekte geändert hat
-	if ((int)this.wievielLiegt() != this.nOnStack)
+	if (this.nOnStack != (int)this.wievielLiegt())
 	{
 	  this.lStackChanged = true;
 	}
@@ -208,7 +208,7 @@ public class rfidReader
 	{
 	  cBlockAdresse = "";
 	  aCommands[i-1] = "01 0F 00 03 04 18 02 21 ";
-	  cBlockAdresse = "0" + AllTrim(Str((int)(i - 1))) + " ";
+	  cBlockAdresse = (i - 1).ToString("X2") + " ";
 	  aCommands[i-1] += cBlockAdresse;
 	  for (k = 1; k <= LAENGE; k++)
 	  {
@@ -296,6 +296,11 @@ public class rfidReader
 	  {
 		logWrite(@"rfidReader:schreibeNummer() - Abbruch: kein Transponder im Feld");
 		c.Functions.FehlerBox("Bitte ein RFID-Tag auf den Leser legen!");
+		return false;
+	  }
+	  if (nAnz > 1)
+	  {
+		c.Functions.FehlerBox("Bitte nur ein RFID-Tag auf den Leser legen!");
 		return false;
 	  }
 	}
@@ -417,18 +422,29 @@ public class rfidReader
 		trp->title = (void*)MemAlloc(255);
 		trp->isbn = (void*)MemAlloc(14);
 		EasyCheck.GetItem(0, trp);
+		MemFree((IntPtr)trp->itemID);
 		trp->itemID = (void*)XSharp.Internal.CompilerServices.String2Psz("DASISTES", aMem);
+		MemFree((IntPtr)trp->countryID);
 		trp->countryID = (void*)XSharp.Internal.CompilerServices.String2Psz("DE", aMem);
+		MemFree((IntPtr)trp->libraryID);
 		trp->libraryID = (void*)XSharp.Internal.CompilerServices.String2Psz("EI", aMem);
+		MemFree((IntPtr)trp->branchID);
 		trp->branchID = (void*)XSharp.Internal.CompilerServices.String2Psz("branchID", aMem);
+		MemFree((IntPtr)trp->departmentID);
 		trp->departmentID = (void*)XSharp.Internal.CompilerServices.String2Psz("DepID", aMem);
+		MemFree((IntPtr)trp->signature);
 		trp->signature = (void*)XSharp.Internal.CompilerServices.String2Psz("Signature", aMem);
+		MemFree((IntPtr)trp->location);
 		trp->location = (void*)XSharp.Internal.CompilerServices.String2Psz("LOC", aMem);
+		MemFree((IntPtr)trp->title);
 		trp->title = (void*)XSharp.Internal.CompilerServices.String2Psz("TITLE", aMem);
+		MemFree((IntPtr)trp->isbn);
 		trp->isbn = (void*)XSharp.Internal.CompilerServices.String2Psz("ISBN", aMem);
 		c.Functions.FehlerBox("Schreiben...");
 		EasyCheck.WriteMediaPackage(trp);
 		c.Functions.FehlerBox("OK");
+		MemFree((IntPtr)trp->uID);
+		MemFree((IntPtr)trp);
 	  }
 	}
 	finally
