@@ -438,7 +438,7 @@ public unsafe partial class sleSelnovio : SingleLineEdit
             int nTxtL = (int)SLen(RTrim((string)this.TextValue));
             VOWin32APILibrary.Functions.PostMessage(this.Handle(), EM_SETSEL, (uint)nTxtL, nTxtL);
         }
-        if (nFinish > SLen(RTrim((string)this.TextValue)))
+        else if (nFinish > SLen(RTrim((string)this.TextValue)))
         {
             VOWin32APILibrary.Functions.PostMessage(this.Handle(), EM_SETSEL, (uint)nStart, (int)SLen(RTrim((string)this.TextValue)));
         }
