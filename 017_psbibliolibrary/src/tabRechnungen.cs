@@ -70,6 +70,10 @@ public partial class tabRechnungen : tabWindow
         {
             Functions.adoExec("DELETE FROM ABORECHNUNG where RECID=" + XSharp.Core.Functions.AllTrim(XSharp.RT.Functions.Str(nId)));
         }
+        else if (XSharp.RT.Functions.IsInstanceOf(this, "tabMedienErgaenzungen"))
+        {
+            dbAusleih.Ausfuehren("DELETE FROM MEDIENERGAENZUNG where RECID=?", nId);
+        }
         else
         {
             Functions.adoExec("DELETE FROM MEDIENRECHNUNG where RECID=" + XSharp.Core.Functions.AllTrim(XSharp.RT.Functions.Str(nId)));
