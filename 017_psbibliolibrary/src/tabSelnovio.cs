@@ -107,7 +107,7 @@ public unsafe partial class tabSelnovio : VO.TabControl
 					for (n = 1; n <= nMax; n++)
 					{
 						__Array row = (__Array)aPages[n - 1];
-						if (row[1] > i)
+						if (XSharp.RT.Functions.IsNumeric(row[1]) && row[1] > i)
 						{
 							row[1] = row[1] - 1;
 						}
