@@ -92,7 +92,7 @@ using Functions = c.Functions;
                        berechneVerzugsgebuehren();
                         Functions.adoExec("UPDATE medien set lfreq=lfreq+1, lfreq2=lfreq2+1, ldatum=convert(date, GETDATE()) " +
                                  " where mnummer='" + SqlText(cNummer) + "'");
-                   Functions.adoExec("UPDATE ausleih set ANZ_VERL=ANZ_VERL+1 WHERE mnum='" + SqlText(cNummer) + "' AND bnum='" + SqlText(cBNummer) + "'");
+                   Functions.adoExec("UPDATE ausleih set ANZ_VERL=ANZ_VERL+1 WHERE mnum='" + SqlText(cNummer) + "' AND bnum='" + SqlText(cBNummer) + "' AND (astatus=1 or astatus=3)");
                         // GEPL_  vor dem Gebhren addieren, da die Tage ab nach dem Ausleihen anfangen 
                         // eigentlich myGlobal.dmahndat1, aber es kann sein dass heute kein Oeffnungstag ist, deshalb berechnen
                         oAusleihtage.BerechneMahndaten(dMahndat);
