@@ -106,7 +106,7 @@ public partial class Z3950Pool : Pool
                     }
                     if (nVarPos != 0)
                     {
-                        cEntry = SubStr(cDaten, nVarPos, checked((uint)(At3("\n", cDaten, (uint)(nVarPos + 1)) - 1u - nVarPos)));
+                        cEntry = SubStr(cDaten, nVarPos, checked((uint)(At3("\n", cDaten + "\r\n", (uint)(nVarPos + 1)) - 1u - nVarPos)));
                         this.cAutor = getMarcToken("a", cEntry);
                     }
                     else
@@ -116,7 +116,7 @@ public partial class Z3950Pool : Pool
                     nVarPos = (int)At("\n" + "245", cDaten);
                     if (nVarPos != 0)
                     {
-                        cEntry = SubStr(cDaten, nVarPos, checked((uint)(At3("\n", cDaten, (uint)(nVarPos + 1)) - 1u - nVarPos)));
+                        cEntry = SubStr(cDaten, nVarPos, checked((uint)(At3("\n", cDaten + "\r\n", (uint)(nVarPos + 1)) - 1u - nVarPos)));
                         this.cTitel = getMarcToken("a", cEntry);
                     }
                     else
@@ -131,7 +131,7 @@ public partial class Z3950Pool : Pool
                     nVarPos = (int)At("\n" + "100", cDaten);
                     if (nVarPos != 0)
                     {
-                        cEntry = SubStr(cDaten, nVarPos, checked((uint)(At3("\n", cDaten, (uint)(nVarPos + 1)) - 1u - nVarPos)));
+                        cEntry = SubStr(cDaten, nVarPos, checked((uint)(At3("\n", cDaten + "\r\n", (uint)(nVarPos + 1)) - 1u - nVarPos)));
                         this.cAutor = cEntry;
                     }
                     else
@@ -141,7 +141,7 @@ public partial class Z3950Pool : Pool
                     nVarPos = (int)At("\n" + "331", cDaten);
                     if (nVarPos != 0)
                     {
-                        cEntry = SubStr(cDaten, nVarPos, checked((uint)(At3("\n", cDaten, (uint)(nVarPos + 1)) - 1u - nVarPos)));
+                        cEntry = SubStr(cDaten, nVarPos, checked((uint)(At3("\n", cDaten + "\r\n", (uint)(nVarPos + 1)) - 1u - nVarPos)));
                         this.cTitel = cEntry;
                     }
                     else
