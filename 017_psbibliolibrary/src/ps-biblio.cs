@@ -35,14 +35,14 @@ public unsafe partial class dlgFehlerAnBelbevelSenden : dlgWindow
         "uExtra" })]
     public override __Usual PostInit(params __Usual[] a)
     {
-        int num = ((a != null) ? a.Length : 0);
-        __Usual uExtra = ((num >= 2) ? a[1] : __Usual._NIL);
-        string text = "";
-        string text2 = "";
-        text = XSharp.RT.Functions.DToC(c.Functions.GetFileDate(XSharp.Core.Functions.WorkDir() + "\\ps-biblio.exe")).ToString();
-        text2 = (string)brirevex.Functions.GetGlobal(new __Symbol("VERSION"));
+        int nArgs = ((a != null) ? a.Length : 0);
+        __Usual uExtra = ((nArgs >= 2) ? a[1] : __Usual._NIL);
+        string cDatum = "";
+        string cVersion = "";
+        cDatum = XSharp.RT.Functions.DToC(c.Functions.GetFileDate(XSharp.Core.Functions.WorkDir() + "\\ps-biblio.exe")).ToString();
+        cVersion = (string)brirevex.Functions.GetGlobal(new __Symbol("VERSION"));
         oDCfixBeschreibung.CurrentText = "Damit ps-biblio immer besser wird, sind wir auf Ihre Mithilfe angewiesen. Mit der 'Senden'-Funktion senden Sie uns nur die hier dargestellten Daten.\r\n\r\nSie würden uns sehr helfen, wenn Sie kurz eine Fehlerbeschreibung hinterlassen würden. Ihr Name und Ihre Kontaktemail-Adresse sind freiwillige Angaben.";
-        oDCmleDetails.CurrentText = "--------------------------------------------------------------\r\nVersion: " + text2 + " (" + XSharp.Core.Functions.AllTrim(text) + ")\r\n--------------------------------------------------------------\r\nIch habe folgendes gemacht, bevor der Fehler aufgetreten ist (freiwillig): \r\n\r\n\r\nName (freiwillig): \r\n--------------------------------------------------------------\r\n" + uExtra + "\r\n--------------------------------------------------------------";
+        oDCmleDetails.CurrentText = "--------------------------------------------------------------\r\nVersion: " + cVersion + " (" + XSharp.Core.Functions.AllTrim(cDatum) + ")\r\n--------------------------------------------------------------\r\nIch habe folgendes gemacht, bevor der Fehler aufgetreten ist (freiwillig): \r\n\r\n\r\nName (freiwillig): \r\n--------------------------------------------------------------\r\n" + uExtra + "\r\n--------------------------------------------------------------";
         oDCfixMail.CurrentText = "Wenn Sie hier Ihre E-Mail-Adresse angeben, können wir ggf. mit Ihnen in Kontakt treten. Sie erhalten dann auch eine Kopie der Fehler-E-Mail an Ihren Posteingang geschickt. Die Angabe Ihrer E-Mail-Adresse ist selbstverständlich freiwillig.";
         oDCsleEmail.CurrentText = c.Functions.psQueryRTRegString("SCHUTZENGEL_MAIL", VOWin32APILibrary.Functions.HKEY_LOCAL_MACHINE);
         return __Usual._NIL;
@@ -60,18 +60,18 @@ public unsafe partial class dlgFehlerAnBelbevelSenden : dlgWindow
     public virtual __Usual pshSenden(
         params __Usual[] a)
     {
-        string text = "";
-        string text2 = "";
+        string cText = "";
+        string cMail = "";
         string cURL = c.Functions.SettingOr("SCHUTZENGEL_URL", "https://support.example/tools/sendErrorMail.php");
-        text2 = XSharp.Core.Functions.AllTrim((string)oDCsleEmail.CurrentText);
-        c.Functions.psSetRTRegString("SCHUTZENGEL_MAIL", text2, VOWin32APILibrary.Functions.HKEY_LOCAL_MACHINE);
-        text = (string)(oDCmleDetails.CurrentText + "\r\n" + "\r\n" + "Antwortmail: " + text2);
+        cMail = XSharp.Core.Functions.AllTrim((string)oDCsleEmail.CurrentText);
+        c.Functions.psSetRTRegString("SCHUTZENGEL_MAIL", cMail, VOWin32APILibrary.Functions.HKEY_LOCAL_MACHINE);
+        cText = (string)(oDCmleDetails.CurrentText + "\r\n" + "\r\n" + "Antwortmail: " + cMail);
         try
         {
             using (System.Net.WebClient webClient = new System.Net.WebClient())
             {
                 System.Collections.Specialized.NameValueCollection nameValueCollection = new System.Collections.Specialized.NameValueCollection();
-                nameValueCollection[""] = text;
+                nameValueCollection[""] = cText;
                 System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls | System.Net.SecurityProtocolType.Tls11 | System.Net.SecurityProtocolType.Tls12;
                 webClient.UploadValues(cURL, nameValueCollection);
             }
@@ -219,9 +219,9 @@ public class FastSortListView : VO.ListView
     public virtual __Usual SortRule(
         params __Usual[] a)
     {
-        int num = ((a != null) ? a.Length : 0);
-        __Usual xVal1 = ((num >= 1) ? a[0] : __Usual._NIL);
-        __Usual xVal2 = ((num >= 2) ? a[1] : __Usual._NIL);
+        int nArgs = ((a != null) ? a.Length : 0);
+        __Usual xVal1 = ((nArgs >= 1) ? a[0] : __Usual._NIL);
+        __Usual xVal2 = ((nArgs >= 2) ? a[1] : __Usual._NIL);
         if (XSharp.RT.Functions.IsNil(xVal1) || XSharp.RT.Functions.IsNil(xVal2))
         {
             return 0;
@@ -270,14 +270,13 @@ public class FixedTextHyperlink : VO.FixedText
     public unsafe override __Usual Dispatch(
         params __Usual[] a)
     {
-        int num = ((a != null) ? a.Length : 0);
-        __Usual oE = ((num >= 1) ? a[0] : __Usual._NIL);
-        string text = "";
-        text = (string)(XSharp.RT.Functions.Empty(link) ? (__Usual)Caption : ((__Usual)link));
-        if (XSharp.RT.Functions.IVarGet(__Usual.ToObject(oE), "message") == (__Usual)513)
+        int nArgs = ((a != null) ? a.Length : 0);
+        __Usual oE = ((nArgs >= 1) ? a[0] : __Usual._NIL);
+        string cLink = "";
+        cLink = (string)(XSharp.RT.Functions.Empty(link) ? (__Usual)Caption : ((__Usual)link));
+        if (XSharp.RT.Functions.IVarGet(__Usual.ToObject(oE), "message") == (__Usual)VOWin32APILibrary.Functions.WM_LBUTTONDOWN)
         {
-            string path = (string)text;
-            VOWin32APILibrary.Functions.ShellExecute((void*)XSharp.RT.Functions.Send(Owner, "handle"), new __Psz("open"), new __Psz(path), IntPtr.Zero, IntPtr.Zero, 1);
+            VOWin32APILibrary.Functions.ShellExecute((void*)XSharp.RT.Functions.Send(Owner, "handle"), new __Psz("open"), new __Psz(cLink), IntPtr.Zero, IntPtr.Zero, 1);
         }
         return base.Dispatch(oE);
     }
@@ -359,60 +358,60 @@ public partial class InternetPool : Pool
     public override bool getDataByIsbn(
         string cISBN)
     {
-        string text = "";
-        string text2 = "";
-        string text3 = "";
-        string text4 = "";
+        string cAntwort = "";
+        string cURL = "";
+        string cDaten = "";
+        string cZeile = "";
         lError = false;
         lAbortThisQuery = false;
         cLastError = "";
-        text2 = cSelnovioServerURL + "yaz.php?v5&isbn=" + cISBN;
+        cURL = cSelnovioServerURL + "yaz.php?v5&isbn=" + cISBN;
         giveFeedback("Datenanbieter wird kontaktiert ...");
-        c.Functions.logWrite("Aufgerufene URL: " + text2);
-        text = (string)oHTTP.GetDocumentByURL(text2);
+        c.Functions.logWrite("Aufgerufene URL: " + cURL);
+        cAntwort = (string)oHTTP.GetDocumentByURL(cURL);
         c.Functions.logWrite("\r\n______ Neuer Test ______\r\n");
         c.Functions.logWrite("\r\n_Session_GetDoc:" + oHTTP.ErrorMsg);
-        c.Functions.logWrite("\r\n_Session_Result:\r\n\r\n" + text);
-        text3 = XSharp.Core.Functions.AllTrim(text);
-        bool flag = ((c.Functions.mabtyp_getFormat(text3) == (__Usual)3) ? true : false);
-        if (XSharp.RT.Functions.__StringEquals(XSharp.Core.Functions.Upper(XSharp.Core.Functions.AllTrim(text3)), "FALSE"))
+        c.Functions.logWrite("\r\n_Session_Result:\r\n\r\n" + cAntwort);
+        cDaten = XSharp.Core.Functions.AllTrim(cAntwort);
+        bool lMarc = ((c.Functions.mabtyp_getFormat(cDaten) == (__Usual)3) ? true : false);
+        if (XSharp.RT.Functions.__StringEquals(XSharp.Core.Functions.Upper(XSharp.Core.Functions.AllTrim(cDaten)), "FALSE"))
         {
             brirevex.Functions.AddGlobal(new __Symbol("LASTERROR"), (__Usual)"Server der Deutschen Nationalbibliothek scheinbar überlastet. Bitte versuchen Sie es zu einem späteren Zeitpunkt.");
             return false;
         }
-        if (!XSharp.RT.Functions.Empty(text3))
+        if (!XSharp.RT.Functions.Empty(cDaten))
         {
-            text3 = (string)(flag ? ("### MARC-Datensatz\r\n" + text3) : ("### MAB-Datensatz h\r\n" + text3));
-            File.WriteAllText(_cTargetFile, text3 + "\r\n", System.Text.Encoding.UTF8);
-            int num = (int)XSharp.Core.Functions.At("\n100", text3);
-            if (num == 0)
+            cDaten = (string)(lMarc ? ("### MARC-Datensatz\r\n" + cDaten) : ("### MAB-Datensatz h\r\n" + cDaten));
+            File.WriteAllText(_cTargetFile, cDaten + "\r\n", System.Text.Encoding.UTF8);
+            int nAutor = (int)XSharp.Core.Functions.At("\n100", cDaten);
+            if (nAutor == 0)
             {
-                num = (int)XSharp.Core.Functions.At("\n700", text3);
+                nAutor = (int)XSharp.Core.Functions.At("\n700", cDaten);
             }
-            if (num != 0)
+            if (nAutor != 0)
             {
-                uint num2 = XSharp.Core.Functions.At3("\n", text3, (uint)(num + 1));
-                if (num2 == 0)
+                uint nAutorEnde = XSharp.Core.Functions.At3("\n", cDaten, (uint)(nAutor + 1));
+                if (nAutorEnde == 0)
                 {
-                    num2 = (uint)text3.Length + 2u;
+                    nAutorEnde = (uint)cDaten.Length + 2u;
                 }
-                text4 = (string)XSharp.RT.Functions.SubStr(text3, num, checked((int)(num2 - 1u) - num));
-                cAutor = (__Usual)(flag ? c.Functions.getMarcToken("a", (__Usual)text4) : ((__Usual)text4));
+                cZeile = (string)XSharp.RT.Functions.SubStr(cDaten, nAutor, checked((int)(nAutorEnde - 1u) - nAutor));
+                cAutor = (__Usual)(lMarc ? c.Functions.getMarcToken("a", (__Usual)cZeile) : ((__Usual)cZeile));
             }
             else
             {
                 cAutor = "";
             }
-            int num3 = (int)XSharp.Core.Functions.At("\n" + (flag ? "245" : "331"), text3);
-            if (num3 != 0)
+            int nTitel = (int)XSharp.Core.Functions.At("\n" + (lMarc ? "245" : "331"), cDaten);
+            if (nTitel != 0)
             {
-                uint num4 = XSharp.Core.Functions.At3("\n", text3, (uint)(num3 + 1));
-                if (num4 == 0)
+                uint nTitelEnde = XSharp.Core.Functions.At3("\n", cDaten, (uint)(nTitel + 1));
+                if (nTitelEnde == 0)
                 {
-                    num4 = (uint)text3.Length + 2u;
+                    nTitelEnde = (uint)cDaten.Length + 2u;
                 }
-                text4 = (string)XSharp.RT.Functions.SubStr(text3, num3, checked((int)(num4 - 1u) - num3));
-                cTitel = (__Usual)(flag ? c.Functions.getMarcToken("a", (__Usual)text4) : ((__Usual)text4));
+                cZeile = (string)XSharp.RT.Functions.SubStr(cDaten, nTitel, checked((int)(nTitelEnde - 1u) - nTitel));
+                cTitel = (__Usual)(lMarc ? c.Functions.getMarcToken("a", (__Usual)cZeile) : ((__Usual)cZeile));
             }
             else
             {
@@ -431,35 +430,35 @@ public partial class InternetPool : Pool
     public virtual __Usual removeATags(
         params __Usual[] a)
     {
-        int num = ((a != null) ? a.Length : 0);
-        __Usual cLine = ((num >= 1) ? a[0] : __Usual._NIL);
+        int nArgs = ((a != null) ? a.Length : 0);
+        __Usual cLine = ((nArgs >= 1) ? a[0] : __Usual._NIL);
         checked
         {
             try
             {
-                string text = "";
+                string cGross = "";
                 while (true)
                 {
-                    text = XSharp.Core.Functions.Upper((string)cLine);
-                    int num3 = (int)XSharp.Core.Functions.At("<A HREF", text);
-                    if (num3 == 0)
+                    cGross = XSharp.Core.Functions.Upper((string)cLine);
+                    int nStart = (int)XSharp.Core.Functions.At("<A HREF", cGross);
+                    if (nStart == 0)
                     {
                         break;
                     }
-                    int num2 = (int)XSharp.Core.Functions.At3(">", text, (uint)num3);
-                    if (num2 == 0)
+                    int nEnde = (int)XSharp.Core.Functions.At3(">", cGross, (uint)nStart);
+                    if (nEnde == 0)
                     {
                         break;
                     }
-                    cLine = XSharp.RT.Functions.SubStr(cLine, 1, num3 - 1) + XSharp.RT.Functions.SubStr(cLine, num2 + 1, XSharp.RT.Functions.Len(cLine));
-                    text = XSharp.Core.Functions.Upper((string)cLine);
-                    num3 = (int)XSharp.Core.Functions.At("</A>", text);
-                    if (num3 == 0)
+                    cLine = XSharp.RT.Functions.SubStr(cLine, 1, nStart - 1) + XSharp.RT.Functions.SubStr(cLine, nEnde + 1, XSharp.RT.Functions.Len(cLine));
+                    cGross = XSharp.Core.Functions.Upper((string)cLine);
+                    nStart = (int)XSharp.Core.Functions.At("</A>", cGross);
+                    if (nStart == 0)
                     {
                         break;
                     }
-                    num2 = num3 + (int)XSharp.RT.Functions.Len((__Usual)"</A>");
-                    cLine = XSharp.RT.Functions.SubStr(cLine, 1, num3 - 1) + XSharp.RT.Functions.SubStr(cLine, num2, XSharp.RT.Functions.Len(cLine));
+                    nEnde = nStart + (int)XSharp.RT.Functions.Len((__Usual)"</A>");
+                    cLine = XSharp.RT.Functions.SubStr(cLine, 1, nStart - 1) + XSharp.RT.Functions.SubStr(cLine, nEnde, XSharp.RT.Functions.Len(cLine));
                 }
                 cLine = XSharp.RT.Functions.StrTran(cLine, "&lt;", "<");
                 cLine = XSharp.RT.Functions.StrTran(cLine, "&gt;", ">");
@@ -467,7 +466,7 @@ public partial class InternetPool : Pool
             }
             finally
             {
-                if (num >= 1)
+                if (nArgs >= 1)
                 {
                     a[0] = cLine;
                 }
@@ -588,8 +587,8 @@ public unsafe class Pool
     public virtual __Usual giveFeedback(
         params __Usual[] a)
     {
-        int num = ((a != null) ? a.Length : 0);
-        __Usual cText = ((num >= 1) ? a[0]: __Usual._NIL);
+        int nArgs = ((a != null) ? a.Length : 0);
+        __Usual cText = ((nArgs >= 1) ? a[0]: __Usual._NIL);
         if (!XSharp.RT.Functions.IsNil(new __Usual(_oOwner)) && XSharp.RT.Functions.IsAccess(_oOwner, "oDCfixFeedback"))
         {
             XSharp.RT.Functions.IVarPut(__Usual.ToObject(XSharp.RT.Functions.IVarGet(_oOwner, "oDCfixFeedback")), "CurrentText", cText);
