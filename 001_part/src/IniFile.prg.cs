@@ -83,7 +83,7 @@ public class FabIniFile
                 new __Psz((IntPtr)Buffer),
                 2048u,
                 new __Psz(XSharp.Internal.CompilerServices.String2Psz(this.cFileName, pszList)));
-            __Array aEntries = CaldaLor.Functions.FabGetStringArrayInPsz(Buffer);
+            __Array aEntries = FabTools.Functions.FabGetStringArrayInPsz(Buffer);
             XSharp.RT.Functions.MemFree((IntPtr)Buffer);
             return (__Usual)aEntries;
         }
@@ -133,7 +133,7 @@ public class FabIniFile
                 new __Psz((IntPtr)Buffer),
                 2048u,
                 new __Psz(XSharp.Internal.CompilerServices.String2Psz(this.cFileName, pszList)));
-            __Array aSections = CaldaLor.Functions.FabGetStringArrayInPsz(Buffer);
+            __Array aSections = FabTools.Functions.FabGetStringArrayInPsz(Buffer);
             XSharp.RT.Functions.MemFree((IntPtr)Buffer);
             return (__Usual)aSections;
         }

@@ -69,7 +69,7 @@ public class FabWinIniFile : FabIniFile
                 new __Psz(XSharp.Internal.CompilerServices.String2Psz("", pszList)),
                 new __Psz((IntPtr)Buffer),
                 2048u);
-            __Array aEntries = CaldaLor.Functions.FabGetStringArrayInPsz(Buffer);
+            __Array aEntries = FabTools.Functions.FabGetStringArrayInPsz(Buffer);
             XSharp.RT.Functions.MemFree((IntPtr)Buffer);
             return (__Usual)aEntries;
         }
@@ -118,7 +118,7 @@ public class FabWinIniFile : FabIniFile
                 new __Psz(XSharp.Internal.CompilerServices.String2Psz("", pszList)),
                 new __Psz((IntPtr)Buffer),
                 2048u);
-            __Array aSections = CaldaLor.Functions.FabGetStringArrayInPsz(Buffer);
+            __Array aSections = FabTools.Functions.FabGetStringArrayInPsz(Buffer);
             XSharp.RT.Functions.MemFree((IntPtr)Buffer);
             return (__Usual)aSections;
         }

@@ -1,4 +1,4 @@
-// Stand-in for the outside "FabTools" helper library: the FabTools.Functions and CaldaLor.Functions members the code calls.
+// Stand-in for the outside "FabTools" helper library: the FabTools.Functions members the code calls.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -8,6 +8,21 @@ namespace FabTools
 {
 	public static unsafe class Functions
 	{
+		/// <summary>The strings of a list "a\0b\0\0" (as the profile functions return section and entry names) as an array.</summary>
+		public static __Array FabGetStringArrayInPsz(void* pBuffer)
+		{
+			var a = new __Array();
+			if (pBuffer == null) return a;
+			byte* p = (byte*)pBuffer;
+			while (*p != 0)
+			{
+				string s = new __Psz((IntPtr)p).ToString();
+				a.Add((__Usual)s);
+				p += s.Length + 1;
+			}
+			return a;
+		}
+
 		/// <summary>Splits cString at every cDelimiter into an array of strings (empty pieces kept, nothing trimmed); "" gives an empty array.</summary>
 		public static __Array FabString2Array(string cString, string cDelimiter)
 		{
@@ -123,26 +138,5 @@ namespace FabTools
 		public uint Len => (uint)items.Count;
 		public __Usual Get(uint n) => n >= 1 && n <= items.Count ? items[(int)n - 1] : __Usual._NIL;
 		public void Add(__Usual u) => items.Add(u);
-	}
-}
-
-namespace CaldaLor
-{
-	public static unsafe class Functions
-	{
-		/// <summary>The strings of a list "a\0b\0\0" (as the profile functions return section and entry names) as an array.</summary>
-		public static __Array FabGetStringArrayInPsz(void* pBuffer)
-		{
-			var a = new __Array();
-			if (pBuffer == null) return a;
-			byte* p = (byte*)pBuffer;
-			while (*p != 0)
-			{
-				string s = new __Psz((IntPtr)p).ToString();
-				a.Add((__Usual)s);
-				p += s.Length + 1;
-			}
-			return a;
-		}
 	}
 }
