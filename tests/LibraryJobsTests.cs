@@ -9,7 +9,7 @@ using G = brirevex.Functions;
 
 namespace Tests
 {
-	// Issue 14: library jobs of 017 (L40 backup/restore, L41 web-OPAC journal, L42 calendar, L44 record pictures, L46 building blocks).
+	// library jobs of 017 (L40 backup/restore, L41 web-OPAC journal, L42 calendar, L44 record pictures, L46 building blocks).
 	// Message boxes are answered by the VO console script (no answer = cancel/no).
 	[Collection("VO console")]
 	public class LibraryJobsTests : IDisposable

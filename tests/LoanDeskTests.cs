@@ -8,7 +8,7 @@ using G = brirevex.Functions;
 
 namespace Tests
 {
-	// Issue 12, loan desk (L31-L35) against the running MariaDB (stubs/mariadb/start.sh); yes/no boxes are answered by the VO console script
+	// loan desk (L31-L35) against the running MariaDB (stubs/mariadb/start.sh); yes/no boxes are answered by the VO console script
 	// (no answer = "no"). The desk runs without an owner, so its red messages come as error boxes.
 	public class LoanDeskTests : IDisposable
 	{
@@ -190,7 +190,7 @@ namespace Tests
 			Exec("UPDATE benutzer SET SPERRUNG=9, SPRDATUM=DATE_ADD(CURDATE(), INTERVAL 5 DAY) WHERE BNUMMER='" + b1 + "'");
 			string shown = Run("", () => Desk(b1).AusleiheMedium(m2));
 			Assert.Contains("vorzeitig fällig am " + XSharp.RT.Functions.DToC(XSharp.RT.Functions.Today() + 5) + " (Sperrung)", shown);
-			Assert.Equal(XSharp.RT.Functions.Today() + 5, (__Date)Value("SELECT RDATUM FROM ausleih WHERE MNUM='" + m2 + "'"));	// stored as named (issue 27.3)
+			Assert.Equal(XSharp.RT.Functions.Today() + 5, (__Date)Value("SELECT RDATUM FROM ausleih WHERE MNUM='" + m2 + "'"));	// stored as named
 			Exec("UPDATE benutzer SET SPERRUNG=1 WHERE BNUMMER='" + b1 + "'");
 			shown = Run("", () => Assert.Equal(1, (int)Desk(b1).nEingabeModus));
 			Assert.Contains("gesperrt", shown);
@@ -216,7 +216,7 @@ namespace Tests
 			Assert.Equal(-2.50, (double)Value("SELECT KONTONEU FROM gebuehren WHERE VORGANG=6 AND BNUMMER='" + b2 + "'"), 2);
 		}
 
-		// Issue 26.9: the reader card's internal remarks page lists the remark templates, <BENUTZER> replaced by the
+		// the reader card's internal remarks page lists the remark templates, <BENUTZER> replaced by the
 		// reader last taken on the desk (SELECT @v = … assigns and returns no rows)
 		[Fact]
 		public void InternalRemarksTemplatesNameTheLastReader()
@@ -260,7 +260,7 @@ namespace Tests
 			Assert.True(File.Exists(Path.Combine(fotos, "Geloescht_" + b1 + ".jpg")));
 		}
 
-		// Issue 27.6: media numbers with check digit (7 digits weighted 7..1, as bgen/bpruef weight theirs by the format's length)
+		// media numbers with check digit (7 digits weighted 7..1, as bgen/bpruef weight theirs by the format's length)
 		[Fact]
 		public void L33_NewMediaNumberWithCheckDigitAndEightCharReaderNumbers()
 		{
@@ -345,7 +345,7 @@ namespace Tests
 			}
 		}
 
-		// issue 27.1: RFID switched on, a licence row of type 7 whose code is not confirmed: the desk opens and lends without RFID
+		// RFID switched on, a licence row of type 7 whose code is not confirmed: the desk opens and lends without RFID
 		[Fact]
 		public void L35_UnlicensedDeskWithRfidSwitchedOnLendsWithoutRfid()
 		{
@@ -365,7 +365,7 @@ namespace Tests
 			Assert.Equal(1, (int)Value("SELECT COUNT(*) FROM ausleih WHERE MNUM='" + m1 + "'"));
 		}
 
-		// issue 25.3/25.4: the desk's Medienkartei goes through the shell (MedienKarteiOeffnen) and opens the media card at the
+		// the desk's Medienkartei goes through the shell (MedienKarteiOeffnen) and opens the media card at the
 		// medium just lent; its pages show the record (its Sachgruppe by its text code) and the loan history; contents, Sachgruppe,
 		// a remark template and a link are saved; a new record gets the next number and needs one
 		[Fact]
@@ -406,7 +406,7 @@ namespace Tests
 			}
 		}
 
-		// issue 25.4: on the media card, fill by ISBN (pshInternetComplete) against the local Z39.50 server and the cover server
+		// on the media card, fill by ISBN (pshInternetComplete) against the local Z39.50 server and the cover server
 		// (BUCHCOVER_URL): the title and the ISBN the card shows are saved, the cover becomes the medium's photo; the picture's
 		// context menu removes it and looks the cover up again
 		[Fact]
@@ -450,7 +450,7 @@ namespace Tests
 			Assert.Contains("1 Medien", (string)t.oDCmleCommands.CurrentText);
 		}
 
-		// issue 25: the desk with netOPAC's shell as owner; Konto and Benutzerkartei go through the shell (AusleiheGebuehren,
+		// the desk with netOPAC's shell as owner; Konto and Benutzerkartei go through the shell (AusleiheGebuehren,
 		// BenutzerKarteiOeffnen); after a deposit in the account dialog the desk shows the stored balance; the card's pages
 		// (picked by number or tab text) show the reader (they share its server) and a change typed on a page is saved
 		[Fact]

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Issue 13, catalogue lookups and downloads (L12, L27-L30, L39) against the local servers of stubs/servers/start.sh
+	// catalogue lookups and downloads (L12, L27-L30, L39) against the local servers of stubs/servers/start.sh
 	// (HTTP with proxy and POST store, FTP, Z39.50 on 127.0.0.1); the tests start them once when they are not running.
 	public class LookupTests
 	{
@@ -106,7 +106,7 @@ namespace Tests
 		}
 	}
 
-	// The 017 jobs against the same servers and a test database with table z3950 (the schema file's issue-13 section);
+	// The 017 jobs against the same servers and a test database with table z3950 (the schema file's Z39.50 section);
 	// settings in psbiblio_lokal.ini of a test folder, read by GetIniGlobals. Needs the running MariaDB (tools/test.sh).
 	[Collection("VO console")]
 	public class Lookup017Tests : IDisposable, IClassFixture<Lookup017Tests.DropDb>

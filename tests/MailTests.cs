@@ -16,7 +16,7 @@ using AppMail = app009::App.Mail.Functions;
 
 namespace Tests
 {
-	// Issue 11, the mail jobs of 008 (L13 psMail.SendMail, L14 Outlook/Thunderbird hand-off) against the local mail servers
+	// the mail jobs of 008 (L13 psMail.SendMail, L14 Outlook/Thunderbird hand-off) against the local mail servers
 	// of stubs/mail/start.sh (SMTP and POP3 on 127.0.0.1); what was sent is read back over POP3.
 	public class MailTests
 	{
@@ -140,7 +140,7 @@ namespace Tests
 		}
 	}
 
-	// Issue 11, the e-mail explorer (009_App): L18 compose/queue/send through each transport that runs here, group mail with
+	// the e-mail explorer (009_App): L18 compose/queue/send through each transport that runs here, group mail with
 	// placeholders, the setup; L19 the editor's toolbar (text blocks from belvevik.ini, font); L20 HTML report; L21 helpers, MAPI test.
 	// Working folder and database are the test's own; the mail setup INI points at the local servers.
 	public class MailExplorerTests : IDisposable
@@ -304,7 +304,7 @@ namespace Tests
 			Assert.Contains("Mode=2", ini);
 		}
 
-		// issue 27.4: a mail deleted for good in "Gelöscht": the other mails keep their bookmarks (the list items' values) while
+		// a mail deleted for good in "Gelöscht": the other mails keep their bookmarks (the list items' values) while
 		// their record numbers close up, as ADO's client cursor on SQL Server does; MoveItem's RecNo := bookmark then hits the next mail there too
 		[Fact]
 		public void L18_DeletedForGood_BookmarksStayWithTheirMailsAndRecordNumbersCloseUp()
@@ -364,7 +364,7 @@ namespace Tests
 			Assert.True((bool)font.Bold);
 		}
 
-		// Issue 27.5: the toolbar window's menu commands reach their methods (a bold word, then normal again), the variables
+		// the toolbar window's menu commands reach their methods (a bold word, then normal again), the variables
 		// folder is filled, an abbreviation typed before a blank is replaced by its correction
 		[Fact]
 		public void L19_Editor_FormatCommandsVariablesAndAutocorrection()

@@ -150,7 +150,7 @@ namespace Tests
 
 		// L43 from the console: one of two hits marked in the result list, then "Markierte exportieren" of the grid's context
 		// menu (dtaGeneral.pshMarkierteExportieren, the shell's SystemExportieren) opens the print/export dialog on that row only,
-		// with netOPAC's templates (issue 27.2), and prints it
+		// with netOPAC's templates, and prints it
 		[Fact]
 		public void L43_MarkierteExportierenAusDemKontextmenueDerTrefferliste()
 		{

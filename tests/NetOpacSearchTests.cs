@@ -205,7 +205,7 @@ namespace Tests
 			}
 		}
 
-		// issue 26.1: the result pane shows its browse view, where VO hides the form (Neu, Löschen, …): the console neither prints
+		// the result pane shows its browse view, where VO hides the form (Neu, Löschen, …): the console neither prints
 		// nor clicks those buttons, nor the grid the pane hides before any search
 		[Fact]
 		public void Ergebnisfenster_InDerTabellenansichtOhneFormularknoepfe()
@@ -228,7 +228,7 @@ namespace Tests
 			Assert.Contains("?? pshNeu is hidden\n?? Löschen is hidden", shown.Replace("\r", ""));
 		}
 
-		// issue 26.2: a record move on the reader card (opened in the main window, as the media card's Bestandsdaten page opens it)
+		// a record move on the reader card (opened in the main window, as the media card's Bestandsdaten page opens it)
 		// writes its status bar's ControlText (the record's last change, here none) and the main window's (the record's place)
 		[Fact]
 		public void Leserkarte_SatzwechselSchreibtDieStatuszeilen()

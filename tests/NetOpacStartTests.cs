@@ -9,7 +9,7 @@ using G = brirevex.Functions;
 
 namespace Tests
 {
-	// Issue 8, netOPAC's start (J1-J4) against the running MariaDB (stubs/mariadb/start.sh); the VO console is scripted.
+	// netOPAC's start (J1-J4) against the running MariaDB (stubs/mariadb/start.sh); the VO console is scripted.
 	public class NetOpacStartTests : IDisposable, IClassFixture<NetOpacStartTests.DropTestDb>
 	{
 		public sealed class DropTestDb : IDisposable

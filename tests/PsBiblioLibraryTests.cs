@@ -7,7 +7,7 @@ using G = brirevex.Functions;
 
 namespace Tests
 {
-	// Issue 7 point 5: jobs L25, L26, L37, L38, L45 through 017_psbibliolibrary's own code.
+	// jobs L25, L26, L37, L38, L45 through 017_psbibliolibrary's own code.
 	[Collection("VO console")]
 	public class PsBiblioLibraryTests : IDisposable
 	{
@@ -189,7 +189,7 @@ namespace Tests
 			Assert.False((bool)F.ValidateEMail("info@bibliothek.de."));
 		}
 
-		// Issue 26.10: X# and DbServer semantics under the project's code
+		// X# and DbServer semantics under the project's code
 		[Fact]
 		public void XSharpAndDbServerSemantics()
 		{

@@ -154,7 +154,7 @@ CREATE TABLE benutzer (
   NACHNAME varchar(80) DEFAULT '',
   VORNAME varchar(80) DEFAULT '',
   KLASSE varchar(20) DEFAULT '',
-  -- issue 12 (loan desk, reader records): the reader's columns the loan desk and dbBenutzer use
+  -- loan desk, reader records: the reader's columns the loan desk and dbBenutzer use
   DTITEL varchar(30) DEFAULT '',
   STRASSE varchar(80) DEFAULT '',
   PLZ varchar(10) DEFAULT '',
@@ -178,7 +178,7 @@ CREATE TABLE benutzer (
   ANMDATUM date,
   GEAE_AM datetime,
   GEAE_DURCH varchar(30),
-  -- issue 25 (reader card): the columns its pages show (Basisangaben, Benachrichtigung, Interne Bemerkungen) and its save writes
+  -- reader card: the columns its pages show (Basisangaben, Benachrichtigung, Interne Bemerkungen) and its save writes
   TELEFON varchar(40) DEFAULT '',
   EMAIL varchar(80) DEFAULT '',
   USEEMAIL bit DEFAULT 0,
@@ -201,7 +201,7 @@ CREATE TABLE ausleih (
   GEPL_MAHNDAT2 date,
   GEPL_MAHNDAT3 date,
   GEPL_SPERRDAT date,
-  -- issue 12 (loan desk): media code of the loan, number of renewals
+  -- loan desk: media code of the loan, number of renewals
   MEDCODE int,
   ANZ_VERL int DEFAULT 0,
   RECID int IDENTITY(1,1) PRIMARY KEY
@@ -282,7 +282,7 @@ SELECT b.*,
 FROM benutzer b
 WHERE EXISTS (SELECT 1 FROM medien_meta_ausleih mma WHERE mma.BNUM = b.BNUMMER);
 
--- ---- e-mail explorer (009_App, issue 11): the mail queue of dbEmails. MODUS 0 outbox, 1 sent, 2 deleted, 3 drafts;
+-- ---- e-mail explorer (009_App): the mail queue of dbEmails. MODUS 0 outbox, 1 sent, 2 deleted, 3 drafts;
 -- FORMAT "0" text / "1" HTML; ZIPPED "1" = attachments packed; EINFUEGEN = attachment files, comma separated.
 -- The key comes first here, in gebuehren and in nulltag: psAdoServer.Append takes the type of the table's first column for its key.
 CREATE TABLE emails (
@@ -305,7 +305,7 @@ CREATE TABLE emails (
   SEND_UM varchar(8)
 );
 
--- ---------------------------------------------------------------- issue 12: loan desk, reader accounts, history
+-- ---------------------------------------------------------------- loan desk, reader accounts, history
 -- Fees and payments of a reader (VORGANG 1 loan fee, 3 reservation fee, 4 renewal, 5 deposit, 6 charge, 7 overdue fee,
 -- 11 annual fee; GEBUEHR is negative for a charge), the loan history, the day counters and the age ratings (FSK).
 CREATE TABLE gebuehren (
@@ -348,7 +348,7 @@ CREATE TABLE fsk (
   RECID int IDENTITY(1,1) PRIMARY KEY
 );
 
--- ---- issue 13 (Z39.50 sources: Z3950Pool.loadZ3950Server, dbZ3950.getUsedServerArray, dlgErweitert, dtaZ3950_Edit_vo) ----
+-- ---- Z39.50 sources: Z3950Pool.loadZ3950Server, dbZ3950.getUsedServerArray, dlgErweitert, dtaZ3950_Edit_vo ----
 CREATE TABLE z3950 (
   PROVIDER varchar(80),
   ADDRESS varchar(250),
@@ -384,14 +384,14 @@ CREATE TABLE vorlagen_bemerkungen_medien (
   BESCHREIB varchar(250)
 );
 
--- ---- issue 14 (calendar: CalendarControl greys the days of nulltag; dbNulltag.neuerSchliesstag/aendernSchliesstag) ----
+-- ---- calendar: CalendarControl greys the days of nulltag; dbNulltag.neuerSchliesstag/aendernSchliesstag ----
 CREATE TABLE nulltag (
   RECID int IDENTITY(1,1) PRIMARY KEY,
   DATUM date,
   ANLASS varchar(60)
 );
 
--- ---- issue 14 (hyperlinks of a medium: dlgNewHyperlink_vo.pshOK, TABLINKS_VO.pshBearbeiteLink/pshDeleteHyperlink, dtaMedien.RefreshHyperLinkListView) ----
+-- ---- hyperlinks of a medium: dlgNewHyperlink_vo.pshOK, TABLINKS_VO.pshBearbeiteLink/pshDeleteHyperlink, dtaMedien.RefreshHyperLinkListView ----
 CREATE TABLE hyperlinks (
   MNUMMER varchar(20),
   HYPERLINK varchar(250),
