@@ -68,9 +68,9 @@ public class MLPushButtonBmp : MLPushButton
         void* hWnd = this.Handle();
         void* hMemDC;
         _winRECT tRect;
-        _winPAINTSTRUCT zenrivan;
+        _winPAINTSTRUCT tPaint;
 
-        hMemDC = VOWin32APILibrary.Functions.BeginPaint(hWnd, &zenrivan);
+        hMemDC = VOWin32APILibrary.Functions.BeginPaint(hWnd, &tPaint);
         VOWin32APILibrary.Functions.SetBkMode(hMemDC, TRANSPARENT);
 
         tRect.top = 0;
@@ -109,6 +109,6 @@ public class MLPushButtonBmp : MLPushButton
         {
             uButton = this._oButtonUp;
         }
-        VOWin32APILibrary.Functions.EndPaint(hWnd, &zenrivan);
+        VOWin32APILibrary.Functions.EndPaint(hWnd, &tPaint);
     }
 }
