@@ -198,6 +198,26 @@ namespace Tests
 		}
 
 		[Fact]
+		public void L6_ParameterMadeWithoutArgumentsCarriesItsValueIntoTheCommand()
+		{
+			var c = Open();
+			string t = Table(c, "ID int, NAME varchar(20)", "(1,'Anna'),(2,'Bert')");
+			try
+			{
+				var p = new AdoParameter();
+				p.Type = 200;					// adVarChar
+				p.Size = 20;
+				p.Value = "Bert";
+				var cmd = new AdoCommand();
+				cmd.ActiveConnection = c;
+				cmd.CommandText = "SELECT ID FROM " + t + " WHERE NAME = ?";
+				cmd.Parameters.Append(p);
+				Assert.Equal(2, Convert.ToInt32(__Usual.ToObject(cmd.Execute().FieldGet(1))));
+			}
+			finally { c.Execute("DROP TABLE " + t, out int _); c.Close(); }
+		}
+
+		[Fact]
 		public void L8_RecordOfAFileIsTheSourceOfAStream_AMissingFileRaisesAnXs2AdoError()
 		{
 			string file = Path.Combine(Path.GetTempPath(), "s" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".txt");

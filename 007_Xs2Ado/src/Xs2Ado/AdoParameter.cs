@@ -10,7 +10,7 @@ namespace Xs2Ado
     {
         private Parameter oPar;
 
-        public AdoParameter() : this((object)null)
+        public AdoParameter() : this((object)new Xs2Ado.Ado.ParameterClass())
         {
         }
 
