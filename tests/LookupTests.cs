@@ -76,20 +76,23 @@ namespace Tests
 		}
 
 		[Fact]
-		public void L12_Socks_StartsTheLocalProxyButFetchesDirect_AsTheCodeHasIt()
+		public void L12_Socks_GoesThroughTheLocalProxy()
 		{
-			string name = Serve(Unique("socks"), "direkt");
-			int port = DeadPort();
-			var http = new MyCHttp2_CS("socks5", "127.0.0.1", port);
+			var http = new MyCHttp2_CS("socks5", "127.0.0.1", DeadPort());
 			Assert.Contains("Titanium Proxy erfolgreich gestartet", http.GetLastError());
+			var console = Console.Out;
+			var seen = new StringWriter();
+			Console.SetOut(seen);
 			try
 			{
-				Assert.Equal("direkt", http.GetDocumentByURL(Http + name));
-				Assert.Equal(new[] { "GET direct /" + name }, Requests("/" + name));
-				using (var c = new TcpClient("127.0.0.1", port)) Assert.True(c.Connected);	// the local proxy listens
+				// a loopback URL bypasses any proxy: a host that only a proxy could reach shows the way the request takes
+				string url = "http://katalog.example/" + Unique("socks");
+				Assert.Equal("", http.GetDocumentByURL(url));
+				Assert.Contains("[Titanium Proxy] Anforderung an: " + url, seen.ToString());
 			}
 			finally
 			{
+				Console.SetOut(console);
 				http.StopProxy();
 			}
 		}

@@ -58,7 +58,11 @@ namespace PS_BIBLIO_Library_C_Sharp
                         httpClientHandler.Proxy = webProxy;
                         httpClientHandler.UseProxy = true;
                     }
-                    else if (proxyType != "socks4" && proxyType != "socks5")
+                    else if (proxyType == "socks4" || proxyType == "socks5")
+                    {
+                        return GetDocumentViaTitaniumProxy(url);
+                    }
+                    else
                     {
                         lastError += $"Ungültiger Proxy-Typ: {proxyType}\n";
                         return "";

@@ -109,12 +109,21 @@ namespace Titanium.Web.Proxy
 					if (lines[i].Length > 0 && !lines[i].StartsWith("Proxy-", StringComparison.OrdinalIgnoreCase))
 						sb.Append(lines[i]).Append("\r\n");
 				sb.Append("\r\n");
-				using (var target = new TcpClient(url.Host, url.Port))
+				try
 				{
-					var ts = target.GetStream();
-					var bytes = Encoding.ASCII.GetBytes(sb.ToString());
-					ts.Write(bytes, 0, bytes.Length);
-					ts.CopyTo(stream);
+					using (var target = new TcpClient(url.Host, url.Port))
+					{
+						var ts = target.GetStream();
+						var bytes = Encoding.ASCII.GetBytes(sb.ToString());
+						ts.Write(bytes, 0, bytes.Length);
+						ts.CopyTo(stream);
+					}
+				}
+				catch (SocketException)
+				{
+					// the target cannot be reached: the proxy answers so itself, as a proxy does
+					var bad = Encoding.ASCII.GetBytes("HTTP/1.1 502 Bad Gateway\r\nContent-Length: 0\r\nConnection: close\r\n\r\n");
+					stream.Write(bad, 0, bad.Length);
 				}
 			}
 		}
