@@ -45,6 +45,7 @@ namespace Tests
 			var file = Path.GetTempFileName();
 			File.WriteAllText(file, "x", new System.Text.UnicodeEncoding(false, true));
 			Assert.Equal(System.Text.Encoding.Unicode.EncodingName, PsStrings.DetectFileEncoding(file));
+			Assert.Equal("Der Zeichensatz des Strings ist " + System.Text.Encoding.UTF8.EncodingName + ".", PsStrings.detectEncoding("Grüße"));
 			File.Delete(file);
 		}
 

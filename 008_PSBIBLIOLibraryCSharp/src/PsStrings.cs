@@ -73,9 +73,11 @@ namespace PS_BIBLIO_Library_C_Sharp
             byte[] byteString = Encoding.Default.GetBytes(inputString);
 
             Encoding enc = Encoding.GetEncoding(
-                Encoding.ASCII.GetString(byteString, 0, Math.Min(byteString.Length, 1000)),
+                "utf-8",
                 EncoderFallback.ExceptionFallback,
                 DecoderFallback.ExceptionFallback);
+            try { enc.GetString(byteString, 0, Math.Min(byteString.Length, 1000)); }
+            catch (DecoderFallbackException) { enc = Encoding.Default; }
 
             return string.Format("Der Zeichensatz des Strings ist {0}.", enc.EncodingName);
         }
