@@ -304,6 +304,18 @@ namespace Tests
 			Assert.Contains("Mode=2", ini);
 		}
 
+		[Fact]
+		public void L18_SetFocusWithoutAServer_SelectsTheSetup()
+		{
+			Setup("");
+			var d = new dlgEMail();
+			d.Show();
+			VO.Screen.Execute("pick tabControl 1");
+			d.SetFocus(new XSharp.__Symbol("DLGEMAIL_EMAIL"));
+			VO.Screen.Execute("show");
+			Assert.Contains("SLESERVER sleStandard: " + Environment.NewLine, VO.Screen.Output.ToString());
+		}
+
 		// a mail deleted for good in "Gelöscht": the other mails keep their bookmarks (the list items' values) while
 		// their record numbers close up, as ADO's client cursor on SQL Server does; MoveItem's RecNo := bookmark then hits the next mail there too
 		[Fact]

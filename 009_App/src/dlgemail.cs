@@ -893,7 +893,9 @@ public partial class dlgEMail : dlgEMail_vo
         }
 
         // Werte einstreuen: MUSS vor dem Setzen der Lasche gemacht werden (wegen Inhalt von Textboxen!)
-        this.SetupParameters(symTab, uExtra);
+        __Usual[] aTab = new __Usual[] { symTab, uExtra };
+        this.SetupParameters(aTab);
+        symTab = aTab[0];
 
         // Lasche setzen
         if (XsRt.IsSymbol(symTab))
