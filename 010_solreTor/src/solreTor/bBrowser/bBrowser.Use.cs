@@ -489,13 +489,13 @@ namespace solreTor.bBrowser
 								{
 									break;
 								}
+								uPreviousFirstRecNo = uFirstRecNo;
 								// lInScroll is set only around the two WM_VSCROLL messages, so the
 								// scroll handler can tell this internal scroll from a user scroll.
 								lInScroll = true;
 								VOWin32APILibrary.Functions.SendMessage(((VO.Control)this).Handle(), WmVScroll, VOWin32APILibrary.Functions.MAKEWPARAM(SbLineDown, (ushort)0), hScrollbarVertical);
 								VOWin32APILibrary.Functions.SendMessage(((VO.Control)this).Handle(), WmVScroll, VOWin32APILibrary.Functions.MAKEWPARAM(SbEndScroll, (ushort)0), hScrollbarVertical);
 								lInScroll = false;
-								uPreviousFirstRecNo = uFirstRecNo;
 							}
 						}
 
