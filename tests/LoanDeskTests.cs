@@ -445,6 +445,10 @@ namespace Tests
 			Assert.True((int)r.checkOutItem(r.getTrpNrFromMNummer(m1)) >= 0);
 			Assert.StartsWith(m1 + ";0;1;", File.ReadAllLines(tags)[0]);
 			Assert.Equal(-1, (int)r.getTrpNrFromMNummer("fehlt"));
+			var tag = (rfidTag)__Usual.ToObject(r.oEasyCheck.getItem(0));							// WriteItem hands the tag's texts to the driver
+			tag.cItemID = "W" + m1;
+			Assert.True((bool)r.oEasyCheck.WriteItem(tag));
+			Assert.StartsWith("W" + m1 + ";", File.ReadAllLines(tags)[0]);
 			var t = new dlgRFIDInterface(__Usual._NIL);											// the test dialog reads the same stack
 			t.pshWievielLiegt();
 			Assert.Contains("1 Medien", (string)t.oDCmleCommands.CurrentText);

@@ -169,16 +169,16 @@ public partial class easyCheckAPI
             oStructureItem->errorCode = oItem.nErrorCode;
 
 
-            oStructureItem->uID = (void*)String2Psz(oItem.cUID, memory_psz);
-            oStructureItem->itemID = (void*)String2Psz(oItem.cItemID, memory_psz);
-            oStructureItem->countryID = (void*)String2Psz(oItem.cCountryID, memory_psz);
-            oStructureItem->libraryID = (void*)String2Psz(oItem.cLibraryID, memory_psz);
-            oStructureItem->branchID = (void*)String2Psz(oItem.cBranchID, memory_psz);
-            oStructureItem->departmentID = (void*)String2Psz(oItem.cDepartmentID, memory_psz);
-            oStructureItem->signature = (void*)String2Psz(oItem.cSignature, memory_psz);
-            oStructureItem->location = (void*)String2Psz(oItem.cLocation, memory_psz);
-            oStructureItem->title = (void*)String2Psz(oItem.cTitle, memory_psz);
-            oStructureItem->isbn = (void*)String2Psz(oItem.cISBN, memory_psz);
+            oStructureItem->uID = (void*)Functions.StringAlloc(oItem.cUID);
+            oStructureItem->itemID = (void*)Functions.StringAlloc(oItem.cItemID);
+            oStructureItem->countryID = (void*)Functions.StringAlloc(oItem.cCountryID);
+            oStructureItem->libraryID = (void*)Functions.StringAlloc(oItem.cLibraryID);
+            oStructureItem->branchID = (void*)Functions.StringAlloc(oItem.cBranchID);
+            oStructureItem->departmentID = (void*)Functions.StringAlloc(oItem.cDepartmentID);
+            oStructureItem->signature = (void*)Functions.StringAlloc(oItem.cSignature);
+            oStructureItem->location = (void*)Functions.StringAlloc(oItem.cLocation);
+            oStructureItem->title = (void*)Functions.StringAlloc(oItem.cTitle);
+            oStructureItem->isbn = (void*)Functions.StringAlloc(oItem.cISBN);
 
             return (Usual)(void*)oStructureItem;
         }
