@@ -47,7 +47,8 @@ namespace Tests
 					if (s.Trim().Length > 0) d.Execute(s, out int _);
 				foreach (string s in rows) d.Execute(s, out int _);
 				G.AddGlobal(new __Symbol("ADOCONNECTION"), new __Usual((object)d));
-				action();
+				var oldAdo = Xs2Ado_Runtime.Functions.AdoSetConnection(d);
+				try { action(); } finally { Xs2Ado_Runtime.Functions.AdoSetConnection(oldAdo); }
 				d.Close();
 			}
 			finally
@@ -159,6 +160,30 @@ namespace Tests
 			Assert.Contains("Fehler:", text);
 			Assert.Contains("keine_tabelle", text.Substring(text.IndexOf("Fehler:")));
 			Assert.Contains("AdoExec(): SELECT * FROM keine_tabelle", File.ReadAllText(Path.Combine(dir, "psbiblio.log")));
+		}
+
+		// the media tables' servers: a table whose key is not its first column appends under the key's type, the filter
+		// fields name the media table's columns, deleting the texts of a medium that is not there leaves order and position
+		[Fact]
+		public void L47_MediaServersAppendUnderTheKeyFilterByColumnAndKeepTheirPlace()
+		{
+			WithDb(new[] { "INSERT INTO mediendbt (MNUMMER, INHALT) VALUES ('M1', 'eins'), ('M2', 'zwei')" }, () =>
+			{
+				var dbt = new dbMedienDBT(__Usual._NIL);
+				Assert.True((bool)dbt.Append());
+				Assert.Equal(3, (int)dbt.FIELDGET(new __Symbol("RECID")));
+				Assert.Equal(3, (int)dbt.RecCount);
+				dbt.SetOrder("INHALT");
+				dbt.GoTop();
+				dbt.Skip(1);
+				int nRecNo = (int)dbt.RecNo;
+				Assert.False((bool)dbt.deleteMedienTexte("FEHLT"));
+				Assert.Equal("INHALT", (string)dbt.orderInfo());
+				Assert.Equal(nRecNo, (int)dbt.RecNo);
+
+				var fields = (__Array)F.GetFilterFields(new ps_biblio_library.dbMedien(__Usual._NIL));
+				Assert.Contains(fields, f => (string)((__Array)f)[0] == "Etat-Nr." && (string)((__Array)((__Array)f)[1])[0] == "ETATNR");
+			});
 		}
 
 		[Fact]

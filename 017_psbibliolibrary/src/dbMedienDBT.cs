@@ -30,7 +30,11 @@ public partial class dbMedienDBT : psAdoServer
 		GoTop();
 		Seek(Core.Functions.AllTrim((string)cMNummer));
 		if (!(bool)Found)
+		{
+			RecNo = nRecPos;
+			SetOrder(cOrder);
 			return false;
+		}
 
 		Delete();
 		RecNo = nRecPos;

@@ -146,6 +146,8 @@ public partial class psAdoServer : Xs2Ado.AdoServer
 			if (rsTabInfo.RecordCount==1)
 			{
 				cIDContent = (string) rsTabInfo.FieldGet(XSharp.RT.Functions.String2Symbol("COLUMN_NAME"));
+				while (!rsColInfo.EOF && XSharp.Core.Functions.AllTrim((string) rsColInfo.FieldGet(XSharp.RT.Functions.String2Symbol("COLUMN_NAME"))) != XSharp.Core.Functions.AllTrim(cIDContent)) rsColInfo.MoveNext();
+				cType=XSharp.Core.Functions.AllTrim((string) rsColInfo.FieldGet(XSharp.RT.Functions.String2Symbol("DATA_TYPE")));
 				if (cType == "int") 
 				{
 					cSQL=(string) ("declare @newID int; SELECT @newID=MAX(" + cIDContent + ")+1 from "  + this.Name + "; if @newID is null set @newID=1; "  + "INSERT INTO "  + this.Name + " ("  + cIDContent + ") VALUES (@newID);");
@@ -169,6 +171,7 @@ public partial class psAdoServer : Xs2Ado.AdoServer
 				else
 				{
 					psFunctions.FehlerBox((string) ("Datensatz kann nicht angehängt werden. Funktion noch nicht implementiert für Tabelle "+this.Name));
+					ResetNotification();
 					return false;
 				}
 			}

@@ -150,7 +150,7 @@ public static __Usual GetFilterFields(params __Usual[] args)
 		AddFilterField(oFieldArray, "Leihstatus", "LSTAT", "N");
 		AddFilterField(oFieldArray, "Leihfrequenz", "LFREQ", "N");
 		AddFilterField(oFieldArray, "Leihfrequenz gesamt", "LFREQ2", "N");
-		AddFilterField(oFieldArray, "Etat-Nr.", "LFREQ", "N");
+		AddFilterField(oFieldArray, "Etat-Nr.", "ETATNR", "N");
 		AddFilterField(oFieldArray, "Auflage", "AUFLAGE", "C");
 		AddFilterField(oFieldArray, "Bemerkung", "BEMERKUNG", "C");
 		AddFilterField(oFieldArray, "Band-Nr.", "BANDNR", "C");
