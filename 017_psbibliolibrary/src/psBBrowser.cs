@@ -511,7 +511,7 @@ public unsafe partial class psBBrowser : solreTor.bBrowser.bBrowser
         });
 
         ((solreTor.bBrowser.bItemList)KeyCommand).Add(new __Usual[] {
-            new solreTor.bBrowser.bKeyCommand(new __Usual[] { VK_INSERT, __Usual._NIL, true, __Usual._NIL, __Usual._NIL, this, String2Symbol("ONDELETE") })
+            new solreTor.bBrowser.bKeyCommand(new __Usual[] { VK_INSERT, __Usual._NIL, true, __Usual._NIL, __Usual._NIL, this, String2Symbol("ONINSERT") })
         });
 
         this.AutoEdit = false;
