@@ -71,6 +71,9 @@ namespace Tests
 			Assert.True(back.CreateFromFile(jpg));
 			Assert.Equal(15u, back.Width);
 			Assert.Equal(new byte[] { 0xFF, 0xD8 }, File.ReadAllBytes(jpg).Take(2));
+			var copy = new FabPaintLib.FabPaintLib();
+			copy.AsString = back.AsString;		// the picture as a string (BMP) and back
+			Assert.Equal(15u, copy.Width);
 		}
 
 		[Fact]

@@ -86,7 +86,8 @@ namespace FabPaintLib
 
 	                rw = new System.IO.MemoryStream();
 	                FreeImageAPI.FreeImage.SaveToStream(oDibObject, rw, eType);
-	                sr = new System.IO.StreamReader(rw);
+	                rw.Position = 0;
+	                sr = new System.IO.StreamReader(rw, System.Text.Encoding.GetEncoding(28591));
 	                cOut = sr.ReadToEnd();
 
 					}		
@@ -101,9 +102,10 @@ namespace FabPaintLib
 
 
             	memoryStream = new System.IO.MemoryStream(); 
-	            wr = new System.IO.StreamWriter(memoryStream) ;
+	            wr = new System.IO.StreamWriter(memoryStream, System.Text.Encoding.GetEncoding(28591)) ;
 	            wr.Write(cIn);
 	            wr.Flush() ;
+	            memoryStream.Position = 0;
 	            CreateFromStream(memoryStream);
 			}
 		}
@@ -563,7 +565,7 @@ namespace FabPaintLib
 
             IntPtr ptrString = CompilerServices.String2Psz(cResName, temporary);
 
-            hResource = (IntPtr) LoadBitmap((void*)IntPtr.Zero, new __Psz(ptrString));
+            hResource = (IntPtr) LoadBitmap(hInst, new __Psz(ptrString));
 
 				this.CreateFromHBitmap((void*) hResource);
 
@@ -859,8 +861,6 @@ namespace FabPaintLib
 		}
 		public virtual void FromClipboard(UInt32 dwFormat = 2)
 		{			
-			if (IsValid)
-			{
 				if (System.Windows.Forms.Clipboard.ContainsImage())
 				{
 					System.Drawing.Bitmap oImage = (System.Drawing.Bitmap) System.Windows.Forms.Clipboard.GetImage() ;
@@ -868,7 +868,6 @@ namespace FabPaintLib
 					oDibObject = FreeImageAPI.FreeImage.CreateFromBitmap(oImage);
 					__NotifyOwner("_FROMCLIPBOARD") ;
 					}
-				}
 
 			return ;
 		}
