@@ -136,58 +136,48 @@ public partial class easyCheckAPI
     /// </summary>
     public virtual unsafe Usual itemToStructure(rfidTag oItem)
     {
-        List<IntPtr> memory_psz = new List<IntPtr>();
-        try
-        {
-            trpInfo* oStructureItem;
-            
-            oStructureItem = (trpInfo*)(void*)Functions.MemAlloc(sizeof(trpInfo));
+        trpInfo* oStructureItem;
+        
+        oStructureItem = (trpInfo*)(void*)Functions.MemAlloc(sizeof(trpInfo));
 
-            oStructureItem->uID = (void*)Functions.MemAlloc(17);
-            oStructureItem->itemID = (void*)Functions.MemAlloc(255);
-            oStructureItem->countryID = (void*)Functions.MemAlloc(16);
-            oStructureItem->libraryID = (void*)Functions.MemAlloc(32);
-            oStructureItem->branchID = (void*)Functions.MemAlloc(32);
-            oStructureItem->departmentID = (void*)Functions.MemAlloc(32);
-            oStructureItem->signature = (void*)Functions.MemAlloc(255);
-            oStructureItem->location = (void*)Functions.MemAlloc(255);
-            oStructureItem->title = (void*)Functions.MemAlloc(255);
-            oStructureItem->isbn = (void*)Functions.MemAlloc(14);
+        oStructureItem->uID = (void*)Functions.MemAlloc(17);
+        oStructureItem->itemID = (void*)Functions.MemAlloc(255);
+        oStructureItem->countryID = (void*)Functions.MemAlloc(16);
+        oStructureItem->libraryID = (void*)Functions.MemAlloc(32);
+        oStructureItem->branchID = (void*)Functions.MemAlloc(32);
+        oStructureItem->departmentID = (void*)Functions.MemAlloc(32);
+        oStructureItem->signature = (void*)Functions.MemAlloc(255);
+        oStructureItem->location = (void*)Functions.MemAlloc(255);
+        oStructureItem->title = (void*)Functions.MemAlloc(255);
+        oStructureItem->isbn = (void*)Functions.MemAlloc(14);
 
 
-            // Booleans are stored as single bytes, 1 for true and 0 for false.
-            oStructureItem->isUserCard = oItem.lIsUserCard ? (byte)1 : (byte)0;
-            oStructureItem->checkoutAllowed = oItem.lCheckoutAllowed ? (byte)1 : (byte)0;
-            oStructureItem->checkedOut = oItem.LCheckedOut ? (byte)1 : (byte)0;
-            oStructureItem->deleted = oItem.lDeleted ? (byte)1 : (byte)0; ;
-            oStructureItem->number = oItem.nNumber;
-            oStructureItem->numberOfParts = oItem.nNumberOfParts;
-            oStructureItem->partNumber = oItem.nPartNumber;
-            oStructureItem->mediaFormat = oItem.nMediaFormat;
-            oStructureItem->afi = oItem.nAfi;
-            oStructureItem->dsfid = oItem.nDsfid;
-            oStructureItem->errorCode = oItem.nErrorCode;
+        // Booleans are stored as single bytes, 1 for true and 0 for false.
+        oStructureItem->isUserCard = oItem.lIsUserCard ? (byte)1 : (byte)0;
+        oStructureItem->checkoutAllowed = oItem.lCheckoutAllowed ? (byte)1 : (byte)0;
+        oStructureItem->checkedOut = oItem.LCheckedOut ? (byte)1 : (byte)0;
+        oStructureItem->deleted = oItem.lDeleted ? (byte)1 : (byte)0; ;
+        oStructureItem->number = oItem.nNumber;
+        oStructureItem->numberOfParts = oItem.nNumberOfParts;
+        oStructureItem->partNumber = oItem.nPartNumber;
+        oStructureItem->mediaFormat = oItem.nMediaFormat;
+        oStructureItem->afi = oItem.nAfi;
+        oStructureItem->dsfid = oItem.nDsfid;
+        oStructureItem->errorCode = oItem.nErrorCode;
 
 
-            oStructureItem->uID = (void*)Functions.StringAlloc(oItem.cUID);
-            oStructureItem->itemID = (void*)Functions.StringAlloc(oItem.cItemID);
-            oStructureItem->countryID = (void*)Functions.StringAlloc(oItem.cCountryID);
-            oStructureItem->libraryID = (void*)Functions.StringAlloc(oItem.cLibraryID);
-            oStructureItem->branchID = (void*)Functions.StringAlloc(oItem.cBranchID);
-            oStructureItem->departmentID = (void*)Functions.StringAlloc(oItem.cDepartmentID);
-            oStructureItem->signature = (void*)Functions.StringAlloc(oItem.cSignature);
-            oStructureItem->location = (void*)Functions.StringAlloc(oItem.cLocation);
-            oStructureItem->title = (void*)Functions.StringAlloc(oItem.cTitle);
-            oStructureItem->isbn = (void*)Functions.StringAlloc(oItem.cISBN);
+        oStructureItem->uID = (void*)Functions.StringAlloc(oItem.cUID);
+        oStructureItem->itemID = (void*)Functions.StringAlloc(oItem.cItemID);
+        oStructureItem->countryID = (void*)Functions.StringAlloc(oItem.cCountryID);
+        oStructureItem->libraryID = (void*)Functions.StringAlloc(oItem.cLibraryID);
+        oStructureItem->branchID = (void*)Functions.StringAlloc(oItem.cBranchID);
+        oStructureItem->departmentID = (void*)Functions.StringAlloc(oItem.cDepartmentID);
+        oStructureItem->signature = (void*)Functions.StringAlloc(oItem.cSignature);
+        oStructureItem->location = (void*)Functions.StringAlloc(oItem.cLocation);
+        oStructureItem->title = (void*)Functions.StringAlloc(oItem.cTitle);
+        oStructureItem->isbn = (void*)Functions.StringAlloc(oItem.cISBN);
 
-            return (Usual)(void*)oStructureItem;
-        }
-        finally
-        {
-            // Releases every buffer String2Psz recorded in memory_psz on each exit path, including
-            // exceptions.
-            XSharp.Internal.CompilerServices.String2PszRelease(memory_psz);
-        }
+        return (Usual)(void*)oStructureItem;
     }
 
     [ClipperCallingConvention(new String[] { "nPortNumber" })]
